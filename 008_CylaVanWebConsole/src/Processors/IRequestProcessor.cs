@@ -1,0 +1,17 @@
+using CylaVan.WebConsole.Processors;
+using BelneLin.MessageSerialization;
+using System.Web;
+using BelneLin;
+using BelneLin.Managers;
+
+namespace CylaVan.WebConsole.Processors
+{
+    /// <summary>
+    /// Handles one web request for a server manager; the returned string is the response content,
+    /// and state carries caller-specific data.
+    /// </summary>
+    internal interface IRequestProcessor
+    {
+        string Process(IndividualServerManager manager, HttpContext context, object state);
+    }
+}

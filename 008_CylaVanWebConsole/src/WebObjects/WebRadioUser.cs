@@ -1,0 +1,11 @@
+using CylaVan.Objects.Authorization;
+
+namespace CylaVan.WebConsole.WebObjects
+{
+    public class WebRadioUser : WebObjectBase
+    {
+        public WebRadioUser(RadioUser obj) : base(obj)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using CylaVan.Objects.Chat.DTOs;
+using CylaVan.Objects.Commands;
+using BelneLin.Helpers.BinarySerializerHelper;
+
+namespace CylaVan.Objects.Chat.Responses
+{
+	public sealed class ChatGetMessagesByIDsResponse : ImprovedResponseBase
+	{
+		[BinaryField]
+		public List<ChatMessageDTO> Messages { get; set; } = new List<ChatMessageDTO>();
+	}
+}

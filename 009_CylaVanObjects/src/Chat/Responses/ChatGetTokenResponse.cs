@@ -1,0 +1,12 @@
+using CylaVan.Objects.Chat.DTOs;
+using CylaVan.Objects.Commands;
+using BelneLin.Helpers.BinarySerializerHelper;
+
+namespace CylaVan.Objects.Chat.Responses
+{
+	public sealed class ChatGetTokenResponse : ImprovedResponseBase
+	{
+		[BinaryField]
+		public ChatUserDTO Token { get; set; }
+	}
+}

@@ -1,0 +1,24 @@
+using System.IO;
+using BelneLin.Network;
+
+namespace CylaVan.Objects.Commands.JobTickets
+{
+    public class GetCustomJobTicketFieldsRequest : RequestBase
+    {
+        public override CommandEnum Command
+        {
+            get { return CommandEnum.GetCustomJobTicketFieldsRequest; }
+        }
+
+        /// <summary>
+        /// No payload.
+        /// </summary>
+        public override void Serialize(BinaryWriter writer)
+        {
+        }
+
+        public override void Deserialize(BinaryReader reader)
+        {
+        }
+    }
+}

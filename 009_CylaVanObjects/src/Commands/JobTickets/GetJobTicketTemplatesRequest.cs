@@ -1,0 +1,27 @@
+using System.IO;
+using BelneLin.Network;
+
+namespace CylaVan.Objects.Commands.JobTickets
+{
+    public class GetJobTicketTemplatesRequest : RequestBase
+    {
+        public override CommandEnum Command
+        {
+            get
+            {
+                return CommandEnum.GetJobTicketTemplatesRequest;
+            }
+        }
+
+        /// <summary>
+        /// No payload.
+        /// </summary>
+        public override void Serialize(BinaryWriter writer)
+        {
+        }
+
+        public override void Deserialize(BinaryReader reader)
+        {
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.IO;
+using BelneLin.Network;
+
+namespace CylaVan.Objects.Commands.Messages
+{
+    /// <summary>
+    /// Adds an extended note to a message; layout is a presence flag, the optional note, then
+    /// NotifyID.
+    /// </summary>
+    public class AddExtendedNoteToMessageRequest : RequestBase
+    {
+        private ExtendedTextMessage m_extNote;
+        public override CommandEnum Command => CommandEnum.CMD_ADD_EXTENDED_NOTE_TO_MESSAGE;
+
+        public long NotifyID { get; set; }
+
+        public ExtendedTextMessage ExtendedNote
+        {
+            get => m_extNote;
+            set => m_extNote = value;
+        }
+
+
+        public AddExtendedNoteToMessageRequest()
+        {
+        }
+
+        public AddExtendedNoteToMessageRequest(long notifyId, ExtendedTextMessage extNote)
+        {
+            NotifyID = notifyId;
+            m_extNote = extNote;
+        }
+
+        public override void Serialize(BinaryWriter writer)
+        {
+            // The flag lets a null note travel; the reader creates a note only when it is true.
+            writer.Write(m_extNote != null);
+            if (m_extNote != null)
+            {
+                m_extNote.Serialize(writer);
+            }
+
+            writer.Write(NotifyID);
+        }
+
+        public override void Deserialize(BinaryReader reader)
+        {
+            if (reader.ReadBoolean())
+                m_extNote = new ExtendedTextMessage(reader);
+            NotifyID = reader.ReadInt64();
+        }
+    }
+}

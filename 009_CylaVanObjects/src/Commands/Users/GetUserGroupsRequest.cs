@@ -1,0 +1,22 @@
+using System.IO;
+using BelneLin.Network;
+
+namespace CylaVan.Objects.Commands.Users
+{
+    /// <summary>
+    /// Has an empty body; the command code alone asks for the group list.
+    /// </summary>
+    public class GetUserGroupsRequest : RequestBase
+    { 
+        public override CommandEnum Command
+        {
+            get { return CommandEnum.cmdGetUserGroups; }
+        }
+
+        public override void Serialize(BinaryWriter writer)
+        { }
+
+        public override void Deserialize(BinaryReader reader)
+        { }
+    }
+}

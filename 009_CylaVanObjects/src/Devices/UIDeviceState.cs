@@ -1,0 +1,17 @@
+using System;
+
+namespace CylaVan.Objects.Devices
+{
+    /// <summary>
+    /// Byte-sized flags; more than one bit may be set at once.
+    /// </summary>
+    [Serializable]
+    [Flags]
+    public enum UIDeviceState : byte
+    {
+        OnlineGps = 0x1,
+        OnlineNoGps = 0x2,
+        Offline = 0x4,
+        OnlineBeaconDetected = 0x8
+    }
+}

@@ -1,0 +1,12 @@
+namespace CylaVan.Objects.Location
+{
+    /// <summary>
+    /// Beacon is 0, so the default prefers the beacon.
+    /// </summary>
+    public enum GpsPriority : byte
+    {
+        Beacon,  
+        Gps,
+        ExclusiveBeacon,
+    }
+}

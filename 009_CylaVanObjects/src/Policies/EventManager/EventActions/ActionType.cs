@@ -1,0 +1,57 @@
+namespace CylaVan.Objects.Policies.EventManager.EventActions
+{
+    /// <summary>
+    /// Starts at 1 and the values are stored; append new actions at the end only.
+    /// </summary>
+    public enum ActionType : byte
+    {
+        TextMessage = 1,
+        Alarm,
+        RequestLocation,
+        Telemetry,
+        VoiceMessage,
+        Email,
+        JobTicket,
+        Notification,
+        Sms,
+        Crosspatch,
+        TextToSpeech,
+        Route,
+        RemoteMonitor,
+        PrivateCall,
+        TagMgmtEmgcy,
+        TagMgmtSup,
+        LockRadio,
+        LogicalGroup,
+        Modbus,
+        Timer,
+        Delay,
+        VirtualModbus,
+        CreateMapObject,
+        DeleteMapObject,
+        SwiftEvent,
+        Scada,
+        SetGpsProfile,
+        ChangeMapObject,
+        ExternalConnection,
+        PhoneCallEstablishment,
+        LoneWorker,
+        UserActivity,
+        GeofencingRule,
+        ChangeBeacon,
+        OpenCameraInWindow,
+        EventManagerRule,
+        TaskManagerTask,
+        RequestToTalk,
+        PushNotification,
+        ShowImage,
+        SwiftAgentTelemetry,
+        EscalationAlarm,
+        DynamicRegroup,
+        LinkDevices,
+        UnlinkDevices,
+        DeviceGroup,
+        CheckPresence,
+        SetDeviceLocation
+    }
+}

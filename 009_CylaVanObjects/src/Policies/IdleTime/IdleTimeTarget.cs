@@ -1,0 +1,3 @@
+namespace CylaVan.Objects.Policies.IdleTime
+{
+}

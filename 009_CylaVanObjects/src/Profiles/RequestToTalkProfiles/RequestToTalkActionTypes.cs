@@ -1,0 +1,15 @@
+namespace CylaVan.Objects.Profiles.RequestToTalkProfiles
+{
+    /// <summary>
+    /// Accept is 0 and so is the default action.
+    /// </summary>
+    public enum RequestToTalkActionTypes : byte
+    {
+        Accept,
+        AcceptSelect, 
+        Queue,
+        Reject,
+        Close, 
+        Hide
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using CylaVan.Objects.Event_args;
+using GALVETIX.Network;
+using BelneLin.Common;
+using BelneLin.Reporting;
+using System.Diagnostics.CodeAnalysis;
+
+namespace CylaVan.Objects.Reporting
+{
+	/// <summary>
+	/// Values are stored as short and sent by ordinal, so new members go at the end; inserting or
+	/// reordering shifts every later value.
+	/// </summary>
+	public enum ReportEnum : short
+	{
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		NotifyMessagesByFilter,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		DeviceStatusByFilter,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		UserMessagesByFilter,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		GPSByFilter,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		GPSRegion,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		GPSTraceDetail,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		GPSTraceSummary,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		GPSSpeed,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		Beacon,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		BeaconSummary,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		RegisteredDevices,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		ActiveDevices,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		QueryNotifyMessages,
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		QueryTransmits,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		JobTicketing,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		JobTicketsChangeStatus,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		Routes,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		DevicesIdleTime,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		DevicesIdleTimeDetail,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		RadioAllocation,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		RadioLocks,
+
+		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
+		CrossPatchActivity,
+
+		ExportExtendedNotes,
+	}
+
+	public enum ReportState
+	{
+		None,
+		Process,
+		Finish
+	}
+
+	public abstract class ReportBase : ReportClient
+	{
+		public ReportBase(ReportEnum reportType, string reportName)
+		{
+			m_reportType = reportType;
+			m_name = reportName;
+		}
+
+		private ReportState m_reportState;
+		/// <summary>
+		/// The change event fires only on a real transition, so repeated Process assignments raise
+		/// it once.
+		/// </summary>
+		public ReportState ReportState
+		{
+			get { return m_reportState; }
+			protected set
+			{
+				if (m_reportState != value)
+				{
+					m_reportState = value;
+					OnReportStateChanged(new ReportStateChangedEventArgs(this));
+				}
+			}
+		}
+
+		private string m_name;
+		public string Name
+		{
+			get { return m_name; }
+		}
+
+		private ReportEnum m_reportType;
+		public ReportEnum ReportType
+		{
+			get { return m_reportType; }
+            set { m_reportType = value; }
+		}
+
+		private int m_requestId;
+		public int RequestId
+		{
+			get { return m_requestId; }
+			set { m_requestId = value; }
+		}
+
+		public event EventHandler<ReportStateChangedEventArgs> ReportStateChanged;
+		protected virtual void OnReportStateChanged(ReportStateChangedEventArgs e)
+		{
+			if (ReportStateChanged != null)
+				ReportStateChanged(this, e);
+		}
+
+		/// <summary>
+		/// Handler for data arriving for any report; only replies whose RequestId matches this
+		/// report's are consumed, others are ignored.
+		/// </summary>
+		public void ProcessReceiveData(object sender, ReportDataReceivedEventArgs e)
+		{
+			if (e.RequestId.Equals(m_requestId) == false)
+				return;
+
+			// Recordset headers and records keep the report in Process; only ReportResult finishes
+			// it, after the result has been read.
+			switch (e.Command)
+			{
+				case CommandEnum.ReportQueryRecordset:
+					ReadRecordset(e.Reader);
+					ReportState = ReportState.Process;
+					break;
+				case CommandEnum.ReportRecord:
+					ReadDataRecord(e.Reader);
+					ReportState = ReportState.Process;
+					break;
+				case CommandEnum.ReportResult:
+					ReadReportResult(e.Reader);
+					FinishReport();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Resetting RequestId to 0 makes later replies for the old request fall through the id
+		/// check, as long as live requests never use 0.
+		/// </summary>
+		public void Clear()
+		{
+			m_requestId = 0;
+			foreach (ReportRecordsetClient recordset in Recordsets)
+				recordset.Records.Clear();
+			Recordsets.Clear();
+		}
+
+		/// <summary>
+		/// Derived reports can override to do extra work, but must call this so the state reaches
+		/// Finish and listeners are told.
+		/// </summary>
+		protected virtual void FinishReport()
+		{
+			ReportState = ReportState.Finish;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace CylaVan.Objects.Sip
+{
+    /// <summary>
+    /// NoAction is zero, so an unset input mode does nothing with caller input.
+    /// </summary>
+    public enum SipInputMode
+    {
+        NoAction,
+        PlayMenu,
+        CallDispatchers,
+        NumberAsRadioId,
+        NumberAsMenuItem,
+        ReditectToExternalPbx
+    }
+}

@@ -1,0 +1,33 @@
+namespace BelneLin.Extensions
+{
+    using System;
+    using System.IO;
+
+    public static class StreamExtensions
+    {
+        /// <summary>
+        /// Disposes the given stream, so the caller must not use it afterwards.
+        /// </summary>
+        public static byte[] ReadAllBytesAndDispose(this Stream sourceStream)
+        {
+            using (Stream source = sourceStream)
+            {
+                // Sized from Length, so the stream must report its length.
+                byte[] numArray = new byte[source.Length];
+                source.Read(numArray, 0, numArray.Length);
+                return numArray;
+            }
+        }
+        public static byte[] ReadAllBytesAndDispose(this Func<Stream> sourceStream)
+        {
+            using (Stream source = sourceStream())
+            {
+                // A null stream from the factory returns null.
+                if (source == null) return null;
+                byte[] numArray = new byte[source.Length];
+                source.Read(numArray, 0, numArray.Length);
+                return numArray;
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System.Web;
+using System.Xml;
+using System.Xml.Linq;
+
+namespace BelneLin.SMS;
+
+public class MmsVianetClient : BaseHttpMmsClient
+{
+    public MmsVianetClient()
+    {
+    }
+
+    public MmsVianetClient(SmsParams parameters, IWebProxy webProxy) : base(parameters, webProxy)
+    {
+    }
+
+    public override string Url =>
+        "https://ams.smsc.vianett.no/v3/cpa/oldactiveserver/bridgemt.ashx";
+    /// <summary>
+    /// Any nonzero or non-numeric "errorcode" attribute on the root means failure, and the root
+    /// text becomes the error. A missing attribute counts as "0", so success.
+    /// </summary>
+    protected override bool processResponse(string response,
+                                            out string     error)
+    {
+        // Parse throws on malformed XML; the exception is not caught here.
+        var root = XElement.Parse(response);
+        var codes = root.Attribute("errorcode")?.Value ?? "0";
+        error = string.Empty;
+
+        // ReSharper disable once UnusedVariable
+        var xdoc = new XmlDocument(); xdoc.LoadXml(response);
+
+        if (codes != "0")
+        {
+            error = root.Value;
+            return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Values are HTML-encoded rather than URL-encoded, so characters such as '&amp;' or '+' can
+    /// still reach the query string unescaped. mmsData is inserted as given.
+    /// </summary>
+    protected override string requestParameters(SmsParams parameters,
+                                                long      recipient,
+                                                string    text,
+                                                string    mmsData) =>
+        $"username={HttpUtility.HtmlEncode(parameters.UserName)}&"+
+        $"password={HttpUtility.HtmlEncode(parameters.Password)}&"+
+        $"message={HttpUtility.HtmlEncode(text)}&"+
+        $"refno={1}&"+
+        $"sourceaddr={HttpUtility.HtmlEncode(parameters.Sender)}&"+
+        $"destinationaddr={HttpUtility.HtmlEncode(recipient)}&"+
+        $"mmsdata={mmsData}";
+}

@@ -1,0 +1,21 @@
+namespace CylaVan.ClientAPI.UpgradeClient
+{
+    public enum ConsoleApplicationType
+    {
+        /// <summary>
+        /// Explicit values matter if these are stored or sent as numbers.
+        /// </summary>
+        RalreNexDispatch = 0, 
+        RalreNexOne = 1
+    }
+
+    public enum IdentityType
+    {
+        /// <summary>
+        /// Numeric values are fixed; do not reorder.
+        /// </summary>
+        RalreNex = 0,
+        Windows = 1,
+        Azure = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace Galvetix.Controls.Interface
+{
+    /// <summary>
+    /// Lets other components forward a hover to the implementer's handler.
+    /// </summary>
+    public interface IMouseEnteredComponent
+    {
+        //マウスホーバー時に呼ばれる処理。
+        //当該コンポーネントから呼ばれる可能性がある。
+        public void Control_MouseEnter(object sender, EventArgs e);
+    }
+}

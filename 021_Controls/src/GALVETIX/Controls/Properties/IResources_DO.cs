@@ -1,0 +1,101 @@
+using System.CodeDom.Compiler;
+
+namespace GALVETIX.Controls.Properties
+{
+    [GeneratedCode("LocalizationTool2.LocalizationCore", "1.0.0.0")]
+    public interface IResources_DO
+    {
+        string txtClose { get; }
+        string txtCP_HorizontalLinearGradient { get; }
+        string txtCP_ImageBrush { get; }
+        string txtCP_RadialGradient { get; }
+        string txtCP_SolidBrush { get; }
+        string txtCP_VerticalLinearGradient { get; }
+        string txtMaximize { get; }
+        string txtMinimize { get; }
+        string txtOne_RecordsCount { get; }
+        string txtRestoreDown { get; }
+        string txtVR_Recording { get; }
+        string txtVR_TT_Clear { get; }
+        string txtVR_TT_Reload { get; }
+        string txt_LocalizationEditor_AddImportPath { get; }
+        string txt_LocalizationEditor_Close { get; }
+        string txt_LocalizationEditor_CreateCultureTitle { get; }
+        string txt_LocalizationEditor_CreateTargetCulture { get; }
+        string txt_LocalizationEditor_Culture { get; }
+        string txt_LocalizationEditor_CultureExistsQuestion { get; }
+        string txt_LocalizationEditor_CultureExported { get; }
+        string txt_LocalizationEditor_CultureSaved { get; }
+        string txt_LocalizationEditor_DoesntHaveTranslate { get; }
+        string txt_LocalizationEditor_ExportCulture { get; }
+        string txt_LocalizationEditor_ExportPaths { get; }
+        string txt_LocalizationEditor_FolderPath { get; }
+        string txt_LocalizationEditor_FormatsNotEquals { get; }
+        string txt_LocalizationEditor_LocalizationEditorTitle { get; }
+        string txt_LocalizationEditor_OK { get; }
+        string txt_LocalizationEditor_RemoveImportPath { get; }
+        string txt_LocalizationEditor_ResultFilePath { get; }
+        string txt_LocalizationEditor_Save { get; }
+        string txt_LocalizationEditor_SourceCultureFile { get; }
+        string txt_LocalizationEditor_SourceText { get; }
+        string txt_LocalizationEditor_TargetCultureFile { get; }
+        string txt_LocalizationEditor_TargetText { get; }
+        string txt_LocalizationEditor_Warning_BaseCultureOfTheTargetCultureDoesntEqualSourceCulture { get; }
+        string txt_TT_Calendar { get; }
+        string txtCP_ColorPicker { get; }
+        string txtEx_ErrorTit { get; }
+        string txtEx_InformationTit { get; }
+        string txtEx_NoneTit { get; }
+        string txtEx_QuestionTit { get; }
+        string txtEx_WarningTit { get; }
+        string txtBtnCancel { get; }
+        string txtBtnOk { get; }
+        string txtBtn_No { get; }
+        string txtBtn_Yes { get; }
+        string txt_CountMessages { get; }
+        string txt_Messages { get; }
+        string txt_next { get; }
+        string txt_previous { get; }
+        string txt_Copy { get; }
+        string txt_Cut { get; }
+        string txt_Paste { get; }
+        string txtCP_Color { get; }
+        string txt_Pin { get; }
+        string txt_Unpin { get; }
+        string txt_Tasks { get; }
+        string txtTasks_CompletedTasks { get; }
+        string txtTasks_FailedTasks { get; }
+        string txt_Decrease { get; }
+        string txt_Increase { get; }
+        string txtWin_ChangeState { get; }
+        string txtBtn_CopyTo { get; }
+        string txtBtn_SaveLogs { get; }
+        string txt_Agreement { get; }
+        string txt_BDTrbo { get; }
+        string txt_FAQ { get; }
+        string txt_LastSaved { get; }
+        string txt_License { get; }
+        string txt_QuickSupporttool { get; }
+        string txt_Support { get; }
+        string txtAbout_LastSaved { get; }
+        string txtAbout_KnowledgeBase { get; }
+        string txtAbout_QuickSupportTool { get; }
+        string txtAbout_ServiceLevelAgreement { get; }
+        string txt_ClearAll { get; }
+        string txtGrid_DragColumnsHere { get; }
+        string txt_NoTasksInProcess { get; }
+        string txtFilter { get; }
+        string txt_NoNotifications { get; }
+        string txtVersion { get; }
+        string txt_SearchWatermark { get; }
+        string txt_SearchCancelTooltip { get; }
+        string txtVR_CallDuration { get; }
+        string txtAbout_Documentation { get; }
+        string txt_Documentation { get; }
+        string txt_ActiveTasks { get; }
+        string txtAbout_NeverInIhisSession { get; }
+        string txtNotificationType_Alarm { get; }
+        string txtNotificationType_RTT { get; }
+        string txtNotificationType_Warning { get; }
+    }
+}
