@@ -5,6 +5,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 if ! dotnet build Enterprise.sln -nologo -v q -clp:ErrorsOnly; then echo "0 passed, 1 failed"; exit 1; fi
+shopt -s nullglob
 pass=0; fail=0
 for dll in tests/*.Tests/bin/Debug/*.Tests.dll; do
   out=$(xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out" | grep -vE '^\s*$'

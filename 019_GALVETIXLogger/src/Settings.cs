@@ -31,6 +31,12 @@ namespace GALVETIX.Logger
             m_logger.Loggers.Remove(logger);
         }
 
+        /// <summary>Logs the exception through the process logger.</summary>
+        public static void WriteLog(this Exception ex)
+        {
+            m_logger.WriteLog(ex);
+        }
+
         public delegate StringBuilder FormatOutput(StringBuilder sb);
 
         public static string GetLogRecord(LogSeverity severity, string message)
