@@ -1,9 +1,8 @@
 using System.Net.NetworkInformation;
 using System.Security.Principal;
-using ICSharpCode.SharpZipLib.Zip;
 using BelneLin.Common;
 using BelneLin.Helpers;
-using BelneLin.Logger;
+using GALVETIX.Logger;
 
 namespace BelneLin
 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using GALVETIX.Localization;
 
 namespace BelneLin
 {
@@ -1563,6 +1564,69 @@ namespace BelneLin
                 get
                 {
                     return ResourceManager.GetString(@"Info_PassRequireSpecial", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_Registration
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_Registration", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_Telemetry
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_Telemetry", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_TextMessages
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_TextMessages", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_Location
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_Location", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_System
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_System", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_Voice
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_Voice", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_User
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_User", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_Data
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_Data", resourceCulture);
+                }
+            }
+            public static string Enum_NotifyClass_OptionBoard
+            {
+                get
+                {
+                    return ResourceManager.GetString(@"Enum_NotifyClass_OptionBoard", resourceCulture);
                 }
             }
             public static string Warning_AzureRoleRequired

@@ -278,10 +278,8 @@ namespace GALVETIX.Time
                     return DateTimeOffset.MinValue;
                 }
 
-                // Kind is cleared because DateTimeOffset rejects a Local-kind DateTime whose
-                // offset differs from the machine zone's. The clock reading comes from
-                // LocalDateTime (TimeZone or machine zone), while the offset comes from Offset.
-                return new DateTimeOffset(DateTime.SpecifyKind(LocalDateTime, DateTimeKind.Unspecified), Offset); 
+                // The UTC instant shown at the stored Offset.
+                return new DateTimeOffset(UtcDateTime).ToOffset(Offset); 
             }
         }
 

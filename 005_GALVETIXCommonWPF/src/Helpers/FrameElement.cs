@@ -6,6 +6,8 @@ namespace GALVETIX.Common.WPF.Helpers
     public enum FrameElement
     {
         NONE,
+        /// <summary>Not part of the frame (HTCLIENT): no resize handling.</summary>
+        Content = 1,
         TOP = 12,
         LEFT = 10,
         RIGHT = 11,

@@ -1,4 +1,4 @@
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

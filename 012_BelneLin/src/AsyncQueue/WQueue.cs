@@ -1,5 +1,5 @@
 using GALVETIX.Lock;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Common;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System.Xml;
-using BelneLin.Resources;
+using BelneLin.Properties;
 
 namespace BelneLin.Common
 {

@@ -1,6 +1,4 @@
-using BelneLin.Enumerations;
 using BelneLin.Reflection;
-using BelneLin.Text;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using BelneLin.ValueObjects;
 
 using System;
 using System.Reflection;

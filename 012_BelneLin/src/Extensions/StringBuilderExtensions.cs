@@ -1,6 +1,5 @@
 using System.Text;
 using System.Linq.Expressions;
-using BelneLin.Cryptography;
 
 namespace BelneLin.Extensions
 {

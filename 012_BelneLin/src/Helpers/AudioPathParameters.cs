@@ -1,5 +1,5 @@
 using BelneLin.Common;
-using BelneLin.Resources;
+using BelneLin.Properties;
 
 namespace BelneLin.Helpers
 {

@@ -1,4 +1,4 @@
-using BelneLin.Resources;
+using BelneLin.Properties;
 using GALVETIX.Time;
 
 namespace BelneLin.Helpers

@@ -427,7 +427,7 @@ namespace BelneLin.Helpers
         {
             // The dictionary is held locked while its values are copied, so the caller gets a
             // snapshot it can enumerate without the lock.
-            using (source.Lock())
+            using (LockManager.Lock(source))
                 return new List<V>(source.Values);
         }
         #endregion

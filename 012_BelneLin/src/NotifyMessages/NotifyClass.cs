@@ -1,5 +1,4 @@
 using GALVETIX.Localization;
-using GALVETIX.Monitoring.Objects.Interfaces.Enum;
 using GALVETIX.Monitoring.Objects.MVVM.Enum;
 using BelneLin.Properties;
 using System;

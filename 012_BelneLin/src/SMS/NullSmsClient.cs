@@ -9,7 +9,7 @@ public class NullSmsClient : BaseHttpSmsClient
     /// </summary>
     public override bool SendMessage(string recipient, string text, out string error)
     {
-        error = Shared.Properties.Resources.Info_ServiceInactive;
+        error = BelneLin.Properties.Resources.Info_ServiceInactive;
         return false;
     }
 

@@ -15,7 +15,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using GALVETIX.Lock;
 using GALVETIX.Time;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Logger;
 using BelneLin.Extensions;
 using JetBrains.Annotations;

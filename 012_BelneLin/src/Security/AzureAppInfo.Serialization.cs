@@ -1,5 +1,3 @@
-using GALVETIX.Localization.Attributes;
-using BelneLin.Attributes;
 using BelneLin.Common;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,4 @@
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Common;
 using BelneLin.Network;
 using System;

@@ -1,3 +1,4 @@
+using System;
 namespace BelneLin.ServerEvents;
 
 /// <summary>

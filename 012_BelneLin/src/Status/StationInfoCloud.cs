@@ -5,10 +5,8 @@ using System.Timers;
 using System.Xml;
 
 using BelneLin.Common;
-using BelneLin.Process;
 using BelneLin.Properties;
 using BelneLin.Status.AudioPath;
-using BelneLin.Status.Logging;
 
 namespace BelneLin.Status
 {

@@ -1,6 +1,5 @@
 using BelneLin.Common;
 using BelneLin.Status.AudioPath;
-using BelneLin.Status.Node;
 using System.Collections.Generic;
 using System.Xml;
 

@@ -16,7 +16,7 @@ namespace BelneLin.Status {
         int m_radioId = 64250;  // GRMS普通话务器默认Radio ID
         UInt32 m_peerId;
         Byte m_slotId;
-        Shared.Status.AudioPath.AudioPathType m_pathType = Status.AudioPath.AudioPathType.GroupCall;
+        BelneLin.Status.AudioPath.AudioPathType m_pathType = Status.AudioPath.AudioPathType.GroupCall;
         UInt32 m_targetId = 0;
         int m_messagingDelay = 60;
         bool m_privacyUsed = false;
@@ -141,7 +141,7 @@ namespace BelneLin.Status {
             this.m_radioId = Int32.Parse(XmlHelper.GetAttributeValue(node, "RadioID", this.m_radioId.ToString()));
             this.m_peerId = UInt32.Parse(XmlHelper.GetAttributeValue(node, "PeerID", this.m_peerId.ToString()));
             this.m_slotId = Byte.Parse(XmlHelper.GetAttributeValue(node, "SlotID", this.m_slotId.ToString()));
-            this.m_pathType = (Shared.Status.AudioPath.AudioPathType)UInt32.Parse(XmlHelper.GetAttributeValue(node, "PathType", ((UInt32)this.m_pathType).ToString()));
+            this.m_pathType = (BelneLin.Status.AudioPath.AudioPathType)UInt32.Parse(XmlHelper.GetAttributeValue(node, "PathType", ((UInt32)this.m_pathType).ToString()));
             this.m_targetId = UInt32.Parse(XmlHelper.GetAttributeValue(node, "TargetId", this.m_targetId.ToString()));
             // IsDataRadio must be read before the RadioConfig block below, because that block is
             // skipped entirely for data radios.

@@ -1,6 +1,5 @@
 using BelneLin.Common;
 using BelneLin.Status.AudioPath;
-using BelneLin.Status.StationInfo.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -116,18 +115,18 @@ namespace BelneLin.Status
         /// Reports the local UDP port of this gateway and of each used standby unit. A LocalPort of
         /// 0 is skipped, and nothing is reported when this gateway is not used.
         /// </summary>
-        public IEnumerable<BelneLin.UsedPortInfo> GetUsedPorts()
+        public IEnumerable<BelneLin.Status.UsedPortInfo> GetUsedPorts()
         {
             if (Used)
             {
                 if (LocalPort != 0)
-                    yield return new BelneLin.UsedPortInfo(LocalPort, 1, System.Net.Sockets.ProtocolType.Udp, string.Empty, string.Format("{0}", Address), BelneLin.UsedPortInfo.PortShareModes.None);
+                    yield return new BelneLin.Status.UsedPortInfo(LocalPort, 1, System.Net.Sockets.ProtocolType.Udp, string.Empty, string.Format("{0}", Address), BelneLin.Status.UsedPortInfo.PortShareModes.None);
 
                 // Called on primaries only. Reserves is null for a reserve instance.
                 foreach (var item in Reserves)
                 {
                     if (item.Used && item.LocalPort != 0)
-                        yield return new BelneLin.UsedPortInfo(item.LocalPort, 1, System.Net.Sockets.ProtocolType.Udp, string.Empty, string.Format("{0} {1}", Address, Properties.Resources.ServiceMode_Reserve), BelneLin.UsedPortInfo.PortShareModes.None);
+                        yield return new BelneLin.Status.UsedPortInfo(item.LocalPort, 1, System.Net.Sockets.ProtocolType.Udp, string.Empty, string.Format("{0} {1}", Address, Properties.Resources.ServiceMode_Reserve), BelneLin.Status.UsedPortInfo.PortShareModes.None);
                 }
             }
         }
@@ -566,14 +565,14 @@ namespace BelneLin.Status
                 {
                     foreach (var item in m_dataGateway.GetUsedPorts())
                     {
-                        yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, Shared.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + item.Description, UsedPortInfo.PortShareModes.None);
+                        yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, BelneLin.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + item.Description, UsedPortInfo.PortShareModes.None);
                     }
                 }
                 if (m_notifier.Used)
                 {
                     foreach (var item in m_notifier.GetUsedPorts())
                     {
-                        yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, Shared.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + item.Description, UsedPortInfo.PortShareModes.None);
+                        yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, BelneLin.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + item.Description, UsedPortInfo.PortShareModes.None);
                     }
                 }
                 foreach (var vg in VoiceGateways)
@@ -582,7 +581,7 @@ namespace BelneLin.Status
                     {
                         foreach (var item in vg.GetUsedPorts())
                         {
-                            yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, Shared.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + Shared.Properties.Resources.ServiceType_Voice + " " + item.Description, UsedPortInfo.PortShareModes.None);
+                            yield return new UsedPortInfo(item.Port, item.Range, item.Protocol, item.LocalInterface, BelneLin.Properties.Resources.ServiceType_CapacityMax + " '" + Name + "' " + BelneLin.Properties.Resources.ServiceType_Voice + " " + item.Description, UsedPortInfo.PortShareModes.None);
                         }
                     }
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using BelneLin.Status.Transport;
 
 namespace BelneLin.Status
 {

@@ -7,7 +7,6 @@ using System.Net.Sockets;
 
 using BelneLin.Common;
 using BelneLin.Properties;
-using BelneLin.Dispatch.WebServiceClient.RepeaterService;
 using BelneLin.Status.RuleFilter;
 
 namespace BelneLin.Status

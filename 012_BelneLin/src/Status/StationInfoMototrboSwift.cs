@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Xml;
 using BelneLin.Common;
-using BelneLin.NSLocalization;
 using BelneLin.Status.AudioPath;
 
 namespace BelneLin.Status

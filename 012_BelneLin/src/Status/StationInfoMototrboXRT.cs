@@ -233,7 +233,7 @@ namespace BelneLin.Status
 						path.Deserialize(nodePath);
 
 						// Legacy: map old Privacy.KeyId (index) to new FullId
-						if (path.PrivacyKeyId != 0 && PrivacyKeyInfo.GetAlgId(path.PrivacyKeyId) == PrivacyAlgIds.None)
+						if (path.PrivacyKeyId != 0 && PrivacyKeyInfo.GetAlgId(path.PrivacyKeyId) == PrivacyEnhancedAlgorithms.None)
 						{
 							var matchedKey = m_privacy.PrivacyKeys.Find(k => k.KeyId == path.PrivacyKeyId);
 							path.PrivacyKeyId = matchedKey != null ? matchedKey.FullId : 0;

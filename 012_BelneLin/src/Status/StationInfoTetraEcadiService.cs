@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using BelneLin.Common;
-using BelneLin.FileFormats;
 
 namespace BelneLin.Status
 {

@@ -13,6 +13,7 @@ namespace BelneLin.Status
     {
         Conventional = 0,
         Trunking = 1,
+        Physical = 2,
     }
 
     public enum DataServiceTypes : byte
@@ -112,6 +113,7 @@ namespace BelneLin.Status
     /// </summary>
     public enum PrivacyEnhancedAlgorithms : byte
     {
+        None = 0,
         ARC4 = 1,
         DES = 2,
         AES_128 = 4,
@@ -122,6 +124,7 @@ namespace BelneLin.Status
     public enum PrivacyTypes : byte
     {
         None = 0,
+        Clear = None,
         Basic = 1,
         Enhanced = 2,
     }
@@ -352,6 +355,7 @@ namespace BelneLin.Status
     public enum ZenitelActionType : int
     {
         LiveSpeach = 0,
+        Standart = LiveSpeach,
         Alarm = 1,
         ClearAlarms = 9,
         ClearActivity = 10,
@@ -364,6 +368,7 @@ namespace BelneLin.Status.Analog
     {
         None = 0,
         IC_F1721D = 1,
+        DOS = 2,
     }
 
     public enum AnalogSignalingSystems : byte

@@ -1,4 +1,3 @@
-using BelneLin.Infrastructure;
 using System.Collections.Generic;
 namespace BelneLin.Status
 {

@@ -14,7 +14,9 @@ namespace GALVETIX.Audio.Enterprise.Enginee
     /// </summary>
     Wav,
     Tna,
-    Ogg
+    Ogg,
+    // A two-channel (caller/called) archive
+    ArchiveDuplex
   }
 
   // Интерфейс чтения аудиопотоков

@@ -146,8 +146,9 @@ namespace GALVETIX.Common.WPF.Framework.Base
 
             // Удалить недоступные элементы
             for (Int32 i = 0; i < LicensedItems.Count;) {
-               // Items whose licence has lapsed are then dropped, keeping the rest in order.
-               if (!LicensedItems[i].HasValidLicense) {
+               // Items whose licence has lapsed, or that left the collection, are then dropped,
+               // keeping the rest in order.
+               if (!licData.Contains(LicensedItems[i])) {
                   LicensedItems.RemoveAt(i);
                } else {
                   i++;

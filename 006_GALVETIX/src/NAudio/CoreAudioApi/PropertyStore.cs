@@ -1,6 +1,9 @@
+extern alias wasapi;
 using System;
 using NAudio.CoreAudioApi.Interfaces;
 using System.Runtime.InteropServices;
+using PropertyKey = wasapi::NAudio.CoreAudioApi.PropertyKey;
+using PropVariant = wasapi::NAudio.CoreAudioApi.Interfaces.PropVariant;
 
 namespace NAudio.CoreAudioApi
 {

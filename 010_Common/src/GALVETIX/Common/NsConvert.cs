@@ -172,7 +172,7 @@ namespace Galvetix.Common
             else if (NsConvert.toString(value).Length == 6)
             {
                 if (DateTime.TryParse(NsConvert.toString(value).Substring(0, 4) + "-" + NsConvert.toString(value).Substring(4, 2)
-                                      + "-01", CultureInfo.InvariantCulture, out dt))
+                                      + "-01", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }
@@ -181,7 +181,7 @@ namespace Galvetix.Common
             {
 
                 if (DateTime.TryParse(NsConvert.toString(value).Substring(0, 4) + "-" + NsConvert.toString(value).Substring(4, 2)
-                                      + "-" + NsConvert.toString(value).Substring(6, 2), CultureInfo.InvariantCulture, out dt))
+                                      + "-" + NsConvert.toString(value).Substring(6, 2), CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }
@@ -189,7 +189,7 @@ namespace Galvetix.Common
             else if (NsConvert.toString(value).Length == 12)
             {
                 if (DateTime.TryParse(NsConvert.toString(value).Substring(0, 4) + "-" + NsConvert.toString(value).Substring(4, 2) + "-" + NsConvert.toString(value).Substring(6, 2)
-                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + "00", CultureInfo.InvariantCulture, out dt))
+                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + "00", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }
@@ -197,7 +197,7 @@ namespace Galvetix.Common
             else if (NsConvert.toString(value).Length == 14)
             {
                 if (DateTime.TryParse(NsConvert.toString(value).Substring(0, 4) + "-" + NsConvert.toString(value).Substring(4, 2) + "-" + NsConvert.toString(value).Substring(6, 2)
-                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + NsConvert.toString(value).Substring(12, 2), CultureInfo.InvariantCulture, out dt))
+                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + NsConvert.toString(value).Substring(12, 2), CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }
@@ -205,7 +205,7 @@ namespace Galvetix.Common
             else if (NsConvert.toString(value).Length == 17)
             {
                 if (DateTime.TryParse(NsConvert.toString(value).Substring(0, 4) + "-" + NsConvert.toString(value).Substring(4, 2) + "-" + NsConvert.toString(value).Substring(6, 2)
-                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + NsConvert.toString(value).Substring(12, 2) + "." + NsConvert.toString(value).Substring(14, 3), CultureInfo.InvariantCulture, out dt))
+                                                + " " + NsConvert.toString(value).Substring(8, 2) + ":" + NsConvert.toString(value).Substring(10, 2) + ":" + NsConvert.toString(value).Substring(12, 2) + "." + NsConvert.toString(value).Substring(14, 3), CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }

@@ -1,6 +1,7 @@
 using FarPoint.Win.Spread;
 using GrapeCity.Win.Editors;
 using GrapeCity.Win.Spread.InputMan.CellType;
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;

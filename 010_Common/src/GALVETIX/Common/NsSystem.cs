@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using GrapeCity.Win.Editors;
@@ -223,7 +227,7 @@ namespace Galvetix.Common
                 // A trailing separator is guaranteed here because every later path is built by
                 // plain string concatenation, such as _apliDirectory + "ShSetting.ini". The same
                 // rule is applied to each folder below.
-                if (Path.EndsInDirectorySeparator(SystemInfo._apliDirectory) == false)
+                if (EndsInDirectorySeparator(SystemInfo._apliDirectory) == false)
                 {
                     SystemInfo._apliDirectory = SystemInfo._apliDirectory + "\\";
                 }
@@ -240,7 +244,7 @@ namespace Galvetix.Common
                 else
                 {
                     SystemInfo._settingDirectory = NsProc.GetRegistoryValueFromCurrentUser("SOFTWARE\\Rennolia\\Folder", "UserFolder");
-                    if (Path.EndsInDirectorySeparator(SystemInfo._settingDirectory) == false)
+                    if (EndsInDirectorySeparator(SystemInfo._settingDirectory) == false)
                     {
                         SystemInfo._settingDirectory = SystemInfo._settingDirectory + "\\";
                     }
@@ -283,7 +287,7 @@ namespace Galvetix.Common
                 {
                     return "システムフォルダが存在しません。（" + SystemInfo._dataDirectory + "）";
                 }
-                if (Path.EndsInDirectorySeparator(SystemInfo._dataDirectory) == false)
+                if (EndsInDirectorySeparator(SystemInfo._dataDirectory) == false)
                 {
                     SystemInfo._dataDirectory = SystemInfo._dataDirectory + "\\";
                 }
@@ -331,7 +335,7 @@ namespace Galvetix.Common
                     return "システムフォルダが存在しません。（" + SystemInfo._helpDirectory + "）";
                 }
 
-                if (Path.EndsInDirectorySeparator(SystemInfo._helpDirectory) == false)
+                if (EndsInDirectorySeparator(SystemInfo._helpDirectory) == false)
                 {
                     SystemInfo._helpDirectory = SystemInfo._helpDirectory + "\\";
                 }
@@ -373,7 +377,7 @@ namespace Galvetix.Common
                 {
                     return "システムフォルダが存在しません。（" + SystemInfo._formDirectory + "）";
                 }
-                if (Path.EndsInDirectorySeparator(SystemInfo._formDirectory) == false)
+                if (EndsInDirectorySeparator(SystemInfo._formDirectory) == false)
                 {
                     SystemInfo._formDirectory = SystemInfo._formDirectory + "\\";
                 }
@@ -1229,6 +1233,14 @@ namespace Galvetix.Common
             // "SHUR3456ME" and "1234" gives "SHURxxxxME". A null customerId throws.
             string customerSpecificName = customerId.Length <= 4 ? "xxxx" : customerId.Substring(customerId.Length - 4);
             return ("SHUR" + customerSpecificName + "ME");
+        }
+
+        /// <summary>
+        /// Whether the path ends in "\" or "/" (Path.EndsInDirectorySeparator is not in .NET Framework).
+        /// </summary>
+        private static bool EndsInDirectorySeparator(string path)
+        {
+            return path.EndsWith("\\") || path.EndsWith("/");
         }
     }
 }

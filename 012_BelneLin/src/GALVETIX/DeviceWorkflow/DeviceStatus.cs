@@ -6,8 +6,6 @@ using BelneLin.Common;
 using BelneLin.Images;
 using BelneLin.Network;
 using BelneLin.Exceptions;
-using BelneLin.Log;
-using GALVETIX.DeviceWorkflow.Local;
 
 namespace GALVETIX.DeviceWorkflow;
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using BelneLin;
-using BelneLin.Language;
 using BelneLin.Exceptions;
 using BelneLin.Common;
 

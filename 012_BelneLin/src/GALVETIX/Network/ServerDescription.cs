@@ -1,4 +1,4 @@
-namespace GALVETIX.Network
+namespace BelneLin.Network
 {
     using System;
     using System.IO;
@@ -12,7 +12,7 @@ namespace GALVETIX.Network
 
         private ServerTypes m_serverType;
 
-        private Shared.Logic.Utils.LocationFormatTypes m_locationFormatTypes = Shared.Logic.Utils.LocationFormatTypes.DegreesMinutesSeconds;
+        private BelneLin.Logic.Utils.LocationFormatTypes m_locationFormatTypes = BelneLin.Logic.Utils.LocationFormatTypes.DegreesMinutesSeconds;
 
         private bool m_useMapPoint;
 
@@ -52,7 +52,7 @@ namespace GALVETIX.Network
         /// <param name="voicePort">Voice порт</param>
         /// <param name="encryptData">Данные шифруются</param>
         /// <param name="locationFormatTypes">Формат представления координат на сервере</param>
-        public ServerDescription(ServerTypes serverType, Version serverVersion, int commandPort, int voicePort, bool encryptData, Shared.Logic.Utils.LocationFormatTypes locationFormatTypes, bool useMapPoint, bool allowUpgrade)
+        public ServerDescription(ServerTypes serverType, Version serverVersion, int commandPort, int voicePort, bool encryptData, BelneLin.Logic.Utils.LocationFormatTypes locationFormatTypes, bool useMapPoint, bool allowUpgrade)
             : this(serverType, serverVersion, commandPort, voicePort, encryptData)
         {
             m_locationFormatTypes = locationFormatTypes;
@@ -73,7 +73,7 @@ namespace GALVETIX.Network
             m_encryptData = reader.ReadBoolean();
             m_serverTimeDiff = new DateTime(reader.ReadInt64()) - DateTime.Now;
             if (reader.BaseStream.Position < reader.BaseStream.Length)
-                m_locationFormatTypes = (Shared.Logic.Utils.LocationFormatTypes)reader.ReadByte();
+                m_locationFormatTypes = (BelneLin.Logic.Utils.LocationFormatTypes)reader.ReadByte();
             if (reader.BaseStream.Position < reader.BaseStream.Length)
                 m_useMapPoint = reader.ReadBoolean();
             if (reader.BaseStream.Position < reader.BaseStream.Length)
@@ -148,7 +148,7 @@ namespace GALVETIX.Network
         /// <summary>
         /// Формат представления координат
         /// </summary>
-        public Shared.Logic.Utils.LocationFormatTypes LocationFormatTypes
+        public BelneLin.Logic.Utils.LocationFormatTypes LocationFormatTypes
         {
             get { return m_locationFormatTypes; }
         }

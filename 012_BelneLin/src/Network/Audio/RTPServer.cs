@@ -5,7 +5,6 @@ using static GALVETIX.Lock.LockManager;
 using BelneLin.Common;
 using BelneLin.Common.Delegates;
 using BelneLin.Network.Audio.RtpHeader;
-using BelneLin.Network.SFU;
 
 namespace BelneLin.Network.Audio
 {
@@ -31,6 +30,8 @@ namespace BelneLin.Network.Audio
 
         private IPAddress m_broadcastInterface = IPAddress.Any;
         private HashSet<uint> m_holdedSsrc = new HashSet<uint>();
+        private readonly Dictionary<uint, Action<IRTPPacket>> m_subscribers = new Dictionary<uint, Action<IRTPPacket>>();
+        private readonly Dictionary<Guid, uint[]> m_subscriptions = new Dictionary<Guid, uint[]>();
 
         public RTPServer(Procedure<IRTPClient, IRTPPacket> receiveMethod)
         {
@@ -289,6 +290,22 @@ namespace BelneLin.Network.Audio
 
             // The callback runs after relaying, and its exceptions are ignored so one bad packet
             // cannot stop receiving.
+            Action<IRTPPacket> subscriber;
+            lock (m_subscribers)
+            {
+                m_subscribers.TryGetValue(packet.SSRC, out subscriber);
+            }
+            if (subscriber != null)
+            {
+                try
+                {
+                    subscriber(packet);
+                }
+                catch
+                {
+                }
+            }
+
             if (m_receiveMethod != null)
             {
                 try
@@ -298,6 +315,34 @@ namespace BelneLin.Network.Audio
                 catch
                 {
                     // ignored
+                }
+            }
+        }
+
+        /// <summary>
+        /// Routes packets by SSRC to the client's receivers; a new subscription of the same client
+        /// replaces its old one, and a null receiver drops that stream.
+        /// </summary>
+        public void Subscribe(Guid clientId, uint audioSsrc, Action<IRTPPacket> audioReceiver, uint videoSsrc, Action<IRTPPacket> videoReceiver)
+        {
+            lock (m_subscribers)
+            {
+                uint[] old;
+                if (m_subscriptions.TryGetValue(clientId, out old))
+                {
+                    foreach (uint ssrc in old)
+                    {
+                        m_subscribers.Remove(ssrc);
+                    }
+                }
+                m_subscriptions[clientId] = new uint[] { audioSsrc, videoSsrc };
+                if (audioReceiver != null)
+                {
+                    m_subscribers[audioSsrc] = audioReceiver;
+                }
+                if (videoReceiver != null)
+                {
+                    m_subscribers[videoSsrc] = videoReceiver;
                 }
             }
         }

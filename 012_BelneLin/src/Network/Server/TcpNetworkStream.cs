@@ -56,6 +56,7 @@ namespace BelneLin.Network.Server
             }
         }
         public Socket InnerSocket { get { return m_socket; } }
+        public NetworkStream InnerStream { get { return m_innerStream; } }
         public TimeSpan LastSent { get { return m_lastSent; } }
 
         public void ClearPendingData()

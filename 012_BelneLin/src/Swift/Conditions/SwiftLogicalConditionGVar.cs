@@ -1,4 +1,3 @@
-using System.Windows.Threading;
 using BelneLin.Swift.Data;
 
 namespace BelneLin.Swift.Conditions

@@ -72,6 +72,7 @@ namespace BelneLin.Swift.Data
     [Flags]
     public enum SwiftInputPins : int
     {
+        Unknown = 0,
         Pin12V = 1,
         Pin1 = 2,
         Pin2 = 4,
@@ -161,6 +162,9 @@ namespace BelneLin.Swift.Data
         TxBufOffset = 22,
         RxBufOffset = 23,
         UserDataBufOffset = 24,
+        TxStreamOffset = TxBufOffset,
+        RxStreamOffset = RxBufOffset,
+        UserStreamOffset = UserDataBufOffset,
         GpsStatus = 64,
         Speed = 65,
         Direction = 66,

@@ -204,8 +204,8 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Info {
             }
             else
             {
-              // The version decides the kind: 3 or later reads as local time, older data as UTC.
-              value = new Time.DateTimeEx(year, bytes[2], bytes[3], bytes[4], bytes[5], bytes[6], bytes[7] * 10, version >= 3 ? Time.DateTimeExKind.Local : Time.DateTimeExKind.Utc); // 3.0+ local time is used
+              // The version decides the kind: 3 or later holds UTC (as Serialize writes it), older data local time.
+              value = new Time.DateTimeEx(year, bytes[2], bytes[3], bytes[4], bytes[5], bytes[6], bytes[7] * 10, version >= 3 ? Time.DateTimeExKind.Utc : Time.DateTimeExKind.Local); // 3.0+ UTC is used
             }
           }
           break;

@@ -1,6 +1,7 @@
 using Newtonsoft.Json.Linq;
 using GALVETIX.Audio.Filters;
 using GALVETIX.Audio.Utils;
+using GALVETIX.IO;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using GALVETIX.Audio.Utils;
+using GALVETIX.IO;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

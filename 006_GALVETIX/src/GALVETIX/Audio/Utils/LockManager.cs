@@ -165,6 +165,11 @@ namespace GALVETIX.Audio.Utils
 
         #region Public Methods
 
+        public static LockItem Lock(object obj)
+        {
+            return Lock(obj, C_LOCK_WAIT_TIMEOUT, obj?.ToString());
+        }
+
         public static LockItem Lock(object obj, string description)
         {
             return Lock(obj, C_LOCK_WAIT_TIMEOUT, description);

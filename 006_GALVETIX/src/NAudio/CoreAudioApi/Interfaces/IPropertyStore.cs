@@ -1,5 +1,8 @@
+extern alias wasapi;
 using System;
 using System.Runtime.InteropServices;
+using PropertyKey = wasapi::NAudio.CoreAudioApi.PropertyKey;
+using PropVariant = wasapi::NAudio.CoreAudioApi.Interfaces.PropVariant;
 
 namespace NAudio.CoreAudioApi.Interfaces
 {

@@ -1,10 +1,10 @@
-namespace GALVETIX.Network.Client;
+namespace BelneLin.Network.Client;
 
-using GALVETIX.Network.Server;
+using BelneLin.Network.Server;
 using BelneLin.AsyncQueue;
 using BelneLin.Common;
 using BelneLin.Exceptions;
-using BelneLin.Log;
+using GALVETIX.Lock;
 using BelneLin.Network;
 using BelneLin.Scheduler;
 using System;
@@ -13,6 +13,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Sends requests over one TCP socket, matches replies to waiting callers by request id, and passes
@@ -41,8 +42,12 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
   private INetworkClientEventHandler e_clientStatusChanged;
   private EventHandler<CriticalErrorEventArgs> e_clientCriticalError;
   private Scheduler m_scheduler = new Scheduler();
+  private AuthRequestEventHandler e_clientAuthRequest;
+  private ClientAuthenticator m_auth;
   public TcpNetworkClient(ICrypter crypter) {
     m_crypter = crypter;
+    m_auth = new ClientAuthenticator(this, data => sendMessage(data, 0, CommandEnum.AuthenticationData), () => m_connectionParams?.HostName ?? string.Empty,
+      OnClientAuthRequest, ex => OnClientCriticalError(new CriticalErrorEventArgs("Network: authentication failed", ex)));
     m_dataQueue = new AQueue2<NetworkCommand>("Tcp Network Data", true, this);
     m_activityTask = new SchedulerTask(TimeSpan.FromSeconds(1), true, checkTcpChannel);
     // The scheduler stays stopped until Connect has a live stream; a ping fired before that would
@@ -98,8 +103,7 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
         }
       }
       m_cancellation.ThrowIfCancellationRequested();
-      var tcpStream = new NetworkStream(socket, FileAccess.ReadWrite, true);
-      m_clientStream = new TcpNetworkStream(socket, tcpStream);
+      m_clientStream = new TcpNetworkStream(socket, NetworkProtocols.RalreNex);
       m_clientStream.Disconnected += clientDisconnected;
       m_dataQueue.StartQueue();
       // The first header read starts while the stream is locked, so no send on the same stream can
@@ -153,6 +157,7 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
   /// </summary>
   public void Disconnect() {
     Status = ClientStatus.Disconnecting;
+    m_auth.Dispose();
     try {
       m_scheduler.Stop();
     } catch { }
@@ -182,12 +187,22 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
   public NetworkCommand? SendMessageWithSyncAnswer(byte[] data, CommandEnum cmd) {
     return SendMessageWithSyncAnswer(data, cmd, m_waitTime);
   }
+  public Task<NetworkCommand?> SendMessageWithSyncAnswerAsync(byte[] data, CommandEnum cmd, TimeSpan waitTime) {
+    return Task.Run(() => SendMessageWithSyncAnswer(data, cmd, waitTime));
+  }
+  public void SetCredentials(string userName, string password) {
+    m_auth.SetCredentials(userName, password);
+  }
+  public bool SetCredentials(AuthMethods authMethod, string credentials) {
+    return m_auth.SetCredentials(authMethod, credentials);
+  }
   /// <summary>
-  /// Returns null when waitTime runs out or waitCallback returns false, and throws if the link
-  /// drops while waiting. Request id 0 is never handed out, because 0 marks a message that is not a
-  /// reply.
+  /// Returns null when waitTime runs out, and throws if the link drops while waiting. process,
+  /// when given, sees each reply: a non-zero result marks the reply as interim and waits that
+  /// much longer for the next reply to the same request. Request id 0 is never handed out,
+  /// because 0 marks a message that is not a reply.
   /// </summary>
-  public NetworkCommand? SendMessageWithSyncAnswer(byte[] data, CommandEnum cmd, TimeSpan waitTime, Func<bool>? waitCallback = null) {
+  public NetworkCommand? SendMessageWithSyncAnswer(byte[] data, CommandEnum cmd, TimeSpan waitTime, Func<NetworkCommand, TimeSpan>? process = null) {
     ushort requestId = 0;
     using (LockManager.Lock(m_syncRecieveBuffer)) {
       // Ids wrap from 65535 to 1. If all 65535 ids are in use, the table is cleared and id 1 is
@@ -224,11 +239,13 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
           // A null value means the id is reserved but no reply has arrived yet; dataRecieved fills
           // it in.
           if (m_syncRecieveBuffer.TryGetValue(requestId, out result) && result != null) {
-            break;
+            var extension = process?.Invoke(result) ?? TimeSpan.Zero;
+            if (extension <= TimeSpan.Zero) {
+              break;
+            }
+            m_syncRecieveBuffer[requestId] = null;
+            waitTime = watcher.Elapsed + extension;
           }
-        }
-        if (waitCallback != null && !waitCallback()) {
-          break;
         }
         Thread.Sleep(50);
         m_cancellation.ThrowIfCancellationRequested();
@@ -424,7 +441,7 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
               } else {
                 if (cmd.Command == CommandEnum.RSAPKeyResponse) {
                   SendAESKey(cmd);
-                } else {
+                } else if (!m_auth.Process(cmd)) {
                   Enqueue(cmd);
                 }
               }
@@ -567,6 +584,17 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
       } catch (Exception ex) {
         OnClientCriticalError(new CriticalErrorEventArgs("Network: Unhandled exception in ClientStatusChanged handler", ex));
       }
+    }
+  }
+  public event AuthRequestEventHandler ClientAuthRequest {
+    add { e_clientAuthRequest += value; }
+    remove { e_clientAuthRequest -= value; }
+  }
+  private void OnClientAuthRequest(AuthRequestEventArgs args) {
+    try {
+      e_clientAuthRequest?.Invoke(this, args);
+    } catch (Exception ex) {
+      OnClientCriticalError(new CriticalErrorEventArgs("Network: Unhandled exception in ClientAuthRequest handler", ex));
     }
   }
   public event EventHandler<CriticalErrorEventArgs> ClientCriticalError {

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.IO;
-using BelneLin.Network;
+using GALVETIX.Lock;
 using BelneLin.Common;
 using BelneLin.AsyncQueue;
 using BelneLin.Scheduler;
 using BelneLin.Exceptions;
-using GALVETIX.Network.Server;
+using BelneLin.Network.Server;
 
-namespace GALVETIX.Network.Client
+namespace BelneLin.Network.Client
 {
 	/// <summary>
 	/// Implements network client using UDP protocol
@@ -40,6 +40,8 @@ namespace GALVETIX.Network.Client
 		public UdpNetworkClient(ICrypter crypter)
 		{
 			m_crypter = crypter;
+			m_auth = new ClientAuthenticator(this, data => sendMessage(data, 0, CommandEnum.AuthenticationData), () => m_connectionParams?.HostName ?? string.Empty,
+				args => ClientAuthRequest?.Invoke(this, args), ex => OnClientCriticalError(new CriticalErrorEventArgs("Network: authentication failed", ex)));
 			m_dataQueue = new AQueue2<NetworkCommand>(@"Udp Network Data", true, this);
 			m_activityTask = new SchedulerTask(TimeSpan.FromSeconds(1), true, new System.Threading.ThreadStart(checkUdpChannel));
 			m_scheduler.Stop();
@@ -208,6 +210,7 @@ namespace GALVETIX.Network.Client
 			if (Status == ClientStatus.Connected)
 			{
 				Status = ClientStatus.Disconnecting;
+				m_auth.Dispose();
 				m_scheduler.Stop();
 
 				m_dataQueue.StopForce();
@@ -282,9 +285,9 @@ namespace GALVETIX.Network.Client
 		/// <param name="data">Command packet data</param>
 		/// <param name="cmd">Command to send</param>
 		/// <param name="waitTime">Maximum wait time, valid values between 1 second and 1 hour</param>
-		/// <param name="waitCallback">Callback that will be called periodically while waiting. If callback returns false waiting will be canceled</param>
+		/// <param name="process">Sees each reply; a non-zero result marks it as interim and waits that much longer for the next reply</param>
 		/// <returns>Reply command</returns>
-		public NetworkCommand SendMessageWithSyncAnswer(byte[] data, CommandEnum cmd, TimeSpan waitTime, Func<bool> waitCallback = null)
+		public NetworkCommand SendMessageWithSyncAnswer(byte[] data, CommandEnum cmd, TimeSpan waitTime, Func<NetworkCommand, TimeSpan> process = null)
 		{
 			ushort requestId = 0;
 			using (LockManager.Lock(m_syncRecieveBuffer))
@@ -334,14 +337,14 @@ namespace GALVETIX.Network.Client
 						if (m_syncRecieveBuffer.TryGetValue(requestId, out cmdAnswer))
 						{
 							if (cmdAnswer != null)
-								break;
+							{
+								TimeSpan extension = process?.Invoke(cmdAnswer) ?? TimeSpan.Zero;
+								if (extension <= TimeSpan.Zero)
+									break;
+								m_syncRecieveBuffer[requestId] = null;
+								waitTime = t.Elapsed + extension;
+							}
 						}
-					}
-
-					if (waitCallback != null && !waitCallback())
-					{
-						// Callback canceled waiting
-						break;
 					}
 
 					System.Threading.Thread.Sleep(50);
@@ -580,7 +583,7 @@ namespace GALVETIX.Network.Client
 					{
 						if (arr.Length >= 10)
 						{
-							client.LastActivity = DateTime.Now;
+							client.LastActivity = ThreadManager.SyncTime;
 
 							NetworkCommand cmd = new NetworkCommand(arr, client.ClientID);
 							if (cmd.IsCompressed)
@@ -636,6 +639,8 @@ namespace GALVETIX.Network.Client
 										processCommand(cmd);
 								}
 							}
+							else
+								m_auth.Process(cmd);
 						}
 					}
 				}
@@ -688,7 +693,7 @@ namespace GALVETIX.Network.Client
 			{
 				try
 				{
-					if ((DateTime.Now - m_clientInfo.LastActivity) >= m_checkTimeout)
+					if ((ThreadManager.SyncTime - m_clientInfo.LastActivity) >= m_checkTimeout)
 						SendMessage(NetworkCommand.EmptyData, CommandEnum.Ping);
 				}
 				catch { }
@@ -830,6 +835,26 @@ namespace GALVETIX.Network.Client
 		public event EventHandler<CriticalErrorEventArgs> ClientCriticalError;
 
 		/// <summary>
+		/// Occurs when the server asks for a credential the client has not got, such as a one-time code
+		/// </summary>
+		public event AuthRequestEventHandler ClientAuthRequest;
+
+		public void SetCredentials(string userName, string password)
+		{
+			m_auth.SetCredentials(userName, password);
+		}
+
+		public bool SetCredentials(AuthMethods authMethod, string credentials)
+		{
+			return m_auth.SetCredentials(authMethod, credentials);
+		}
+
+		public System.Threading.Tasks.Task<NetworkCommand> SendMessageWithSyncAnswerAsync(byte[] data, CommandEnum cmd, TimeSpan waitTime)
+		{
+			return System.Threading.Tasks.Task.Run(() => SendMessageWithSyncAnswer(data, cmd, waitTime));
+		}
+
+		/// <summary>
 		/// Calls OnClientCriticalError event
 		/// </summary>
 		/// <param name="args">Additional event parameters</param>
@@ -888,7 +913,8 @@ namespace GALVETIX.Network.Client
 		/// <summary>
 		/// Scheduler used for network client activity
 		/// </summary>
-		private Scheduler m_scheduler = new Scheduler();
+		private Scheduler.Scheduler m_scheduler = new Scheduler.Scheduler();
+		private ClientAuthenticator m_auth;
 
 		#endregion
 	}

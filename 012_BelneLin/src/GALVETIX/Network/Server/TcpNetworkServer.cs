@@ -9,12 +9,12 @@ using System.IO;
 using BelneLin.Common;
 using BelneLin.Network;
 using BelneLin.Exceptions;
-using BelneLin.Log;
+using GALVETIX.Lock;
 using Timer = System.Timers.Timer;
 
 using BelneLin.Properties;
 
-namespace GALVETIX.Network.Server
+namespace BelneLin.Network.Server
 {
 	/// <summary>
 	/// Class implements TCP network server
@@ -129,10 +129,17 @@ namespace GALVETIX.Network.Server
             return (IPEndPoint)ncinf.TcpStream.InnerSocket.RemoteEndPoint;
         }
 		/// <summary>
-		/// Start listening on port
+		/// Start listening on port of all local addresses
 		/// </summary>
 		/// <param name="port">Port</param>
 		public void Start(Int32 port)
+		{
+			Start(new IPEndPoint(IPAddress.Any, port));
+		}
+		/// <summary>
+		/// Start listening on a local end point
+		/// </summary>
+		public void Start(IPEndPoint localEndPoint)
 		{
 			if(Status != NetworkServerStatus.Stopped)
 			{
@@ -140,10 +147,10 @@ namespace GALVETIX.Network.Server
 			}
             Status = NetworkServerStatus.Starting;
 
-			m_port = port;
+			m_port = localEndPoint.Port;
 
             m_socketAddress = new SocketAddress(AddressFamily.InterNetwork);
-            m_serverEndPoint = new IPEndPoint(IPAddress.Any, m_port);
+            m_serverEndPoint = localEndPoint;
 
             openListener();
 
@@ -347,6 +354,67 @@ namespace GALVETIX.Network.Server
 		}
 
         /// <summary>
+        /// Certificate the server shows in the TLS step of an Azure sign-in
+        /// </summary>
+        public System.Security.Cryptography.X509Certificates.X509Certificate Certificate { get; set; }
+
+        /// <summary>
+        /// Runs the credentials handshake with a connected client (see ServerAuthenticator). Call
+        /// it off the thread that raised ServerDataRecieved, which must go on reading the client.
+        /// </summary>
+        public bool AuthenticateClient(int clientId, string userName, string credentials, AuthMethods authMethod, out Security.SystemPrincipalInfo user, out string errorText)
+        {
+            NetworkClientInfo inf;
+            using (LockManager.Lock(m_connectedClients))
+            {
+                m_connectedClients.TryGetValue(clientId, out inf);
+            }
+            if (inf == null)
+            {
+                user = null;
+                errorText = Resources.Info_ClientDisconnected;
+                return false;
+            }
+            return ServerAuthenticator.Authenticate(inf, (data, cmd) => SendMessageForce(data, 0, cmd, clientId), Certificate,
+                userName, credentials, authMethod, out user, out errorText);
+        }
+
+        /// <summary>
+        /// Sends a ping; false when the client is unknown or the send fails
+        /// </summary>
+        public bool PingClient(int clientId)
+        {
+            using (LockManager.Lock(m_connectedClients))
+            {
+                if (!m_connectedClients.ContainsKey(clientId))
+                {
+                    return false;
+                }
+            }
+            try
+            {
+                SendMessage(NetworkCommand.EmptyData, 0, CommandEnum.Ping, clientId);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public void SetClientPingAck(int clientId, bool value)
+        {
+            using (LockManager.Lock(m_connectedClients))
+            {
+                NetworkClientInfo inf;
+                if (m_connectedClients.TryGetValue(clientId, out inf))
+                {
+                    inf.AllowPingAck = value;
+                }
+            }
+        }
+
+        /// <summary>
         /// Open listener
         /// </summary>
         void openListener()
@@ -537,9 +605,7 @@ namespace GALVETIX.Network.Server
                         {
                             configureTcpSocket(clntSock);
                             
-                            NetworkStream netStrm = new NetworkStream(clntSock, FileAccess.ReadWrite, true);
-                            
-                            TcpNetworkStream tnet = new TcpNetworkStream(clntSock, netStrm, 5);
+                            TcpNetworkStream tnet = new TcpNetworkStream(clntSock, NetworkProtocols.RalreNex);
                             NetworkClientInfo inf = new NetworkClientInfo(tnet, ((IPEndPoint)clntSock.RemoteEndPoint).Address,((IPEndPoint)clntSock.RemoteEndPoint).Port );
 
 
@@ -706,6 +772,10 @@ namespace GALVETIX.Network.Server
                         if ((cmd.Command & CommandEnum.SystemFlag) == 0)
                         {
                             OnServerDataReceived(new DataRecievedEventArgs(cmd));
+                        }
+                        else if (cmd.Command == CommandEnum.AuthenticationData)
+                        {
+                            pack.AuthStream?.Receive(cmd.Data);
                         }
 
                         if (!pack.TcpStream.IsDisposed)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using BelneLin.Common;
 using BelneLin.Swift.Data;
+using BelneLin.SwiftV2.Device.Properties;
 
 namespace BelneLin.SwiftV1.Device.Properties
 {

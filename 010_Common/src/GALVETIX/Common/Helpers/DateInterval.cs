@@ -1,0 +1,11 @@
+namespace GALVETIX.Common.Helpers
+{
+    public enum DateInterval
+    {
+        Day,
+        Hour,
+        Minute,
+        Second,
+        Millisecond
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using GALVETIX.Audio;
+using GALVETIX.Audio.Filters;
+using GALVETIX.Audio.Speech;
+using TranscriptionService;
+using Xunit;
+
+namespace GALVETIX.Tests
+{
+    public class SpeechTests : IDisposable
+    {
+        private readonly TranscriptionServer m_server = new TranscriptionServer { Text = "hello radio" };
+
+        public SpeechTests()
+        {
+            Transcriptor.Config = new TranscriptorConfig { Url = m_server.Url, OpenAIKey = m_server.Key, Model = "whisper-1", Language = new CultureInfo("en-US") };
+        }
+
+        public void Dispose()
+        {
+            Transcriptor.Config = new TranscriptorConfig();
+            m_server.Dispose();
+        }
+
+        [Fact]
+        public void TextIsSynthesizedToAClip()
+        {
+            var clip = AudioSynthesizer.GenerateSpeech("Transcription test", 200, 100);
+            Assert.Same(AudioCodecInfo.StoreMemory, clip.Codec);
+            Assert.InRange(clip.Time.TotalSeconds, 1, 5);
+            var pcm = clip.Codec.GetDecoder().Decode(clip.Data);
+            Assert.True(Sound.Rms(pcm, 0, 1600) < 20);           // the 200 ms pause before
+            Assert.True(Sound.Rms(pcm, 1600) > 500);
+            Assert.Contains(AudioSynthesizer.GetAllVoices(), v => v.Length > 0);
+        }
+
+        [Fact]
+        public void ClipIsTranscribedThroughTheService()
+        {
+            var clip = new AudioDataInfo(AudioCodecInfo.PCMA, new byte[8000]);
+            Assert.Equal("hello radio", Transcriptor.TranscriptAsync(clip).Result);
+            Assert.Equal("whisper-1", m_server.LastFields["model"]);
+            Assert.Equal("en", m_server.LastFields["language"]);
+            // The clip goes as a WAV file in its own codec: A-law (6), 8 kHz, 8000 bytes of data.
+            var wav = m_server.LastFile;
+            Assert.Equal("RIFF", Encoding.ASCII.GetString(wav, 0, 4));
+            Assert.Equal(6, BitConverter.ToInt16(wav, 20));
+            Assert.Equal(8000, BitConverter.ToInt32(wav, wav.Length - 8004));
+        }
+
+        [Fact]
+        public void ServiceErrorsAreReportedWithoutTheKey()
+        {
+            var config = new TranscriptorConfig { Url = m_server.Url, OpenAIKey = "sk-proj-wrong", Model = "whisper-1" };
+            Assert.False(Transcriptor.Test(config, out var error));
+            Assert.Equal("Unauthorized: Incorrect API key provided", error);
+            Assert.True(Transcriptor.Test(Transcriptor.Config, out error), error);
+
+            Transcriptor.Config = new TranscriptorConfig();   // not configured: nothing is sent
+            Assert.Equal("", Transcriptor.TranscriptAsync(new AudioDataInfo(AudioCodecInfo.PCMA, new byte[800])).Result);
+        }
+
+        [Fact]
+        public void LiveStreamIsCutAtPausesAndTranscribed()
+        {
+            var st = new AudioStreamTranscriptor(42);
+            var got = new System.Collections.Concurrent.ConcurrentQueue<SrtDataEventArgs>();
+            st.Transcripted += (s, e) => got.Enqueue(e);
+            uint ts = 1000;
+            for (int i = 0; i < 100; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, Sound.Voice(20), ts);   // 2 s voice
+            for (int i = 0; i < 20; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, new byte[320], ts);     // 400 ms pause: cut
+            for (int i = 0; i < 20; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, new byte[320], ts);     // silence only: not sent
+            for (int i = 0; i < 50 && got.Count < 1; i++) Thread.Sleep(100);
+            Thread.Sleep(300);
+            Assert.Single(got);
+            Assert.True(got.TryPeek(out var e1));
+            Assert.Equal(1, m_server.Requests);
+            Assert.Equal(1000u, e1.Timestamp);
+            Assert.Equal(42u, e1.SSRC);
+            Assert.Equal("hello radio", new SrtDataInfo(e1.Data.ToArray()).NewText);
+            st.Dispose();
+        }
+    }
+}
