@@ -13,7 +13,6 @@ using CylaVan.Objects.Email;
 using CylaVan.Objects.Modbus;
 using CylaVan.Objects.Sip;
 using CylaVan.Objects.PublicAnnouncement;
-using CylaVan.Objects.Requests;
 using CylaVan.Objects.SCADA;
 using CylaVan.Objects.SerialPort;
 using CylaVan.Objects.Sms;
@@ -41,7 +40,7 @@ using CylaVan.Objects.Messages;
 using CylaVan.Objects.RadioStatus;
 using CylaVan.Objects.SheduledTasks;
 using CylaVan.DeviceWorkflow;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Common;
 using CylaVan.Objects.CustomFields;
 
@@ -577,7 +576,7 @@ namespace CylaVan.Objects
                     }
                     catch(Exception exc)
                     {
-                        Logger.Settings.Logger.WriteLog(exc);
+                        GALVETIX.Logger.Settings.Logger.WriteLog(exc);
                     }
                 });
             }
@@ -599,7 +598,7 @@ namespace CylaVan.Objects
                             try
                             {
                                 device.TLMInfo.Update(e.State);
-                                device.TLMInfo.LastUpdateDate = Time.DateTimeEx.Now;
+                                device.TLMInfo.LastUpdateDate = GALVETIX.Time.DateTimeEx.Now;
                             }
                             finally
                             {
@@ -609,7 +608,7 @@ namespace CylaVan.Objects
                     }
                     catch (Exception exc)
                     {
-                        Logger.Settings.Logger.WriteLog(exc);
+                        GALVETIX.Logger.Settings.Logger.WriteLog(exc);
                     }
 
                 });
@@ -676,7 +675,7 @@ namespace CylaVan.Objects
                         }
                         catch (Exception exc)
                         {
-                            Logger.Settings.Logger.WriteLog(exc);
+                            GALVETIX.Logger.Settings.Logger.WriteLog(exc);
                         }
                     });
             }
@@ -804,7 +803,7 @@ namespace CylaVan.Objects
                     }
                     catch (Exception exception)
                     {
-                        Logger.Settings.Logger.WriteLog(exception);
+                        GALVETIX.Logger.Settings.Logger.WriteLog(exception);
                     }
                 };
 
@@ -1299,7 +1298,7 @@ namespace CylaVan.Objects
                 m_processors.Add(new RadioUsersProcessor(this, CollectionProvider.RadioUsers, Client.LoadRadioUsersFromServer, type.GetEvent("RadioUsersChanged")));
             
             if (loadingObjects.LoadTriggers)
-                m_processors.Add(new ObjectBaseProcessor<Trigger.TriggerInfo>(this, CollectionProvider.Triggers, Client.LoadTriggers, type.GetEvent("TriggerChanged")));
+                m_processors.Add(new ObjectBaseProcessor<CylaVan.Objects.Triggers.Trigger.TriggerInfo>(this, CollectionProvider.Triggers, Client.LoadTriggers, type.GetEvent("TriggerChanged")));
 
             if (loadingObjects.LoadPhoneUsers)
                 m_processors.Add(new ObjectBaseProcessor<SipContact>(this, CollectionProvider.PhoneUsers, Client.LoadPhoneUsersFromServer, type.GetEvent("PhoneUserChanged")));
@@ -1506,7 +1505,7 @@ namespace CylaVan.Objects
                 }
                 catch (Exception exception)
                 {
-                    Logger.Settings.Logger.WriteLog(exception);
+                    GALVETIX.Logger.Settings.Logger.WriteLog(exception);
                 }
             }, false);
         }
@@ -1549,7 +1548,7 @@ namespace CylaVan.Objects
             }
             catch (Exception exception)
             {
-                Logger.Settings.Logger.WriteLog(exception);
+                GALVETIX.Logger.Settings.Logger.WriteLog(exception);
             }
         }
 
@@ -1612,7 +1611,7 @@ namespace CylaVan.Objects
             }
             catch(Exception exception)
             {
-                Logger.Settings.Logger.WriteLog(exception);
+                GALVETIX.Logger.Settings.Logger.WriteLog(exception);
                 return null;
             }
         }
@@ -1692,7 +1691,7 @@ namespace CylaVan.Objects
                 }
                 catch (System.Exception exception)
                 {
-                    Logger.Settings.Logger.WriteLog(exception);
+                    GALVETIX.Logger.Settings.Logger.WriteLog(exception);
                 }
             }
         }
@@ -1870,7 +1869,7 @@ namespace CylaVan.Objects
                 {
                     // A request that is not yet known is added only if it is unfinished, meaning
                     // FinishDate is still MinValue, and the notification is not a removal.
-                    if (newRequest.FinishDate == Time.DateTimeEx.MinValue && 
+                    if (newRequest.FinishDate == GALVETIX.Time.DateTimeEx.MinValue && 
                         e.Action != ChangeAction.Remove)
                     {
                         request = collection.CreateObject();
@@ -1892,7 +1891,7 @@ namespace CylaVan.Objects
             }
             catch (Exception exception)
             {
-                Logger.Settings.Logger.WriteLog(exception);
+                GALVETIX.Logger.Settings.Logger.WriteLog(exception);
             }
         }
     }

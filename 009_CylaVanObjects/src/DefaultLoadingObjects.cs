@@ -1,6 +1,3 @@
-using CylaVan.MapObjectContainers;
-using CylaVan.MapObjects;
-using GALVETIX.Model.Enterprise;
 using System.Reflection;
 
 namespace CylaVan.Objects

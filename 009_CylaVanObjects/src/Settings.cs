@@ -1,5 +1,3 @@
-using CylaVan.Objects.Provider;
-using CylaVan.Objects.Provider.Events;
 using BelneLin.Common;
 using System.IO;
 using System.Runtime.Versioning;

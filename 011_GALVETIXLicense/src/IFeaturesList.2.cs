@@ -41,5 +41,9 @@ namespace GALVETIX.License
         DateTime = 5,
         Enumerator = 6,
         SerialList = 7,
+        Count = Integer,
+        TimeStamp = DateTime,
+        SerialNumbers = SerialList,
+        HwidList = SerialList,
     }
 }

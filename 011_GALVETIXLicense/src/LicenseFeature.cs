@@ -34,15 +34,15 @@ namespace GALVETIX.License
         /// </summary>
         /// <param name="name">Name</param>
         /// <param name="caption">Caption</param>
-        /// <param name="defaultValue">Default value</param>
+        /// <param name="isFree">Default value: the feature is on unless the licence turns it off</param>
         /// <param name="dataType">Data type</param>
         /// <param name="defaultData">Default data</param>
         /// <param name="emptyListMeansAny">When true empty list is interprieted like any available value</param>
-        public LicenseFeature(string name, string caption, bool defaultValue, FeatureDataTypes dataType, object defaultData, bool emptyListMeansAny = false)
+        public LicenseFeature(string name, string caption, bool isFree = false, FeatureDataTypes dataType = FeatureDataTypes.None, object defaultData = null, bool emptyListMeansAny = false)
         {
             m_name = name;
             m_caption = caption;
-            m_defaultValue = defaultValue;
+            m_defaultValue = isFree;
 
             // Only when the caption just repeats the name is it replaced by a localized resource
             // string; an explicit caption is kept.

@@ -1,6 +1,6 @@
 using GALVETIX.License.UsbKey.Other;
 using GALVETIX.Logger;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using GALVETIX.Time;
 using System;
 using System.Collections;
@@ -46,7 +46,7 @@ namespace GALVETIX.License
                         myLicense.EvaluationDate = DateTimeEx.Today.AddDays(global::License.Status.Evaluation_Time - global::License.Status.Evaluation_Time_Current);
                     };
                     if (global::License.Status.Expiration_Date_Lock_Enable)
-                        myLicense.ExpirationDate = global::License.Status.Expiration_Date;
+                        myLicense.ExpirationDate = new DateTimeEx(global::License.Status.Expiration_Date);
                     LoadKeys(myLicense, global::License.Status.KeyValueList);
                 }
                 catch
@@ -372,8 +372,8 @@ namespace GALVETIX.License
             {
                 // The default is truncated to a date as well, so loaded dates never carry a time
                 // of day.
-                if (!keys.ContainsKey(key)) return defaultValue.LocalDateTime.Date;
-                return DateTimeEx.Parse(readString(keys, key, string.Empty), System.Globalization.CultureInfo.InvariantCulture).LocalDateTime.Date;
+                if (!keys.ContainsKey(key)) return (DateTimeEx)defaultValue.LocalDateTime.Date;
+                return (DateTimeEx)DateTimeEx.Parse(readString(keys, key, string.Empty), System.Globalization.CultureInfo.InvariantCulture).LocalDateTime.Date;
             }
             private static bool readBoolean(SortedList keys, string key, bool defaultValue)
             {

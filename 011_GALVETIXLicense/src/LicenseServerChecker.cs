@@ -1,5 +1,5 @@
 using GALVETIX.License.LicenseService;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using System;
 using System.Linq;
 using System.Threading;

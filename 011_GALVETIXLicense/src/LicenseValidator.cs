@@ -2,7 +2,7 @@ using License;
 using GALVETIX.License.Properties;
 using GALVETIX.License.UsbKey;
 using GALVETIX.Logger;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using GALVETIX.Time;
 using System;
 using System.Collections;

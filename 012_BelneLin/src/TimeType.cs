@@ -16,6 +16,7 @@ namespace BelneLin
         /// <summary>
         /// Дни
         /// </summary>
-        Days = 24 * 60
+        Days = 24 * 60,
+        Minute = Minutes
     }
 }

@@ -10,25 +10,16 @@ namespace FarPoint.Win.Spread.CellType
 
     public abstract class BaseCellType : ICellType { }
 
-    public class TextCellType : BaseCellType
-    {
-        public bool ReadOnly { get; set; }
-    }
+    public class TextCellType : BaseCellType { }
 
-    public class ButtonCellType : BaseCellType
-    {
-        public string Text { get; set; }
-    }
+    public class ButtonCellType : BaseCellType { }
 
     public class ImageCellType : BaseCellType
     {
         public RenderStyle Style { get; set; }
     }
 
-    public class CheckBoxCellType : BaseCellType
-    {
-        public string Caption { get; set; }
-    }
+    public class CheckBoxCellType : BaseCellType { }
 }
 
 namespace GrapeCity.Win.Spread.InputMan.CellType

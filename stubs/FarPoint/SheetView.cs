@@ -33,7 +33,6 @@ namespace FarPoint.Win.Spread
         public ComplexBorder Border { get; set; }
         public Color BackColor { get; set; }
         public int RowSpan { get; set; } = 1;
-        public int ColumnSpan { get; set; } = 1;
         public CellPadding CellPadding { get; set; }
     }
 

@@ -135,7 +135,6 @@ namespace GrapeCity.Win.Editors
 
     public class ListGridLines
     {
-        public Line HorizontalLines { get; set; }
         public Line VerticalLines { get; set; }
     }
 

@@ -37,6 +37,7 @@ namespace GALVETIX.Common.WPF.Tests
             ((INotifyPropertyChanged)coll).PropertyChanged += (s, e) => names.Add(e.PropertyName);
 
             a.Touch("Name");
+            Assert.Contains("Name", names);
             coll.Remove(a);
             names.Clear();
             a.Touch("Name");

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using GALVETIX.Common.WPF.HotKeys;
 
 namespace GALVETIX.AppFramework.HotKeys
 {

@@ -1,5 +1,5 @@
 using GALVETIX.Common.Helpers;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -17,7 +17,6 @@ namespace GALVETIX.AppFramework.UICore
     using GALVETIX.Common.Base;
     using GALVETIX.Common.Helpers;
     using GALVETIX.Common.WPF.Helpers;
-    using GALVETIX.AppFramework.UICommunication;
 
     using GALVETIX.AppFramework.UICore.Internals;
     using GALVETIX.AppFramework.UICore.Collections;
@@ -136,6 +135,8 @@ namespace GALVETIX.AppFramework.UICore
 
 
         public virtual bool IsRoot { get { return false; } }
+        /// <summary>Grid step for moving and sizing child widgets (DroppingHelper); 1 means no grid.</summary>
+        public virtual int MoveCellSize { get { return 1; } }
         public virtual double RotateAngleStep { get { return 1; } }
 
         private ItemsControl itemsControl;
@@ -304,7 +305,9 @@ namespace GALVETIX.AppFramework.UICore
 
   
         #region public virtual bool AddWidget(Widget wgt, bool setFocus = true)
-        public virtual bool AddWidget(Widget wgt, bool setFocus = true)
+        /// <param name="addToPanel">also put the widget on the first panel of this container's template
+        /// when that panel is not generated from Widgets (a drop from DroppingHelper)</param>
+        public virtual bool AddWidget(Widget wgt, bool setFocus = true, bool addToPanel = false)
         {
             // проверка на возможность добавить нужный объект
             if (!this.ContainerEditMode || !this.OnTestAddWidget(wgt, new System.Windows.Point(0, 0)))
@@ -312,6 +315,8 @@ namespace GALVETIX.AppFramework.UICore
 
             // Every editing widget is ungrouped after any add, not only the one added.
             this.Widgets.Add(wgt);
+            if (addToPanel && this.EnumerateChildren().OfType<Panel>().FirstOrDefault() is Panel panel && !panel.IsItemsHost)
+                panel.Children.Add(wgt);
             // после добавления виджета в контейнер все виджеты считаются не сгруппированными
             foreach (Widget widget in Widget.CurrentEditingWidgets.ToList())
 	        {

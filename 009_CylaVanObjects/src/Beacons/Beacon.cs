@@ -173,7 +173,7 @@ namespace CylaVan.Objects.Beacons
 				{
 					var isAlarm = CollectionProvider.DevicesBeaconLocationsCollection.GetDevices(ID)
 						.Select(deviceId => CollectionProvider.Devices.FindById(deviceId))
-						.Any(device => (device != null && device.StatusSeverity > EventIcon.Error));
+						.Any(device => (device != null && device.StatusSeverity > SeverityLevel.Urgent));
 					return isAlarm;
 				}
 				return false;
@@ -441,14 +441,14 @@ namespace CylaVan.Objects.Beacons
 		public float Speed => m_speed;
 		public ushort Heading => m_heading;
 
-		private ServerEvents.EmergencyEvents m_type = ServerEvents.EmergencyEvents.Holdup;
-		public ServerEvents.EmergencyEvents AlarmType => m_type;
+		private BelneLin.ServerEvents.EmergencyEvents m_type = BelneLin.ServerEvents.EmergencyEvents.Holdup;
+		public BelneLin.ServerEvents.EmergencyEvents AlarmType => m_type;
 
         public BeaconAlarmInfo()
 		{
         }
 
-		public BeaconAlarmInfo(int deviceId, int beacon1, int beacon2, int beacon3, double latitude, double longitude, float speed, ushort heading, ServerEvents.EmergencyEvents type)
+		public BeaconAlarmInfo(int deviceId, int beacon1, int beacon2, int beacon3, double latitude, double longitude, float speed, ushort heading, BelneLin.ServerEvents.EmergencyEvents type)
 		{
 			m_device = deviceId;
 			m_beacon1 = beacon1;
@@ -489,7 +489,7 @@ namespace CylaVan.Objects.Beacons
 			m_longitude = reader.ReadDouble();
 			m_speed = reader.ReadSingle();
 			m_heading = reader.ReadUInt16();
-			m_type = (ServerEvents.EmergencyEvents)reader.ReadByte();
+			m_type = (BelneLin.ServerEvents.EmergencyEvents)reader.ReadByte();
 		}
 	}
 

@@ -1,3 +1,4 @@
+using GALVETIX.Lock;
 using System;
 using System.Data.Common;
 using System.IO;

@@ -1,4 +1,3 @@
-using GALVETIX.Device.Enums;
 using GALVETIX.Time;
 using System;
 using System.IO;

@@ -1,4 +1,3 @@
-using GALVETIX.Device.Enums;
 
 namespace CylaVan.Objects.Devices
 {

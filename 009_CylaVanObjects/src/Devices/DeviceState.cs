@@ -24,5 +24,11 @@ namespace CylaVan.Objects.Devices
         Emergency = 0x2000,
         DoNotDisturb = 0x4000,
         LoneWorker = 0x8000,
+        GPSDRValid = 0x10000,
+        MovementSensorOn = 0x20000,
+        Configured = 0x40000,
+        ZoneNotify = 0x80000,
+        Connected = Active,
+        GPSValid = GpsActive,
     }
 }

@@ -10,5 +10,6 @@ namespace CylaVan.Objects.Devices
         Wave,
         Transport,
         Teltonika,
+        Trunked,
     }
 }

@@ -12,6 +12,12 @@ namespace CylaVan.Objects.Devices
         OnlineGps = 0x1,
         OnlineNoGps = 0x2,
         Offline = 0x4,
-        OnlineBeaconDetected = 0x8
+        OnlineBeaconDetected = 0x8,
+        Disabled = 0x10,
+        Dead = 0x20,
+        Radio = 0x40,
+        Online = OnlineGps,
+        HasGPSInfo = OnlineGps,
+        Beacon = OnlineBeaconDetected
     }
 }

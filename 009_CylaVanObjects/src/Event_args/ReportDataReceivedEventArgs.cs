@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-using GALVETIX.Network;
+using BelneLin.Network;
 
 namespace CylaVan.Objects.Event_args
 {

@@ -10,7 +10,6 @@ using GALVETIX.Lock;
 using BelneLin.Common;
 using BelneLin.Database;
 using BelneLin.Helpers;
-using CylaVan.Objects.Jobs.EventData;
 using CylaVan.Objects.Notification;
 using CylaVan.Objects.Properties;
 using GALVETIX.Time;

@@ -1,3 +1,4 @@
+using GALVETIX.Lock;
 using System;
 using System.Text;
 using BelneLin.Common;

@@ -6,7 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using GALVETIX.Lock;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin;
 using BelneLin.Common;
 using BelneLin.Database;

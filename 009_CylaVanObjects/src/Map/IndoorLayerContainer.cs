@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using GALVETIX.Lock;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Common;
 using BelneLin.Database;
 
@@ -247,7 +247,7 @@ namespace CylaVan.Objects.Map
                 }
                 catch (Exception e)
                 {
-                    Logger.Settings.Logger.WriteLog(e);
+                    GALVETIX.Logger.Settings.Logger.WriteLog(e);
                     Bounds = new MapRegionBoundingBox();
                 }
             }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using CylaVan.Objects.Map.Resources;
 using BelneLin.Common;
 using GALVETIX.Time;
 

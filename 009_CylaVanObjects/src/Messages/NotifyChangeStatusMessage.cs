@@ -314,9 +314,9 @@ namespace CylaVan.Objects.Messages
             );
         }
 
-        public override Shared.Common.ObjectType ObjectType
+        public override BelneLin.Common.ObjectType ObjectType
         {
-            get { return Shared.Common.ObjectType.NotifyChangeStatusMessage; }
+            get { return BelneLin.Common.ObjectType.NotifyChangeStatusMessage; }
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace CylaVan.Objects.Modbus
     /// </summary>
     public ushort GetValue(ModbusTable table, ushort address)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         switch (table)
         {
@@ -83,7 +83,7 @@ namespace CylaVan.Objects.Modbus
     /// </summary>
     public List<ushort> GetHoldingRegisterValues(ushort startAddress, ushort count)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new List<ushort>(count);
         // The loop runs in int so startAddress + count cannot wrap; addresses past 65535 wrap to
@@ -99,7 +99,7 @@ namespace CylaVan.Objects.Modbus
 
     public List<ushort> GetInputRegisterValues(ushort startAddress, ushort count)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new List<ushort>(count);
         for (int i = startAddress; i < startAddress + count; i++)
@@ -114,7 +114,7 @@ namespace CylaVan.Objects.Modbus
 
     public List<bool> GetCoilValues(ushort startAddress, ushort count)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new List<bool>(count);
         for (int i = startAddress; i < startAddress + count; i++)
@@ -131,7 +131,7 @@ namespace CylaVan.Objects.Modbus
 
     public List<bool> GetDiscreteInputValues(ushort startAddress, ushort count)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new List<bool>(count);
         for (int i = startAddress; i < startAddress + count; i++)
@@ -150,7 +150,7 @@ namespace CylaVan.Objects.Modbus
     /// </summary>
     public List<ushort> GetMindedAddresses(ModbusTable table)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new List<ushort>();
         switch (table)
@@ -182,7 +182,7 @@ namespace CylaVan.Objects.Modbus
     /// </summary>
     public Dictionary<ushort, bool> GetMindedCoildInputs(ModbusTable table)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new Dictionary<ushort, bool>();
 
@@ -206,7 +206,7 @@ namespace CylaVan.Objects.Modbus
     /// </summary>
     public Dictionary<ushort, ushort> GetMindedRegisters(ModbusTable table)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         var result = new Dictionary<ushort, ushort>();
         switch (table)
@@ -234,7 +234,7 @@ namespace CylaVan.Objects.Modbus
       BeginUpdate();
       try
       {
-        using (Lock.LockManager.Lock(this))
+        using (GALVETIX.Lock.LockManager.Lock(this))
         {
           switch (table)
           {
@@ -264,7 +264,7 @@ namespace CylaVan.Objects.Modbus
       BeginUpdate();
       try
       {
-        using (Lock.LockManager.Lock(this))
+        using (GALVETIX.Lock.LockManager.Lock(this))
         {
           // Each SetValue nests its own BeginUpdate/EndUpdate inside the outer pair, and the lock
           // is taken again per item.
@@ -283,7 +283,7 @@ namespace CylaVan.Objects.Modbus
       BeginUpdate();
       try
       {
-        using (Lock.LockManager.Lock(this))
+        using (GALVETIX.Lock.LockManager.Lock(this))
         {
           m_coils.Clear();
           m_discreteInputs.Clear();
@@ -440,7 +440,7 @@ namespace CylaVan.Objects.Modbus
 
     public override void Serialize(BinaryWriter writer)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         base.Serialize(writer);
         // Guid bytes follow the base fields, and Deserialize reads exactly 16 bytes in the same
@@ -457,7 +457,7 @@ namespace CylaVan.Objects.Modbus
 
     public override void Deserialize(BinaryReader reader)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         base.Deserialize(reader);
         ConfigId = new Guid(reader.ReadBytes(16));
@@ -471,7 +471,7 @@ namespace CylaVan.Objects.Modbus
 
     public void Serialize(TrboCommand cmd)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         // Clears parameters left by an earlier command before binding this device's columns.
         cmd.RemoveParameters();

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 
-using CylaVan.Objects.Notifications;
+using CylaVan.Objects.Notification;
 using GALVETIX.Lock;
 using BelneLin.Common;
 

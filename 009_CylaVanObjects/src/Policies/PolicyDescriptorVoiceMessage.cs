@@ -107,7 +107,7 @@ namespace CylaVan.Objects.Policies
 
     public byte SendTelemetryStartKey { get; set; } = 1;
 
-    public Enterprise.Objects.Telemetry.TLMActions SendTelemetryStartAction { get; set; } = CylaVan.Objects.Telemetry.TLMActions.Set;
+    public CylaVan.Objects.Telemetry.TLMActions SendTelemetryStartAction { get; set; } = CylaVan.Objects.Telemetry.TLMActions.Set;
 
     public TimeSpan TelemetryAfterStartDelay
     {
@@ -119,7 +119,7 @@ namespace CylaVan.Objects.Policies
 
     public byte SendTelemetryStopKey { get; set; } = 1;
 
-    public Enterprise.Objects.Telemetry.TLMActions SendTelemetryStopAction { get; set; } = CylaVan.Objects.Telemetry.TLMActions.Clear;
+    public CylaVan.Objects.Telemetry.TLMActions SendTelemetryStopAction { get; set; } = CylaVan.Objects.Telemetry.TLMActions.Clear;
 
     public TimeSpan TelemetryBeforeStopDelay
     {
@@ -133,7 +133,7 @@ namespace CylaVan.Objects.Policies
 
     public Boolean SendTelemetryOnEveryMessage { get; set; }
 
-    public Enterprise.Objects.Voice.CallPriority Priority { get; set; } = CylaVan.Objects.Voice.CallPriority.Normal;
+    public CylaVan.Objects.Voice.CallPriority Priority { get; set; } = CylaVan.Objects.Voice.CallPriority.Normal;
 
     #endregion
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using CylaVan.Objects.Custom;
 using CylaVan.Objects.Policies;
-using GALVETIX.Localization.Custom;
 using BelneLin;
 using BelneLin.Center.CanLog;
 using BelneLin.CanLog;

@@ -4,12 +4,9 @@ using System.IO;
 using GALVETIX.Logger;
 using GALVETIX.Localization;
 using BelneLin.Common;
-using Enterprise.Database;
-using CylaVan.Objects.Dispatcher;
 using BelneLin.Logic.Utils;
 using BelneLin.Helpers;
 using GALVETIX.Time;
-using Shared.Logic.Engine;
 using CylaVan.Objects.Voice;
 
 namespace CylaVan.Objects.Reporting

@@ -6,7 +6,6 @@ using System.Linq;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Policies;
 using CylaVan.Objects.Reports.Filters;
-using GALVETIX.Localization.Custom;
 using BelneLin;
 using BelneLin.Common;
 using BelneLin.Helpers;

@@ -202,8 +202,8 @@ namespace CylaVan.Objects.Reporting
         {
 			ReportType = (ReportEnum) reader.ReadInt16();
             Name = reader.ReadString();
-			DateBeg = new Time.DateTimeEx(reader.ReadInt64(), Time.DateTimeExKind.Utc);
-			DateEnd = new Time.DateTimeEx(reader.ReadInt64(), Time.DateTimeExKind.Utc);
+			DateBeg = new GALVETIX.Time.DateTimeEx(reader.ReadInt64(), GALVETIX.Time.DateTimeExKind.Utc);
+			DateEnd = new GALVETIX.Time.DateTimeEx(reader.ReadInt64(), GALVETIX.Time.DateTimeExKind.Utc);
             NotifyClass = (NotifyClass) reader.ReadInt32();
 			Filter = reader.ReadString();
 			HideZeroLenAudio = reader.ReadBoolean();

@@ -1,88 +1,22 @@
 using System;
 using CylaVan.Objects.Event_args;
-using GALVETIX.Network;
+using BelneLin.Network;
 using BelneLin.Common;
 using BelneLin.Reporting;
 using System.Diagnostics.CodeAnalysis;
 
 namespace CylaVan.Objects.Reporting
 {
-	/// <summary>
-	/// Values are stored as short and sent by ordinal, so new members go at the end; inserting or
-	/// reordering shifts every later value.
-	/// </summary>
-	public enum ReportEnum : short
-	{
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		NotifyMessagesByFilter,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		DeviceStatusByFilter,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		UserMessagesByFilter,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		GPSByFilter,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		GPSRegion,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		GPSTraceDetail,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		GPSTraceSummary,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		GPSSpeed,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		Beacon,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		BeaconSummary,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		RegisteredDevices,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		ActiveDevices,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		QueryNotifyMessages,
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		QueryTransmits,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		JobTicketing,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		JobTicketsChangeStatus,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		Routes,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		DevicesIdleTime,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		DevicesIdleTimeDetail,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		RadioAllocation,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		RadioLocks,
-
-		/// <summary> Make sure to update the commEd in DeviceReport if this is changed </summary>
-		CrossPatchActivity,
-
-		ExportExtendedNotes,
-	}
-
-	public enum ReportState
-	{
-		None,
-		Process,
-		Finish
-	}
-
 	public abstract class ReportBase : ReportClient
 	{
 		public ReportBase(ReportEnum reportType, string reportName)
 		{
 			m_reportType = reportType;
 			m_name = reportName;
+		}
+
+		protected ReportBase(System.IO.BinaryReader reader) : base(reader)
+		{
 		}
 
 		private ReportState m_reportState;

@@ -11,8 +11,6 @@ using GALVETIX.Localization;
 using BelneLin.Logic.Utils;
 using BelneLin.Helpers;
 using System.Threading;
-using Shared.Logic.Engine;
-using Enterprise.Database;
 using CylaVan.Objects.Reports.Filters;
 
 namespace CylaVan.Objects.Reporting

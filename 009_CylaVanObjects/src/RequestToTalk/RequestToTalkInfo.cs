@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.IO;
 using CylaVan.Objects.Properties;
-using CylaVan.Objects.Reporting.Fields;
 using BelneLin.Common;
 using BelneLin.Objects;
 using BelneLin.Status;

@@ -882,7 +882,7 @@ namespace CylaVan.Objects.Routes
                             // time cleared.
                             if (route.IsTemplate)
                             {
-                                if (!point.IsWayPoint && route.Options.ServeMode == RouteOptions.RouteServeMode.InOrder)
+                                if (!point.IsWayPoint && route.Options.ServeMode == RouteServeModes.PointByOrderInTime)
                                 {
                                     point.FixTime(route.Options.PointTimeMode);
                                 }

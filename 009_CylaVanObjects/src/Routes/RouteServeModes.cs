@@ -8,6 +8,7 @@ namespace CylaVan.Objects.Routes
     {
         PointByOrderInTime,
         PointByOrderNoTime,
-        PointNoOrder
+        PointNoOrder,
+        Interactive
     }
 }

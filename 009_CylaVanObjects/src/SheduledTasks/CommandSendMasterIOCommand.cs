@@ -24,7 +24,7 @@ namespace CylaVan.Objects.SheduledTasks
         public class MasterIOCommand
         {
             public Guid MasterId { get; set; } = Guid.Empty;
-            public IOCommandTypes IOCommand { get; set; } = Shared.Status.IOCommandTypes.Empty;
+            public IOCommandTypes IOCommand { get; set; } = BelneLin.Status.IOCommandTypes.Empty;
             public ushort OutId { get; set; } = 0;
             public ushort Value { get; set; } = 0;
 

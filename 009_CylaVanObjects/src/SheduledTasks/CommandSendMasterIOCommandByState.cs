@@ -21,7 +21,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// </summary>
         public class MasterIOCommand
         {
-            public Shared.Status.IOCommandTypes IOCommand { get; set; } = IOCommandTypes.Empty;
+            public BelneLin.Status.IOCommandTypes IOCommand { get; set; } = IOCommandTypes.Empty;
             public ushort OutId { get; set; } = 0;
             public ushort Value { get; set; } = 0;
 

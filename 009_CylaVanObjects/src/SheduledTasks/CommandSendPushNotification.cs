@@ -33,7 +33,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        private Shared.Common.ObjectType m_recipientType = Shared.Common.ObjectType.Subscriber;
+        private BelneLin.Common.ObjectType m_recipientType = BelneLin.Common.ObjectType.Subscriber;
         /// <summary>
         /// Рассылаемые сообщения
         /// </summary>
@@ -93,7 +93,7 @@ namespace CylaVan.Objects.SheduledTasks
 
             // The field order here must match Serialize: subject, text, severity from version 2,
             // then type and recipients.
-            m_recipientType = (Shared.Common.ObjectType)reader.ReadByte();
+            m_recipientType = (BelneLin.Common.ObjectType)reader.ReadByte();
             m_recipients.Clear();
 
             var recipientsCount = reader.ReadInt16();
@@ -137,7 +137,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        public Shared.Common.ObjectType RecipientType
+        public BelneLin.Common.ObjectType RecipientType
         {
             get { return m_recipientType; }
             set { m_recipientType = value; }

@@ -30,7 +30,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        private Shared.Common.ObjectType m_recipientType = Shared.Common.ObjectType.Subscriber;
+        private BelneLin.Common.ObjectType m_recipientType = BelneLin.Common.ObjectType.Subscriber;
         /// <summary>
         /// Рассылаемые сообщения
         /// </summary>
@@ -83,7 +83,7 @@ namespace CylaVan.Objects.SheduledTasks
             m_command = (TelemetryEvent)reader.ReadByte();
 
             // The type must be read before the recipients so Device entries read their system ID.
-            m_recipientType = (Shared.Common.ObjectType)reader.ReadByte();
+            m_recipientType = (BelneLin.Common.ObjectType)reader.ReadByte();
             m_recipients.Clear();
 
             var recipientsCount = reader.ReadInt16();
@@ -124,7 +124,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        public Shared.Common.ObjectType RecipientType
+        public BelneLin.Common.ObjectType RecipientType
         {
             get { return m_recipientType; }
             set { m_recipientType = value; }

@@ -25,7 +25,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        private Shared.Common.ObjectType m_recipientType = Shared.Common.ObjectType.Subscriber;
+        private BelneLin.Common.ObjectType m_recipientType = BelneLin.Common.ObjectType.Subscriber;
         /// <summary>
         /// Рассылаемые сообщения
         /// </summary>
@@ -74,7 +74,7 @@ namespace CylaVan.Objects.SheduledTasks
             m_text = reader.ReadString();
 
             // Read order must stay text, type, count, recipients to match Serialize.
-            m_recipientType = (Shared.Common.ObjectType)reader.ReadByte();
+            m_recipientType = (BelneLin.Common.ObjectType)reader.ReadByte();
             m_recipients.Clear();
 
             var recipientsCount = reader.ReadInt16();
@@ -106,7 +106,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// Тип передаваемых данных
         /// Зарегистрированный пользователь, Пользовательские устройства
         /// </summary>
-        public Shared.Common.ObjectType RecipientType
+        public BelneLin.Common.ObjectType RecipientType
         {
             get { return m_recipientType; }
             set { m_recipientType = value; }

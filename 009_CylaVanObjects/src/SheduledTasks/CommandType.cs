@@ -1,5 +1,3 @@
-using CylaVan.Objects.ServiceAuthorizations;
-using CylaVan.Objects.TemplateRules;
 using BelneLin.Common;
 
 namespace CylaVan.Objects.SheduledTasks

@@ -19,7 +19,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// </summary>
         public RecipientInfo() { }
 
-        public RecipientInfo(Shared.Common.ObjectType recipientType, BinaryReader reader)
+        public RecipientInfo(BelneLin.Common.ObjectType recipientType, BinaryReader reader)
         {
             Deserialize(recipientType, reader);
         }
@@ -34,7 +34,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// </summary>
         /// <param name="recipientType">Тип получателя</param>
         /// <param name="writer">Бинарный писатель</param>
-        public void Serialize(Shared.Common.ObjectType recipientType, BinaryWriter writer)
+        public void Serialize(BelneLin.Common.ObjectType recipientType, BinaryWriter writer)
         {
             writer.Write(Id);
 
@@ -51,7 +51,7 @@ namespace CylaVan.Objects.SheduledTasks
         /// </summary>
         /// <param name="reader">Бинарный ридер</param>
         /// <param name="recipientType">Тип получателя</param>
-        public void Deserialize(Shared.Common.ObjectType recipientType, BinaryReader reader)
+        public void Deserialize(BelneLin.Common.ObjectType recipientType, BinaryReader reader)
         {
             Id = reader.ReadInt32();
 

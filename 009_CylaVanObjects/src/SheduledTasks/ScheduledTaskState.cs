@@ -1,5 +1,3 @@
-using CylaVan.Objects.ServiceAuthorizations;
-using CylaVan.Objects.TemplateRules;
 
 namespace CylaVan.Objects.SheduledTasks
 {

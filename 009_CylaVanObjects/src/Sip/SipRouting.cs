@@ -1,7 +1,6 @@
-using GALVETIX.Audio.Enterprise.Objects;
 using BelneLin.Common;
 using BelneLin.Status;
-using BelneLin.Status.InitTransmitInfo.Systems;
+using static BelneLin.Status.InitTransmitInfo.Systems;
 using BelneLin.Objects;
 using System.Collections.Generic;
 using System.Xml;

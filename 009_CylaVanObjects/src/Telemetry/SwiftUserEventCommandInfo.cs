@@ -136,11 +136,11 @@ namespace CylaVan.Objects.Telemetry
             // 5, Parameter 2: 7)".
             if (cnt > 0)
             {
-                param += $"{Enterprise.Objects.Properties.Resources.Text_Parameter1}: {Param1}";
+                param += $"{CylaVan.Objects.Properties.Resources.Text_Parameter1}: {Param1}";
             }
             if (cnt > 1)
             {
-                param += $", {Enterprise.Objects.Properties.Resources.Text_Parameter2}: {Param2}";
+                param += $", {CylaVan.Objects.Properties.Resources.Text_Parameter2}: {Param2}";
             }
             if (param.Length > 0)
             {

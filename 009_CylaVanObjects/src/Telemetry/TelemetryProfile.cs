@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using GALVETIX.Network;
+using BelneLin.Network;
 using BelneLin.Common;
 using BelneLin.Swift.Messages.Data;
 

@@ -1,3 +1,4 @@
+using GALVETIX.Lock;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Telemetry;
 using BelneLin.Common;

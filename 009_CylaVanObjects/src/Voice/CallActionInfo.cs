@@ -173,7 +173,7 @@ namespace CylaVan.Objects.Voice
 						? AudioCodecInfo.PCMU
 						: AudioCodecInfo.PCMA;
 						
-				m_audio = new AudioDataWriter(rawlyDumpAudio: false, codec: audioCodec);
+				m_audio = new AudioDataWriter(stereo: false, codec: audioCodec);
 				m_audio.DetectVoice = Transcriptor.Config.UseVoiceDetection;
 			}
 			

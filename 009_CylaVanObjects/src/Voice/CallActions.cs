@@ -1,5 +1,4 @@
 using CylaVan.Objects.Telemetry;
-using CylaVan.Objects.Wire;
 
 namespace CylaVan.Objects.Voice
 {    

@@ -287,7 +287,7 @@ namespace CylaVan.Objects.Voice
 			{
 				// Taken under the same lock as Serialize, so a snapshot never sees a half-cleared
 				// channel.
-				using (Lock.LockManager.Lock(this))
+				using (GALVETIX.Lock.LockManager.Lock(this))
 				{
 					if (m_active != value)
 					{
@@ -1109,7 +1109,7 @@ namespace CylaVan.Objects.Voice
 		/// </summary>
 		public override void Serialize(BinaryWriter writer)
 		{
-			using (Lock.LockManager.Lock(this))
+			using (GALVETIX.Lock.LockManager.Lock(this))
 			{
 				base.Serialize(writer);
 
@@ -1315,7 +1315,7 @@ namespace CylaVan.Objects.Voice
 			CallChannelInfo srcCallChannel = source as CallChannelInfo;
 			if (srcCallChannel != null)
 			{
-				using (Lock.LockManager.Lock(srcCallChannel))
+				using (GALVETIX.Lock.LockManager.Lock(srcCallChannel))
 				{
 					ID = srcCallChannel.ID;
 					Name = srcCallChannel.Name;

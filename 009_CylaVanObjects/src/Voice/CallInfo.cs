@@ -4,16 +4,14 @@ using System.Data;
 using System.IO;
 using System.Text;
 using CylaVan.Objects.Messages;
-using GALVETIX.License.Helpers;
 using GALVETIX.Lock;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Common.Enums;
 using BelneLin.Objects;
 using BelneLin.Status;
 using GALVETIX.Time;
 using BelneLin.Helpers;
 using CylaVan.Objects.Properties;
-using GALVETIX.Audio.Enterprise.View.Objects.ControlServer;
 using BelneLin.Common;
 
 namespace CylaVan.Objects.Voice

@@ -1,4 +1,3 @@
-using CylaVan.Objects.ServiceAuthorizations;
 using System;
 
 namespace CylaVan.Objects.Voice

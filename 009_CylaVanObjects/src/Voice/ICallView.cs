@@ -1,4 +1,3 @@
-using CylaVan.Objects.ServiceAuthorizations;
 using BelneLin.Objects;
 using BelneLin.Status;
 using System;

@@ -180,7 +180,7 @@ namespace BelneLin.AsyncQueue
 
                             if (!m_workTask.IsCompleted)
                             {
-                                Logger.Settings.Logger.WriteLog(Logger.LogSeverity.Warning, "The queue " + m_name + " is not stopped");
+                                Logger.Settings.Logger.WriteLog(GALVETIX.Logger.LogSeverity.Warning, "The queue " + m_name + " is not stopped");
                             }
                         }
                     }

@@ -9,7 +9,7 @@ namespace BelneLin.Common
 		/// Writes a one-byte length before the raw bytes, so IPv4 takes 1+4 bytes and IPv6 takes
 		/// 1+16.
 		/// </summary>
-		public static void SerializeIPAddress(BinaryWriter writer, IPAddress address)
+		public static void SerializeIPAddress(this BinaryWriter writer, IPAddress address)
 		{
 			var counterBytes = address.GetAddressBytes();
 
@@ -17,7 +17,7 @@ namespace BelneLin.Common
 			writer.Write(counterBytes);
 		}
 
-		public static IPAddress DeserializeIPAddress(BinaryReader reader)
+		public static IPAddress DeserializeIPAddress(this BinaryReader reader)
 		{
 			// Reads the length prefix first; DeserializeIPAddress must mirror SerializeIPAddress
 			// byte for byte.

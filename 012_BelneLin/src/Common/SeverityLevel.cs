@@ -8,6 +8,19 @@ namespace BelneLin.Common
         None = 0,
         Info,
         Warning,
-        Alarm
+        Alarm,
+        // Other names callers use, by level.
+        Off = None,
+        Unknown = None,
+        Information = Info,
+        Informational = Info,
+        Normal = Info,
+        Common = Info,
+        Minor = Info,
+        Medium = Warning,
+        Significant = Warning,
+        Violation = Warning,
+        Urgent = Warning,
+        Critical = Alarm
     }
 }

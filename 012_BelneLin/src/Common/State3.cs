@@ -18,6 +18,8 @@ namespace BelneLin.Common
         /// <summary>
         /// Неопределенное состояние.
         /// </summary>
-        Indeterminate = 2
+        Indeterminate = 2,
+        On = True,
+        Unknown = Indeterminate
     }
 }

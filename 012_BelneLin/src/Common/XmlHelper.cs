@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Xml;
+using GALVETIX.Time;
 
 namespace BelneLin.Common
 {
@@ -21,6 +22,7 @@ namespace BelneLin.Common
                 case string s: return s;
                 case Enum e: return Convert.ToInt64(e, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
                 case DateTime d: return XmlConvert.ToString(d, XmlDateTimeSerializationMode.RoundtripKind);
+                case DateTimeEx x: return XmlConvert.ToString(x.UtcDateTime, XmlDateTimeSerializationMode.RoundtripKind);
                 case TimeSpan t: return t.ToString("c", CultureInfo.InvariantCulture);
                 case byte[] b: return Convert.ToBase64String(b);
                 case IFormattable f: return f.ToString(null, CultureInfo.InvariantCulture);
@@ -46,6 +48,11 @@ namespace BelneLin.Common
         public static XmlAttribute AppendAttribute(this XmlNode node, XmlDocument document, string name, object value)
         {
             return AppendAttribute(document, node, name, value);
+        }
+
+        public static XmlAttribute AppendAttribute(this XmlNode node, string name, object value)
+        {
+            return AppendAttribute(node.OwnerDocument, node, name, value);
         }
 
         public static XmlElement AppendElement(this XmlDocument document, XmlNode node, string name)
@@ -86,6 +93,11 @@ namespace BelneLin.Common
         public static int TryGetAttributeInt(this XmlNode node, string name, int defaultValue = 0)
         {
             return int.TryParse(GetAttributeValue(node, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
+        }
+
+        public static long TryGetAttributeInt64(this XmlNode node, string name, long defaultValue = 0)
+        {
+            return long.TryParse(GetAttributeValue(node, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out long v) ? v : defaultValue;
         }
 
         public static uint TryGetAttributeUInt(this XmlNode node, string name, uint defaultValue = 0)
@@ -201,6 +213,13 @@ namespace BelneLin.Common
                 if (!ok) value = defaultValue;
                 return ok;
             }
+        }
+
+        public static bool TryGetDateTime(this XmlNode node, string name, out DateTimeEx value, DateTimeEx defaultValue)
+        {
+            bool ok = TryGetDateTime(node, name, out DateTime time, DateTime.MinValue);
+            value = ok ? new DateTimeEx(time.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : time) : defaultValue;
+            return ok;
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using System.Xml;
 using BelneLin.Common;
-using BelneLin.Resources;
 
 namespace BelneLin.Database
 {

@@ -70,7 +70,7 @@ namespace BelneLin.Database
         private string m_server = @"(local)\SQLEXPRESS";
         private string m_username = string.Empty;
         private string m_password = string.Empty;
-        private string m_database = Description.Config.DatabaseDefaultName;
+        private string m_database = GALVETIX.Description.Config.DatabaseDefaultName;
         private LoginType m_loginType = LoginType.Windows;
         private int m_connectionTimeout = 15; //default is 15 sek
 

@@ -1,5 +1,4 @@
 using BelneLin.Common;
-using BelneLin.Resources;
 
 namespace BelneLin.Database
 {
@@ -18,7 +17,7 @@ namespace BelneLin.Database
 
         string QueryDatabasesList();
         void CreateTable(TableInfo table);
-        void CleanDatabase(Time.DateTimeEx cleanDate);
+        void CleanDatabase(GALVETIX.Time.DateTimeEx cleanDate);
         void CreateBackup(string fileName);
 
         /// <summary>

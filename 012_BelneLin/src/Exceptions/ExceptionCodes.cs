@@ -44,6 +44,17 @@ namespace BelneLin.Exceptions
         MediaNotSupported,
         DifferentLicenses,
         NotConfirmed,
-        Locked
+        Locked,
+        Database,
+        LibraryObsolete,
+        LoginServerAlreadyConnected,
+        UserLoggedOff,
+        LogOnDatabaseFailed,
+        // Other names callers use.
+        OK = Unknown,
+        Undefined = Unknown,
+        AccessDeniedWrongUserOrRights = InsufficientPrivileges,
+        FeatureIsNotLicensed = NotLicensed,
+        LicenseLimitation = LicenseCountError
     }
 }

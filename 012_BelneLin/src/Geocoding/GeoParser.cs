@@ -7,5 +7,7 @@ namespace BelneLin.Geocoding
     {
         Google = 1,
         Nominatim = 2,
+        /// <summary>Answers of a custom server in XML</summary>
+        Xml = 3,
     }
 }

@@ -288,7 +288,7 @@ namespace BelneLin.Network
 		{
 			CancelableCommand cancelable = new CancelableCommand(new CancellationTokenSource());
 			UInt16 requestId;
-			using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+			using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 			{
 				// IDs wrap from 65535 to 0 and never use 65535. ID 0 later counts as "no request",
 				// because the server routes a reply with ID 0 to the client queue instead of
@@ -313,7 +313,7 @@ namespace BelneLin.Network
 				// to process.
 				cancelable.Cancelation.Token.WaitHandle.WaitOne(waitTime);
 
-				using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+				using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 				{
 					// The entry is removed before process runs, so a reply that arrives while
 					// process is working finds no entry and is dropped.
@@ -333,7 +333,7 @@ namespace BelneLin.Network
 				if (waitTime != TimeSpan.Zero)
 				{
 					cancelable = new CancelableCommand(new CancellationTokenSource());
-					using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+					using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 					{
 						m_syncRecieveBuffer.Add(requestId, cancelable);
 					}
@@ -348,7 +348,7 @@ namespace BelneLin.Network
 		{
 			CancelableCommand cancelable = new CancelableCommand(new TaskCompletionSource<NetworkCommand>());
 			UInt16 requestId;
-			using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+			using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 			{
 				if (m_requestId >= UInt16.MaxValue)
 				{
@@ -372,7 +372,7 @@ namespace BelneLin.Network
 			SyncList<NetworkCommand> cached = new SyncList<NetworkCommand>();
 			// This locks the stream buffer but advances the same m_requestId counter that the sync
 			// methods guard with a different lock, so the two can race on it.
-			using (Lock.LockManager.Lock(m_streamRecieveBuffer))
+			using (GALVETIX.Lock.LockManager.Lock(m_streamRecieveBuffer))
 			{
 				if (m_requestId >= UInt16.MaxValue)
 				{
@@ -421,7 +421,7 @@ namespace BelneLin.Network
 			{
 				// Unregistering in finally means later replies for this ID are ignored, whether
 				// the stream ended normally or by a timeout.
-				using (Lock.LockManager.Lock(m_streamRecieveBuffer))
+				using (GALVETIX.Lock.LockManager.Lock(m_streamRecieveBuffer))
 				{
 					m_streamRecieveBuffer.Remove(requestId);
 				}
@@ -545,7 +545,7 @@ namespace BelneLin.Network
 				// Cancels every pending sync or async request so callers stop waiting. Async tasks
 				// end in the Canceled state, and blocking callers get a null Command. Stream
 				// waiters are not released and run until their own timeout.
-				using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+				using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 				{
 					foreach (var pending in m_syncRecieveBuffer.Values)
 					{
@@ -570,7 +570,7 @@ namespace BelneLin.Network
 					// the stream tables, and a reply is never also raised as client data.
 					if (command.RequestID > 0)
 					{
-						using (Lock.LockManager.Lock(m_syncRecieveBuffer))
+						using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 						{
 							if (m_syncRecieveBuffer.TryGetValue(command.RequestID, out CancelableCommand pending))
 							{
@@ -582,7 +582,7 @@ namespace BelneLin.Network
 								m_syncRecieveBuffer.Remove(command.RequestID);
 							}
 						}
-						using (Lock.LockManager.Lock(m_streamRecieveBuffer))
+						using (GALVETIX.Lock.LockManager.Lock(m_streamRecieveBuffer))
 						{
 							if (m_streamRecieveBuffer.ContainsKey(command.RequestID))
 							{

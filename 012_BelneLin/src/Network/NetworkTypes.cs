@@ -41,6 +41,8 @@ namespace BelneLin.Network
         RadioServer = 1,
         Agent = 2,
         Monitoring = 3,
+        /// <summary>Main dispatch server of an enterprise system</summary>
+        EnterpriseMainSvr = 4,
     }
 }
 
@@ -232,6 +234,8 @@ namespace BelneLin.Network.Motorola
         None = 0,
         OB_Proxy = 1,
         NonPC_Proxy = 2,
+        /// <summary>Straight to the radio system, no proxy</summary>
+        Trbo = None,
     }
 }
 

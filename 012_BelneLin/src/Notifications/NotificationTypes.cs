@@ -23,6 +23,11 @@ namespace BelneLin.Notifications
         Gemalto_EHS6T_GSM_Modem_LAN = 6,
         IntelliSoftware = 7,
         MailingVox = 8,
+        /// <summary>
+        /// SMS handed to a mail-to-SMS service by e-mail.
+        /// </summary>
+        SMTP = 9,
+        GSM = Comport_GSM_Modem,
     }
 
     public interface INotificationManager
@@ -125,6 +130,8 @@ namespace BelneLin.Pop3
         Plain = 3,
         NTLM = 4,
         OAuth2 = 5,
+        APOP = 6,
+        USER = Login,
     }
 }
 
@@ -159,6 +166,8 @@ namespace BelneLin.Smtp
         Auto = 6,
         ClearText = 7,
         OAuth2 = 8,
+        LOGIN = Login,
+        PLAIN = Plain,
     }
 
     public enum SmtpEncrypt : int
@@ -166,5 +175,7 @@ namespace BelneLin.Smtp
         None = 0,
         Explicit = 1,
         Implicit = 2,
+        StartTls = Explicit,
+        Ssl = Implicit,
     }
 }

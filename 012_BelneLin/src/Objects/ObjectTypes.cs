@@ -13,7 +13,22 @@ namespace BelneLin.Objects
         UserGroup = 5,
         System = 6,
         Email = 7,
+        Broadcast = 8,
+        BroadcastGroup = 9,
+        Drop = 10,
+        Gateway = 11,
+        GroupOfUsers = 12,
+        LogicGroup = 13,
+        Masked = 14,
+        Sip = 15,
+        Source = 16,
+        SupplementaryUserGroup = 17,
+        VoIP = 18,
         All = 255,
+        None = Unknown,
+        Operator = User,
+        Device = Radio,
+        DeviceGroup = RadioGroup,
     }
 
     /// <summary>

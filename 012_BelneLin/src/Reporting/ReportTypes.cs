@@ -16,6 +16,7 @@ namespace BelneLin.Reporting
         Datetime = 9,
         TimeSpan = 10,
         Guid = 11,
+        DateTime = Datetime,
     }
 
     /// <summary>
@@ -87,5 +88,7 @@ namespace BelneLin.Reporting
         None = 0,
         Process = 1,
         Finish = 2,
+        Done = Finish,
+        Ready = Finish,
     }
 }

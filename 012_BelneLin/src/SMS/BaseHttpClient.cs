@@ -32,4 +32,6 @@ public abstract class BaseHttpClient
     
 
     protected abstract bool processResponse(string response, out string error);
+
+    internal bool ProcessResponse(string response, out string error) => processResponse(response, out error);
 }

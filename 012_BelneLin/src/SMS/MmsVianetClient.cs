@@ -1,3 +1,4 @@
+using System.Net;
 using System.Web;
 using System.Xml;
 using System.Xml.Linq;

@@ -1,3 +1,4 @@
+using System;
 namespace BelneLin.SMS;
 
 public class NullMmsClient : BaseHttpMmsClient

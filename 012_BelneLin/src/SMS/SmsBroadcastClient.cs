@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 namespace BelneLin.SMS;
 
 public class SmsBroadcastClient : BaseHttpSmsClient

@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;

@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using System.IO;
 using Newtonsoft.Json;
 

@@ -181,7 +181,7 @@ namespace BelneLin.Security
                 else
                 {
                     // Only the validation message is logged, not the token.
-                    GALVETIX.Logger.Settings.Logger.WriteLog(Logger.LogSeverity.Error, "Invalid MSAL token: " + msg);
+                    GALVETIX.Logger.Settings.Logger.WriteLog(GALVETIX.Logger.LogSeverity.Error, "Invalid MSAL token: " + msg);
                 }
                 // Once a non-empty token has arrived, the reply is always sent, true or false, so
                 // the client's readBool gets an answer.

@@ -5,6 +5,11 @@ namespace BelneLin.ServerEvents
         Register = 1,
         Unregister = 2,
         Refresh = 3,
+        /// <summary>A beacon detected the radio unit</summary>
+        RadioUnitDetected = 4,
+        Connect = Register,
+        MobileUnitConnection = Register,
+        MobileUnitDisconnection = Unregister,
     }
 
     public enum EmergencyEvents : byte
@@ -22,6 +27,12 @@ namespace BelneLin.ServerEvents
         LoneWorkerOffline = 10,
         LowBattery = 11,
         DoNotDisturb = 12,
+        MedicalEmergency = 13,
+        FireEmergency = 14,
+        PoliceEmergency = 15,
+        IntercomControlEmergencyStarted = 16,
+        IntercomControlEmergencyRestored = 17,
+        Emergency = Alarm,
     }
 
     /// <summary>
@@ -52,6 +63,32 @@ namespace BelneLin.ServerEvents
         UserEventW2Param3 = 20,
         UserEventW2Param4 = 21,
         Extended = 22,
+        Connected = 23,
+        Disconnected = 24,
+        UserOnLine = 25,
+        UserOffLine = 26,
+        RequestAnswered = 27,
+        CallRequestQueued = 28,
+        CallRequestIgnored = 29,
+        PTTSoundLocked = 30,
+        ConnectMic = 31,
+        DriverReason = 32,
+        EventA = 33,
+        RadioModuleError = 34,
+        UploadFile = 35,
+        // User events named by what their parameters carry: text (none), command (one), status (two).
+        Text1 = UserEvent1,
+        Text2 = UserEvent2,
+        Text3 = UserEvent3,
+        Text4 = UserEvent4,
+        Command1 = UserEventWParam1,
+        Command2 = UserEventWParam2,
+        Command3 = UserEventWParam3,
+        Command4 = UserEventWParam4,
+        Status1 = UserEventW2Param1,
+        Status2 = UserEventW2Param2,
+        Status3 = UserEventW2Param3,
+        Status4 = UserEventW2Param4,
     }
 
     public enum TagManagementEvent : byte
@@ -60,5 +97,6 @@ namespace BelneLin.ServerEvents
         TagDetected = 1,
         TagInWrongRadio = 2,
         TagLost = 3,
+        TagEnableChanged = 4,
     }
 }

@@ -9,7 +9,7 @@ namespace BelneLin.Status
     {
         public static class Systems
         {
-            public enum SystemTypes { Unknown = 0, MasterRadio, Intercom, Sip, Active }
+            public enum SystemTypes { Unknown = 0, MasterRadio, Intercom, Sip, Active, User, ChannelRr, Radio, VoIP }
 
             public static string PrefixMasterRadio { get { return "master"; } }
             public static string PrefixIntercom { get { return "intercom"; } }

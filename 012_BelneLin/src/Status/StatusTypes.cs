@@ -36,6 +36,7 @@ namespace BelneLin.Status
     {
         Set = 0,
         Pulse = 1,
+        Empty = 255,
     }
 
     public enum MonitoringLevel : int
@@ -201,6 +202,8 @@ namespace BelneLin.Status
         SwiftV1 = 9,
         SwiftV2 = 10,
         JobTickets = 11,
+        Repeater = 12,
+        MOTOTRBONERepeater = 13,
     }
 
     public enum ServiceUserDataSubTypes : byte
@@ -240,6 +243,17 @@ namespace BelneLin.Status
         Queued = 11,
         Terminated = 12,
         Interrupted = 13,
+        /// <summary>
+        /// States of a call channel session.
+        /// </summary>
+        Initializing = 14,
+        ActiveNotTransmited = 15,
+        ActiveTransmited = 16,
+        Finished = 17,
+        FinishedByError = 18,
+        NotConnectTarget = 19,
+        NotConnectTargetByTimeout = 20,
+        Rejected = 21,
     }
 
     public enum SlotModes : byte
@@ -324,6 +338,7 @@ namespace BelneLin.Status
         Empty = 8,
         Mobile = 9,
         Teltonika = 10,
+        MobileRepeater = 11,
     }
 
     /// <summary>
@@ -393,6 +408,7 @@ namespace BelneLin.Status.AudioPath
 {
     public enum AudioPathType : int
     {
+        UNKNOWN = -1,
         BroadcastCall = 0,
         GroupCall = 1,
         PrivateCall = 2,
@@ -455,6 +471,9 @@ namespace BelneLin.Status.GPS
         /// </summary>
         AllBeacon = 1792,
         AllGps = 255,
+        Timestamp = 2048,
+        Datestamp = 4096,
+        ActiveSources = 8192,
     }
 
     public enum GPSProtocols : byte

@@ -1,4 +1,3 @@
-using GALVETIX.AppFramework.UICore.Containers;
 using System.Collections.Generic;
 
 namespace GALVETIX.AppFramework.UICore.Helpers

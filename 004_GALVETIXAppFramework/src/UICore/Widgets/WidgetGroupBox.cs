@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GALVETIX.AppFramework.UICore.Helpers;
+using GALVETIX.Common.WPF.Helpers;
 using GALVETIX.AppFramework.UICore.Data;
 
 namespace GALVETIX.AppFramework.UICore.Widgets

@@ -3,6 +3,7 @@ using System.Windows;
 using GALVETIX.AppFramework.UICore.Communication;
 using GALVETIX.AppFramework.UICore.Data;
 using GALVETIX.AppFramework.UICore.Helpers;
+using GALVETIX.Common.WPF.Helpers;
 
 namespace GALVETIX.AppFramework.UICore.Widgets
 {

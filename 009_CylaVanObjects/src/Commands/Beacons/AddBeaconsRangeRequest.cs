@@ -12,7 +12,7 @@ namespace CylaVan.Objects.Commands.Beacons
     public class AddBeaconsRangeRequest : RequestBase
     {
         #region RequestBase Members
-        public override Shared.Network.CommandEnum Command => Shared.Network.CommandEnum.AddBeaconsRange;
+        public override BelneLin.Network.CommandEnum Command => BelneLin.Network.CommandEnum.AddBeaconsRange;
         #endregion
 
         public List<Beacon> Beacons = new List<Beacon>();

@@ -24,7 +24,7 @@ namespace CylaVan.Objects.Commands.Beacons
             MapGuid = mapGuid;
         }
 
-        public override Shared.Network.CommandEnum Command => Shared.Network.CommandEnum.DeleteObjectFromMap;
+        public override BelneLin.Network.CommandEnum Command => BelneLin.Network.CommandEnum.DeleteObjectFromMap;
         /// <summary>
         /// Order is ID, type, then map GUID. The type goes out as an int and the GUID as its 16 raw
         /// bytes, so Deserialize must match this order exactly.

@@ -15,7 +15,7 @@ namespace CylaVan.Objects.Commands.Beacons
     public class GetBeaconHistoryRequest : RequestBase
     {
         
-        public override CommandEnum Command => Shared.Network.CommandEnum.GetBeaconHistory;
+        public override CommandEnum Command => BelneLin.Network.CommandEnum.GetBeaconHistory;
         public List<int> Radios
         {
             get { return m_radioIds; }

@@ -1,5 +1,5 @@
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 using BelneLin.Status;
 
 namespace CylaVan.Objects.Commands.Capacity

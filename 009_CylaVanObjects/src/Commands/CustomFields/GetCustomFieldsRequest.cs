@@ -1,4 +1,3 @@
-using CylaVan.Objects.Modes;
 using BelneLin.Common;
 using BelneLin.Network;
 

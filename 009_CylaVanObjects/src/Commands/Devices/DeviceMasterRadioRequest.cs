@@ -1,6 +1,6 @@
 using System.IO;
 
-using GALVETIX.Network;
+using BelneLin.Network;
 
 namespace CylaVan.Objects.Commands.Devices
 {

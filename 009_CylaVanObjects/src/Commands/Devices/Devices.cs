@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using CylaVan.Objects.Attributes;
 using CylaVan.Objects.Commands.Workflow;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Location;

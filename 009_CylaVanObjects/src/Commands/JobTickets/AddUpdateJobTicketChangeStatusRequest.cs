@@ -1,6 +1,6 @@
 using System.IO;
 using CylaVan.Objects.JobTickets;
-using GALVETIX.Network;
+using BelneLin.Network;
 namespace CylaVan.Objects.Commands.JobTickets
 {
     /// <summary>

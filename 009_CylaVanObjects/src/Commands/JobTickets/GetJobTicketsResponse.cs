@@ -34,7 +34,7 @@ namespace CylaVan.Objects.Commands.JobTickets
             {
                 // Each ticket is built through the factory from the stream, and the result must be
                 // a JobTicket or the cast throws.
-                JobTickets.Add((JobTicket)Factory.CreateObject(Shared.Common.ObjectType.JOB_TICKET_CONFIG, reader));
+                JobTickets.Add((JobTicket)Factory.CreateObject(BelneLin.Common.ObjectType.JOB_TICKET_CONFIG, reader));
             }
         }
 

@@ -1,5 +1,4 @@
 using CylaVan.Objects.Profiles.RequestToTalkProfiles;
-using CylaVan.Objects.Profiles.RequestToTalkProfiles.Group;
 using BelneLin.Common;
 using BelneLin.Network;
 using System.IO;

@@ -34,7 +34,7 @@ namespace CylaVan.Objects.Commands.Messages
             {
                 // The object factory builds each entry from the reader, and its result is cast to
                 // the notice type.
-                m_messages.Add((NotifyChangeStatusMessage)Factory.CreateObject(Shared.Common.ObjectType.NotifyChangeStatusMessage, reader));
+                m_messages.Add((NotifyChangeStatusMessage)Factory.CreateObject(BelneLin.Common.ObjectType.NotifyChangeStatusMessage, reader));
             }
         }
     }

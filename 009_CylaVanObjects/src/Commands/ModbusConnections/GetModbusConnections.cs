@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 using CylaVan.Objects.Modbus;
 using BelneLin.Common;
 

@@ -1,3 +1,4 @@
+using CylaVan.Objects.Reporting;
 using BelneLin.Network;
 using System.IO;
 using BelneLin.Reporting;

@@ -56,10 +56,10 @@ namespace CylaVan.Objects.Commands.Routes
         public List<int> Devices { get; set; }
 
         /// <summary> Минимальное время выполнения </summary>
-        public Time.DateTimeEx TimeMin { get; set; } = Time.DateTimeEx.MinValue;
+        public GALVETIX.Time.DateTimeEx TimeMin { get; set; } = GALVETIX.Time.DateTimeEx.MinValue;
 
         /// <summary> Максимальное время выполнения </summary>
-        public Time.DateTimeEx TimeMax { get; set; } = Time.DateTimeEx.MinValue;
+        public GALVETIX.Time.DateTimeEx TimeMax { get; set; } = GALVETIX.Time.DateTimeEx.MinValue;
 
         public override void Serialize(BinaryWriter writer)
         {
@@ -75,10 +75,10 @@ namespace CylaVan.Objects.Commands.Routes
                 }
             }
 
-            writer.Write(TimeMin != Time.DateTimeEx.MinValue);
-            if (TimeMin != Time.DateTimeEx.MinValue) DateTimeExExtensions.Write(writer, TimeMin);
-            writer.Write(TimeMax != Time.DateTimeEx.MinValue);
-            if (TimeMax != Time.DateTimeEx.MinValue) DateTimeExExtensions.Write(writer, TimeMax);
+            writer.Write(TimeMin != GALVETIX.Time.DateTimeEx.MinValue);
+            if (TimeMin != GALVETIX.Time.DateTimeEx.MinValue) DateTimeExExtensions.Write(writer, TimeMin);
+            writer.Write(TimeMax != GALVETIX.Time.DateTimeEx.MinValue);
+            if (TimeMax != GALVETIX.Time.DateTimeEx.MinValue) DateTimeExExtensions.Write(writer, TimeMax);
         }
 
         public override void Deserialize(BinaryReader reader)
@@ -96,10 +96,10 @@ namespace CylaVan.Objects.Commands.Routes
 
             if (reader.ReadBoolean())
                 TimeMin = reader.ReadDateTimeEx();
-            else TimeMin = Time.DateTimeEx.MinValue;
+            else TimeMin = GALVETIX.Time.DateTimeEx.MinValue;
             if (reader.ReadBoolean())
                 TimeMax = reader.ReadDateTimeEx();
-            else TimeMax = Time.DateTimeEx.MinValue;
+            else TimeMax = GALVETIX.Time.DateTimeEx.MinValue;
         }
     }
 

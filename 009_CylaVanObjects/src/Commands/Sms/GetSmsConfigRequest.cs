@@ -1,6 +1,5 @@
 using BelneLin.Network;
 using System.IO;
-using CylaVan.Objects.Modems;
 using BelneLin.Helpers;
 using CylaVan.Objects.Sms;
 

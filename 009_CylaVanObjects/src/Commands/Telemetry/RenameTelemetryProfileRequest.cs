@@ -8,9 +8,9 @@ namespace CylaVan.Objects.Commands.Telemetry
     /// </summary>
     public class RenameTelemetryProfileRequest : RequestBase
     {
-        public override GALVETIX.Network.CommandEnum Command
+        public override BelneLin.Network.CommandEnum Command
         {
-            get { return Network.CommandEnum.ClientRenameTelemetryProfileRequest; }
+            get { return BelneLin.Network.CommandEnum.ClientRenameTelemetryProfileRequest; }
         }
 
         public Guid TelemetryID { get; set; }

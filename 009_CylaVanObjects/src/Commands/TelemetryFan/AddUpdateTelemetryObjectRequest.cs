@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using GALVETIX.Network;
+using BelneLin.Network;
 using System.IO;
 using CylaVan.Objects.TelemtryFan;
-using CylaVan.Objects.User;
 using CylaVan.Objects.Devices;
 
 namespace CylaVan.Objects.Commands.TelemetryFan
@@ -54,7 +53,7 @@ namespace CylaVan.Objects.Commands.TelemetryFan
         /// <summary>
         /// Команда запроса
         /// </summary>
-        public override GALVETIX.Network.CommandEnum Command => CommandEnum.ModifyTelemetryObject;
+        public override BelneLin.Network.CommandEnum Command => CommandEnum.ModifyTelemetryObject;
 
         /// <summary>
         /// Сериализация объекта в поток

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 using CylaVan.Objects.Devices; 
 
 namespace CylaVan.Objects.Commands.TelemetryFan

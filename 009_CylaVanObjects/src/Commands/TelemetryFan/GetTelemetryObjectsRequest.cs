@@ -1,7 +1,6 @@
-using GALVETIX.Network;
+using BelneLin.Network;
 using System.IO;
 using CylaVan.Objects.TelemtryFan;
-using CylaVan.Objects.User;
 using CylaVan.Objects.Devices;
 
 namespace CylaVan.Objects.Commands.TelemetryFan
@@ -27,7 +26,7 @@ namespace CylaVan.Objects.Commands.TelemetryFan
         /// <summary>
         /// Команда запроса
         /// </summary>
-        public override GALVETIX.Network.CommandEnum Command => CommandEnum.GetTelemetryObjects;
+        public override BelneLin.Network.CommandEnum Command => CommandEnum.GetTelemetryObjects;
 
         /// <summary>
         /// Сериализация объекта в поток

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using GALVETIX.Network;
+using BelneLin.Network;
 using CylaVan.Objects.TelemtryFan;
 using CylaVan.Objects.Devices;
 

@@ -1,7 +1,6 @@
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 using CylaVan.Objects.Devices;
-using CylaVan.Objects.Service;
 
 namespace CylaVan.Objects.Commands.TelemetryFan
 {

@@ -1,5 +1,5 @@
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 
 namespace CylaVan.Objects.Commands.TelemetryFan
 {

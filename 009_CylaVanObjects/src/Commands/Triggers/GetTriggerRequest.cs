@@ -6,9 +6,9 @@ namespace CylaVan.Objects.Commands.Triggers
     /// <summary>
     /// All fields come from the generic base; this class only supplies the command code.
     /// </summary>
-    public class GetTriggerRequest : BaseObjectRequest<Trigger.TriggerInfo>
+    public class GetTriggerRequest : BaseObjectRequest<CylaVan.Objects.Triggers.Trigger.TriggerInfo>
     {
-        public GetTriggerRequest(RequestEnum requestType, Trigger.TriggerInfo obj) : base(requestType, obj)
+        public GetTriggerRequest(RequestEnum requestType, CylaVan.Objects.Triggers.Trigger.TriggerInfo obj) : base(requestType, obj)
         {
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 using BelneLin.Network;
 using CylaVan.Objects.Users;
 

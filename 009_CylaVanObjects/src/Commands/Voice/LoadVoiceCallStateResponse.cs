@@ -35,10 +35,10 @@ namespace CylaVan.Objects.Commands.Voice
             // appends to the old entries.
             int count = reader.ReadUInt16();
                 for (int i = 0; i < count; i++)
-                    Channels.Add((Objects.Voice.CallChannelInfo)Factory.CreateObject(Shared.Common.ObjectType.VoiceCallChannelInfo, reader));
+                    Channels.Add((Objects.Voice.CallChannelInfo)Factory.CreateObject(BelneLin.Common.ObjectType.VoiceCallChannelInfo, reader));
                 count = reader.ReadUInt16();
                 for (int i = 0; i < count; i++)
-                    Calls.Add((Objects.Voice.CallInfo)Factory.CreateObject(Shared.Common.ObjectType.VoiceCall, reader));
+                    Calls.Add((Objects.Voice.CallInfo)Factory.CreateObject(BelneLin.Common.ObjectType.VoiceCall, reader));
         }
         #endregion
 

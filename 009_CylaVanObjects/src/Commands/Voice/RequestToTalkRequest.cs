@@ -2,7 +2,6 @@ namespace CylaVan.Objects.Commands.Voice
 {
     using System;
     using System.IO;
-    using CylaVan.Events;
     using CylaVan.Objects.RequestToTalk;
     using BelneLin.Common;
     using BelneLin.Network;

@@ -1,5 +1,5 @@
 using System.IO;
-using GALVETIX.Network;
+using BelneLin.Network;
 using BelneLin.ISM;
 
 namespace CylaVan.Objects.Commands.Voice

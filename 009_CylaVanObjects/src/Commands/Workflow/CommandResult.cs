@@ -8,7 +8,6 @@ using BelneLin.Network;
 using CylaVan.Objects.Serialization;
 using BelneLin.Exceptions;
 using BelneLin.Objects;
-using CylaVan.Context;
 
 namespace CylaVan.Objects.Commands.Workflow
 {

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Text;
 using BelneLin.Common;
-using GALVETIX.Map.Sos;
 using BelneLin.Database;
 using GALVETIX.Lock;
 

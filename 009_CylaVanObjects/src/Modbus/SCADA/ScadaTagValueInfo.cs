@@ -1,8 +1,9 @@
+using GALVETIX.Lock;
 using System;
 using System.IO;
 using BelneLin.Common;
 
-namespace CylaVan.Objects.Modbus.SCADA
+namespace CylaVan.Objects.SCADA
 {
 	// Информация о значении тэга Scada
 	public class ScadaTagValueInfo : ObjectBase

@@ -1,6 +1,5 @@
 using System.IO;
 using CylaVan.Objects.Devices;
-using CylaVan.Objects.MobilePhones;
 using BelneLin;
 using GALVETIX.Lock;
 
@@ -22,7 +21,7 @@ namespace CylaVan.Objects.Policies.Agenda
 
     public PolicyDescriptorAgenda()
     {
-      Name = Enterprise.Objects.Properties.Resources.PolicyName_Agenda;
+      Name = CylaVan.Objects.Properties.Resources.PolicyName_Agenda;
     }
 
     public PolicyDescriptorAgenda(BinaryReader reader)

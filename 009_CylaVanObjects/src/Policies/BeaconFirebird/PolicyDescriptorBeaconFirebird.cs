@@ -27,7 +27,7 @@ namespace CylaVan.Objects.Policies.BeaconFirebird
 
     public PolicyDescriptorBeaconFirebird()
     {
-      Name = Enterprise.Objects.Properties.Resources.PolicyName_BeaconFirebird;
+      Name = CylaVan.Objects.Properties.Resources.PolicyName_BeaconFirebird;
     }
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace CylaVan.Objects.Policies.SchedulerReport
     using System.Collections.Generic;
     using System.IO;
 
-    using CylaVan.Objects.Helpers;
     using BelneLin.Common;
     using BelneLin.Helpers;
     using BelneLin.Reporting;
@@ -237,7 +236,7 @@ namespace CylaVan.Objects.Policies.SchedulerReport
             // been read.
             if (Version == 3)
             {
-                throw new Shared.Exceptions.ObjectLoadException(
+                throw new BelneLin.Exceptions.ObjectLoadException(
                     Properties.Resources.Info_InvalidObjectVersion.Format(Name));
             }
             ReportEnum _reportEnum = (ReportEnum) reader.ReadByte();

@@ -67,7 +67,7 @@ namespace CylaVan.Objects.Policies.ShiftRadioName
         base.Deserialize(reader);
 
         // Name is always the resource string, because the setter ignores assignments.
-        this.Name = Enterprise.Objects.Properties.Resources.PolicyName_ShiftRadioName;
+        this.Name = CylaVan.Objects.Properties.Resources.PolicyName_ShiftRadioName;
 
         //Версия
         reader.ReadByte();
@@ -120,7 +120,7 @@ namespace CylaVan.Objects.Policies.ShiftRadioName
     {
       get
       {
-        return Enterprise.Objects.Properties.Resources.PolicyName_ShiftRadioName;
+        return CylaVan.Objects.Properties.Resources.PolicyName_ShiftRadioName;
       }
       set
       {

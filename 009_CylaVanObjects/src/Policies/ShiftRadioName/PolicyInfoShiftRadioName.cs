@@ -1,5 +1,4 @@
 #if !NS_LIGHT
-using GALVETIX.Map.Mapping;
 #endif
 
 namespace CylaVan.Objects.Policies.ShiftRadioName

@@ -95,7 +95,7 @@ namespace CylaVan.Objects.Policies.SignOut
     {
         public PolicyInfoSignOut(int policyId, List<Policies.SignIn.BaseSignInNotification> notifications, TimeSpan maxSignInTime) : base(policyId)
         {
-            SignedInUtc = Time.DateTimeEx.Now;
+            SignedInUtc = GALVETIX.Time.DateTimeEx.Now;
             MaxSignInTime = maxSignInTime;
 
             Notifications = new List<SignIn.BaseSignInNotification>(notifications);
@@ -103,7 +103,7 @@ namespace CylaVan.Objects.Policies.SignOut
             Notifications.Sort((x, y) => y.Timeout.CompareTo(x.Timeout));
         }
 
-        public Time.DateTimeEx SignedInUtc { get; set; }
+        public GALVETIX.Time.DateTimeEx SignedInUtc { get; set; }
         public TimeSpan MaxSignInTime { get; set; }
 
         public List<Policies.SignIn.BaseSignInNotification> Notifications { get; private set; }
@@ -123,7 +123,7 @@ namespace CylaVan.Objects.Policies.SignOut
         /// Returns and removes the first warning once it is due, or null when none is due or the
         /// list is empty.
         /// </summary>
-        public Policies.SignIn.BaseSignInNotification PopNextNotification(Time.DateTimeEx now)
+        public Policies.SignIn.BaseSignInNotification PopNextNotification(GALVETIX.Time.DateTimeEx now)
         {
             lock (Notifications)
             {

@@ -1,3 +1,4 @@
+using GALVETIX.Lock;
 using System;
 using System.IO;
 using BelneLin.Common;

@@ -1,3 +1,4 @@
+using CylaVan.Objects.Triggers;
 using System;
 using System.IO;
 

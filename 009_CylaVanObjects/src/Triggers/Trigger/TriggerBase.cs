@@ -72,7 +72,7 @@ namespace CylaVan.Objects.Triggers.Trigger
             bool.TryParse(attIsUtc?.Value ?? "false", out var isUtc);
             // Time is set before fromXml, so the subclass values override it; TriggerOneDay then
             // replaces it with its own date.
-            trigger.Time = Shared.Helpers.DateTimeHelper.Parse(el.Attribute("time").Value).TimeOfDay;
+            trigger.Time = BelneLin.Helpers.DateTimeHelper.Parse(el.Attribute("time").Value).TimeOfDay;
             trigger.fromXml(el, isUtc);
             var sDate = el.Attribute("startDate");
             // StartDate and EndDate are assigned after fromXml, so for TriggerOneDay these no-op
@@ -137,7 +137,7 @@ namespace CylaVan.Objects.Triggers.Trigger
             var el = new XElement("Trigger");
             el.Add(new XAttribute("type", (int)Type));
             // ToXml writes no isUtc attribute, so FromXml reads these dates as local time.
-            el.Add(new XAttribute("time", Shared.Helpers.DateTimeHelper.FormatAsXml(Time)));
+            el.Add(new XAttribute("time", BelneLin.Helpers.DateTimeHelper.FormatAsXml(Time)));
             if (StartDate != null)
                 el.Add(new XAttribute("startDate", StartDate.SerializeXml()));
             if (EndDate != null)

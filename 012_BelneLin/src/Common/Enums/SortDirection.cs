@@ -7,5 +7,6 @@ namespace BelneLin.Common.Enums
     {
         Ascending,
         Descending,
+        ASC = Ascending,
     }
 }

@@ -65,7 +65,7 @@ namespace BelneLin.Database.DbUpgrade
                 return DbValidateResults.NotValidDatabase;
             }
             var currentVer = GetDbVersion();
-            if (currentVer.AppId != Description.Config.DatabaseVersionName)
+            if (currentVer.AppId != GALVETIX.Description.Config.DatabaseVersionName)
             {
                 return DbValidateResults.NotValidDatabase;
             }
@@ -116,7 +116,7 @@ namespace BelneLin.Database.DbUpgrade
         {
             // A database from another application is rejected before any script runs.
             var dbVersion = GetDbVersion();
-            if (dbVersion.AppId != Description.Config.DatabaseVersionName)
+            if (dbVersion.AppId != GALVETIX.Description.Config.DatabaseVersionName)
                 throw new Exception(Resources.Info_CannotUpgradeDb);
 
             // Each pass applies one script and re-reads the version from the database, so a script

@@ -78,6 +78,13 @@ namespace BelneLin.Network
                 m_useMapPoint = reader.ReadBoolean();
             if (reader.BaseStream.Position < reader.BaseStream.Length)
                 m_allowUpgrade = reader.ReadBoolean();
+            if (reader.BaseStream.Position < reader.BaseStream.Length && reader.ReadBoolean())
+                AudioCodecId = reader.ReadByte();
+            if (reader.BaseStream.Position < reader.BaseStream.Length && reader.ReadBoolean())
+            {
+                AzureConfig = new AuthInfoAzure();
+                AzureConfig.Deserializer(reader);
+            }
         }
 
         /// <summary>
@@ -98,6 +105,40 @@ namespace BelneLin.Network
             writer.Write((byte)m_locationFormatTypes);
             writer.Write(m_useMapPoint);
             writer.Write(m_allowUpgrade);
+            writer.Write(AudioCodecId.HasValue);
+            if (AudioCodecId.HasValue)
+                writer.Write(AudioCodecId.Value);
+            writer.Write(AzureConfig != null);
+            if (AzureConfig != null)
+                AzureConfig.Serialize(writer);
+        }
+
+        /// <summary>
+        /// Codec of the voice channel, when the server names one (AudioCodecInfo id)
+        /// </summary>
+        public byte? AudioCodecId { get; set; }
+
+        /// <summary>
+        /// Azure sign-in parameters, when the server allows Azure logons
+        /// </summary>
+        public AuthInfoAzure AzureConfig { get; set; }
+
+        /// <summary>
+        /// The current time of this computer
+        /// </summary>
+        public GALVETIX.Time.DateTimeEx LocalTime
+        {
+            get { return GALVETIX.Time.DateTimeEx.Now; }
+        }
+
+        public GALVETIX.Time.DateTimeEx ServerTimeToLocalTime(GALVETIX.Time.DateTimeEx serverTime)
+        {
+            return (GALVETIX.Time.DateTimeEx)ServerTimeToLocalTime((DateTime)serverTime);
+        }
+
+        public GALVETIX.Time.DateTimeEx LocalTimeToServerTime(GALVETIX.Time.DateTimeEx localTime)
+        {
+            return (GALVETIX.Time.DateTimeEx)LocalTimeToServerTime((DateTime)localTime);
         }
 
         /// <summary>

@@ -15,7 +15,9 @@ namespace BelneLin.Logic.Utils
     {
         Metric,
         American,
-        Nautical
+        Nautical,
+        Imperial = American,
+        USUnit = Nautical
     }
 
     public enum LocationFormatTypes

@@ -14,6 +14,14 @@ namespace BelneLin.Network.Audio
 
         public byte[] Buffer { get; }
         public int Length { get; }
+
+        /// <summary>The packet's bytes in an array of their own.</summary>
+        public byte[] ToArray()
+        {
+            byte[] result = new byte[Length];
+            System.Buffer.BlockCopy(Buffer, 0, result, 0, Length);
+            return result;
+        }
     }
 
     /// <summary>

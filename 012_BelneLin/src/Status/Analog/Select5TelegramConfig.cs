@@ -23,9 +23,9 @@ public class Select5TelegramConfig
 
     public void Serialize(XmlElement node)
     {
-        node.AppendAttribute("Enabled", Enabled);
-        node.AppendAttribute("Telegram", Telegram);
-        node.AppendAttribute("ToneDuration", ToneDuration);
+        XmlHelper.AppendAttribute(node.OwnerDocument, node, "Enabled", Enabled);
+        XmlHelper.AppendAttribute(node.OwnerDocument, node, "Telegram", Telegram);
+        XmlHelper.AppendAttribute(node.OwnerDocument, node, "ToneDuration", ToneDuration);
     }
 
     /// <summary>

@@ -50,6 +50,13 @@ namespace BelneLin.Swift.Data
         /// </summary>
         MIXEDDATA_REPORT_NOREVERT = 192,
         MIXEDDATA_REPORT_REVERT = 128,
+        /// <summary>
+        /// Names of the report defaults: a basic 2D fix, 3D with speed and direction, and the
+        /// dated (reverting) mixed-data report.
+        /// </summary>
+        PosBasic = GPS_ELEMENT_2D,
+        PosSpeedDirAlt = GPS_ELEMENT_3D | GPS_ELEMENT_SPEED_DIRECT,
+        DateTime = MIXEDDATA_REPORT_REVERT,
     }
 
     public enum MultiTaskState : uint
@@ -87,11 +94,16 @@ namespace BelneLin.Swift.Data
         Pin11 = 2048,
         Pin12 = 4096,
         PinIgn = 8192,
+        PRI_CABLE = Pin12V,
+        Input1 = Pin1,
+        Ignition = PinIgn,
+        START_PIN = PinIgn,
     }
 
     [Flags]
     public enum SwiftOutputPins : uint
     {
+        OutputHighZ = 0u,
         Pout10 = 1u,
         Pout11 = 2u,
         Pout12 = 4u,
@@ -99,6 +111,8 @@ namespace BelneLin.Swift.Data
         Pout14 = 16u,
         Pout15 = 32u,
         PoutSwb = 64u,
+        Switchable = PoutSwb,
+        SWITCHABLE_VOLTAGE = PoutSwb,
     }
 
     public enum TDisplayTextRegion : byte

@@ -1,5 +1,4 @@
 using System.IO;
-using BelneLin.Launcher.Properties;
 using BelneLin.SwiftV2.Messages.GetSet;
 using System.Net.Sockets;
 using BelneLin.Network;

@@ -12,6 +12,7 @@ namespace BelneLin.SwiftV2.Device
         MODEL_NUMBER_TN_SWIFTAGENT = 34,
         MODEL_NUMBER_TN_SWIFTBEACON = 35,
         MODEL_NUMBER_TN_SWIFT_6 = 36,
-        MODEL_NUMBER_TN_TRACKER = 37
+        MODEL_NUMBER_TN_TRACKER = 37,
+        tracker = MODEL_NUMBER_TN_TRACKER
     }
 }

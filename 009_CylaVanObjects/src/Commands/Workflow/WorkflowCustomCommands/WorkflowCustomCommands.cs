@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 
-using CylaVan.Context;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.DeviceWorkflow;
 using BelneLin.Network;
@@ -638,7 +637,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
         /// <summary>
         /// This overload leaves CommandID, the request id and Passive at their defaults.
         /// </summary>
-        public PostUserDataDeviceMessageRequest( int deviceId, int groupId, Shared.Status.ServiceUserDataSubTypes dataType, byte[] data )
+        public PostUserDataDeviceMessageRequest( int deviceId, int groupId, BelneLin.Status.ServiceUserDataSubTypes dataType, byte[] data )
         {
             this.TargetID = deviceId;
             this.GroupID = groupId;
@@ -646,7 +645,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
             this.Data = data;
         }
 
-        public PostUserDataDeviceMessageRequest( int deviceId, int requestId, int commandId, Shared.Status.ServiceUserDataSubTypes dataType, byte[] data, bool passive )
+        public PostUserDataDeviceMessageRequest( int deviceId, int requestId, int commandId, BelneLin.Status.ServiceUserDataSubTypes dataType, byte[] data, bool passive )
             : base( deviceId, commandId, requestId )
         {
             this.DataType = dataType;
@@ -662,7 +661,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
         /// <summary>
         /// Тип данных
         /// </summary>
-        public Shared.Status.ServiceUserDataSubTypes DataType { get; set; }
+        public BelneLin.Status.ServiceUserDataSubTypes DataType { get; set; }
 
         /// <summary>
         /// Данные
@@ -695,7 +694,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
             base.Deserialize(reader);
 
             GroupID = reader.ReadInt32();
-            DataType = (Shared.Status.ServiceUserDataSubTypes)reader.ReadByte();
+            DataType = (BelneLin.Status.ServiceUserDataSubTypes)reader.ReadByte();
             int length = reader.ReadInt32();
             // ReadBytes may return fewer bytes than requested if the stream ends early.
             Data = reader.ReadBytes( length );

@@ -70,7 +70,7 @@ namespace CylaVan.Objects.Policies.EventManager.EventSources
     /// <param name="writer">Writer to use for serializing class members</param>
     public void Serialize(BinaryWriter writer)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         // Layout: type byte, base version, Active, radio count, radio IDs, then the subclass
         // block. Create and Deserialize depend on this exact order.
@@ -89,7 +89,7 @@ namespace CylaVan.Objects.Policies.EventManager.EventSources
     /// <param name="reader">Reader to use for deserializing class members</param>
     public void Deserialize(BinaryReader reader)
     {
-      using (Lock.LockManager.Lock(this))
+      using (GALVETIX.Lock.LockManager.Lock(this))
       {
         // The type byte was already used by Create to choose the subclass, so here it is only
         // skipped.

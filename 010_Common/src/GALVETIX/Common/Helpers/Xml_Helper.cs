@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Xml;
 
 namespace GALVETIX.Common.Helpers
@@ -19,13 +18,13 @@ namespace GALVETIX.Common.Helpers
             return doc;
         }
 
+        /// <summary>
+        /// The document as text, without an XML declaration unless the document holds one, so the
+        /// root element is the first child when the text is loaded again.
+        /// </summary>
         public static string SerializeXml(XmlDocument doc)
         {
-            using (var sw = new StringWriter(CultureInfo.InvariantCulture))
-            {
-                doc.Save(sw);
-                return sw.ToString();
-            }
+            return doc.OuterXml;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace BelneLin.Network.Client
 			m_auth = new ClientAuthenticator(this, data => sendMessage(data, 0, CommandEnum.AuthenticationData), () => m_connectionParams?.HostName ?? string.Empty,
 				args => ClientAuthRequest?.Invoke(this, args), ex => OnClientCriticalError(new CriticalErrorEventArgs("Network: authentication failed", ex)));
 			m_dataQueue = new AQueue2<NetworkCommand>(@"Udp Network Data", true, this);
-			m_activityTask = new SchedulerTask(TimeSpan.FromSeconds(1), true, new System.Threading.ThreadStart(checkUdpChannel));
+			m_activityTask = new SchedulerTask(TimeSpan.FromSeconds(1), true, checkUdpChannel);
 			m_scheduler.Stop();
 		}
 

@@ -438,6 +438,7 @@ namespace BelneLin.SwiftV1.Messages.GetSet
         /// HasFlag(NoLicense) is always true because the value is zero, so test for it by equality.
         /// </summary>
         NoLicense = 0x00000000,
+        None = NoLicense,
         GpsTracker = 0x00000001,
         MotionDetection = 0x00000002,
         ExpiredDemoLicense = 0x40000000,

@@ -91,6 +91,18 @@ namespace BelneLin.SwiftV2.Device.Properties
         // ---------------------------------------------
         public byte Channel { get; set; }
 
+        /// <summary>
+        /// Back to the default register block and the settings it holds.
+        /// </summary>
+        public void SetDefault(Enum mask = null)
+        {
+            m_pBuf = new NrfConfig().m_pBuf;
+            Channel = m_pBuf[7];
+            AirDataRate = (NrfAirDataRate)(m_pBuf[9] & 0x08);
+            TxPower = (NrfTxPower)(m_pBuf[9] & 0x06);
+            ALnaGain = (NrfALnaGain)(m_pBuf[9] & 0x01);
+        }
+
         public void RenderParameters(Stream stream)
         {
             m_pBuf[7] = Channel;

@@ -102,6 +102,18 @@ namespace BelneLin.SwiftV2.Device.Properties
         public RS232CharacterLength CharacterLength { get; set; }
 
         /// <summary>
+        /// 19200 baud, 8 bits, no parity, one stop bit, data to the default radio.
+        /// </summary>
+        public void SetDefault(System.Enum mask = null)
+        {
+            BaudRate = 19200;
+            CharacterLength = RS232CharacterLength._8_bits;
+            ParityType = RS232ParityType.NoParity;
+            NumberOfStopBits = RS232NumberOfStopBits._1_bit;
+            DataDestinationAddress = new Radio();
+        }
+
+        /// <summary>
         /// Builds the fields from offset 4 onward in a scratch stream first, because the CRC at
         /// offset 0 covers those bytes and must be written before them.
         /// </summary>

@@ -82,6 +82,16 @@ namespace BelneLin.SwiftV2.Device.Properties
 
         public SwiftOutputPins OutputPioState { get; set; }
 
+        /// <summary>
+        /// Default report settings, no pin events and all outputs off.
+        /// </summary>
+        public void SetDefault(System.Enum mask = null)
+        {
+            ReportParams.SetDefault();
+            PioParams.SetDefault();
+            OutputPioState = SwiftOutputPins.OutputHighZ;
+        }
+
         public void RenderParameters(Stream stream)
         {
             // Low nibble of the element flags is copied into bits 8-11 and the whole byte sits in

@@ -228,8 +228,13 @@ namespace BelneLin.SwiftV2.Messages.GetSet
         JobTicketsVibrateStyle = 0x00AB,
         /*Combined Volume Channel Knob Tone Identifier 0xAD (173)*/
         CombinedVolChannelKnob = 0x00AD,
-
-
+        /// <summary>
+        /// Tones of the accelerometer defaults: the talk-permit tone at push-to-talk, and the
+        /// emergency start and alarm tones.
+        /// </summary>
+        PushToTalk_Start = TalkPermit,
+        Emergency_Start = 0x00B0,
+        Emergency_Alarm = 0x00B1,
     }
 
     /// <summary>
@@ -283,5 +288,6 @@ namespace BelneLin.SwiftV2.Messages.GetSet
         RepeatingRingStylewithVibrate10 = 0x00A8,
         JobTicketsRingStyleRep = 0x00AA,
         JobTicketsVibrateStyleRep = 0x00AC,
+        Harptone = 0x00B2,
     }
 }

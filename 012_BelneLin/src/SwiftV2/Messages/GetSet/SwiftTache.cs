@@ -90,6 +90,7 @@ namespace BelneLin.SwiftV2.Messages.GetSet
         REPORT_SET_MASK = 0x0002,
         REPORT_SAVE_MASK = 0x0004,
         REPORT_GET_MASK = 0x0008,
+        Present = REPORT_GET_MASK,
     }
 
     [Flags()]
@@ -160,7 +161,8 @@ namespace BelneLin.SwiftV2.Messages.GetSet
         ACCELEROMETER_FLAG_STARTED		      = 0x0010,
         ACCELEROMETER_FLAG_CRASHDETECT	      = 0x0020,
         ACCELEROMETER_FLAG_BTTN_RESET	      = 0x0040,
-        FLAG_LONE_WORKER                      = 0x0080
+        FLAG_LONE_WORKER                      = 0x0080,
+        StartTilt                             = ACCELEROMETER_FLAG_STARTED
     }
 
     //DataTableId - 0x46

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using BelneLin.Reporting;
+
+namespace CylaVan.Objects.Reporting
+{
+	/// <summary>
+	/// The client side of a report: its parameters (versioned) and the recordsets and records
+	/// the server sends back for it (ReportQueryRecordset, ReportRecord, ReportResult).
+	/// </summary>
+	public abstract class ReportClient
+	{
+		protected ReportClient()
+		{
+		}
+
+		/// <summary>Reads the parameter version and then the parameters.</summary>
+		protected ReportClient(BinaryReader reader)
+		{
+			ReadParams(reader, reader.ReadInt16());
+		}
+
+		public virtual short ParamVersion => 0;
+
+		public virtual void WriteParams(BinaryWriter writer)
+		{
+		}
+
+		public virtual void ReadParams(BinaryReader reader, short version)
+		{
+		}
+
+		/// <summary>Time zone the record times are shown in (null: local).</summary>
+		public TimeZoneInfo TimeZone { get; set; }
+
+		public List<ReportRecordsetClient> Recordsets { get; } = new List<ReportRecordsetClient>();
+
+		/// <summary>True once the server reported that the whole report was read.</summary>
+		public bool IsComplete { get; private set; }
+
+		protected void ReadRecordset(BinaryReader reader)
+		{
+			IsComplete = false;
+			Recordsets.Add(new ReportRecordsetClient(reader));
+		}
+
+		/// <summary>A record belongs to the recordset read last.</summary>
+		protected void ReadDataRecord(BinaryReader reader)
+		{
+			var recordset = Recordsets[Recordsets.Count - 1];
+			recordset.Records.Add(new ReportDataRecord(recordset, reader, TimeZone));
+		}
+
+		protected void ReadReportResult(BinaryReader reader)
+		{
+			IsComplete = reader.ReadBoolean();
+		}
+
+		/// <summary>The records of a report that has one recordset.</summary>
+		protected IEnumerable<ReportDataRecord> GetSingleReportRecords() =>
+			Recordsets.Count == 0 ? Enumerable.Empty<ReportDataRecord>() : Recordsets[0].Records;
+
+		protected IEnumerable<IDataRecord> GetSingleReportRecordsT() => GetSingleReportRecords();
+	}
+
+	/// <summary>A recordset received for a report, with its records.</summary>
+	public class ReportRecordsetClient : ReportRecordset
+	{
+		public ReportRecordsetClient(BinaryReader reader) : base(reader)
+		{
+		}
+
+		public List<ReportDataRecord> Records { get; } = new List<ReportDataRecord>();
+	}
+}
