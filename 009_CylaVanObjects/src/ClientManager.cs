@@ -1404,7 +1404,7 @@ namespace CylaVan.Objects
             Client.RequestToTalkChanged -= requestToTalkChanged;
         }
 
-        internal event EventHandler<ResetDeviceDisplayTextEventArgs> ResetDeviceDisplayText;
+        public event EventHandler<ResetDeviceDisplayTextEventArgs> ResetDeviceDisplayText;
         internal event EventHandler<DeviceGpsExistingEventArgs> DeviceGpsEmptyChanged;
         internal event EventHandler<DeviceGpsExistingEventArgs> DeviceGpsExistingChanged;
         public event EventHandler<DeviceAlarmChangedEventArgs> DeviceAlarmChanged;
@@ -1424,7 +1424,7 @@ namespace CylaVan.Objects
             // проверяем группы пользователя
             if (Client.User.UseLogicalGroups)
             {
-                List<LogicalGroup> gs = CollectionProvider.LogicalGroups.GetLogicalGroups(baseObject, false);
+                List<LogicalGroup> gs = ((AbstractLogicalGroupCollection<LogicalGroup>)CollectionProvider.LogicalGroups).GetLogicalGroups(baseObject, false);
 
                 // An object in no logical group is visible to everyone. Otherwise the user must
                 // belong to at least one of its groups.

@@ -53,7 +53,7 @@ namespace CylaVan.Objects
 		/// Set and Clear reuse the High and Low telemetry-event labels. An action and the event it
 		/// produces therefore read the same.
 		/// </summary>
-		public static string Localize(CylaVan.Objects.Telemetry.TLMActions value)
+		public static string Localize(this CylaVan.Objects.Telemetry.TLMActions value)
 		{
 			switch (value)
 			{
@@ -69,7 +69,7 @@ namespace CylaVan.Objects
 		/// Status has its own label, while High, Low and Pulse share their resources with the
 		/// TLMActions overload above.
 		/// </summary>
-		public static string Localize(CylaVan.Objects.Telemetry.TLMEvents value)
+		public static string Localize(this CylaVan.Objects.Telemetry.TLMEvents value)
 		{
 			switch (value)
 			{
@@ -142,7 +142,7 @@ namespace CylaVan.Objects
 		/// <summary>
 		/// Convenience form for callers that don't need to know whether a translation was found.
 		/// </summary>
-		public static string Localize(BelneLin.ServerEvents.RadioEvents radioEvent)
+		public static string Localize(this BelneLin.ServerEvents.RadioEvents radioEvent)
 		{
 			bool found;
 			return Localize(radioEvent, out found);
@@ -499,7 +499,7 @@ namespace CylaVan.Objects
 		/// <summary>
 		/// Finish is shown with the call-end label.
 		/// </summary>
-		public static string Localize(CylaVan.Objects.Policies.EventManager.EventSources.EventSourceCall.CallActions value)
+		public static string Localize(this CylaVan.Objects.Policies.EventManager.EventSources.EventSourceCall.CallActions value)
 		{
 			switch (value)
 			{

@@ -12,6 +12,9 @@ namespace CylaVan.Objects
   /// </summary>
   public static class IOExtensions
   {
+    /// <summary>Writes the date in the binary form ReadDateTimeEx reads.</summary>
+    public static void Write(this GALVETIX.Time.DateTimeEx date, BinaryWriter writer) => GALVETIX.Time.DateTimeExExtensions.Write(writer, date);
+
     public static void Write(this BinaryWriter writer, IList<int> collection)
     {
       if (collection == null)

@@ -624,13 +624,13 @@ namespace CylaVan.Objects
     public void BeginRead()
     {
       if (!m_cacheLock.TryEnterReadLock(C_LOCK_TIMEOUT))
-        throw new DeadlockException(this);
+        throw new GALVETIX.Lock.DeadlockException(this);
     }
 
     public void BeginWrite()
     {
       if (!m_cacheLock.TryEnterWriteLock(C_LOCK_TIMEOUT))
-        throw new DeadlockException(this);
+        throw new GALVETIX.Lock.DeadlockException(this);
     }
 
     public void EndRead()

@@ -27,7 +27,7 @@ namespace CylaVan.Objects
         /// <summary>
         /// Set only inside this assembly.
         /// </summary>
-        public static IClient Client { get; internal set; }
+        public static IClient Client { get; set; }
 
         public static CollectionProviderDefault CollectionProvider
         {

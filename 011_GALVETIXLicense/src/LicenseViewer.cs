@@ -1464,10 +1464,9 @@ namespace GALVETIX.License
 				case FeatureDataTypes.Bool: return value.Data.ToString();
 				case FeatureDataTypes.DateTime:
 				{
-					// Unboxing assumes Data holds a DateTime. A different boxed type throws
-					// InvalidCastException, and null throws NullReferenceException. Callers guard
-					// against null before calling.
-					DateTimeEx dateTimeEx = new DateTimeEx((DateTime)value.Data);
+					// Data holds a DateTimeEx (as NormalizeFeatureData makes it) or a DateTime; any
+					// other type throws InvalidCastException. Callers guard against null before calling.
+					DateTimeEx dateTimeEx = new DateTimeEx(value.Data);
                     return dateTimeEx.ToString(C_DATE_FORMAT, Properties.Resources.Culture ?? CultureInfo.CurrentUICulture);
 				}
 				case FeatureDataTypes.Integer: return value.Data.ToString();

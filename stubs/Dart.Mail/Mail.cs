@@ -239,7 +239,7 @@ namespace Dart.Mail
         private static bool TryAddress(string text, out MailAddress address)
         {
             try { address = new MailAddress(DecodeWords(text.Trim())); return true; }
-            catch (FormatException) { address = null; return false; }
+            catch (Exception ex) when (ex is FormatException || ex is ArgumentException) { address = null; return false; }
         }
 
         private static string BodyText(Dictionary<string, string> headers, string body)

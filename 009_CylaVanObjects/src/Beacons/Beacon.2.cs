@@ -18,7 +18,8 @@ namespace CylaVan.Objects.Beacons
         /// Stored as a byte. KTerm is 0, so it is also the default value.
         /// </summary>
         KTerm = 0,
-        iBeacon = 1
+        iBeacon = 1,
+        NSBeacon = KTerm
     }
 
     /// <summary>

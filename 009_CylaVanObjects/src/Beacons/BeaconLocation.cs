@@ -165,7 +165,7 @@ namespace CylaVan.Objects.Beacons
         /// <summary>
         /// Two locations are equal when beacon id and map match; coordinates are ignored.
         /// </summary>
-        protected override bool EqualsByFields(ObjectBase other)
+        protected override bool EqualsByFields(IObjectBase<int> other)
         {
             var otherLocation = other as BeaconLocation;
             if (otherLocation != null)

@@ -16,5 +16,7 @@ namespace CylaVan.Objects.DeviceWorkflow
         Photo_Back,
         Video_Front,
         Video_Back,
+        RemoteControl,
+        Normal = Audio,
     }
 }

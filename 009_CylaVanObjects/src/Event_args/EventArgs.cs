@@ -260,6 +260,10 @@ namespace CylaVan.Objects.Event_args
         {
             Devices = new List<int>(devices);
         }
+
+        public ResetDeviceDisplayTextEventArgs(int device) : this(new[] { device })
+        {
+        }
     }
     #endregion
     #region ScadaTagValueInfoChangedEventArgs

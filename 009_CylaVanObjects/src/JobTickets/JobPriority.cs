@@ -22,5 +22,15 @@ namespace CylaVan.Objects.JobTickets
         Completed,
         Cancelled,
         Rejected,
+        Created,
+        Waiting,
+        Reopened,
+        Closed,
+        Draft,
+        HomeOnSite,
+        GettingDirections,
+        AwayFromHome,
+        Done = Completed,
+        JobActive = InProgress,
     }
 }

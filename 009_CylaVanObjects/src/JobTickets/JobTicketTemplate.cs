@@ -277,7 +277,7 @@ namespace CylaVan.Objects.JobTickets
                 }
                 // Statuses are stored as packed byte-number strings, for example Completed and
                 // Reopened as their numeric values, and unpacked in Deserialize.
-                cmd.AddParameter("notifyJobStatus", StringHelper.PackStr(items));
+                cmd.AddParameter("notifyJobStatus", BelneLin.Common.StringHelper.PackStr(items));
                 cmd.AddParameter("notifications", m_notifications.SerializeXml());
                 cmd.AddParameter("escalationNotified", EscalationNotified);
                 cmd.AddParameter("escalationTime", EscalationTime.Ticks);
@@ -331,7 +331,7 @@ namespace CylaVan.Objects.JobTickets
                 m_comment = reader.GetString(reader.GetOrdinal("comment"));
                 m_priority = (JobPriority)reader.GetByte(reader.GetOrdinal("priority"));
                 m_endTimePlanned = new TimeSpan(reader.GetInt64(reader.GetOrdinal("endTimePlanned")));
-                var jobStatus = StringHelper.UnpackStr(reader.GetString(reader.GetOrdinal("notifyJobStatus")));
+                var jobStatus = BelneLin.Common.StringHelper.UnpackStr(reader.GetString(reader.GetOrdinal("notifyJobStatus")));
                 m_notifyJobStatus.Clear();
                 for (var i = 0; i < jobStatus.Count(); i++)
                 {

@@ -7,6 +7,7 @@ namespace CylaVan.Objects.Location
     {
         Mototrbo = 0, 
         Friendly,
-        Extended
+        Extended,
+        MotorolaSolutions = Mototrbo
     }
 }

@@ -9,6 +9,8 @@ namespace CylaVan.Objects.Map
     public enum CustomImageType : byte
     {
         MapObject = 1,
-        Radio
+        Radio,
+        customMapObjects = MapObject,
+        customDeviceImages = Radio
     }
 }

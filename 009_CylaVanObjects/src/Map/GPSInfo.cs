@@ -10,6 +10,8 @@ namespace CylaVan.Objects.Map
   /// </summary>
   public class GPSInfo : ISerializableObjectExt
   {
+    public GPSInfo() { }
+
     public GPSInfo(int deviceId) { DeviceID = deviceId; }
 
     public GPSInfo(int deviceId, DateTimeEx infoDate, double latitude, double longitude)

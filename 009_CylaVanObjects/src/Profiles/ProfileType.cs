@@ -22,5 +22,8 @@ namespace CylaVan.Objects.Profiles
         BTMessenger,
         RequestToTalk,
         Teltonika,
+        SOSClient = MobileClientSos,
+        Messenger = BTMessenger,
+        Radio = RadioStatus,
     }
 }

@@ -41,6 +41,7 @@ namespace CylaVan.Objects.Reporting
 		public string Name
 		{
 			get { return m_name; }
+			protected set { m_name = value; }
 		}
 
 		private ReportEnum m_reportType;

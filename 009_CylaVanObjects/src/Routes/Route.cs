@@ -219,7 +219,7 @@ namespace CylaVan.Objects.Routes
             {
                 for (int i = 0; i < Points.Count; i++)
                 {
-                    if (!Points[i].IsWayPoint && Points[i].ServeState == PointStates.None)
+                    if (!Points[i].IsWayPoint && Points[i].ServeState == RoutePointStates.None)
                     {
                         return Points[i];
                     }

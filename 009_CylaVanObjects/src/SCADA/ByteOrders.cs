@@ -9,6 +9,7 @@ namespace CylaVan.Objects.SCADA
         BigEndian,
         LittleEndian,
         MidBigEndian,
-        MidLittleEndian
+        MidLittleEndian,
+        ABCD = BigEndian
     }
 }

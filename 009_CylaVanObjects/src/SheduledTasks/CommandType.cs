@@ -42,6 +42,8 @@ namespace CylaVan.Objects.SheduledTasks
         SendMasterIOCommandByState = 11,
         RefreshUserLinkedGroups = 12,
         ActivateTask = 13,
+
+        Empty = None
     }
 
     /// <summary>

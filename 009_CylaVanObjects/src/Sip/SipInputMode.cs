@@ -10,6 +10,10 @@ namespace CylaVan.Objects.Sip
         CallDispatchers,
         NumberAsRadioId,
         NumberAsMenuItem,
-        ReditectToExternalPbx
+        ReditectToExternalPbx,
+        SendTextSms,
+        PushToTalk,
+        TelephoneModem,
+        ShowMenu = PlayMenu
     }
 }

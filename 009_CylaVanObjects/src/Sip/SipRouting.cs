@@ -1,6 +1,6 @@
 using BelneLin.Common;
 using BelneLin.Status;
-using static BelneLin.Status.InitTransmitInfo.Systems;
+using SystemTypes = BelneLin.Status.InitTransmitInfo.Systems.SystemTypes;
 using BelneLin.Objects;
 using System.Collections.Generic;
 using System.Xml;

@@ -6,6 +6,7 @@ namespace CylaVan.Objects.Swift
     public enum SwiftEventParamView
     {
         Integer = 1,
-        Float = 2
+        Float = 2,
+        Udc8Bit = 3
     }
 }

@@ -7,6 +7,7 @@ namespace CylaVan.Objects.Telemetry
     {        
         DIn = 0,                
         AIn = 1,
-        DOut = 2        
+        DOut = 2,
+        Private = 3
     }
 }

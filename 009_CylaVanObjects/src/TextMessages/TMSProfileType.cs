@@ -10,5 +10,6 @@ namespace CylaVan.Objects.TextMessages
         /// </summary>
         Mototrbo = 0,
         Mobile,
+        Motorola = Mototrbo,
     }
 }

@@ -7,7 +7,8 @@ namespace CylaVan.Objects.Users
     {
         Full,
         Read,
-        Assign
+        Assign,
+        Write = Full
     }
 
     /// <summary>

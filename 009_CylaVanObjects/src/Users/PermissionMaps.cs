@@ -51,7 +51,7 @@ namespace CylaVan.Objects.Users
 		/// <param name="id">GUID</param>
 		/// <param name="caption">Название</param>
 		/// <param name="description">Описание</param>
-		public RolePermission(bool enabled, Guid parentId, Guid id, string caption, string description = null)
+		public RolePermission(bool enabled, Guid parentId, Guid id, string caption = null, string description = null)
 			: base(enabled, parentId, id, caption, description)
 		{
 		}
@@ -86,7 +86,7 @@ namespace CylaVan.Objects.Users
 		/// <param name="id">GUID</param>
 		/// <param name="caption">Название</param>
 		/// <param name="description">Описание</param>
-		public DispatchPermission(bool enabled, Guid parentId, Guid id, string caption, string description)
+		public DispatchPermission(bool enabled, Guid parentId, Guid id, string caption, string description = null)
 			: base(enabled, parentId, id, caption, description)
 		{
 		}
@@ -121,7 +121,7 @@ namespace CylaVan.Objects.Users
 		/// <param name="id">GUID</param>
 		/// <param name="caption">Название</param>
 		/// <param name="description">Описание</param>
-		public ApplicationPermission(bool enabled, Guid parentId, Guid id, string caption, string description)
+		public ApplicationPermission(bool enabled, Guid parentId, Guid id, string caption, string description = null)
 			: base(enabled, parentId, id, caption, description)
 		{
 		}

@@ -842,7 +842,7 @@ namespace CylaVan.Objects.Users
                 foreach (var action in Permissions.AllPermissions.Values)
                 {
                     var newAction = action.Clone();
-                    if (m_disableActionsV2.Values.Exists((v) => v.Id == action.Id))
+                    if (m_disableActionsV2.Values.Any((v) => v.Id == action.Id))
                         newAction.Enabled = true;
                     else
                         newAction.Enabled = action == Permission.AllowDispatch ||

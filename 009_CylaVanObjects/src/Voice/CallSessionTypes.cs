@@ -21,6 +21,7 @@ namespace CylaVan.Objects.Voice
         PrivatePhoneCall = 8,
         GroupPhoneCall = 9,
         BroadcastPhoneCall = 10,
-        EmergencyPhoneCall = 11
+        EmergencyPhoneCall = 11,
+        System = 12
     }
 }

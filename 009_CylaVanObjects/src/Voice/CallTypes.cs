@@ -14,6 +14,13 @@ namespace CylaVan.Objects.Voice
         GroupCall = 2,
         BroadcastCall = 3,
         RemoteMonitor = 4,
-        Conference = 5
+        Conference = 5,
+        DeviceGroupInGroup = 6,
+        Private = PrivateCall,
+        Group = GroupCall,
+        Broadcast = BroadcastCall,
+        Remote = RemoteMonitor,
+        Individual = PrivateCall,
+        DeviceGroup = GroupCall
     }
 }

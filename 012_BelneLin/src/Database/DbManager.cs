@@ -24,6 +24,11 @@ namespace BelneLin.Database
             m_ownsConnection = ownsConnection;
         }
 
+        /// <summary>
+        /// Lets helpers that add parameters to a DbCommand (DateTimeEx.Serialize...) fill this one.
+        /// </summary>
+        public static implicit operator DbCommand(TrboCommand command) => command.m_command;
+
         public string CommandText { get => m_command.CommandText; set => m_command.CommandText = value; }
         public CommandType CommandType { get => m_command.CommandType; set => m_command.CommandType = value; }
         public DbParameterCollection Parameters => m_command.Parameters;

@@ -39,6 +39,21 @@ namespace BelneLin.Objects
         {
         }
 
+        public ContactInfo(ContactTypes contactType, int contactId)
+            : this(contactType, contactId, Guid.Empty, 0, string.Empty)
+        {
+        }
+
+        public ContactInfo(ContactTypes contactType, int contactId, Guid systemId, int siteId)
+            : this(contactType, contactId, systemId, siteId, string.Empty)
+        {
+        }
+
+        public ContactInfo(ContactTypes contactType, string contactIdStr)
+            : this(contactType, contactIdStr, Guid.Empty, 0, string.Empty)
+        {
+        }
+
         public ContactInfo(ContactTypes contactType, int contactId, Guid systemId, int siteId, string caption)
         {
             m_contactType = contactType;

@@ -20,7 +20,7 @@ namespace BelneLin.Reporting
     }
 
     /// <summary>
-    /// Numbers are explicit and run without gaps from 0 to 51; add new reports at the end.
+    /// Numbers are explicit and run without gaps from 0 to 57; add new reports at the end.
     /// </summary>
     public enum ReportEnum : short
     {
@@ -76,6 +76,59 @@ namespace BelneLin.Reporting
         OnlineRadiosSummaryExtended = 49,
         UnvisitedBeacons = 50,
         EmergencyPhoneCallsSummary = 51,
+        DevicesStatus = 52,
+        RegionMonitor = 53,
+        DriveActivityDetail = 54,
+        GpsLogs = 55,
+        GpsTraceDetailExport = 56,
+        RegionStayingDetailed = 57,
+
+        /// <summary>
+        /// The names the report factory and the web console use for the reports above.
+        /// </summary>
+        Messages = NotifyMessagesByFilter,
+        NotifyMessagesByFilterReport = NotifyMessagesByFilter,
+        DeviceStatus = DeviceStatusByFilter,
+        LogMessages = UserMessagesByFilter,
+        GPS = GPSByFilter,
+        GpsByFilter = GPSByFilter,
+        GpsRegions = GPSRegion,
+        TraceForeport = GPSTraceDetail,
+        GroupTrace = GPSTraceSummary,
+        Speed = GPSSpeed,
+        DevicesActivity = ActiveDevices,
+        NotifyMessagesReport = QueryNotifyMessages,
+        Transmits = QueryTransmits,
+        JobTickets = JobTicketing,
+        JobTicketStateDuration = JobTicketsChangeStatus,
+        Route = Routes,
+        IdleTimeReport = DevicesIdleTime,
+        IdleTime = DevicesIdleTime,
+        NotActivities = DevicesIdleTimeDetail,
+        DeviceIdleTimeDetail = DevicesIdleTimeDetail,
+        CrossPatch = CrossPatchActivity,
+        UserConnection = UserConnectionHistory,
+        UserChannelsAnalisis = RadioUsersByChannel,
+        DeviceBeaconSummary = BeaconsByRadio,
+        User_Activity = FullMovement,
+        Talkgroup = ChannelChange,
+        GPSAvailabilityReport = GPSAvailability,
+        BeacomReportExtended = BeaconHistory,
+        LoneWorker = LoneWorkerActivity,
+        CanLog = CanLogNumeric,
+        LostDevices = QueryLostDevices,
+        SpeedExceededReport = SpeedLimitExceedDetail,
+        SpeedExceededReportExtended = SpeedLimitExceedExtended,
+        SpeedExceededExtended = SpeedLimitExceedExtended,
+        JobTicketStateDurationSummary = JobStatusInterval,
+        JobTicketStatusInterval = JobStatusInterval,
+        NotReturnedRadiosReport = NotReturnedRadios,
+        RequestToTalkReport = RequestToTalk,
+        EscalationAlarmReport = EscalationAlarms,
+        OnlineRadiosSummaryReport = OnlineRadiosSummary,
+        OnlineRadiosSummaryExtendedReport = OnlineRadiosSummaryExtended,
+        UnvisitedBeaconsReport = UnvisitedBeacons,
+        EmergencyPhoneCallsSummaryReport = EmergencyPhoneCallsSummary,
     }
 
     public delegate void ReportRecordsetUnboundDataEventHandler(object sender, ReportRecordsetUnboundDataEventArgs args);

@@ -156,6 +156,15 @@ namespace BelneLin.Status
             m_privateId = privateId;
         }
 
+        /// <summary>
+        /// A target by system alone; a channel target (ChannelRr) carries its channel, -1 for any,
+        /// in the group id.
+        /// </summary>
+        public InitTransmitInfo(Systems.SystemTypes systemType, string systemName, int channelId = 0)
+            : this(systemType, systemName, 0, channelId, 0)
+        {
+        }
+
         public InitTransmitInfo(Systems.SystemTypes systemType, string systemName, string targetName)
         {
             m_systemType = systemType;

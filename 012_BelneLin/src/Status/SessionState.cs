@@ -22,6 +22,7 @@ namespace BelneLin.Status
 		Hangtime,
 		Queued,
 		Terminated,
-		Interrupted
+		Interrupted,
+		Reditect = Redirect
 	}
 }

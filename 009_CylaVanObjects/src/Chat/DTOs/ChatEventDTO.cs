@@ -112,7 +112,7 @@ namespace CylaVan.Objects.Chat.DTOs
                 {ChatEventType.ChatMessageAttachment, typeof(ChatMessageAttachmentDTO)},
                 {ChatEventType.ChatMessageStatus, typeof(ChatMessageStatusDTO)}
             }
-                .AsReadOnly();
+                ;
 
         [BinaryField]
         public Guid Session { get; set; }

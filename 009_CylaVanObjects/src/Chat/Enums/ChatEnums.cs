@@ -11,7 +11,19 @@ namespace CylaVan.Objects.Chat.Enums
         LinkChanged = 3,
         MessageChanged = 4,
         AttachmentChanged = 5,
-        StatusChanged = 6
+        StatusChanged = 6,
+        Chat = ChatChanged,
+        ChatUser = UserChanged,
+        ChatUserLink = LinkChanged,
+        ChatMessage = MessageChanged,
+        ChatMessageAttachment = AttachmentChanged,
+        ChatMessageStatus = StatusChanged,
+        CHAT = ChatChanged,
+        USER = UserChanged,
+        LINK = LinkChanged,
+        MESSAGE = MessageChanged,
+        ATTACHMENT = AttachmentChanged,
+        STATUS = StatusChanged,
     }
 
     public enum ChatMessageAttachmentState : byte
@@ -30,6 +42,7 @@ namespace CylaVan.Objects.Chat.Enums
         Delivered = 1,
         Seen = 2,
         Error = 3,
-        Empty = 4
+        Empty = 4,
+        Received = 5,
     }
 }

@@ -23,7 +23,7 @@ namespace CylaVan.Objects.Chat.Others
                 {ChatMessageStatusType.Received, ChatMessageClientStatusType.Received},
                 {ChatMessageStatusType.Delivered, ChatMessageClientStatusType.Delivered}
             }
-            .AsReadOnly();
+            ;
 
         public static ChatMessageClientStatusType Map(ChatMessageStatusType source) => mappedStatus[source];
 

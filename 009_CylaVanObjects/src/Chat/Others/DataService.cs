@@ -1,3 +1,5 @@
+using BelneLin;
+using BelneLin.Extensions;
 using BelneLin.Reflection;
 
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using CylaVan.Objects.Devices;
 using CylaVan.Objects.Location;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Reports.Filters;
-using BelneLin.Annotations;
+using JetBrains.Annotations;
 using BelneLin.Common;
 using BelneLin.Helpers;
 using BelneLin.Network;

@@ -37,7 +37,7 @@ namespace CylaVan.Objects.Commands.MapObjects
         public IReadOnlyDictionary<ObjectType, HashSet<int>> GetObjects()
         {
             // The dictionary is read-only, but the sets inside it can still be changed.
-            return m_dict.AsReadOnly();
+            return new System.Collections.ObjectModel.ReadOnlyDictionary<ObjectType, HashSet<int>>(m_dict);
         }
 
         public override void Serialize(BinaryWriter writer)

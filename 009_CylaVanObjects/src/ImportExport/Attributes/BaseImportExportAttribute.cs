@@ -34,11 +34,11 @@ namespace CylaVan.Objects.ImportExport.Attributes {
             return Export(value);
         }
 
-        public abstract String Export(Object value);
+        public virtual String Export(Object value) => throw new NotSupportedException();
         public virtual Object Import(ObjectBase instance, String value) {
             return Import(value);
         }
 
-        public abstract Object Import(String value);
+        public virtual Object Import(String value) => throw new NotSupportedException();
     }
 }

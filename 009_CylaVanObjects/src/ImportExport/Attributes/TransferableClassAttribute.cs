@@ -8,8 +8,9 @@ namespace CylaVan.Objects.ImportExport.Attributes
     public class TransferableClassAttribute : Attribute
     {
         public TransferableClassAttribute(Type resourceType, String name, ObjectType objectType,
-            Boolean supportCustomFields = false)
+            Boolean supportCustomFields = false, Boolean isPublic = false)
         {
+            IsPublic = isPublic;
             ResourceType = resourceType;
             Name = name;
             ObjectType = objectType;
@@ -20,6 +21,8 @@ namespace CylaVan.Objects.ImportExport.Attributes
         public String Name { get; } 
         public ObjectType ObjectType { get; }
         public Boolean SupportCustomFields { get; }
+        /// <summary>The class is offered to every user, not only to administrators.</summary>
+        public Boolean IsPublic { get; }
 
         /// <summary>
         /// Looks up a public static string property named Name on ResourceType; if any step fails,

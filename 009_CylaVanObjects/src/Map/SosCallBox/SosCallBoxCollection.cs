@@ -157,7 +157,7 @@ namespace CylaVan.Objects.Map.SosCallBox
         public void Load(TrboCommand cmd)
         {
             cmd.CommandText = "sp_GetSosCallBoxLastData";
-            cmd.CommandType = CommandType.StoredProcedure;
+            cmd.CommandType = System.Data.CommandType.StoredProcedure;
             var reader = cmd.ExecuteReader();
             try
             {

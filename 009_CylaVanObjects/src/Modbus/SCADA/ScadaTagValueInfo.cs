@@ -25,6 +25,10 @@ namespace CylaVan.Objects.SCADA
 		// Момент обновления значения
 		private DateTime m_LastUpdateTime = DateTime.MinValue;
 
+		public ScadaTagValueInfo()
+		{
+		}
+
 		// Конструктор с привязкой к тэгу - если передан идентификатор тэга (для удалённых запросов над тэгом)
 		public ScadaTagValueInfo(Guid tagGuid)
 		{
@@ -133,7 +137,7 @@ namespace CylaVan.Objects.SCADA
 		/// Обновляет значения из другого тэга
 		/// </summary>
 		/// <param name="source"></param>
-		public override void Update(ObjectBase source)
+		public override void Update(IObjectBase<int> source)
 		{
 			if (source is ScadaTagValueInfo)
 			{
@@ -159,13 +163,13 @@ namespace CylaVan.Objects.SCADA
 				this.Status = tag.Status;
 				// Throws on a null tag value, because UpdateValuebyDynamic calls GetType on its
 				// argument.
-				this.UpdateValuebyDynamic(tag.Value);
+				this.UpdateValuebyDynamic(tag.ValueInfo.Value);
 				// Only polled tags carry a raw value and threshold; for other tags these fields
 				// keep what they held before.
-				if(source is ScadaDeviceUpdateQuery)
+				if(source is RequestedScadaTag)
 				{
-					this.RawValue = ((ScadaDeviceUpdateQuery)source).RawValue;
-					this.ThresholdID = ((ScadaDeviceUpdateQuery)source).LastThreshold;
+					this.RawValue = ((RequestedScadaTag)source).RawValue;
+					this.ThresholdID = ((RequestedScadaTag)source).ValueInfo.ThresholdID;
 				}
 			}
 			else base.Update(source);

@@ -17,6 +17,7 @@ namespace CylaVan.Objects.Profiles.MobileClientProfiles
         Actions = 0x40,
         AllMobileClient = 0x0F,
         AllSOSClient = 0x20,
-        AllBTMessenger = 0x42
+        AllBTMessenger = 0x42,
+        None = 0
     }
 }

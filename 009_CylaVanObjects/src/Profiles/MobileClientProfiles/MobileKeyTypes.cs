@@ -18,5 +18,10 @@ namespace CylaVan.Objects.Profiles.MobileClientProfiles
         STATUS,
         STATUSR,
         STATE,
+        Icsc,
+        Sds,
+        Ssms,
+        Pswd,
+        Text,
     }
 }

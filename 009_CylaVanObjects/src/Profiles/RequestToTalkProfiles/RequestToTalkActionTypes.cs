@@ -10,6 +10,10 @@ namespace CylaVan.Objects.Profiles.RequestToTalkProfiles
         Queue,
         Reject,
         Close, 
-        Hide
+        Hide,
+        CallHandle = AcceptSelect,
+        CallAccept = Accept,
+        CallQueued = Queue,
+        CallReject = Reject
     }
 }

@@ -12,8 +12,8 @@ namespace CylaVan.Objects.Triggers.Trigger
     public abstract class TriggerBase : ISerializableObject
     {
         public abstract TriggerType Type { get; }
-        public virtual DateTimeEx StartDate { get; set; } = null;
-        public virtual DateTimeEx EndDate { get; set; } = null;
+        public virtual DateTimeEx StartDate { get; set; } = DateTimeEx.MinValue;
+        public virtual DateTimeEx EndDate { get; set; } = DateTimeEx.MinValue;
         public virtual System.TimeSpan Time { get; set; } = System.TimeSpan.Zero;
         protected virtual string getSeconds() => "0";
         /// <summary>

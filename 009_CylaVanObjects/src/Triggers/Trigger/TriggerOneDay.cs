@@ -35,7 +35,7 @@ namespace CylaVan.Objects.Triggers.Trigger
         {
             get { return Date.UtcDateTime.TimeOfDay; }
             // Keeps the UTC calendar date and replaces only the time of day.
-            set { Date = Date.UtcDateTime.Date.Add(value); }
+            set { Date = new DateTimeEx(Date.UtcDateTime.Date.Add(value)); }
         }
 
         /// <summary>

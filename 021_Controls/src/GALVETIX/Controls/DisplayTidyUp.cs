@@ -1,3 +1,4 @@
+using System; using System.Collections.Generic; using System.Drawing; using System.IO; using System.Linq; using System.Net.Http; using System.Threading; using System.Threading.Tasks; // implicit usings of the .NET 6 Windows Forms SDK
 using GrapeCity.Win.Buttons;
 using GrapeCity.Win.Containers;
 using GrapeCity.Win.Editors;

@@ -1,3 +1,4 @@
+using System.IO; using System.Net.Http; using System.Threading; // implicit usings of the .NET 6 Windows Forms SDK
 namespace Galvetix.Controls
 {
     using System;

@@ -1,4 +1,5 @@
 using System;
+using BelneLin;
 using BelneLin.Network;
 using BelneLin.Objects;
 using System.Runtime.CompilerServices;

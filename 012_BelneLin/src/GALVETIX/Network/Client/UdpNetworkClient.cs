@@ -586,9 +586,12 @@ namespace BelneLin.Network.Client
 							client.LastActivity = ThreadManager.SyncTime;
 
 							NetworkCommand cmd = new NetworkCommand(arr, client.ClientID);
-							if (cmd.IsCompressed)
+							// A message sent in parts is compressed and encrypted as a whole, so
+							// its parts are joined first (see below).
+							bool whole = (cmd.MessageId & 0x70000000) == 0;
+							if (whole && cmd.IsCompressed)
 								cmd.Decompress();
-							if (cmd.IsEncryped)
+							if (whole && cmd.IsEncryped)
 								cmd.Decrypt(m_crypter);
 
 							if (cmd.Command == CommandEnum.DeliveryAck)
@@ -631,6 +634,8 @@ namespace BelneLin.Network.Client
 									{
 										client.ReceiveBuffer.Write(cmd.Data, 0, cmd.Data.Length);
 										cmd.Data = client.ReceiveBuffer.ToArray();
+										cmd.Decompress();
+										cmd.Decrypt(m_crypter);
 										success = true;
 									}
 									client.ReceiveId = 0;

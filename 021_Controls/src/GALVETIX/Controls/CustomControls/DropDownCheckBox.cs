@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 
 namespace GALVETIX.Controls.CustomControls
 {

@@ -1,4 +1,4 @@
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 using GALVETIX.AppFramework.UICore.Helpers;
 using System;
 using System.Windows;

@@ -1,3 +1,4 @@
+using System; using System.Drawing; using System.IO; using System.Net.Http; using System.Threading; using System.Threading.Tasks; // implicit usings of the .NET 6 Windows Forms SDK
 namespace Galvetix.Controls.UI
 {
     using System.Collections.Generic;

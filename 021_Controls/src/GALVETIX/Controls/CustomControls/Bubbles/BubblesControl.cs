@@ -1,4 +1,4 @@
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 using GALVETIX.Controls.CustomControls.ClientTasks;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;

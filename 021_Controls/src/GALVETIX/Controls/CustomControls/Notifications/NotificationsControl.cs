@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 
 namespace GALVETIX.Controls.CustomControls.Notifications
 {

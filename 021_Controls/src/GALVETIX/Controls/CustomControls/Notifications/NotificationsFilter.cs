@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using System.Xml;
-using GALVETIX.AppFramework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands;
 using GALVETIX.Common.Interfaces;
 using GALVETIX.Common.Helpers;
 

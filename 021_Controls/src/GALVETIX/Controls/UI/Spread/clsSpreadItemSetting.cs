@@ -1,3 +1,4 @@
+using System.IO; using System.Net.Http; using System.Threading; using System.Threading.Tasks; using System.Windows.Forms; // implicit usings of the .NET 6 Windows Forms SDK
 namespace Galvetix.Controls.UI.Spread
 {
     using System;
