@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using GALVETIX.Lock;
 using System.ComponentModel;
-using BelneLin.Bindings;
 using System.Runtime.CompilerServices;
 using BelneLin.Common;
 using System.Collections.Generic;

@@ -188,6 +188,11 @@ namespace GALVETIX.Time
             TimeZone = null;
         }
 
+        /// <summary>A clock reading without a kind, read as machine-local time, as DateTimeEx(DateTime) does.</summary>
+        public DateTimeEx(int year, int month, int day) : this(new DateTime(year, month, day)) { }
+
+        public DateTimeEx(int year, int month, int day, int hour, int minute, int second) : this(new DateTime(year, month, day, hour, minute, second)) { }
+
         public DateTimeEx(int year, int month, int day, DateTimeExKind kind)
         {
             IsUnspecified = kind == DateTimeExKind.Unspecified;
@@ -829,6 +834,28 @@ namespace GALVETIX.Time
         /// Writes the UTC ticks (8 bytes) followed by the packed offset in minutes
         /// with the offset mode, sign and unspecified flags (2 bytes).
         /// </summary>
+        /// <summary>Same as Serialize(writer).</summary>
+        public void Write(BinaryWriter writer)
+        {
+            Serialize(writer);
+        }
+
+        /// <summary>
+        /// The abbreviation of the zone (TimeZone, else the machine's) at this instant; a long
+        /// zone name such as "Central European Standard Time" gives its initials.
+        /// </summary>
+        public string GetCurrentTimeZoneAbbreviation()
+        {
+            TimeZoneInfo zone = TimeZone ?? TimeZoneInfo.Local;
+            string name = zone.IsDaylightSavingTime(UtcDateTime) ? zone.DaylightName : zone.StandardName;
+            if (name.IndexOf(' ') < 0)
+                return name;
+            string initials = string.Empty;
+            foreach (string word in name.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                initials += word[0];
+            return initials;
+        }
+
         public void Serialize(BinaryWriter writer)
         {
             writer.Write(UtcDateTime.Ticks); // (8) long

@@ -27,7 +27,7 @@ namespace BelneLin.Tests
             return port;
         }
 
-        private static byte[] Pattern(int length) => Enumerable.Range(0, length).Select(i => (byte)(i * 7 % 251)).ToArray();
+        private static byte[] Pattern(int length) => Enumerable.Range(0, length).Select(i => (byte)(i * 7 % 251 + 1)).ToArray();
 
         private static byte[] ErrorPayload(ushort code, string message)
         {
@@ -56,7 +56,7 @@ namespace BelneLin.Tests
                     else if (cmd.Data.Length > 0 && cmd.Data[0] == 0)
                         server.SendMessage(ErrorPayload((ushort)Exceptions.ExceptionCodes.ServiceNotFound, "no service"), cmd.RequestID, CommandEnum.ServerError, cmd.ClientID);
                     else
-                        server.SendMessage(cmd.Data.Reverse().ToArray(), cmd.RequestID, CommandEnum.Answer, cmd.ClientID);
+                        server.SendMessage(Enumerable.Reverse(cmd.Data).ToArray(), cmd.RequestID, CommandEnum.Answer, cmd.ClientID);
                 });
             };
         }
@@ -79,7 +79,7 @@ namespace BelneLin.Tests
                     NetworkCommand reply = client.SendMessageWithSyncAnswer(payload, CommandEnum.ServerConfig, Wait);
                     Assert.Equal(CommandEnum.Answer, reply.Command);
                     Assert.NotEqual(0, reply.RequestID);
-                    Assert.Equal(payload.Reverse(), reply.Data);
+                    Assert.Equal(Enumerable.Reverse(payload), reply.Data);
                 }
 
                 NetworkCommand error = client.SendMessageWithSyncAnswer(new byte[] { 0 }, CommandEnum.ServerConfig, Wait);
@@ -120,7 +120,7 @@ namespace BelneLin.Tests
                     byte[] body = ReadExactly(stream, (int)ConverterBinaryLE.ReadUInt32(header, 0));
                     if (length >= 1024)
                         body = new DeflateStream(new MemoryStream(body), CompressionMode.Decompress).ReadAllBytes();
-                    Assert.Equal(payload.Reverse(), new NetworkCrypter().Decrypt(body));
+                    Assert.Equal(Enumerable.Reverse(payload), new NetworkCrypter().Decrypt(body));
                 }
             }
         }
@@ -137,9 +137,9 @@ namespace BelneLin.Tests
                 client.Connect(new NetworkConnectionParam("127.0.0.1", port));
                 foreach (int length in new[] { 100, 40000 })
                 {
-                    byte[] payload = Enumerable.Range(0, length).Select(i => (byte)new Random(i).Next()).ToArray();
+                    byte[] payload = Enumerable.Range(0, length).Select(i => (byte)(new Random(i).Next(255) + 1)).ToArray();
                     NetworkCommand reply = client.SendMessageWithSyncAnswer(payload, CommandEnum.ServerConfig, Wait);
-                    Assert.Equal(payload.Reverse(), reply.Data);
+                    Assert.Equal(Enumerable.Reverse(payload), reply.Data);
                 }
                 Assert.Equal(1, server.ConnectedClientsCount);
             }

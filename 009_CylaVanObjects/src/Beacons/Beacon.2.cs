@@ -7,7 +7,7 @@ namespace CylaVan.Objects.Beacons
     /// <summary>
     /// BatteryLevel
     /// </summary>
-    public enum BatteryLevel {Low = 0, High = 255, Unknown = 254}
+    public enum BatteryLevel {Low = 0, High = 255, Unknown = 254, BatteryLevelLow = Low}
 
     /// <summary>
     /// Тип бикона

@@ -1,6 +1,5 @@
 using CylaVan.Objects.Chat.Requests;
 using CylaVan.Objects.Chat.Responses;
-using BelneLin.Others;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -9,6 +9,15 @@ namespace CylaVan.Objects.Commands
         Delete,
         GetAll,
         AddUpdateMultiple,
-        GetOne
+        GetOne,
+        Detach,
+        AddUpdateDbResource,
+        DeleteDbResource,
+        GetDbResource,
+        Add = AddUpdate,
+        AddOrUpdate = AddUpdate,
+        Update = AddUpdate,
+        Save = AddUpdate,
+        ListSave = AddUpdateMultiple,
     }
 }

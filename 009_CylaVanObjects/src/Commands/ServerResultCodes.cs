@@ -11,6 +11,16 @@ namespace CylaVan.Objects.Commands
         ServerErrorCode,
         ExceptionOccured,
         AuthenticationRequired,
-        InvalidAuthorization
+        InvalidAuthorization,
+        BadRequest,
+        RequestIsAccepted,
+        RequireMFA,
+        MfaRegisterRequired,
+        OK = SuccessCode,
+        Ok = SuccessCode,
+        Success = SuccessCode,
+        Error = ServerErrorCode,
+        Failed = ServerErrorCode,
+        Cancel = CancelledCode,
     }
 }

@@ -8,6 +8,7 @@ namespace CylaVan.Objects.CustomFields
         Text = 0,
         Phone,
         Email,
-        BarCode
+        BarCode,
+        PhoneNumber = Phone,
     }
 }

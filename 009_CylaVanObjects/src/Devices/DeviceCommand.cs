@@ -22,6 +22,8 @@ namespace CylaVan.Objects.Devices
 
 		public override int ID { get; set; }
 
+		public int Id => ID;
+
 		public DeviceCommand(int id)
 		{
 			ID = id;

@@ -4,7 +4,6 @@ using System.Text;
 using System.IO;
 using BelneLin.Common;
 using CylaVan.Objects.Voice;
-using BelneLin.SoundProcessing;
 
 namespace CylaVan.Objects.Event_args
 {

@@ -10,6 +10,10 @@ namespace CylaVan.Objects.License
         Demo = 1,
         Support = 2,
         MobileClients = 3,
-        TrboSos = 4
+        TrboSos = 4,
+        ApplicationLicenseExpiration = Demo,
+        ApplicationSupportPeriodExpiration = Support,
+        MobileLicenseExpiration = MobileClients,
+        TrbosLicenseExpiration = TrboSos,
     }
 }

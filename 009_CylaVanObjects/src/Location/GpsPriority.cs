@@ -8,5 +8,7 @@ namespace CylaVan.Objects.Location
         Beacon,  
         Gps,
         ExclusiveBeacon,
+        Device = Gps,
+        BeaconHasPriority = Beacon,
     }
 }

@@ -4,7 +4,6 @@ using System.IO;
 using CylaVan.Objects.ImportExport.Attributes;
 using GALVETIX.Lock;
 using BelneLin;
-using BelneLin.Collections;
 using BelneLin.Common;
 using BelneLin.Database;
 using GALVETIX.Time;

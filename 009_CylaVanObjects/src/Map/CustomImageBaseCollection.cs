@@ -1,5 +1,4 @@
 using System.Data.Common;
-using BelneLin.Collections;
 using BelneLin.Database;
 
 namespace CylaVan.Objects.Map

@@ -1,5 +1,4 @@
 using BelneLin.Common;
-using BelneLin.IO;
 using BelneLin.Reporting;
 using System;
 using System.Data;

@@ -10,6 +10,10 @@ namespace CylaVan.Objects.Messages
         Set = 1,
         Clear = 2,
         Event = 3,
-        User = 4
+        User = 4,
+        Activate = Set,
+        Deactivate = Clear,
+        Insert = Set,
+        Remove = Clear,
     }
 }

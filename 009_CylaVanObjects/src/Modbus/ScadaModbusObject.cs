@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using BelneLin.Common;
-using BelneLin.Utils;
 
 namespace CylaVan.Objects.Modbus
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using CylaVan.Objects.Custom;
 using CylaVan.Objects.Policies;
-using BelneLin.Center.CanLog;
 using BelneLin.CanLog;
 using BelneLin.CanLog.SwiftV2.Enums;
 using BelneLin.Common;

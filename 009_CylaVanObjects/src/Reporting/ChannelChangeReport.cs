@@ -1,6 +1,5 @@
 using System.IO;
 using CylaVan.Objects.Policies;
-using BelneLin.Global.MDT.Events;
 using BelneLin.Reporting;
 
 namespace CylaVan.Objects.Reporting

@@ -4,7 +4,6 @@ using System.Threading;
 using CylaVan.Objects.Custom;
 using CylaVan.Objects.Reports.Filters;
 using BelneLin.Common;
-using BelneLin.Data.DB.BaseClasses;
 using BelneLin.Helpers;
 using BelneLin.Reporting;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.IO;
 using CylaVan.Objects.Map;
 using BelneLin.Helpers;
 using BelneLin.Reporting;
-using BelneLin.Data.DB.BaseClasses;
 
 namespace CylaVan.Objects.Reporting
 {

@@ -7,7 +7,6 @@ using CylaVan.Objects.Reports;
 using CylaVan.Objects.Reports.Filters;
 using BelneLin.Common;
 using BelneLin.Reporting;
-using BelneLin.Data.DB.BaseClasses;
 using BelneLin.Helpers;
 
 namespace CylaVan.Objects.Reporting

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using CylaVan.Objects.JobTickets;
 using BelneLin.Reporting;
-using BelneLin.Data.DB.BaseClasses;
 using BelneLin.Helpers;
 
 namespace CylaVan.Objects.Reporting

@@ -4,7 +4,6 @@ using System.IO;
 using CylaVan.Objects.Messages;
 using CylaVan.Objects.Reports;
 using CylaVan.Objects.Reports.Filters;
-using BelneLin.Data.DB.BaseClasses;
 using BelneLin.Helpers;
 using BelneLin.Reporting;
 

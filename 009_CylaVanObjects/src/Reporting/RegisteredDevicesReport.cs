@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using BelneLin.Helpers;
 using BelneLin.Reporting;
-using BelneLin.Data.DB.BaseClasses;
 
 namespace CylaVan.Objects.Reporting
 {

@@ -38,13 +38,32 @@ namespace CylaVan.Objects.Reporting
 
 		public List<ReportRecordsetClient> Recordsets { get; } = new List<ReportRecordsetClient>();
 
+		private ReportRecordsetUnboundDataEventHandler m_unboundData;
+
+		/// <summary>Asks for the values of unbound columns, of every recordset of the report.</summary>
+		public event ReportRecordsetUnboundDataEventHandler UnboundData
+		{
+			add
+			{
+				m_unboundData += value;
+				foreach (var recordset in Recordsets) recordset.UnboundData += value;
+			}
+			remove
+			{
+				m_unboundData -= value;
+				foreach (var recordset in Recordsets) recordset.UnboundData -= value;
+			}
+		}
+
 		/// <summary>True once the server reported that the whole report was read.</summary>
 		public bool IsComplete { get; private set; }
 
 		protected void ReadRecordset(BinaryReader reader)
 		{
 			IsComplete = false;
-			Recordsets.Add(new ReportRecordsetClient(reader));
+			var recordset = new ReportRecordsetClient(reader);
+			if (m_unboundData != null) recordset.UnboundData += m_unboundData;
+			Recordsets.Add(recordset);
 		}
 
 		/// <summary>A record belongs to the recordset read last.</summary>

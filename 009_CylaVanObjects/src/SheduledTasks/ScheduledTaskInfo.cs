@@ -1,4 +1,3 @@
-using BelneLin.License.Objects;
 using BelneLin.Common;
 using CylaVan.Objects.Properties;
 using GALVETIX.Time;

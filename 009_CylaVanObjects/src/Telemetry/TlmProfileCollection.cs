@@ -1,7 +1,6 @@
 using GALVETIX.Lock;
 using BelneLin;
 using BelneLin.Common;
-using BelneLin.Converters;
 using BelneLin.Helpers;
 
 namespace CylaVan.Objects.Telemetry

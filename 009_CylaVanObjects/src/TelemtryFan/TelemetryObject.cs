@@ -2,7 +2,6 @@ using GALVETIX.Lock;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Telemetry;
 using BelneLin.Common;
-using BelneLin.Utils;
 using System.ComponentModel;
 using System.IO;
 

@@ -8,6 +8,8 @@ namespace CylaVan.Objects.Users
         Dispatcher = 1,
         VoiceConsole,
         WebConsole,
-        ClientApi
+        ClientApi,
+        Control,
+        Normal = Dispatcher,
     }
 }

@@ -20,5 +20,16 @@ namespace CylaVan.Objects.Users
         PrivateCallsMute = 0x0010,
         EnableVideo     = 0x0020,
         Reconnect       = 0x0040,
+        AllowConfig = 0x0080,
+        AllowCustomLanguage = 0x0100,
+        AllowLocationFormat = 0x0200,
+        Busy = 0x0400,
+        Devices = 0x0800,
+        Monitoring = 0x1000,
+        Users = 0x2000,
+        WebClient = 0x4000,
+        MuteDispatchers = DispatchersMute,
+        MutePrivateCalls = PrivateCallsMute,
+        InternalReconnect = Reconnect,
     }
 }

@@ -6,6 +6,7 @@ namespace CylaVan.Objects.Users
     public enum DispatcherStates
     {
         Active,
-        NotDisturb
+        NotDisturb,
+        Busy,
     }
 }

@@ -8,5 +8,6 @@ namespace CylaVan.Objects.Users
         Default = 0,        // Обычный диспетчер
         TagManagement = 1,  // Диспетчер меток
         Role = 2,           // Роль
+        Console = 3,
     }
 }

@@ -343,7 +343,10 @@ namespace CylaVan.Objects.Users
 			/// <summary>
 			/// Получение только сообщений не относящихся к оператору
 			/// </summary>
-			OnlyNotOwn
+			OnlyNotOwn,
+			None,
+			ConsoleUser,
+			Dispatcher,
 		}
 
 		/// <summary>

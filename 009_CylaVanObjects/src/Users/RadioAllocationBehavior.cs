@@ -6,6 +6,7 @@ namespace CylaVan.Objects.Users
     public enum RadioAllocationBehavior
     {
         Default = 1,
-        AmazonBehavior = 2
+        AmazonBehavior = 2,
+        OverwriteAllocationHistory = 3,
     }
 }

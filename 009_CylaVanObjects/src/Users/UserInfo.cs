@@ -6,7 +6,6 @@ using BelneLin.Common;
 using BelneLin.Helpers;
 using BelneLin.Network;
 using BelneLin.Objects;
-using BelneLin.Users;
 using System;
 using System.Collections.Generic;
 using System.IO;

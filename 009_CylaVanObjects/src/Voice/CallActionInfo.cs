@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using GALVETIX.Audio;
 using GALVETIX.Audio.Speech;
-using BelneLin.DB;
 using BelneLin.Helpers;
 using BelneLin.Network.Audio;
 using BelneLin.Objects;

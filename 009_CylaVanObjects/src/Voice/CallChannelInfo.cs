@@ -5,7 +5,6 @@ using System.IO;
 using BelneLin.Common;
 using BelneLin.Exceptions;
 using BelneLin.Objects;
-using BelneLin.Signaling;
 using BelneLin.Status;
 using GALVETIX.Lock;
 using GALVETIX.Logger;

@@ -1,6 +1,5 @@
 using System.IO;
 using BelneLin.Common;
-using BelneLin.Formatters;
 using BelneLin.Helpers;
 using BelneLin.Network;
 using GALVETIX.Time;

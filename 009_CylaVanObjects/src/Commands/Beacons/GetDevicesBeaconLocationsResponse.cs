@@ -1,6 +1,5 @@
 using System.IO;
 using CylaVan.Objects.Beacons;
-using BelneLin.Formatters;
 using BelneLin.Network;
 
 namespace CylaVan.Objects.Commands.Beacons

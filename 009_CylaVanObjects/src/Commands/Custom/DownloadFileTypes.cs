@@ -11,6 +11,7 @@ namespace CylaVan.Objects.Commands.Custom
         Attachment,
         Thumbnail,
         Video,
-        AudioTranscription
+        AudioTranscription,
+        AudioRecord = Audio,
     }
 }

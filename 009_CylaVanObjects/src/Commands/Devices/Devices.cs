@@ -506,6 +506,7 @@ namespace CylaVan.Objects.Commands.Devices
             Device = 0,
             AllRegistered = 1,
             AllUnregistered = 2,
+            DeleteUnregistered = AllUnregistered,
         }
 
         public override void Serialize(BinaryWriter writer)

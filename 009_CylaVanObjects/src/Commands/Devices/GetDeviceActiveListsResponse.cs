@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using CylaVan.Objects.Devices;
-using BelneLin.DbExceptions;
 using BelneLin.Network;
 
 namespace CylaVan.Objects.Commands.Devices

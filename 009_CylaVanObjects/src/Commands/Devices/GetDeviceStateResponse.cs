@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CylaVan.Objects.Devices;
-using BelneLin.DbExceptions;
 using BelneLin.Network;
 
 namespace CylaVan.Objects.Commands.Devices

@@ -1,4 +1,3 @@
-using BelneLin.DbExceptions;
 using BelneLin.Network;
 using System.IO;
 

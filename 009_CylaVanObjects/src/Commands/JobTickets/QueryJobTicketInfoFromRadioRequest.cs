@@ -12,7 +12,10 @@ namespace CylaVan.Objects.Commands.JobTickets
         {
             JobTicket,
             RadioInfo,
-            VersionInfo
+            VersionInfo,
+            TicketGpsData = JobTicket,
+            TicketRadioData = RadioInfo,
+            TicketVersion = VersionInfo,
         };
 
         /// <summary>

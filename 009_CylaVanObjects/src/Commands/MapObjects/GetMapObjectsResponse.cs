@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 using BelneLin.Network;
-using BelneLin.DbExceptions;
 using CylaVan.Objects.Map;
 
 namespace CylaVan.Objects.Commands.MapObjects

@@ -29,7 +29,11 @@ namespace CylaVan.Objects.Commands.Users
         public enum TestOptions : byte
         {
             ControlState                = 0x01,
-            TestCreation                = 0x02
+            TestCreation                = 0x02,
+            IsMainServer = 0x04,
+            None = 0,
+            IncludeControlState = ControlState,
+            MainServer = IsMainServer,
         }
 
         public LogonTestRequest(

@@ -17,6 +17,14 @@ namespace CylaVan.Objects.Commands.Users
             InvalidServerVersion = 2,
             UserLocked = 3,
             TemporaryUnavailable = 4,
+            AlreadyConnected = 5,
+            UnknownError = 6,
+            DifferentProtocolVersion = InvalidServerVersion,
+            VersionMimatch = InvalidServerVersion,
+            UserLockedOut = UserLocked,
+            InvalidPassword = LogonError,
+            PasswordMismatch = LogonError,
+            NetworkError = TemporaryUnavailable,
         }
 
         private ErrorCodes m_errorCode;

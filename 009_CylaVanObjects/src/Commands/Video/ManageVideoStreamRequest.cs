@@ -18,7 +18,9 @@ namespace CylaVan.Objects.Commands.Video
             Stop = 0,
             Start = 1,
             Quality = 2,
-            Camera = 3
+            Camera = 3,
+            StartStream = Start,
+            StopStream = Stop,
         }
 
         #region Properties

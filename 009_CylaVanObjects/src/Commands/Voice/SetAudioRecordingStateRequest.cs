@@ -1,6 +1,5 @@
 using System.IO;
 using BelneLin.Network;
-using BelneLin.ISM;
 
 namespace CylaVan.Objects.Commands.Voice
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using CylaVan.Objects.Map;
 using BelneLin.Reporting;
-using BelneLin.Diagnostics;
 using BelneLin;
 
 namespace CylaVan.Objects.Reports.Filters

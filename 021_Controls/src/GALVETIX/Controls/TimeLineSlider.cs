@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using GALVETIX.Common.WPF.Extentions;
 using WinForms = System.Windows.Forms;
 using System.Windows.Controls.Primitives;
 

@@ -1,5 +1,4 @@
 using System.IO;
-using BelneLin.Formatters;
 using BelneLin.Helpers;
 using BelneLin.Network;
 

@@ -1,5 +1,4 @@
 using CylaVan.Objects.Map.SosCallBox;
-using BelneLin.DbExceptions;
 using BelneLin.Network;
 using System.Collections.Generic;
 using System.IO;

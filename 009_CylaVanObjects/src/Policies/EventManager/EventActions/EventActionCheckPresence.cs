@@ -4,7 +4,6 @@ using CylaVan.Objects.Notification;
 using CylaVan.Objects.Properties;
 using CylaVan.Objects.Telemetry;
 using BelneLin.Common;
-using BelneLin.Config;
 using BelneLin.ServerEvents;
 
 namespace CylaVan.Objects.Policies.EventManager.EventActions

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using BelneLin.Helpers;
-using BelneLin.Config;
 
 namespace CylaVan.Objects.Policies.EventManager.EventActions
 {

@@ -2,7 +2,6 @@ using System.IO;
 using BelneLin.Common;
 using BelneLin.Helpers;
 using CylaVan.Objects.Telemetry;
-using BelneLin.Config;
 using BelneLin.ServerEvents;
 using CylaVan.Objects.Properties;
 using CylaVan.Objects.Common;

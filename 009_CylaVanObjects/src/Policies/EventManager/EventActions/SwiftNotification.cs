@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using CylaVan.Objects.Properties;
 using BelneLin.Common;
-using BelneLin.Config;
 using BelneLin.ServerEvents;
 
 namespace CylaVan.Objects.Policies.EventManager.EventActions

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows;
 
-using GALVETIX.Controls.Bubbles;
+using GALVETIX.Controls.Bubbles; using GALVETIX.Controls.CustomControls.Bubbles;
 using GALVETIX.Lock;
 using GALVETIX.Common.Helpers.UIHelpers;
 using System.Windows.Threading;

@@ -1,4 +1,4 @@
-using GALVETIX.AppFramework.UICore.Helpers;
+using GALVETIX.AppFramework.UICore.Helpers; using GALVETIX.Common.WPF.Helpers;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Generic; using GALVETIX.Controls.CustomControls.Notifications;
 
 namespace GALVETIX.Controls.Notifications
 {

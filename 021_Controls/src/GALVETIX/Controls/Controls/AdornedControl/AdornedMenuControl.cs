@@ -4,10 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using GALVETIX.Common.WPF.Behaviors;
 using GALVETIX.Common.WPF.Helpers;
 using GALVETIX.Logger;
-using GALVETIX.LockManager;
 using System.Windows.Threading;
 
 namespace GALVETIX.Controls.Controls.AdornedControl

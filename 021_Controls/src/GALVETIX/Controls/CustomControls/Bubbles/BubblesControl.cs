@@ -1,5 +1,5 @@
 using GALVETIX.Common.WPF.Framework.Commands;
-using GALVETIX.Controls.CustomControls.ClientTasks;
+using GALVETIX.Controls.ClientTasks; using GALVETIX.Controls.Bubbles;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Input;
 using System.Windows.Media;
-using GALVETIX.Common.WPF.Framework.Commands;
+using GALVETIX.Common.WPF.Framework.Commands; using GALVETIX.Common.WPF.ViewModel; using GALVETIX.Controls.Notifications;
 
 namespace GALVETIX.Controls.CustomControls.Notifications
 {

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.ComponentModel; using GALVETIX.Controls.Notifications;
 
 namespace GALVETIX.Controls.CustomControls.Notifications
 {

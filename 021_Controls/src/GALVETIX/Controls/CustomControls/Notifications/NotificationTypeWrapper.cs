@@ -1,4 +1,4 @@
-using System.ComponentModel;
+using System.ComponentModel; using GALVETIX.Controls.Notifications;
 
 namespace GALVETIX.Controls.CustomControls.Notifications
 {

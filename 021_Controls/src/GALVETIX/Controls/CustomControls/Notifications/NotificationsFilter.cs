@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Xml;
 using GALVETIX.Common.WPF.Framework.Commands;
 using GALVETIX.Common.Interfaces;
-using GALVETIX.Common.Helpers;
+using GALVETIX.Common.Helpers; using GALVETIX.Controls.Notifications;
 
 namespace GALVETIX.Controls.CustomControls.Notifications
 {
