@@ -12,8 +12,8 @@ namespace GALVETIX.Video
         public string Uri { get; private set; } = string.Empty;
 
         private string m_audioPlayerName = string.Empty;
-        private Size m_originalVideoSize = Size.Empty;
-        private Size m_videoSize = Size.Empty;
+        private Size m_originalVideoSize = System.Drawing.Size.Empty;
+        private Size m_videoSize = System.Drawing.Size.Empty;
         private bool m_stopped = true;
 
         public MediaPlayerImpl(LibVLC libVLC) : base(libVLC)
@@ -66,7 +66,7 @@ namespace GALVETIX.Video
         {
             get
             {
-                if (m_videoSize != Size.Empty)
+                if (m_videoSize != System.Drawing.Size.Empty)
                     return m_videoSize;
                 if (Media?.Tracks?.Length > 0)
                 {
@@ -79,7 +79,7 @@ namespace GALVETIX.Video
                     }
 
                 }
-                return Size.Empty;
+                return System.Drawing.Size.Empty;
             }
             set
             {
@@ -103,7 +103,7 @@ namespace GALVETIX.Video
             if (!m_stopped && !IsDisposed)
                 Stop();
             m_stopped = true;
-            m_videoSize = Size.Empty;
+            m_videoSize = System.Drawing.Size.Empty;
         }
 
         IntPtr IMediaPlayer.Hwnd

@@ -16,9 +16,10 @@ using GALVETIX.Lock;
 using BelneLin.Common;
 using BelneLin.Common.Delegates;
 using BelneLin.Forms;
+using Monitor = BelneLin.Forms.Monitor;
 using BelneLin.Helpers;
 using GALVETIX.Logger;
-using GALVETIX.Logger.Settings;
+using static GALVETIX.Logger.Settings;
 
 namespace GALVETIX.Video
 {
@@ -82,9 +83,17 @@ namespace GALVETIX.Video
                     var libVlcDirectory = Path.Combine(Path.GetDirectoryName(directory), "x64");
                     DllDirectory = libVlcDirectory;
 
+                    // Linux takes libVLC from the system (libvlc5); a folder may not be given there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        global::LibVLCSharp.Shared.Core.Initialize();
+                    else
                     global::LibVLCSharp.Shared.Core.Initialize(libVlcDirectory);
 
                     m_libVlc = new LibVLC("--aout=directsound");
+                    // LibVLCSharp misreads libVLC's log arguments on Linux ARM64 and crashes the process
+                    // there, so the log is not read on that platform.
+                    if (Environment.OSVersion.Platform != PlatformID.Unix ||
+                        System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture != System.Runtime.InteropServices.Architecture.Arm64)
                     m_libVlc.Log += m_libVlc_Log;
                 }
                 catch (Exception ex)

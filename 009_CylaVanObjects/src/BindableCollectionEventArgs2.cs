@@ -184,6 +184,17 @@ namespace CylaVan.Objects
 		}
 
 		/// <summary>
+		/// Reads the form Serialize writes, creating the objects with the ObjectDeserializer.
+		/// </summary>
+		public void Deserialize(BinaryReader reader)
+		{
+			var read = new BindableCollectionEventArgs2<IDENT, T>(reader, CylaVan.Objects.Serialization.ObjectDeserializer.Instance);
+			m_action = read.m_action;
+			ChangedObject = read.ChangedObject;
+			Changes = read.Changes;
+		}
+
+		/// <summary>
 		/// Gets the changed object.
 		/// </summary>
 		public T ChangedObject { get; private set; }

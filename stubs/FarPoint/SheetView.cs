@@ -114,6 +114,7 @@ namespace FarPoint.Win.Spread
         public float Height { get; set; } = 20f;
         public ICellType CellType { get; set; }
         public bool Visible { get; set; } = true;
+        public bool Resizable { get; set; } = true;
     }
 
     /// <summary>Rows by index; enumerating gives rows 0 to Count - 1.</summary>

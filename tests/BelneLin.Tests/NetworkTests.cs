@@ -231,9 +231,13 @@ namespace BelneLin.Tests
         {
             var memory = new MemoryStream();
             PasswordSerializer.Instance.Serialize(new BinaryWriter(memory), "pässword");
-            Assert.DoesNotContain((byte)'s', memory.ToArray().Skip(2));
+            PasswordSerializer.Instance.Serialize(new BinaryWriter(memory), "pässword");
+            byte[] bytes = memory.ToArray();
+            Assert.NotEqual(bytes.Take(bytes.Length / 2), bytes.Skip(bytes.Length / 2));   // random padding
             memory.Position = 0;
-            Assert.Equal("pässword", PasswordSerializer.Instance.Deserialize(new BinaryReader(memory)));
+            var reader = new BinaryReader(memory);
+            Assert.Equal("pässword", PasswordSerializer.Instance.Deserialize(reader));
+            Assert.Equal("pässword", PasswordSerializer.Instance.Deserialize(reader));
             Assert.Equal("x", PasswordSerializer.Instance.Decrypt(PasswordSerializer.Instance.Encrypt("x")));
 
             var srp = new AuthCredentialsSrp("u", "p");

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using CylaVan.Objects.Serialization;
+using BelneLin.Common;
 using BelneLin.Network;
 
 

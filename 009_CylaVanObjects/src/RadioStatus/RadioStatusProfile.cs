@@ -5,6 +5,7 @@ using System.Xml;
 using System.Collections.Generic;
 
 using BelneLin.Common;
+using CylaVan.Objects.Profiles;
 using BelneLin.Database;
 using GALVETIX.Lock;
 

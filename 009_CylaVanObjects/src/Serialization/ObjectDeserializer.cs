@@ -36,7 +36,7 @@ using ProfileFactory = CylaVan.Objects.Profiles.ProfileFactory;
 using RadioUser = CylaVan.Objects.Authorization.RadioUser;
 using SwiftParams = BelneLin.SwiftV1.Messages.SwiftParams;
 using TLMInfo = CylaVan.Objects.Telemetry.TLMInfo;
-using UserGroup = CylaVan.Objects.Users.UserGroup;
+using UserGroup = CylaVan.Objects.UserGroup;
 using UserInfo = CylaVan.Objects.Users.UserInfo;
 using NotifyChangeStatusMessage = CylaVan.Objects.Messages.NotifyChangeStatusMessage;
 using CommandResultBase = CylaVan.Objects.Commands.Workflow.CommandResultBase;
@@ -279,6 +279,49 @@ namespace CylaVan.Objects.Serialization
                     return new EscalationAlarm(reader);
                 case ObjectType.TeltonikaProfile:
                     return new TeltonikaProfile(reader);
+                case ObjectType.ActivePolicy:
+                    return new CylaVan.Objects.Policies.ActivePolicyInfo(reader);
+                case ObjectType.AdamModbus:
+                    return new CylaVan.Objects.TelemtryFan.TelemetryObject(reader);
+                case ObjectType.BeaconLocation:
+                    return new BeaconLocation(reader);
+                case ObjectType.CustomMapObject:
+                    return new CustomMapObject(reader);
+                case ObjectType.DeviceCommand:
+                    return new DeviceCommand(reader);
+                case ObjectType.Email:
+                    return new CylaVan.Objects.Email.EmailConfig(reader);
+                case ObjectType.EmailProfile:
+                    return new CylaVan.Objects.Profiles.EmailProfiles.EmailProfile(reader);
+                case ObjectType.GroupObject:
+                    return new GroupObject(reader);
+                case ObjectType.JobTicketChangeStatus:
+                    return new JobTicketChangeStatus(reader);
+                case ObjectType.MapEvent:
+                    return new MapEvent(reader);
+                case ObjectType.MapPath:
+                    return new MapPath(reader);
+                case ObjectType.NotifyDispatcherMessage:
+                    return new CylaVan.Objects.Notification.NotifyDispatcherMessage(reader);
+                case ObjectType.SmsConfig:
+                    return new CylaVan.Objects.Sms.SmsConfig(reader);
+                case ObjectType.ScadaDeviceUpdateQuery:
+                    return new ScadaTagValueInfo(reader);
+                case ObjectType.UserActivity:
+                    return new CylaVan.Objects.Policies.UserActivity.PolicyDevicesListUserActivity(reader);
+                case ObjectType.SystemGroup:
+                {
+                    var group = new SystemGroup();
+                    group.Deserialize(reader);
+                    return group;
+                }
+                case ObjectType.ServerTask:
+                {
+                    // The body carries no task kind, so it is read as the base task.
+                    var task = new CylaVan.Objects.ServerTask.ServerTaskInfo();
+                    task.Deserialize(this, reader);
+                    return task;
+                }
                     
                 // An unlisted code throws. The stream cannot be resynchronised after this, because
                 // the body length of that object is unknown.

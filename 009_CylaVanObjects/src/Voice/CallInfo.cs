@@ -248,7 +248,7 @@ namespace CylaVan.Objects.Voice
             }
             catch (Exception e)
             {
-                Settings.Logger.WriteLog(e);
+                GALVETIX.Logger.Settings.Logger.WriteLog(e);
             }
         }
 

@@ -21,7 +21,12 @@ namespace BelneLin.Common
     public static class ActivatorHelper
     {
         /// <summary>Calls the handler when there is one.</summary>
-        public static void RaiseEvent<T>(EventHandler<T> handler, object sender, T args)
+        public static void RaiseEvent<T>(this EventHandler<T> handler, object sender, T args)
+        {
+            handler?.Invoke(sender, args);
+        }
+
+        public static void RaiseEvent(this EventHandler handler, object sender, EventArgs args)
         {
             handler?.Invoke(sender, args);
         }

@@ -22,8 +22,12 @@ namespace BelneLin.Common
         BinaryData = 8,
         BinaryPatchMode = 9,
         CallChannelInfo = 10,
+        CallChannel = CallChannelInfo,
+        VoiceCallChannelInfo = CallChannelInfo,
         CallInfo = 11,
-        CallSession = 12,
+        Call = CallInfo,
+        VoiceCall = CallInfo,
+        CallSession = CallChannelInfo,
         CommandResult = 13,
         ConvexPolygon = 14,
         CrossPatchDescriptor = 15,
@@ -136,5 +140,7 @@ namespace BelneLin.Common
         WebUser = UserInfo,
         VirtualModbusDevice = 106,
         ZebraPrinterConfig = 107,
+        SmsConfig = 108,
+        ScadaDeviceUpdateQuery = 109,
     }
 }

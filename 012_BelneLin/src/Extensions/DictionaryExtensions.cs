@@ -41,6 +41,12 @@ namespace BelneLin.Extensions
             return source.GetValue(key, k => factory());
         }
 
+        /// <summary>Sets the value of the key, adding the key when missing.</summary>
+        public static void SetByKeyOrAdd<TKey, TValue>(this ConcurrentDictionary<TKey, TValue> source, TKey key, TValue value)
+        {
+            source.AddOrUpdate(key, value, (k, old) => value);
+        }
+
         public static TValue GetByKeyOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> source, TKey key, TValue defaultValue = default(TValue))
         {
             return source.TryGetValue(key, out TValue value) ? value : defaultValue;

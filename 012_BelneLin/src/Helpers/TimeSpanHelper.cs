@@ -5,7 +5,7 @@ namespace BelneLin.Helpers
 {
     public static class TimeSpanHelper
     {
-        public static TimeSpan RoundToSeconds(TimeSpan value)
+        public static TimeSpan RoundToSeconds(this TimeSpan value)
         {
             // Midpoints round away from zero, for example 1.5 s becomes 2 s. The cast to int
             // limits the result to about 68 years in seconds.

@@ -33,6 +33,7 @@ namespace BelneLin.ServerEvents
         IntercomControlEmergencyStarted = 16,
         IntercomControlEmergencyRestored = 17,
         Emergency = Alarm,
+        Holdup = 18,
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ namespace CylaVan.Objects.Chat.DTOs
 {
     using CylaVan.Objects.Chat.DbEntities;
     using BelneLin.Helpers;
+    using BinarySerializerHelper = BelneLin.Helpers.BinarySerializerHelper;
 
     /// <summary>
     /// Maps a stored link between a chat message and a notification message to a transferable

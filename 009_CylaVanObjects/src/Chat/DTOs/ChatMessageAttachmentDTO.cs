@@ -3,6 +3,7 @@ namespace CylaVan.Objects.Chat.DTOs
     using CylaVan.Objects.Chat.DbEntities;
     using CylaVan.Objects.Chat.Enums;
     using BelneLin.Helpers;
+    using BinarySerializerHelper = BelneLin.Helpers.BinarySerializerHelper;
     using System;
 
     /// <summary>

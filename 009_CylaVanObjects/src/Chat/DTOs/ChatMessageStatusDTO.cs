@@ -4,6 +4,7 @@ namespace CylaVan.Objects.Chat.DTOs
     using CylaVan.Objects.Chat.Enums;
     using CylaVan.Objects.Chat.Others;
     using BelneLin.Helpers;
+    using BinarySerializerHelper = BelneLin.Helpers.BinarySerializerHelper;
     using BelneLin.Objects;
     using GALVETIX.Time;
     using System;

@@ -2,6 +2,7 @@ namespace CylaVan.Objects.Chat.DTOs
 {
     using CylaVan.Objects.Chat.DbEntities;
     using BelneLin.Helpers;
+    using BinarySerializerHelper = BelneLin.Helpers.BinarySerializerHelper;
     using BelneLin.Objects;
     using System;
     using System.Collections.Concurrent;

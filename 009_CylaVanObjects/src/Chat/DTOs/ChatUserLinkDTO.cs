@@ -1,6 +1,7 @@
 namespace CylaVan.Objects.Chat.DTOs
 {
     using BelneLin.Helpers;
+    using BinarySerializerHelper = BelneLin.Helpers.BinarySerializerHelper;
 
     /// <summary>
     /// Membership of a user in a chat with the user's own settings for it.

@@ -7,6 +7,7 @@ namespace CylaVan.Objects.Policies.SchedulerReport
     using BelneLin.Common;
     using BelneLin.Helpers;
     using BelneLin.Reporting;
+    using CylaVan.Objects.Reporting;
     using GALVETIX.Time;
 
     /// <summary>

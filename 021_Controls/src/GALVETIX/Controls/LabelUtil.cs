@@ -59,7 +59,7 @@ namespace Galvetix.Controls
             // 1文字ずつ処理し、現在の行に文字を追加した際の文字数が charLimit を超えないかチェック
             foreach (char c in label.Text)
             {
-                string testLine = string.Concat(currentLine.AsSpan(), c.ToString().AsSpan());
+                string testLine = string.Concat(currentLine, c.ToString());
                 // Because the test is >=, a line holds at most charLimit - 1 characters. With a
                 // limit of 10, the 10th character starts a new line.
                 if ((testLine).Length >= charLimit)
@@ -105,7 +105,7 @@ namespace Galvetix.Controls
 
                 foreach (char c in label.Text)
                 {
-                    string testLine = string.Concat(currentLine.AsSpan(), c.ToString().AsSpan());
+                    string testLine = string.Concat(currentLine, c.ToString());
                     // The whole candidate line is measured again for each character. The width
                     // includes MeasureString's default padding.
                     SizeF size = g.MeasureString(testLine, label.Font);

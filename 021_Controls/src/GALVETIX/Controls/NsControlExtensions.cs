@@ -72,7 +72,7 @@ namespace Galvetix.Controls
                         // 代入しようとしたTagが存在しなければ
                         if (!dict[TagType.Events].Split(
                                 new[] { '|' },
-                                StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries)
+                                StringSplitOptions.None).Select(s => s.Trim()).Where(s => s.Length > 0)
                             .Contains(tag))
                         {
                             // 代入
@@ -128,7 +128,7 @@ namespace Galvetix.Controls
                 return new HashSet<string>(
                     tagValue.Split(
                         new[] { '|' },
-                        StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries)
+                        StringSplitOptions.None).Select(s => s.Trim()).Where(s => s.Length > 0)
                     );
             }
 
@@ -151,7 +151,7 @@ namespace Galvetix.Controls
                 && dict.TryGetValue(TagType.Events, out string? tagValue)
                 && tagValue.Split(
                     new[] { '|' },
-                    StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries)
+                    StringSplitOptions.None).Select(s => s.Trim()).Where(s => s.Length > 0)
                         .Contains(eventTag);
         }
 

@@ -1,7 +1,6 @@
 using System; using System.Collections.Generic; using System.Drawing; using System.IO; using System.Linq; using System.Net.Http; using System.Threading; using System.Threading.Tasks; using System.Windows.Forms; // implicit usings of the .NET 6 Windows Forms SDK
 using Galvetix.Common.Enums;
 using Galvetix.Common.Interface;
-using Galvetix.Controls.Resources.Language;
 using Galvetix.Controls.UI.MessageBox;
 using Ns.Spread.Utility;
 using System.Windows.Forms.VisualStyles;
@@ -62,7 +61,7 @@ namespace Galvetix.Controls
         }
 
         public static int ShowCustomDialog(Form? parent, string message, string caption, NsMessageBoxIcon iconType,
-            NsMessageButtons buttonType, string? detailMessage = null)
+            NsMessageButtons buttonType = NsMessageButtons.OK, string? detailMessage = null)
         {
             return PopUpDialog(parent, new MessagingForm(message, caption, iconType, buttonType, detailMessage));
         }
@@ -188,7 +187,7 @@ namespace Galvetix.Controls
         }
 
         public static int ShowDialog(string message, string caption, NsMessageBoxIcon iconType,
-            NsMessageButtons buttonType, string? detailMessage = null)
+            NsMessageButtons buttonType = NsMessageButtons.OK, string? detailMessage = null)
         {
             var result = PopUpDialog(OnetimeOwner != null ? OnetimeOwner : parmanentOwner, new MessagingForm(message, caption, iconType, buttonType, detailMessage));
             OnetimeOwner = null;

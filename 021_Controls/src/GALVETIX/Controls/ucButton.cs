@@ -1,6 +1,6 @@
 using GrapeCity.Win.Buttons;
 using GrapeCity.Win.Common;
-using GrapeCity.Win.Editors;
+using GrapeCity.Win.Editors; using GrapeCity.Win.PlusPak;
 using Galvetix.Common;
 using Galvetix.Controls.Interface;
 using System;

@@ -1,3 +1,4 @@
+using System; using System.Collections.Generic; using System.Drawing; using System.IO; using System.Linq; using System.Net.Http; using System.Threading; using System.Threading.Tasks; using System.Windows.Forms; // implicit usings of the .NET 6 Windows Forms SDK
 namespace Galvetix.Controls
 {
     partial class ucCircleIcon

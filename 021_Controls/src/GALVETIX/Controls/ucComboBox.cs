@@ -406,7 +406,7 @@ namespace Galvetix.Controls
 
                 // Builds TextFormat from the index list. For example, "0,2" with separator ":"
                 // gives "[0]:[2]", and the default "1" gives "[1]".
-                string[] realIndexArray = this.MultiColumnDispIndex.Split(",");
+                string[] realIndexArray = this.MultiColumnDispIndex.Split(',');
                 foreach (var num in realIndexArray)
                 {
                     dispString += "[" + num + "]";

@@ -1,4 +1,3 @@
-using Common.Logger;
 using GrapeCity.Win.Editors;
 using Galvetix.Common;
 using System;

@@ -589,7 +589,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
        
         public int GroupId { get; set; }
         public int VioId { get; set; }
-        public Telemetry.TLMActions TLMAction { get; set; }
+        public CylaVan.Objects.Telemetry.TLMActions TLMAction { get; set; }
 
         #region ISerializableObject Members
 
@@ -608,7 +608,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
 
             GroupId = reader.ReadInt32();
             VioId = reader.ReadInt32();
-            TLMAction = (Telemetry.TLMActions)reader.ReadByte();
+            TLMAction = (CylaVan.Objects.Telemetry.TLMActions)reader.ReadByte();
         }
 
         #endregion
@@ -965,7 +965,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
         /// <summary>
         /// Идентификатор клиента который отправил команду.
         /// </summary>
-        public Users.RegisteredClient Client { get; set; }
+        public CylaVan.Objects.Users.RegisteredClient Client { get; set; }
 
         public int TargetID { get; set; }
 
@@ -1012,7 +1012,7 @@ namespace CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands
             base.Deserialize(reader);
 
             if( reader.ReadBoolean() )
-                Client = new Users.RegisteredClient( reader );
+                Client = new CylaVan.Objects.Users.RegisteredClient( reader );
             else Client = null;
 
             TargetID = reader.ReadInt32();

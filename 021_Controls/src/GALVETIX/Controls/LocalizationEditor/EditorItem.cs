@@ -126,12 +126,12 @@ namespace GALVETIX.Controls.LocalizationEditor
             // source text is not empty and target text is empty
             if (!string.IsNullOrEmpty(SourceText) && string.IsNullOrEmpty(TargetText))
             {
-                ItemException = Resources.txt_LocalizationEditor_DoesntHaveTranslate;
+                ItemException = Properties.Resources.txt_LocalizationEditor_DoesntHaveTranslate;
                 HaveWarning = true;
             }
             else
             {
-                ItemException = Resources.txt_LocalizationEditor_FormatsNotEquals;
+                ItemException = Properties.Resources.txt_LocalizationEditor_FormatsNotEquals;
                 // format items of target text differ from those of source text
                 HaveWarning = !HasEqualFormat(SourceText, TargetText);
             }

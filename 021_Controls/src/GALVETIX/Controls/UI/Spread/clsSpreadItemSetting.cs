@@ -245,10 +245,10 @@ namespace Galvetix.Controls.UI.Spread
                             cat = arry[0];
                             fieldNameTag = arry[1];
 
-                            // TryAdd keeps the inner map that already exists, so every column
+                            // Adding only a missing key keeps the inner map that exists, so every column
                             // carrying the same (category, field) pair collects under one key,
                             // indexed by column number.
-                            result.TryAdd((cat, fieldNameTag), []);
+                            if (!result.ContainsKey((cat, fieldNameTag))) result.Add((cat, fieldNameTag), []);
 
                             var colName = NsConvert.toString(sheet.ColumnHeader.Cells[headerRowIndex, i].Text);
                             // The field name comes from the whole tag, not from the piece. Every
