@@ -140,8 +140,28 @@ namespace FarPoint.Win.Spread
             Sheets.Add(new SheetView());
         }
 
-        /// <summary>The designer's form; the settings object is not read.</summary>
-        public FpSpread(LegacyBehaviors legacyBehaviors, object settings) : this() { }
+        /// <summary>
+        /// The designer's form. The settings kept in the form's resources are read when they are
+        /// this stand-in's sheet layout, XML of the form
+        /// &lt;Spread&gt;&lt;Sheet Name="" ColumnCount="" HeaderRowCount=""&gt;&lt;Header Row="" Column=""&gt;text&lt;/Header&gt;&lt;/Sheet&gt;&lt;/Spread&gt;;
+        /// anything else is ignored.
+        /// </summary>
+        public FpSpread(LegacyBehaviors legacyBehaviors, object settings) : this()
+        {
+            var xml = settings as string;
+            if (xml == null || !xml.TrimStart().StartsWith("<Spread"))
+                return;
+            while (Sheets.Count > 0)
+                Sheets.RemoveAt(0);
+            foreach (var s in System.Xml.Linq.XElement.Parse(xml).Elements("Sheet"))
+            {
+                var sheet = new SheetView { SheetName = (string)s.Attribute("Name") ?? "Sheet1", ColumnCount = (int?)s.Attribute("ColumnCount") ?? 0 };
+                sheet.ColumnHeader.RowCount = (int?)s.Attribute("HeaderRowCount") ?? 1;
+                foreach (var h in s.Elements("Header"))
+                    sheet.ColumnHeader.Cells[(int)h.Attribute("Row"), (int)h.Attribute("Column")].Text = h.Value;
+                Sheets.Add(sheet);
+            }
+        }
 
         public SheetViewCollection Sheets { get; }
 

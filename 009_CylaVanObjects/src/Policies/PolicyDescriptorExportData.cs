@@ -33,7 +33,7 @@ namespace CylaVan.Objects.Policies
 		/// Defaults to every listed severity level. Records older than version 3 keep this default
 		/// on load.
 		/// </summary>
-		private List<SeverityLevel> m_severityLevel = new List<SeverityLevel>() { SeverityLevel.Critical, SeverityLevel.Significant, SeverityLevel.Normal  };
+		private List<SeverityLevel> m_severityLevel = new List<SeverityLevel>() { BelneLin.Common.SeverityLevel.Critical, BelneLin.Common.SeverityLevel.Significant, BelneLin.Common.SeverityLevel.Normal  };
 		
 		private ExportDataModes m_exportMode = ExportDataModes.Default;
 		private ScheduleInfo m_scheduler = new ScheduleInfo();

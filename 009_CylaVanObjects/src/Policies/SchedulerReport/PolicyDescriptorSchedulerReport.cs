@@ -238,7 +238,7 @@ namespace CylaVan.Objects.Policies.SchedulerReport
             if (Version == 3)
             {
                 throw new BelneLin.Exceptions.ObjectLoadException(
-                    Properties.Resources.Info_InvalidObjectVersion.Format(Name));
+                    string.Format(Properties.Resources.Info_InvalidObjectVersion, Name));
             }
             ReportEnum _reportEnum = (ReportEnum) reader.ReadByte();
 

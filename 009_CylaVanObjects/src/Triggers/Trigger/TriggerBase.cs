@@ -90,8 +90,8 @@ namespace CylaVan.Objects.Triggers.Trigger
             var dt = str.DeserializeXmlDateTime();
             // Local input is converted to UTC before storage.
             if (!isUtc)
-                dt = dt.Local;
-            return dt.ToDateTimeEx();
+                dt = System.DateTime.SpecifyKind(dt, System.DateTimeKind.Local);
+            return new DateTimeEx(dt.Kind == System.DateTimeKind.Unspecified ? System.DateTime.SpecifyKind(dt, System.DateTimeKind.Utc) : dt);
         }
         protected abstract void toXml(XElement el);
         protected abstract void fromXml(XElement el, bool isUtc);

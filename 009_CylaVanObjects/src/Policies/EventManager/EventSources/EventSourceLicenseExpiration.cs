@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using BelneLin.Common;
 
 namespace CylaVan.Objects.Policies.EventManager.EventSources
 {
