@@ -18,7 +18,6 @@ using CylaVan.Objects.Devices;
 using CylaVan.Objects.Images;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Messages;
-using CylaVan.Objects.Radiolines;
 using CylaVan.Vault.Images.Sets;
 using CylaVan.Vault.Properties;
 using BelneLin.Common;

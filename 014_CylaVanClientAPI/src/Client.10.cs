@@ -25,7 +25,6 @@ using CylaVan.Objects.IpCameras;
 using CylaVan.Objects.JobTickets;
 using CylaVan.Objects.License;
 using CylaVan.Objects.Location;
-using CylaVan.Objects.Locker;
 using CylaVan.Objects.LogicalGroups;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Map.SosCallBox;
@@ -45,8 +44,6 @@ using CylaVan.Objects.Reports;
 using CylaVan.Objects.RequestToTalk;
 using CylaVan.Objects.Routes;
 using CylaVan.Objects.SCADA;
-using CylaVan.Objects.ScheduledTasks;
-using CylaVan.Objects.RssiCover;
 using CylaVan.Objects.ServerConfig;
 using CylaVan.Objects.ServerTask;
 using BelneLin.Common;
@@ -54,42 +51,29 @@ using CylaVan.Objects.SheduledTasks;
 using CylaVan.Objects.Sip;
 using CylaVan.Objects.Swift;
 using CylaVan.Objects.Telemetry;
-using CylaVan.Objects.Telephony;
 using CylaVan.Objects.Tags;
-using CylaVan.Objects.TelephonyBOSCH;
-using CylaVan.Objects.TelephonyBOSCH.Messages;
 using CylaVan.Objects.TextMessages;
 using CylaVan.Objects.Triggers.Trigger;
-using CylaVan.Objects.Triggers.TriggerCommand;
 using CylaVan.Objects.Users;
 using CylaVan.Objects.Voice;
 using GALVETIX.License;
-using GALVETIX.Logger.Settings;
-using GALVETIX.Map.BackColors;
+using static GALVETIX.Logger.Settings;
 using BelneLin;
 using BelneLin.Database;
-using BelneLin.Enums;
-using BelneLin.LANRINIX;
 using BelneLin.Helpers;
 using BelneLin.Network;
-using BelneLin.Network.Enums;
-using BelneLin.Network.Messages;
 using BelneLin.Objects;
 using BelneLin.Objects.Database;
 using BelneLin.Reporting;
-using BelneLin.Search;
 using BelneLin.Security;
-using BelneLin.Service;
-using BelneLin.Service.Helpers;
 using BelneLin.Status;
 using BelneLin.SwiftV1.Messages;
-using BelneLin.Tags;
 using BelneLin.ZebraPrinter;
 using GALVETIX.Time;
 
 namespace CylaVan.ClientAPI
 {
-    public partial class Client : Objects.IClient, AsyncQueue.IAQueueItemProcessor<NetworkCommand>, IOtpApi
+    public partial class Client : Objects.IClient, BelneLin.AsyncQueue.IAQueueItemProcessor<NetworkCommand>, IOtpApi
     {
         #region IAQueueItemProcessor membery
 

@@ -14,19 +14,17 @@ using CylaVan.Objects;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.Server;
 using CylaVan.Objects.Commands.Users;
-using CylaVan.Objects.Logs;
 using CylaVan.Objects.Users;
 using BelneLin;
 using BelneLin.Application;
 using BelneLin.AsyncQueue;
 using BelneLin.Common;
 using BelneLin.Common.Delegates;
-using BelneLin.Common.ThreadManager;
+using static BelneLin.Common.ThreadManager;
 using BelneLin.Exceptions;
 using BelneLin.Network;
 using BelneLin.Network.Audio;
 using BelneLin.Network.Client;
-using BelneLin.Network.Media;
 using BelneLin.Security;
 using BelneLin.Status;
 using GALVETIX.Time;
@@ -62,8 +60,8 @@ public partial class Client : IClient, IAQueueItemProcessor<NetworkCommand>, IOt
                     Assembly.GetExecutingAssembly().GetName().Version,
                     loginType, login,
                     password,
-                    Shared.Application.Environment.MachineName,
-                    Shared.Application.Environment.UserName, connectionType, testOptions);
+                    BelneLin.Application.Environment.MachineName,
+                    BelneLin.Application.Environment.UserName, connectionType, testOptions);
 
                 byte[] data;
                 using (MemoryStream stream = new MemoryStream())
@@ -760,7 +758,7 @@ public partial class Client : IClient, IAQueueItemProcessor<NetworkCommand>, IOt
                     clientInfo.LoginName, initFlags, connectionType) {WebIpAddress = clientUser.WebIpAddress},
                 TimeSpan.FromSeconds(40d),
                 test =>
-                    test.Result == ServerResultCodes.RequireMFA ? Shared.Constants.C_WAIT_MFA_MAX : TimeSpan.Zero);
+                    test.Result == ServerResultCodes.RequireMFA ? BelneLin.Constants.C_WAIT_MFA_MAX : TimeSpan.Zero);
 
             if (clientLogonResponse.Result == ServerResultCodes.MfaRegisterRequired)
             {

@@ -3,65 +3,25 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using CylaVan.Objects;
+using CylaVan.Objects.Authorization;
+using CylaVan.Objects.Beacons;
 using CylaVan.Objects.Commands;
-using CylaVan.Objects.Commands.AlarmNotifier;
-using CylaVan.Objects.Commands.Archives;
-using CylaVan.Objects.Commands.Archives.MessageRange;
-using CylaVan.Objects.Commands.Authorization;
 using CylaVan.Objects.Commands.Beacons;
 using CylaVan.Objects.Commands.Beacons.BeaconMaps;
 using CylaVan.Objects.Commands.BeaconFirebird;
-using CylaVan.Objects.Commands.CANFleetAssistant;
-using CylaVan.Objects.Commands.Canlogs;
 using CylaVan.Objects.Commands.Custom;
 using CylaVan.Objects.Commands.Devices;
-using CylaVan.Objects.Commands.Map;
-using CylaVan.Objects.Commands.MessageSystem;
-using CylaVan.Objects.Commands.Multimedia;
-using CylaVan.Objects.Commands.Radios;
-using CylaVan.Objects.Commands.Report;
-using CylaVan.Objects.Commands.Session;
-using CylaVan.Objects.Commands.StatisticsTracker;
 using CylaVan.Objects.Commands.Video;
-using CylaVan.Objects.Commands.Multimedia.Event_args;
-using CylaVan.Objects.Commands.Repeaters;
+using CylaVan.Objects.Devices;
 using CylaVan.Objects.Event_args;
-using CylaVan.Objects.Event_args.Canlogs;
-using CylaVan.Objects.Event_args.Multimedia;
-using CylaVan.Objects.Event_args.Multimedia.Recode;
 using CylaVan.Objects.Map;
-using CylaVan.Objects.MessageSystem;
 using CylaVan.Objects.Messages;
-using CylaVan.Objects.Radios;
-using CylaVan.Objects.Settings;
-using CylaVan.Objects.Statistics;
-using CylaVan.Objects.Trx.BaseStation;
-using CylaVan.Objects.UpdateRoutines;
-using CylaVan.Objects.Video;
+using static CylaVan.Objects.Settings;
 using BelneLin.AsyncQueue;
+using BelneLin.Common;
 using BelneLin.Network;
 using BelneLin.Network.Map;
-using CylaVan.ClientAPI.Archives;
-using CylaVan.ClientAPI.Authorization;
-using CylaVan.ClientAPI.Messages;
-using CylaVan.ClientAPI.Radios;
-using CylaVan.ClientAPI.Settings;
-using CylaVan.ClientAPI.Statistics;
-using CylaVan.Objects.Network;
-using CylaVan.ClientAPI.UpdateRoutines;
-using CylaVan.ClientAPI.Canlogs;
-using CylaVan.ClientAPI.Map;
-using CylaVan.ClientAPI.StatisticsTracker;
-using CylaVan.ClientAPI.Devices;
-using CylaVan.ClientAPI.Video;
-using CylaVan.ClientAPI.Multimedia;
-using CylaVan.ClientAPI.MessageSystem;
-using CylaVan.ClientAPI.Session;
-using CylaVan.ClientAPI.AlarmNotifier;
-using CylaVan.ClientAPI.CAN;
-using CylaVan.ClientAPI.Beacons;
-using CylaVan.ClientAPI.BeaconFirebird;
-using CylaVan.ClientAPI.Repeaters;
+using static CylaVan.ClientAPI.Settings;
 using GALVETIX.Time;
 using BelneLin;
 using CylaVan.Objects.RequestToTalk;
@@ -570,7 +530,7 @@ namespace CylaVan.ClientAPI
         /// cannot tell whether the path is complete.
         /// </summary>
         public List<GPSInfo> GetDevicePath(Device device, DateTimeEx from, DateTimeEx to, bool optimizeRoute,
-            bool correct, Enterprise.Objects.Reports.Filters.GPSCorrectParams correctParams, bool loadMapEvents = false,
+            bool correct, CylaVan.Objects.Reports.Filters.GPSCorrectParams correctParams, bool loadMapEvents = false,
             bool loadCanLogEvents = false, int stopBorders = 30)
         {
             var result  = GetDevicePathEx(new [] { device.ID }, from, to, optimizeRoute, correct, correctParams, loadMapEvents, loadCanLogEvents, stopBorders);
@@ -583,7 +543,7 @@ namespace CylaVan.ClientAPI
         /// false rather than throwing; stopBorders defaults to 30.
         /// </summary>
         public (List<GPSInfo>, bool) GetDevicePathEx(IEnumerable<int> devices, DateTimeEx from, DateTimeEx to, bool optimizeRoute,
-            bool correct, Enterprise.Objects.Reports.Filters.GPSCorrectParams correctParams, bool loadMapEvents = false,
+            bool correct, CylaVan.Objects.Reports.Filters.GPSCorrectParams correctParams, bool loadMapEvents = false,
             bool loadCanLogEvents = false, int stopBorders = 30)
         {
             GetDevicePathResponse res = ExecuteSyncCommand<GetDevicePathRequest, GetDevicePathResponse>(new GetDevicePathRequest(devices, from, to, optimizeRoute, correct, correctParams, loadMapEvents, loadCanLogEvents, stopBorders), TimeSpan.FromMinutes(30));
@@ -598,7 +558,7 @@ namespace CylaVan.ClientAPI
         /// Returns an empty list, not null, when the server does not report Success.
         /// </summary>
         public List<GPSInfo> GetDevicesPathOfRadioUser(RadioUser radioUser, DateTimeEx from, DateTimeEx to, bool optimizeRoute,
-            bool correct, Enterprise.Objects.Reports.Filters.GPSCorrectParams correctParams)
+            bool correct, CylaVan.Objects.Reports.Filters.GPSCorrectParams correctParams)
         {
             GetDevicePathResponse res = ExecuteSyncCommand<GetDevicesPathOfRadioUserRequest, GetDevicePathResponse>(new GetDevicesPathOfRadioUserRequest(radioUser.ID, from, to, optimizeRoute, correct, correctParams));
             if(res.Result == ServerResultCodes.Success)

@@ -29,6 +29,7 @@ using BelneLin.Common;
 using BelneLin.Network;
 using BelneLin.Status;
 using GALVETIX.Time;
+using WorkflowCustomCommands = CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands;
 
 namespace CylaVan.ClientAPI
 {

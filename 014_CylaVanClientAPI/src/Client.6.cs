@@ -15,60 +15,29 @@ using BelneLin.Logger;
 using CylaVan.Objects;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.Server;
-using CylaVan.Objects.Commands.Config;
-using CylaVan.Objects.Commands.Statistics;
-using CylaVan.Objects.SearchArgs;
-using CylaVan.Objects.Archive.SearchArg;
-using CylaVan.Objects.Commands.Isolator;
-using CylaVan.Objects.Commands.StatusCmd;
 using CylaVan.Objects.Map;
-using CylaVan.Objects.ServicesCmd;
-using CylaVan.Objects.Commands.DirectorySynchronization;
-using Time;
 
 using BelneLin.Network;
 using BelneLin.AsyncQueue;
-using BelneLin.Network.Socket;
 using BelneLin.Objects;
 using BelneLin.Common;
 
-using GALVETIX.Common.Services.Web;
 using CylaVan.Objects.ServerConfig;
-using BelneLin.Licensing;
 using CylaVan.Objects.Commands.ServerConfig;
 using CylaVan.Objects.BaseInfo;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.CrossPatch;
-using CylaVan.Objects.Commands.Backup;
 using CylaVan.Objects.Commands.Swift;
-using CylaVan.Objects.DataBase;
-using CylaVan.Objects.Media;
-using CylaVan.Objects.System_events;
 using BelneLin.Status;
-using CylaVan.Objects.Logging;
-using CylaVan.Objects.Commands.Export;
 using CylaVan.Objects.Commands.CrossPatch;
 using CylaVan.Objects.Commands.Sip;
 using Path = System.IO.Path;
-using BelneLin.Status.MediaDigest;
-using BelneLin.Objects.Media.MediaDigest;
 using CylaVan.Objects.Swift;
 using BelneLin.ServerEvents;
-using BelneLin.Sip.CRM;
-using BelneLin.Status.Tracking;
-using CylaVan.Objects.Geocoding;
-using CylaVan.Objects.Commands.Geocoding;
-using CylaVan.Objects.Dispatchers;
 using CylaVan.Objects.Commands.Dispatchers;
-using CylaVan.Objects.Infrastructure;
 using CylaVan.Objects.Commands.Policies;
-using BelneLin.Policies.Common;
-using CylaVan.Objects.GeoRoutes;
-using CylaVan.Objects.Commands.GeoRoutes;
 using CylaVan.Objects.Modbus;
-using BelneLin.Modbus;
 using CylaVan.Objects.Commands.Modbus;
-using CylaVan.Objects.Dac;
 using CylaVan.Objects.Triggers;
 using CylaVan.Objects.CustomFields;
 using CylaVan.Objects.Event_args;
@@ -76,8 +45,6 @@ using CylaVan.Objects.Sip;
 using CylaVan.Objects.Commands.Devices;
 using CylaVan.Objects.Commands.Triggers;
 using CylaVan.Objects.Commands.CustomFields;
-using Audio;
-using ChannelDescription = CylaVan.Objects.Devices.ChannelDescription;
 using TriggerInfo = CylaVan.Objects.Triggers.Trigger.TriggerInfo;
 
 namespace CylaVan.ClientAPI {
@@ -537,7 +504,7 @@ namespace CylaVan.ClientAPI {
 		public SwiftLicenseCounter SwiftLicenseCount => m_swiftLicenseCount;
 
 
-		public int SwiftGetSetParams(int deviceId, Shared.SwiftV1.Messages.SwiftParams swiftParams)
+		public int SwiftGetSetParams(int deviceId, BelneLin.SwiftV1.Messages.SwiftParams swiftParams)
 		{
 			// A fresh request ID is taken for each call and returned to the caller. The request is
 			// sent without waiting, so the caller uses this ID to pick out the matching response
@@ -558,7 +525,7 @@ namespace CylaVan.ClientAPI {
 			return transactionId;
 		}
 
-		public int SetSwiftLicense(Device device, uint controlValue, string serialNumber, Shared.SwiftV1.Messages.GetSet.SwiftLicenseEnum swiftLicenseEnum)
+		public int SetSwiftLicense(Device device, uint controlValue, string serialNumber, BelneLin.SwiftV1.Messages.GetSet.SwiftLicenseEnum swiftLicenseEnum)
 		{
 			// The transaction ID is returned so the caller can correlate the server's answer to
 			// this license change.

@@ -396,12 +396,12 @@ namespace CylaVan.ClientAPI
             // can rebuild its state from an empty start.
             foreach (var item in response.Channels)
             {
-                result.Channels.Add(new ObjectChangedActionEventArgs<CallChannelInfo>(Shared.Common.ChangeAction.Added, item));
+                result.Channels.Add(new ObjectChangedActionEventArgs<CallChannelInfo>(BelneLin.Common.ChangeAction.Added, item));
             }
 
             foreach (var item in response.Calls)
             {
-                result.Calls.Add(new ObjectChangedActionEventArgs<CallInfo>(Shared.Common.ChangeAction.Added, item));
+                result.Calls.Add(new ObjectChangedActionEventArgs<CallInfo>(BelneLin.Common.ChangeAction.Added, item));
             }
 
             return result;
@@ -561,7 +561,7 @@ namespace CylaVan.ClientAPI
         /// <summary>
         /// Legacy User data message, used for PushToPlay and other legacy things
         /// </summary>
-        public void PostUserDataDevice(int deviceId, int groupId, Shared.Status.ServiceUserDataSubTypes dataType, byte[] data)
+        public void PostUserDataDevice(int deviceId, int groupId, BelneLin.Status.ServiceUserDataSubTypes dataType, byte[] data)
         {
             PostUserDataDeviceMessageRequest request = new PostUserDataDeviceMessageRequest(deviceId, groupId, dataType, data);
             ExecuteAsyncCommand(request);

@@ -94,7 +94,7 @@ namespace CylaVan.ClientAPI
             return response.Changed;
         }
 
-        public Enterprise.Objects.ServerConfig.MfaConfig GetMFA(out string authUri)
+        public CylaVan.Objects.ServerConfig.MfaConfig GetMFA(out string authUri)
         {
             // The Uri from the response comes back through the out parameter next to the config.
             var response = ExecuteSyncCommand<GetMFARequest, MFAResponse>(new GetMFARequest());
@@ -102,7 +102,7 @@ namespace CylaVan.ClientAPI
             return response.Config;
         }
 
-        public Enterprise.Objects.ServerConfig.MfaConfig SetMFA(Enterprise.Objects.ServerConfig.MfaConfig config, out string authUri)
+        public CylaVan.Objects.ServerConfig.MfaConfig SetMFA(CylaVan.Objects.ServerConfig.MfaConfig config, out string authUri)
         {
             // Setting MFA always targets the logged-in user held in m_user, never another account.
             // The server's view of the config and its Uri are returned, not the config that was

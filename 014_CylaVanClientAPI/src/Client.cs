@@ -173,7 +173,7 @@ namespace CylaVan.ClientAPI
 			ClientManager.Client = this;
 			ChatClientManager = new ChatClientManager(this);
 
-			_registeredCallBackHandlers = ChatClientManager.CallBackHandlers.AsReadOnly();
+			_registeredCallBackHandlers = new System.Collections.ObjectModel.ReadOnlyDictionary<CommandEnum, Action<BinaryReader, ObjectFactory>>(ChatClientManager.CallBackHandlers);
 		}
 
 		public Client()

@@ -6,77 +6,36 @@ using System.Windows.Forms;
 using CylaVan.Objects;
 using CylaVan.Objects.Beacons;
 using CylaVan.Objects.Commands;
-using CylaVan.Objects.Commands.Alarms;
 using CylaVan.Objects.Commands.Beacons;
-using CylaVan.Objects.Commands.Chat;
-using CylaVan.Objects.Commands.Contacts;
 using CylaVan.Objects.Commands.Devices;
-using CylaVan.Objects.Commands.Dispatching;
-using CylaVan.Objects.Commands.Emergency;
 using CylaVan.Objects.Commands.Email;
-using CylaVan.Objects.Commands.FuelRates;
-using CylaVan.Objects.Commands.Geozones;
-using CylaVan.Objects.Commands.GsmServer;
-using CylaVan.Objects.Commands.Helpdesk;
-using CylaVan.Objects.Commands.Inclinometers;
 using CylaVan.Objects.Commands.JobTickets;
-using CylaVan.Objects.Commands.Kiosk;
-using CylaVan.Objects.Commands.Message;
-using CylaVan.Objects.Commands.Passengers;
 using CylaVan.Objects.Commands.Profiles;
-using CylaVan.Objects.Commands.ReferencePoints;
 using CylaVan.Objects.Commands.Reports;
 using CylaVan.Objects.Commands.Routes;
-using CylaVan.Objects.Commands.Sensors;
-using CylaVan.Objects.Commands.Sessions;
 using CylaVan.Objects.Commands.Sms;
-using CylaVan.Objects.Commands.SpeedLimits;
-using CylaVan.Objects.Commands.StreamingVideo;
-using CylaVan.Objects.Commands.Supervisors;
 using CylaVan.Objects.Commands.Tags;
-using CylaVan.Objects.Commands.Tickets;
 using CylaVan.Objects.Commands.Users;
-using CylaVan.Objects.ConnectionProfiles;
-using CylaVan.Objects.Contacts;
 using CylaVan.Objects.Devices;
-using CylaVan.Objects.Dispatching;
-using CylaVan.Objects.Emergency;
 using CylaVan.Objects.Email;
-using CylaVan.Objects.Geozones.Base;
-using CylaVan.Objects.Geozones.Geozones;
-using CylaVan.Objects.Helpdesk;
-using CylaVan.Objects.Inclinometers;
 using CylaVan.Objects.JobTickets;
-using CylaVan.Objects.JobTickets.JobDescriptions;
-using CylaVan.Objects.Kiosk;
 using CylaVan.Objects.Location;
-using CylaVan.Objects.Message;
-using CylaVan.Objects.Passengers;
 using CylaVan.Objects.Profiles;
 using CylaVan.Objects.Profiles.EmailProfiles;
 using CylaVan.Objects.Profiles.SmsProfiles;
-using CylaVan.Objects.ReferencePoints;
-using CylaVan.Objects.SensorConverters;
-using CylaVan.Objects.Sensors;
-using CylaVan.Objects.Sessions;
 using CylaVan.Objects.Sms;
-using CylaVan.Objects.SpeedLimits;
-using CylaVan.Objects.StreamingVideo;
-using CylaVan.Objects.Supervisors;
 using CylaVan.Objects.Tags;
 using CylaVan.Objects.Users;
 using GALVETIX.License;
 using BelneLin;
 using BelneLin.AsyncQueue;
-using BelneLin.Boxes;
 using BelneLin.Network;
-using BelneLin.WaitQueue;
 using GALVETIX.Time;
 
 
 namespace CylaVan.ClientAPI
 {
-    public partial class Client : IClient, IAQueueItemProcessor<Shared.Network.NetworkCommand>, IOtpApi
+    public partial class Client : IClient, IAQueueItemProcessor<BelneLin.Network.NetworkCommand>, IOtpApi
     {
         /// <summary>
         /// Packs command parameters into one byte buffer in array order with no type tags, so the
@@ -133,10 +92,10 @@ namespace CylaVan.ClientAPI
                     }
                     else if (parameters[i] is DateTimeEx)
                         ((DateTimeEx)parameters[i]).Serialize(bw);
-                    else if (parameters[i] is Audio.AudioDataInfo)
-                        (parameters[i] as Audio.AudioDataInfo).Serialize(bw);
-                    else if (parameters[i] is Shared.Common.ISerializableObject)
-                        ((Shared.Common.ISerializableObject)parameters[i]).Serialize(bw);
+                    else if (parameters[i] is GALVETIX.Audio.AudioDataInfo)
+                        (parameters[i] as GALVETIX.Audio.AudioDataInfo).Serialize(bw);
+                    else if (parameters[i] is BelneLin.Common.ISerializableObject)
+                        ((BelneLin.Common.ISerializableObject)parameters[i]).Serialize(bw);
                     else 
                         throw new Exception("Invalid parameter type: " + parameters[i].GetType().ToString());
                 }
@@ -575,7 +534,7 @@ namespace CylaVan.ClientAPI
         {
             // Beacons are placed using their hardware id, not the database ID, together with the
             // beacon object type.
-            ExecuteAsyncCommand(new SetObjectLocationRequest(mapGuid, beacon.HardwareBeaconId, Shared.Common.ObjectType.OBJECT_TYPE_BEACON, x, y, z));
+            ExecuteAsyncCommand(new SetObjectLocationRequest(mapGuid, beacon.HardwareBeaconId, BelneLin.Common.ObjectType.OBJECT_TYPE_BEACON, x, y, z));
         }
 
         public void MapObjectSetLocation(Objects.Map.BaseGpsMapObject mapObject, Guid mapGuid, double x, double y, double z)

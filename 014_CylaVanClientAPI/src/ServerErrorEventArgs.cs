@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using CylaVan.Objects.Accessibility;
 using BelneLin.Exceptions;
 using BelneLin.Network;
 

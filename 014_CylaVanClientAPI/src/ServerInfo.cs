@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using CylaVan.Network;
 using BelneLin.Network;
 using GALVETIX.Time;
 
@@ -39,7 +38,7 @@ namespace CylaVan.ClientAPI
         /// <summary>
         /// Версия удаленного сервера
         /// </summary>
-        public Version ServerVersion { get; internal set; } = Shared.Constants.C_EMPTY_VERSION;
+        public Version ServerVersion { get; internal set; } = BelneLin.Constants.C_EMPTY_VERSION;
 
         /// <summary>
         /// Признак, указывающий на резервность удаленного сервера
@@ -68,7 +67,7 @@ namespace CylaVan.ClientAPI
             ServerEndPoint = null;
             ConnectionTime = DateTimeEx.MinValue;
             // The empty version constant marks an unknown version instead of null.
-            ServerVersion = Shared.Constants.C_EMPTY_VERSION;
+            ServerVersion = BelneLin.Constants.C_EMPTY_VERSION;
             IsAllowUpgrade = false;
             // Reset to an empty string instead of null, which matches the initializer.
             MasterError = string.Empty;

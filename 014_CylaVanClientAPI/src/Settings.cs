@@ -236,11 +236,11 @@ namespace CylaVan.ClientAPI
 
             foreach (UpgradeClient.ConnectionParameters item in serializeTarget)
             {
-                XmlElement connectionNode = Shared.Common.XmlHelper.AppendElement(doc, configNode, "Connection");
+                XmlElement connectionNode = BelneLin.Common.XmlHelper.AppendElement(doc, configNode, "Connection");
                 item.Serialize(connectionNode);
             }
 
-            XmlElement basicNode = Shared.Common.XmlHelper.AppendElement(doc, root, "BasicParameters");
+            XmlElement basicNode = BelneLin.Common.XmlHelper.AppendElement(doc, root, "BasicParameters");
             BasicParameters.Serialize(basicNode);
 
             XmlElement settingsNode = doc.CreateElement("CommonSettings");

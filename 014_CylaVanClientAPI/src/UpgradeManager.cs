@@ -10,9 +10,7 @@ using CylaVan.ClientAPI.Properties;
 using BelneLin.Common;
 using CylaVan.Objects.Commands.Server;
 using CylaVan.Objects;
-using GALVETIX.Logger.Settings;
-using CylaVan.Objects.Host;
-using CylaVan.Objects.Client;
+using static GALVETIX.Logger.Settings;
 
 namespace CylaVan.ClientAPI
 {
@@ -323,7 +321,7 @@ namespace CylaVan.ClientAPI
         {
             OnUpdateProgress(new UpgradeProgressEventArgs(Resources.Info_UpgradeConnect, 0));
             m_client = new Client(new CylaVan.Objects.ClientManager());
-            m_client.ConnectInternal(new Shared.Network.NetworkConnectionParam(m_server.ServerHost, m_server.ServerPort));
+            m_client.ConnectInternal(new BelneLin.Network.NetworkConnectionParam(m_server.ServerHost, m_server.ServerPort));
          
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BelneLin.Data;
 using BelneLin.Network;
 
 namespace CylaVan.ClientAPI

@@ -115,8 +115,9 @@ namespace FarPoint.Win.Spread
             var item = this[index];
             base.RemoveItem(index);
             item.Owner = null;
+            // The removed sheet has no index any more, so the change raises no ActiveSheetChanging.
             if (m_owner.ActiveSheet == item)
-                m_owner.ActiveSheet = Count > 0 ? this[0] : null;
+                m_owner.SetActiveSheet(Count > 0 ? this[0] : null, false);
         }
     }
 
@@ -170,20 +171,22 @@ namespace FarPoint.Win.Spread
         public SheetView ActiveSheet
         {
             get => m_active;
-            set
+            set => SetActiveSheet(value, true);
+        }
+
+        internal void SetActiveSheet(SheetView value, bool notify)
+        {
+            if (m_active == value)
+                return;
+            if (notify && m_active != null && value != null)
             {
-                if (m_active == value)
+                var e = new ActiveSheetChangingEventArgs(ActiveSheetIndex, Sheets.IndexOf(value));
+                ActiveSheetChanging?.Invoke(this, e);
+                if (e.Cancel)
                     return;
-                if (m_active != null && value != null)
-                {
-                    var e = new ActiveSheetChangingEventArgs(ActiveSheetIndex, Sheets.IndexOf(value));
-                    ActiveSheetChanging?.Invoke(this, e);
-                    if (e.Cancel)
-                        return;
-                }
-                m_active = value;
-                SheetChanged(value, true);
             }
+            m_active = value;
+            SheetChanged(value, true);
         }
 
         public bool StatusBarVisible { get; set; }

@@ -11,9 +11,13 @@ namespace GrapeCity.Win.Editors
     /// <summary>
     /// What the InputMan editors share. Colours and look settings are kept as given.
     /// </summary>
-    public class EditBase : TextBox
+    public class EditBase : TextBox, ISupportInitialize
     {
         public EditBase() { }
+
+        /// <summary>Designer batch initialisation; settings apply at once here.</summary>
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public EditBase(IContainer container) : this() { container?.Add(this); }
 

@@ -142,8 +142,12 @@ namespace GrapeCity.Win.Editors
     /// Shows each item as TextFormat ("[0]:[2]" = columns 0 and 2), else as its column
     /// TextSubItemIndex (-1: all columns).
     /// </summary>
-    public class GcComboBox : ComboBox
+    public class GcComboBox : ComboBox, ISupportInitialize
     {
+        /// <summary>Designer batch initialisation; settings apply at once here.</summary>
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public GcComboBox()
         {
             Items = new ListItemCollection { Combo = this };

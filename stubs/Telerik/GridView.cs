@@ -33,9 +33,8 @@ namespace Telerik.Windows.Controls
     public class GridViewColumn : FrameworkContentElement
     {
         public bool IsVisible { get; set; } = true;
-        public int DisplayIndex { get; set; }
-        public bool IsFiltered { get; private set; }
-        public void ClearFilters() => IsFiltered = false;
+        /// <summary>This stand-in filters nothing, so there is nothing to clear.</summary>
+        public void ClearFilters() { }
     }
 
     public class RadGridView : Control
@@ -50,8 +49,8 @@ namespace Telerik.Windows.Controls
             get => m_selectedItem;
             set { m_selectedItem = value; SelectionChanged?.Invoke(this, new SelectionChangeEventArgs()); }
         }
-        public object LastScrolledItem { get; private set; }
-        public void ScrollIntoView(object item) => LastScrolledItem = item;
+        /// <summary>This stand-in draws no rows, so there is nothing to scroll.</summary>
+        public void ScrollIntoView(object item) { }
     }
 }
 

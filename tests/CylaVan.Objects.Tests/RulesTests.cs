@@ -44,7 +44,7 @@ namespace CylaVan.Objects.Tests
             var response = new LogonTestResponse { Result = ServerResultCodes.SuccessCode };
             var replyText = CommandParser.Dump(true, DateTimeEx.Now, server, client,
                 new NetworkCommand(CommandEnum.SystemCommand, 1, 7, bytes(response.Serialize)));
-            Assert.Contains("Request: TestLogonRequest", replyText);
+            Assert.Contains("Request: " + CommandEnum.TestLogonRequest, replyText);
             // The pair is used up: the same reply again has no request to answer.
             Assert.DoesNotContain("Request:", CommandParser.Dump(true, DateTimeEx.Now, server, client,
                 new NetworkCommand(CommandEnum.SystemCommand, 1, 7, bytes(response.Serialize))));

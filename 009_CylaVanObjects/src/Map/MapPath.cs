@@ -99,6 +99,7 @@ namespace CylaVan.Objects.Map
 
     public override void Deserialize(BinaryReader reader)
     {
+      base.Deserialize(reader);
     }
   }
 }

@@ -12,7 +12,16 @@ namespace BelneLin.Common
             Object = obj;
         }
 
+        /// <summary>With the id of the request the object answers.</summary>
+        public ObjectEventArgs(T obj, int id)
+            : this(obj)
+        {
+            Id = id;
+        }
+
         public T Object { get; }
+
+        public int Id { get; }
     }
 
     /// <summary>

@@ -32,8 +32,8 @@ namespace BelneLin.Network
 
         public static bool IsAny(IPAddress address) => address != null && (address.Equals(IPAddress.Any) || address.Equals(IPAddress.IPv6Any));
 
-        /// <summary>End point on any local address of the family, port 0.</summary>
-        public static IPEndPoint Any(AddressFamily family) => new IPEndPoint(family == AddressFamily.InterNetworkV6 ? IPAddress.IPv6Any : IPAddress.Any, 0);
+        /// <summary>The any-address of the family (IPv4 or IPv6).</summary>
+        public static IPAddress Any(AddressFamily family) => family == AddressFamily.InterNetworkV6 ? IPAddress.IPv6Any : IPAddress.Any;
 
         /// <summary>
         /// Buffer sizes from NetworkConfig; on Windows an ICMP "port unreachable" no longer breaks

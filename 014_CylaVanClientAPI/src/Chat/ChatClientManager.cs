@@ -1,6 +1,5 @@
 #nullable enable
 using GALVETIX.Common.Base;
-using CylaVan.ClientAPI.Enums;
 using CylaVan.Objects.Chat;
 using CylaVan.Objects.Chat.DTOs;
 using CylaVan.Objects.Chat.Enums;
@@ -58,7 +57,7 @@ namespace CylaVan.ClientAPI.Chat
 			// The order byte sets the delivery sequence inside a change set: users before links
 			// before chats before attachments before messages before statuses. Each entry wraps
 			// the raw DTO in its typed ChatEventDTO before raising the event.
-			handlerWithOrderByEventType = new Dictionary<ChatEventType, (byte order, Action<ChatEventDTO> handler)>()
+			handlerWithOrderByEventType = new System.Collections.ObjectModel.ReadOnlyDictionary<ChatEventType, (byte order, Action<ChatEventDTO> handler)>(new Dictionary<ChatEventType, (byte order, Action<ChatEventDTO> handler)>()
 			{
 				{ ChatEventType.USER		, (1, eventDto => ChatUsersChanged?.Invoke(null, ChatEventDTO<ChatUserDTO>.Get(eventDto)))				},
 				{ ChatEventType.LINK		, (2, eventDto => ChatLinksChanged?.Invoke(null, ChatEventDTO<ChatUserLinkDTO>.Get(eventDto)))			},
@@ -66,7 +65,7 @@ namespace CylaVan.ClientAPI.Chat
 				{ ChatEventType.ATTACHMENT	, (4, eventDto => ChatMessageAttachmentChanged?.Invoke(null, ChatEventDTO<ChatMessageAttachmentDTO>.Get(eventDto)))},
 				{ ChatEventType.MESSAGE		, (5, eventDto => ChatMessagesChanged?.Invoke(null, ChatEventDTO<ChatMessageDTO>.Get(eventDto)))		},
 				{ ChatEventType.STATUS		, (6, eventDto => ChatMessageStatusChanged?.Invoke(null, ChatEventDTO<ChatMessageStatusDTO>.Get(eventDto)))},
-			}.AsReadOnly();
+			});
 		}
 
 		private void ChangeSetHandler(ChatEventChangeSetDTO changeSet, bool checkMute)

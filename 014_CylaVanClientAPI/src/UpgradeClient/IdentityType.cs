@@ -15,6 +15,8 @@ namespace CylaVan.ClientAPI.UpgradeClient
         /// Numeric values are fixed; do not reorder.
         /// </summary>
         RalreNex = 0,
+        /// <summary>Older name: a login checked against the server's own users (UserLoginType).</summary>
+        SQLOnly = RalreNex,
         Windows = 1,
         Azure = 2
     }

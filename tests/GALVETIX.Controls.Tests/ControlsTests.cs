@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using FarPoint.Win.Spread;
+using Galvetix.Common.Enums;
+using Galvetix.Common.Interface;
+using Galvetix.Common.Interface.Model;
+using Galvetix.Common.User;
+using Galvetix.Controls;
+using Galvetix.Controls.UI;
+using GrapeCity.Win.Buttons;
+using GrapeCity.Win.Editors;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GALVETIX.Controls.Tests
+{
+    public class ControlsTests
+    {
+        [Fact]
+        public void Fields_AcceptAndRejectInputByTheirRules()
+        {
+            var text = new ucTextBox { Mandatory = true };
+            Assert.False(text.DataCheck());
+            Assert.True(text.ErrorState);
+            text.InputText = "abc";
+            Assert.True(text.DataCheck());
+            Assert.False(text.ErrorState);
+
+            var number = new ucNumber { Mandatory = true };
+            Assert.False(number.DataCheck());
+            number.InputValue = 12.5m;
+            Assert.True(number.DataCheck());
+
+            var date = new ucDate();
+            date.ValueYmd = "20240315";
+            Assert.Equal("20240315", date.ValueYmd);
+            date.ValueYmd = "20240231";   // no such day: the date stays
+            Assert.Equal("20240315", date.ValueYmd);
+            date.ValueYmd = "2024";       // wrong length clears it
+            Assert.Equal("", date.ValueYmd);
+        }
+
+        [Fact]
+        public void MessageBox_ReturnsTheButtonPressed()
+        {
+            Assert.Equal((int)NsDialogResult.OK, ShowAndPress(NsMessageButtons.OKCancel, "OK"));
+            Assert.Equal((int)NsDialogResult.Cancel, ShowAndPress(NsMessageButtons.OKCancel, "キャンセル"));
+            Assert.Equal((int)NsDialogResult.No, ShowAndPress(NsMessageButtons.YesNo, "いいえ"));
+        }
+
+        private static int ShowAndPress(NsMessageButtons buttons, string title)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<MessagingForm>().FirstOrDefault(f => f.Visible);
+                var button = form == null ? null : All(form).OfType<ucButton>().FirstOrDefault(b => b.Title == title);
+                if (button == null) return;
+                timer.Stop();
+                button.PerformClick();
+            };
+            timer.Start();
+            try { return NsMessageBox.ShowDialog("message", "caption", NsMessageBoxIcon.Question, buttons); }
+            finally { timer.Dispose(); }
+        }
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        [Fact]
+        public async Task ColumnSettings_SaveAndRestoreALayout()
+        {
+            var db = new MemoryDb();
+            var grid = new FpSpread { Name = "spList" };
+            var sheet = grid.ActiveSheet;
+            sheet.ColumnCount = 3;
+            string[] names = { "Code", "Name", "Amount" };
+            for (int c = 0; c < 3; c++)
+            {
+                sheet.ColumnHeader.Cells[0, c].Text = names[c];
+                sheet.ColumnHeader.Cells[0, c].Tag = sheet.ColumnHeader.Columns[c].Tag = "[C1:Pay],F" + c;
+            }
+            sheet.Columns[1].Visible = false;
+
+            var first = new SpreadItemSetting(db);
+            await first.CreateDispItemSetBasic(grid, "PRG01", "P");
+            Assert.Equal(new[] { "P0001", "P0002", "P0003" }, db.Basics.Select(b => b.表示項目ID));
+            await first.ShowSpreadItemSetting(grid, "PRG01");
+            await first.SaveProcess(true);
+            var saved = Assert.Single(db.Sets);
+            Assert.Equal(new[] { "1", "0", "1" }, saved.dispItemSetDtlModelList.OrderBy(d => d.表示順).Select(d => d.表示フラグ));
+
+            sheet.Columns[1].Visible = true;   // the list was changed since
+            var second = new SpreadItemSetting(db);
+            await second.ShowSpreadItemSetting(grid, "PRG01");
+            second.SetDispItemSetProcess(saved.表示項目設定SEQ);
+            second.ReflectionProcess();
+            Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, 3).Select(c => sheet.Columns[c].Visible));
+        }
+
+        [Fact]
+        public void Rescale_SetsPresetFontsAndScalesLayout()
+        {
+            var uc = new UserControl { Size = new Size(400, 300) };
+            var text = new GcTextBox { Font = new Font(FontFamily.GenericSansSerif, 9f) };
+            var number = new ucNumber();
+            var spread = new FpSpread { Size = new Size(200, 100) };
+            var button = new Button { Bounds = new Rectangle(10, 10, 100, 20) };
+            uc.Controls.AddRange(new Control[] { text, number, spread, button });
+
+            DisplayTidyUp.TidyUpScale(uc, DisplayTidyUp.ScaleSize.ScaleLarge);
+            Assert.Equal(15f, text.Font.Size);
+            Assert.Equal(15f, number.InputNumberControl.Font.Size);
+            Assert.Equal(1.2f, spread.ActiveSheet.ZoomFactor);
+            Assert.Equal(new Rectangle(12, 12, 120, 24), button.Bounds);
+            Assert.Equal(new Size(400, 300), uc.Size);
+
+            DisplayTidyUp.TidyUpScale(uc, DisplayTidyUp.ScaleSize.ScaleMedium);
+            Assert.Equal(12f, text.Font.Size);
+            Assert.InRange(button.Width, 99, 100);
+        }
+
+        [Fact]
+        public void LabelWrapping_BreaksByWidthEstimateAndCharacterCount()
+        {
+            var label = new GcLabel { Font = new Font(FontFamily.GenericSansSerif, 12f), Text = "abcdefghijklmnopqrstu" };
+            var lines = LabelUtil.InsertLineBreaksByCharaCount(label, 120).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.All(lines, l => Assert.True(l.Length <= 9));
+            Assert.Equal(label.Text, string.Concat(lines));
+
+            Assert.Equal("abc" + Environment.NewLine + "def" + Environment.NewLine + "g", LabelUtil.InsertLineBreaks("abcdefg", 3));
+        }
+
+        [Fact]
+        public void TooltipRules_DescribeTheFieldsInputRules()
+        {
+            var number = ToolTipSetting.GetToolTipMessage(ToolTipSetting.ControlType.NUMBER,
+                new ToolTipDataModel { 符号状態 = ValueSignControl.Positive, 整数桁数 = 5, 小数桁数 = 2, 最大値 = 999, 必須 = true }, "");
+            Assert.Equal("正数　整数部5桁　小数部2桁　最大値999" + Environment.NewLine + "※必須入力", number);
+
+            var text = ToolTipSetting.GetToolTipMessage(ToolTipSetting.ControlType.TEXTBOX,
+                new ToolTipDataModel { テキスト書式 = "Aa9", 最大文字数 = 10, 複数行 = true }, "Code");
+            Assert.Equal("Code" + Environment.NewLine + "英数字のみ 10文字" + Environment.NewLine + "複数行", text);
+        }
+
+        [Fact]
+        public void HoverMenu_OpensWithItsItemsOnMouseEnter()
+        {
+            UserSetting.LayoutScaleFactor = 1.25f;
+            using (var form = new Form())
+            using (var menu = new MouseHoverContextMenuStrip())
+            {
+                var target = new Button { Text = "menu" };
+                form.Controls.Add(target);
+                form.Show();
+                menu.Items.Add("First");
+                menu.Items.Add("Second");
+                menu.Control_MouseEnter(target, EventArgs.Empty);
+                Assert.True(menu.Visible);
+                Assert.Equal(new[] { "First", "Second" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(11.25f, menu.Font.Size);
+                menu.Close();
+            }
+            UserSetting.LayoutScaleFactor = 1f;
+        }
+
+        /// <summary>In-memory settings store in place of the application's database.</summary>
+        private class MemoryDb : IDBAccessProvider
+        {
+            public List<DispItemBasicModel> Basics = new List<DispItemBasicModel>();
+            public List<DispItemSetModel> Sets = new List<DispItemSetModel>();
+
+            public Task<DataTable> GetDataAsync(string sql, Dictionary<string, object> parameters, bool readOnly) => Task.FromResult(new DataTable());
+            public Task CreateDispItemSetBasic(string programId, string listId, List<DispItemBasicModel> basicItems) { Basics = basicItems; return Task.CompletedTask; }
+
+            public Task<DataTable> GetSaveDispItemSetList(string programId, string listId)
+            {
+                var t = new DataTable();
+                t.Columns.Add("表示項目設定SEQ");
+                t.Columns.Add("表示項目設定名称");
+                foreach (var s in Sets) t.Rows.Add(s.表示項目設定SEQ, s.表示項目設定名称);
+                return Task.FromResult(t);
+            }
+
+            public Task<DataTable> GetTargetDispItemBasic(string programId, string listId)
+            {
+                var t = new DataTable();
+                t.Columns.Add("表示項目ID");
+                t.Columns.Add("項目名称");
+                t.Columns.Add("フィールド名称");
+                foreach (var b in Basics) t.Rows.Add(b.表示項目ID, b.項目名称, b.フィールド名称);
+                return Task.FromResult(t);
+            }
+
+            public Task<List<DispItemSetModel>> GetSaveDispItemSetModelList(string programId, string listId) =>
+                Task.FromResult(Sets.Select(s => new DispItemSetModel { 表示項目設定SEQ = s.表示項目設定SEQ, 表示項目設定名称 = s.表示項目設定名称, 適用フラグ = s.適用フラグ, デフォルト有無 = s.デフォルト有無 }).ToList());
+
+            public Task<List<DispItemSetDtlModel>> GetSaveDispItemSetDtlModelList(string programId, string listId) =>
+                Task.FromResult(Sets.SelectMany(s => s.dispItemSetDtlModelList).ToList());
+
+            public Task DispItemSettingSaveProcess(DispItemSetModel setting, List<DispItemSetDtlModel> details, bool isNew)
+            {
+                if (isNew) setting.表示項目設定SEQ = Sets.Count + 1;
+                foreach (var d in details)
+                {
+                    d.表示項目設定SEQ = setting.表示項目設定SEQ;
+                    d.dispItemBasicModel = Basics.Single(b => b.表示項目ID == d.表示項目ID);
+                }
+                setting.dispItemSetDtlModelList = details;
+                Sets.RemoveAll(s => s.表示項目設定SEQ == setting.表示項目設定SEQ);
+                Sets.Add(setting);
+                return Task.CompletedTask;
+            }
+
+            public Task DeleteDispItemSet(string programId, string listId, int dispItemSetSeq) => Task.CompletedTask;
+            public Task SetTargetAppyFlg(string programId, string listId, int dispItemSetSeq) => Task.CompletedTask;
+        }
+    }
+}
