@@ -662,7 +662,7 @@ namespace CylaVan.Vault.Images
             }
 
             // Объект в тревоге
-            if ((device.DeviceState & UIDeviceState.Emergency) != 0)
+            if ((device.DeviceState & DeviceState.Emergency) != 0)
             {
                 imageInfo |= DeviceImageInfo.HelpRequest;
             }
@@ -676,7 +676,7 @@ namespace CylaVan.Vault.Images
             {
                 imageInfo |= DeviceImageInfo.Locked;
 
-                if ((device.DeviceState & UIDeviceState.ZoneNotify) != 0)
+                if ((device.DeviceState & DeviceState.ZoneNotify) != 0)
                 {
                     imageInfo |= DeviceImageInfo.HelpRequest;
                 }

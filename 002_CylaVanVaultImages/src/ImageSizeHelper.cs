@@ -9,7 +9,7 @@ namespace CylaVan.Vault.Images
         /// Maps each ImageSize to a square pixel size; any other value throws instead of falling
         /// back.
         /// </summary>
-        public static Size GetImageSize(ImageSize size)
+        public static Size GetImageSize(this ImageSize size)
         {
             switch (size)
             {

@@ -236,6 +236,15 @@ namespace CylaVan.ClientAPI
 			return retVal;
 		}
 
+		/// <summary>
+		/// Address of a point for the reports' street column, asked of the server.
+		/// </summary>
+		private System.Threading.Tasks.Task<string> getStreet(double lat, double lon, out bool isStatic)
+		{
+			isStatic = false;
+			return System.Threading.Tasks.Task.FromResult(GetAddress(lat, lon));
+		}
+
 		#endregion
 		
 		#region Connection API
@@ -513,6 +522,9 @@ namespace CylaVan.ClientAPI
 
 				m_tcpClient.ClientConnectionChanged += m_tcpClient_ClientConnectionChanged;
 				m_isStarted = true;
+				// The object library reaches the started client and its address lookup through these.
+				CylaVan.Objects.Settings.Client = this;
+				CylaVan.Objects.Custom.GPSByFilterHelper.Func = getStreet;
 
 				m_timer.Start();
 			}

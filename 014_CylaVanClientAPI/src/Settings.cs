@@ -8,6 +8,7 @@ using Environment = BelneLin.Application.Environment;
 using CylaVan.ClientAPI.Properties;
 using CylaVan.Objects.Users;
 using BelneLin.Network;
+using UserLoginType = CylaVan.ClientAPI.UpgradeClient.IdentityType;
 
 namespace CylaVan.ClientAPI
 {
@@ -23,6 +24,9 @@ namespace CylaVan.ClientAPI
         /// </summary>
         static Settings()
         {
+            // Saved passwords are kept encrypted; with no crypter chosen by the application, the
+            // network one is used.
+            BelneLin.Security.Crypter.Instance ??= NetworkCrypter.Default;
             Settings.Instance = new Settings();
         }
 

@@ -19,7 +19,7 @@ namespace CylaVan.ClientAPI
         #region Static
 
         private const string C_CONSOLE_FOLDER_NAME = "Console";
-        private const string C_VERSIONS_FOLDER_NAME = "Console.Versions";
+        private const string C_VERSIONS_FOLDER_NAME = "Versions";
         private const string C_INSTALL_FILE_NAME = "Install.exe";
 
         public static UpgradeValidationInfo TestUpgrade(ConsoleApplicationType appType, Version serverVersion)
@@ -486,7 +486,7 @@ namespace CylaVan.ClientAPI
                 return;
 
             // Copy Intstall bin file
-            var s = Settings.GetInstaller();
+            var s = CylaVan.Objects.Settings.GetInstaller();
             using (var d = File.Create(Path.Combine(m_installFolder, C_INSTALL_FILE_NAME)))
             {
                 var b = new byte[1024];
@@ -504,7 +504,7 @@ namespace CylaVan.ClientAPI
         private void createInstaller(string fileFullName)
         {
             // Copy Intstall bin file
-            var s = Settings.GetInstaller();
+            var s = CylaVan.Objects.Settings.GetInstaller();
             using (var d = File.Create(fileFullName))
             {
                 var b = new byte[1024];
@@ -603,7 +603,7 @@ namespace CylaVan.ClientAPI
                 }
 
                 // Try to kill process and run repeatly
-                Logger.Settings.Logger.WriteLog(new Exception("Failed attempt start new process in Upgrade Manager: process " + reason));
+                GALVETIX.Logger.Settings.Logger.WriteLog(new Exception("Failed attempt start new process in Upgrade Manager: process " + reason));
                 process.Dispose();
                 process.Kill();
             }

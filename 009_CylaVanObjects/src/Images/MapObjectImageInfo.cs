@@ -16,7 +16,10 @@ namespace CylaVan.Objects.Images
         FireDep = 0x0010,
         EmergencyDep = 0x0020,
         PathPoint = 0x0040,
-        Camera = 0x0080
+        Camera = 0x0080,
+        Police = PoliceDep,
+        Fire = FireDep,
+        Emergency = EmergencyDep
 
     }
 }

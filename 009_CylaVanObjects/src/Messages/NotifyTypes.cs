@@ -16,7 +16,22 @@ namespace CylaVan.Objects.Messages
         Voice = 0x20,
         User = 0x40,
         DispatcherActivity = 0x80,
-        RadioActivity = 0x100
+        RadioActivity = 0x100,
+        AC = 0x200,
+        CTech = 0x400,
+        EntranceIntercomAccessAC = 0x800,
+        EntranceSentinelAccessAC = 0x1000,
+        Alarm = 0x2000,
+        Register = Registration,
+        Telemetria = Telemetry,
+        Telematics = Telemetry,
+        Text = TextMessages,
+        TextMessage = TextMessages,
+        Message = TextMessages,
+        Call = Voice,
+        Audio = Voice,
+        Operator = DispatcherActivity,
+        Error = System,
     }
 
     /// <summary>
@@ -213,6 +228,23 @@ namespace CylaVan.Objects.Messages
         /// <summary>
         /// User is the start of the user-defined range.
         /// </summary>
-        User = 1000
+        User = 1000,
+        ArmingState = 1001,
+        ExceptionOnServer = 1002,
+        NetworkConnectionState = 1003,
+        OverspeedRepeated = 1004,
+        OverspeedWarning = 1005,
+        RepeatConditionNotAvailableInZone = 1006,
+        ThreatControlViolation = 1007,
+        VideoRoomAdd = 1008,
+        VoiceRoomActivated = 1009,
+        VoiceRoomAdd = 1010,
+        VoiceRoomDeactivated = 1011,
+        VoiceRoomDelete = 1012,
+        VoiceRoomUpdated = 1013,
+        None = Unknown,
+        HoldCall = CallDecine,
+        Intercom = CallIntercom,
+        SIPCall = CallSip,
     }
 }

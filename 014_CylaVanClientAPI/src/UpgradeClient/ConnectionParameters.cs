@@ -1,6 +1,7 @@
 using GALVETIX.Common.Helpers;
 using BelneLin.Common;
 using BelneLin.Network;
+using BelneLin.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;

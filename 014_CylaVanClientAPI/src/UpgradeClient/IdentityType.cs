@@ -6,6 +6,8 @@ namespace CylaVan.ClientAPI.UpgradeClient
         /// Explicit values matter if these are stored or sent as numbers.
         /// </summary>
         RalreNexDispatch = 0, 
+        /// <summary>Older name of the console application (UpgradeManager).</summary>
+        RalreNex = RalreNexDispatch,
         RalreNexOne = 1
     }
 

@@ -9,6 +9,7 @@ using System.Resources;
 using System.Security.Permissions;
 using System.Windows.Forms;
 
+using Localization = GALVETIX.Localization;
 namespace CylaVan.Vault.Properties {
     
     
