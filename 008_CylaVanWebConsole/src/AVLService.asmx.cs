@@ -5,14 +5,12 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using CylaVan.Objects.Devices;
 using BelneLin.Logic.Utils;
-using CylaVan.Objects.Collection;
 using CylaVan.Objects.Users;
 using System.Configuration;
 using CylaVan.ClientAPI;
 using BelneLin.Network;
 using GALVETIX.Time;
 using System.Diagnostics;
-using CylaVan.Objects.Devices.Types;
 using GALVETIX.Map;
 
 namespace CylaVan.WebConsole {

@@ -3,7 +3,6 @@ using System.Dynamic;
 using System.Web;
 using System.Web.SessionState;
 using CylaVan.WebConsole.Processors;
-using BelneLin.Settings;
 using GALVETIX.Time;
 
 namespace CylaVan.WebConsole

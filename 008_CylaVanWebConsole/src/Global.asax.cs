@@ -10,7 +10,6 @@ using CylaVan.WebConsole.Processors;
 using GALVETIX.Logger;
 using GALVETIX.Map;
 using BelneLin.Common;
-using Settings = GALVETIX.Logger.Settings;
 
 namespace CylaVan.WebConsole
 {
@@ -24,10 +23,10 @@ namespace CylaVan.WebConsole
         {
             // The logger is set first so that failures in the later start-up steps can be written
             // to the log file.
-            Settings.Logger = new LoggerFile(Server.MapPath("~/Log/log.txt"));
+            GALVETIX.Logger.Settings.Logger = new LoggerFile(Server.MapPath("~/Log/log.txt"));
             Langs.SetCulture(new CultureInfo("en") );
             global::CylaVan.Objects.Settings.SetCulture(new CultureInfo("en") );
-            MapUtils.GeocodingScriptsDirectory = Common.Settings.GeocodingScriptsDirectory;
+            MapUtils.GeocodingScriptsDirectory = Settings.GeocodingScriptsDirectory;
             // Templates are written only when they are missing, so edited copies on disk survive a
             // restart.
             createTemplates();

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Web.Hosting;
 using CylaVan.Vault.Images;
-using CylaVan.Vault.Settings;
+using static CylaVan.Vault.Settings;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Images;
 using CylaVan.Objects.Messages;

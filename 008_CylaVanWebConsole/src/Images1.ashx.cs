@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Web;
 using CylaVan.Vault.Images;
-using CylaVan.Vault.Settings;
+using static CylaVan.Vault.Settings;
 
 namespace CylaVan.WebConsole
 {

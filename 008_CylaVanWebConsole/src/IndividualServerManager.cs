@@ -8,7 +8,6 @@ using BelneLin.Common;
 using BelneLin.Helpers;
 using CylaVan.Objects;
 using CylaVan.Objects.CustomFields;
-using CylaVan.Objects.Logger;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.JobTickets;
 using CylaVan.Objects.Users;
@@ -25,36 +24,13 @@ using CylaVan.DeviceWorkflow;
 using CylaVan.ClientAPI;
 using BelneLin.Network;
 using GALVETIX.Lock;
-using BelneLin.Reporting;
+using CylaVan.Objects.Reporting;
 using CylaVan.WebConsole.Reports;
 using CylaVan.WebConsole.WebObjects;
 using System.Web.SessionState;
 using System.Web;
 using CylaVan.Objects.LogicalGroups;
-using CylaVan.Objects.LogicalGroups_Info;
 using CylaVan.Objects.BaseInfo;
-using CylaVan.Objects.DispatchingChannels;
-using CylaVan.Objects.Map.CommandsOverMap;
-using CylaVan.Objects.Map.GroupsOverMap;
-using CylaVan.Objects.Map.Landmarks;
-using CylaVan.Objects.Map.Places;
-using CylaVan.Objects.Map.Stations;
-using CylaVan.Objects.Policies.PolicyBuzz;
-using CylaVan.Objects.Policies.PolicyCAD;
-using CylaVan.Objects.Policies.PolicyCall;
-using CylaVan.Objects.Policies.PolicyConditions;
-using CylaVan.Objects.Policies.PolicyControl;
-using CylaVan.Objects.Policies.PolicyLocation;
-using CylaVan.Objects.Policies.PolicyMobileClient;
-using CylaVan.Objects.Policies.PolicyNotAcceptableCommand;
-using CylaVan.Objects.Policies.PolicyPage;
-using CylaVan.Objects.Policies.PolicyRepeat;
-using CylaVan.Objects.Policies.PolicyRequestLocation;
-using CylaVan.Objects.Policies.PolicyRequestMessage;
-using CylaVan.Objects.Policies.PolicyRequestStatus;
-using CylaVan.Objects.Policies.PolicyText;
-using CylaVan.Objects.Policies.PolicyVoice;
-using CylaVan.Objects.Logger_Info;
 
 namespace CylaVan.WebConsole
 {
@@ -113,12 +89,12 @@ namespace CylaVan.WebConsole
 
                 try
                 {
-                    if (Shared.Logic.Utils.UnitConverter.LocationFormat != m_client.Config.LocationFormatTypes)
+                    if (BelneLin.Logic.Utils.UnitConverter.LocationFormat != m_client.Config.LocationFormatTypes)
                     {
-                        Shared.Logic.Utils.UnitConverter.LocationFormat = m_client.Config.LocationFormatTypes;
+                        BelneLin.Logic.Utils.UnitConverter.LocationFormat = m_client.Config.LocationFormatTypes;
                     }
 
-                    License.LicenseInfo.Load(m_client.GetServerLicense());
+                    GALVETIX.License.LicenseInfo.Load(m_client.GetServerLicense());
 
                     m_downloadManager = new DownloadManager(m_client);
 
@@ -130,7 +106,7 @@ namespace CylaVan.WebConsole
                     m_status.Connected = true;
                     m_status.StationsKey = m_status.Status.ChannelsKey;
 
-                    Shared.Logic.Utils.UnitConverter.CurrentUnit = @params.UnitType;
+                    BelneLin.Logic.Utils.UnitConverter.CurrentUnit = @params.UnitType;
                 }
                 finally
                 {
@@ -857,7 +833,7 @@ namespace CylaVan.WebConsole
             string header, oneLineData;
             string extendedData;
             if (NotifyMessageTextParser.ParseGpsInfo(msg.RawText, out header, out oneLineData)
-                && Shared.Logic.Utils.UnitConverter.ParseOneLineGpsDataToMulti(oneLineData, out extendedData))
+                && BelneLin.Logic.Utils.UnitConverter.ParseOneLineGpsDataToMulti(oneLineData, out extendedData))
             {
                 NotifyMessage msgExtended = new NotifyMessage(false, NotifyClass.Error, NotifyTypes.None);
                 msgExtended.Update(msg);

@@ -1,7 +1,6 @@
 using System.Web;
 
 using CylaVan.Objects;
-using CylaVan.WebConsole.Utilities;
 
 namespace CylaVan.WebConsole
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using CylaVan.Objects.Devices;
 using BelneLin.Common;
 using CylaVan.Objects;
-using CylaVan.Objects.System;
 using GALVETIX.Map;
 
 namespace CylaVan.WebConsole

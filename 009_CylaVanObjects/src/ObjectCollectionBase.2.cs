@@ -450,10 +450,12 @@ namespace CylaVan.Objects
       return (T)Activator.CreateInstance(typeof(T));
     }
 
-    public IEnumerable<T> Export()
+    public List<T> Export()
     {
       return ToList();
     }
+
+    IEnumerable<T> IObjectCollectionBase<IDENT, T>.Export() => ToList();
 
     public List<T> ToList()
     {

@@ -597,15 +597,18 @@ namespace CylaVan.ClientAPI
                 if (!process.HasExited)
                 {
                     process.Refresh();
-                    if (process.Responding)
+                    // A process without a main window counts as responding (as .NET has it; Mono
+                    // answers false for every process).
+                    if (process.MainWindowHandle == IntPtr.Zero || process.Responding)
                         break;
                     reason = "is not responding";
                 }
 
                 // Try to kill process and run repeatly
                 GALVETIX.Logger.Settings.Logger.WriteLog(new Exception("Failed attempt start new process in Upgrade Manager: process " + reason));
+                if (!process.HasExited)
+                    process.Kill();
                 process.Dispose();
-                process.Kill();
             }
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
 using CylaVan.Objects.Policies;
-using CylaVan.Objects.Policies.PolicyCommon;
 using CylaVan.Objects.Policies.PolicyTimer;
 using CylaVan.WebConsole.Helpers;
 using CylaVan.WebConsole.WebObjects;

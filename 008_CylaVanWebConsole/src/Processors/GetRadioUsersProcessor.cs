@@ -1,11 +1,9 @@
 using CylaVan.WebConsole.Helpers;
 using CylaVan.WebConsole.WebObjects;
 using System.Web;
-using CylaVan.WebConsole.Workers;
 using CylaVan.Objects.Authorization;
 using System.Collections.Generic;
 using CylaVan.Objects.Users;
-using CylaVan.Objects.Positioning;
 using CylaVan.Objects.Devices;
 
 namespace CylaVan.WebConsole.Processors

@@ -1,7 +1,6 @@
 using CylaVan.WebConsole.Helpers;
 using System.Web;
 using System.Linq;
-using CylaVan.Objects.Findings;
 using CylaVan.WebConsole.WebObjects;
 using GALVETIX.Time;
 

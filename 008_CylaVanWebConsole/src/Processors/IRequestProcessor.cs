@@ -1,8 +1,6 @@
 using CylaVan.WebConsole.Processors;
-using BelneLin.MessageSerialization;
 using System.Web;
 using BelneLin;
-using BelneLin.Managers;
 
 namespace CylaVan.WebConsole.Processors
 {

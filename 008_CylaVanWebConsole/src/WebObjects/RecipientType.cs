@@ -1,4 +1,3 @@
-using BelneLin.WebObjects;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;

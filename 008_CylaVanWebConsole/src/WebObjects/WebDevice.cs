@@ -4,7 +4,7 @@ using CylaVan.Objects;
 using CylaVan.Objects.CustomFields;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Policies.UserActivity;
-using CylaVan.Vault.Settings;
+using static CylaVan.Vault.Settings;
 using BelneLin.Helpers;
 using BelneLin.Logic.Utils;
 using GALVETIX.Time;

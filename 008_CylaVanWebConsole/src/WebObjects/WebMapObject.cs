@@ -1,6 +1,6 @@
 using System;
 using CylaVan.Objects.Map;
-using CylaVan.Vault.Settings;
+using static CylaVan.Vault.Settings;
 
 namespace CylaVan.WebConsole.WebObjects
 {

@@ -13,7 +13,7 @@ namespace CylaVan.Objects.Devices
         OnlineNoGps = 0x2,
         Offline = 0x4,
         OnlineBeaconDetected = 0x8,
-        Disabled = 0x10,
+        Disabled = Offline,
         Dead = 0x20,
         Radio = 0x40,
         Online = OnlineGps,

@@ -4,7 +4,7 @@ namespace CylaVan.Objects.Images;
 
 public static class DeviceImageInfoColorResolver
 {
-  public static Color ExtractColor(DeviceImageInfo deviceImageInfo)
+  public static Color ExtractColor(this DeviceImageInfo deviceImageInfo)
   {
     // CustomStatus is checked first, so a custom colour overrides every fixed status colour. The
     // fixed flags are then checked in priority order.

@@ -79,6 +79,9 @@ namespace BelneLin.Status
 
         public List<SystemInfo> Systems { get; } = new List<SystemInfo>();
 
+        /// <summary>The ids of all channels of all systems, joined: it changes when the channel set changes.</summary>
+        public string ChannelsKey => string.Join(";", System.Linq.Enumerable.Select(System.Linq.Enumerable.SelectMany(Systems, s => s.Channels), c => c.Id.ToString()));
+
         public IEnumerable<ServiceInfo> GetAllServices()
         {
             foreach (SystemInfo system in Systems)

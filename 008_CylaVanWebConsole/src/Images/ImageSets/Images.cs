@@ -4,7 +4,7 @@ using CylaVan.Objects.Devices;
 using CylaVan.Objects.Map;
 using CylaVan.Vault.Images;
 using BelneLin;
-using BelneLin.Images;
+using CylaVan.Objects.Images;
 
 namespace CylaVan.WebConsole.Images.ImageSets
 {
