@@ -9,7 +9,14 @@ namespace CylaVan.Vault.Images
         Images_16 = 1,
         Images_24 = 2,
         Images_32 = 4,
-        Images_48 = 8
+        Images_48 = 8,
+        // The names the web console uses for the same sizes.
+        Small = Images_16,
+        Medium = Images_24,
+        Middle = Images_24,
+        Size_32 = Images_32,
+        DefaultSize = Images_32,
+        Large = Images_48
     }
     /// <summary>
     /// These values start at 0 and are consecutive.

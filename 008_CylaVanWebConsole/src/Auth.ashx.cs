@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
+using BelneLin.Network;
 using System.Web.SessionState;
 using System.Xml.Serialization;
 using BelneLin.Common;

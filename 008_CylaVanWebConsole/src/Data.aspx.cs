@@ -108,7 +108,7 @@ namespace CylaVan.WebConsole
 
             // The callback time is recorded on every successful request, even when no flags are
             // set and all lists stay empty.
-            manager.LastCallback = DateTime.Now;
+            manager.LastCallback = (GALVETIX.Time.DateTimeEx)DateTime.Now;
 
             // Serialize
             var serializer = new JavaScriptSerializer();

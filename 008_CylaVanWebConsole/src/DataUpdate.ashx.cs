@@ -26,7 +26,7 @@ namespace CylaVan.WebConsole
 
             // With no server manager or no live connection, it answers with an empty body and
             // non-standard status 900, so the client can tell this apart from an HTTP error.
-            if (!Common.Settings.GetServerManager(out IndividualServerManager serverManager) || !serverManager.IsConnected)
+            if (!Settings.GetServerManager(out IndividualServerManager serverManager) || !serverManager.IsConnected)
             {
                 result = string.Empty;
                 context.Response.StatusCode = 900;

@@ -24,6 +24,7 @@ using CylaVan.DeviceWorkflow;
 using CylaVan.ClientAPI;
 using BelneLin.Network;
 using GALVETIX.Lock;
+using BelneLin.Reporting;
 using CylaVan.Objects.Reporting;
 using CylaVan.WebConsole.Reports;
 using CylaVan.WebConsole.WebObjects;
@@ -360,6 +361,12 @@ namespace CylaVan.WebConsole
         public List<DeviceCommand> GetDeviceCommands(Device device, bool onlyEnabled)
         {
             return m_client.ClientManager.GetDeviceCommands(device, onlyEnabled);
+        }
+
+        /// <summary>All commands of the device's workflow, enabled or not (WorkflowCache keeps them per workflow).</summary>
+        internal List<DeviceCommand> GetDeviceCommandsInternal(Device device)
+        {
+            return GetDeviceCommands(device, false);
         }
 
         public CylaVan.Objects.Devices.DeviceCommand GetCommand(int id)
@@ -747,6 +754,8 @@ namespace CylaVan.WebConsole
             m_updateManager.ValueChanged(e.Action, UpdateObjectType.DeviceGroup, e.ChangedObject, this);
         }
 
+        public ObjectCollectionBase<long, NotifyMessage> Messages => NotifyMessages;
+
         public ObjectCollectionBase<long, NotifyMessage> NotifyMessages
         {
             get
@@ -800,7 +809,7 @@ namespace CylaVan.WebConsole
                                     // TestAlarmReceiver. A policy that is not found, or has no
                                     // receivers set, is handled by the console-user rule in the
                                     // else branch.
-                                    if (policy != null && policy.UserReceivingAlarm != EnableReceiveAlarmPermission.ReceiveAlarmTypes.None)
+                                    if (policy != null && policy.UserReceivingAlarm != 0)
                                     {
                                         if (!policy.TestAlarmReceiver(this.m_client.User))
                                         {
@@ -886,7 +895,7 @@ namespace CylaVan.WebConsole
             Vault.Settings.Images.InitMapObjectImages(this.CustomMapObjects);
         }
 
-        private void MapObjects_CollectionChanged(object sender, BindableCollectionEventArgs2<BaseGpsMapObject> e)
+        private void MapObjects_CollectionChanged(object sender, BindableCollectionEventArgs2<BaseMapObject> e)
         {
             // A change with no object, such as a refresh, is sent for both point objects and
             // polygons. Objects of other types are not forwarded.
@@ -956,7 +965,7 @@ namespace CylaVan.WebConsole
             {
                 if (e.Action == ChangeAction.Refresh)
                 {
-                    m_updateManager.ValueChanged(e.Action, UpdateObjectType.PolicyTimer, null, this);
+                    m_updateManager.ValueChanged<int>(e.Action, UpdateObjectType.PolicyTimer, null, this);
                 }
             }
         }

@@ -23,12 +23,12 @@ namespace CylaVan.WebConsole
 
         if (manager != null)
         {
-          manager.LastCallback = Time.DateTimeEx.Now;
+          manager.LastCallback = GALVETIX.Time.DateTimeEx.Now;
 
           string description = null;
           LogonTestResponse.ErrorCodes errorCode = default(LogonTestResponse.ErrorCodes);
-          var connectionParams = new Shared.Network.NetworkConnectionParam(System.Configuration.ConfigurationManager.AppSettings["ip"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["port"]));
-          var userInfo = new Objects.Users.UserInfo(Shared.Network.AuthMethods.PasswordSimple, user, pwd);
+          var connectionParams = new BelneLin.Network.NetworkConnectionParam(System.Configuration.ConfigurationManager.AppSettings["ip"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["port"]));
+          var userInfo = new Objects.Users.UserInfo(BelneLin.Network.AuthMethods.PasswordSimple, user, pwd);
           if (!manager.Client.TestConnection(connectionParams, userInfo, Objects.Users.ClientConnectionType.Control, ref description, ref errorCode))
           {
             if (errorCode == LogonTestResponse.ErrorCodes.AlreadyConnected

@@ -1,6 +1,18 @@
 namespace CylaVan.WebConsole {
 	public class Resources {
 
+		public static string Default_PolicyTimerStyle {
+			get {
+				return Properties.Resources.Default_PolicyTimerStyle;
+			}
+		}
+
+		public static string Default_PolicyTimerTemplate {
+			get {
+				return Properties.Resources.Default_PolicyTimerTemplate;
+			}
+		}
+
 		public static string ReportGenerationInfo {
 			get {
 				return Properties.Resources.ReportGenerationInfo;

@@ -390,6 +390,13 @@ namespace CylaVan.WebConsole {
 			return manager;
 		}
 
+		/// <summary>The ASP.NET session of the current request; null outside a session.</summary>
+		public static string CurrentSessionID {
+			get {
+				return HttpContext.Current?.Session?.SessionID;
+			}
+		}
+
 		public static bool IsUserAuthenticated {
 			get {
 				IndividualServerManager result;

@@ -30,7 +30,7 @@ namespace CylaVan.WebConsole
     public void ValueChanged(ChangeAction action, ISerializableObjectExt obj, IndividualServerManager manager)
     {
       var o = obj as IObjectBase<T>;
-      if (o != null)
+      if (o != null || action == ChangeAction.Reset)
         ValueChanged(action, o, manager);
     }
 

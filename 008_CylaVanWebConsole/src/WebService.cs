@@ -459,7 +459,7 @@ namespace CylaVan.WebConsole
 	        if (!Settings.GetServerManager(out manager))
 	            throw new ClientNotFoundException();
 
-	        var activePolicy = manager.ActivePolicies.Find(p => p.PolicyInfo is PolicyTimer.PolicyInfoTimer && p.PolicyInfo.Id == timerId);
+	        var activePolicy = manager.ActivePolicies.Find(p => p.PolicyInfo is Objects.Policies.PolicyTimer.PolicyInfoTimer && p.PolicyInfo.Id == timerId);
             if (activePolicy != null)
             {
                 var host = manager.Devices.FindById(deviceId);

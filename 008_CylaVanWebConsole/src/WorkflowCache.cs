@@ -3,6 +3,7 @@ using CylaVan.Objects.Devices;
 using BelneLin.Common;
 using CylaVan.Objects;
 using GALVETIX.Map;
+using GALVETIX.Lock;
 
 namespace CylaVan.WebConsole
 {

@@ -242,7 +242,7 @@ namespace CylaVan.ClientAPI
 
         private void m_tcpClient_ClientCriticalError(object sender, CriticalErrorEventArgs e)
         {
-            GALVETIX.Logger.Settings.Logger.WriteLog(GALVETIX.Logger.LogSeverity.Error, e.Message);
+            GALVETIX.Logger.Settings.Logger.WriteLog(GALVETIX.Logger.LogSeverity.Fatal, e.Message);
             GALVETIX.Logger.Settings.Logger.WriteLog(e.Exception);
         }
 

@@ -13,6 +13,7 @@ namespace GALVETIX.Logger
         Information = 1,
         Warn = 2,
         Warning = 2,
+        Fatal = 3,
         Error = 3,
         None = 4
     }

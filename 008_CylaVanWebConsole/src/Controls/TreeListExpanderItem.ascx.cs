@@ -4,10 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ServiceModel;
 using System.Web.UI.HtmlControls;
-using CylaVan.Objects.MapClasses;
-using CylaVan.Objects.DevClasses;
 using DevExpress.Web;
-using DevExpress.Data.PLinq.Helpers;
 using BelneLin.Logic;
 using GALVETIX.Time;
 

@@ -19,7 +19,7 @@ namespace CylaVan.WebConsole.CustomData
             ID = beacon.ID;
             Name = beacon.Name;
             Description = beacon.Description;
-            Type = beacon.BeaconType;
+            Type = (BeaconType)beacon.BeaconType;
             // A new BeaconType must get a case here, or building the descriptor throws.
             switch (Type)
             {

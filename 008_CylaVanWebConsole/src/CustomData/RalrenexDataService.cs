@@ -572,7 +572,7 @@ namespace CylaVan.WebConsole.CustomData
 
             //отбрасываем все события кроме тревоги
             radio.Alarms = device.Statuses
-                .Where(s => s.Severity >= CylaVan.DeviceWorkflow.NotifySeverities.Alarm)
+                .Where(s => s.Severity >= BelneLin.Common.SeverityLevel.Alarm)
                 .Select(s => new Alarm { ID = s.Name, Caption = s.CaptionActive })
                 .ToArray();
 

@@ -2,7 +2,8 @@
 // service (CustomData/MultiSpeak5) name but that were not generated here. The types the service
 // builds carry the members it and the LT_Server client use; the others are declared as their
 // users need them: a class (derived from the base whose XmlInclude lists it), or an enum where a
-// member of that type is an XML attribute or has a "Specified" flag.
+// member of that type is an XML attribute or has a "Specified" flag; such an enum has the one
+// value Unknown (XmlSerializer needs at least one).
 namespace CylaVan.WebConsole.MS5
 {
     using System;
@@ -71,7 +72,7 @@ namespace CylaVan.WebConsole.MS5
         [XmlElement(Order = 0)] public string MajorVersion { get; set; }
         [XmlElement(Order = 1)] public string MinorVersion { get; set; }
         [XmlElement(Order = 2)] public string Build { get; set; }
-        [XmlElement(Order = 3)] public string BuildString { get; set; }
+        [XmlElement(Order = 3)] public BuildDescriptor BuildString { get; set; }
     }
 
     [XmlType(Namespace = "http://www.multispeak.org/V5.0/commonTypes")]
@@ -176,10 +177,10 @@ namespace CylaVan.WebConsole.MS5
 
     public partial class ability : mspObject { }
     public partial class account : mspObject { }
-    public enum accountability { }
+    public enum accountability { Unknown }
     public partial class accumulatedValue : mspObject { }
     public partial class actionChoice { }
-    public enum actionCodeKind { }
+    public enum actionCodeKind { Unknown }
     public partial class agreement : mspObject { }
     public partial class apparentPower { }
     public partial class assembly : mspReferable { }
@@ -197,7 +198,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class attachment : mspObject { }
     public partial class attachmentLinkContainer : mspReferable { }
     public partial class attachmentUnlinkContainer : mspReferable { }
-    public enum baseType { }
+    public enum baseType { Unknown }
     public partial class Bay { }
     public partial class billedUsage : mspReferable { }
     public partial class billingAccountLoad : mspReferable { }
@@ -207,12 +208,12 @@ namespace CylaVan.WebConsole.MS5
     public partial class budgetAccount { }
     public partial class bufferedObjectCollection : mspReferable { }
     public partial class cableOutage : mspObject { }
-    public enum calculationMethodKind { }
-    public enum capacitanceUnits { }
+    public enum calculationMethodKind { Unknown }
+    public enum capacitanceUnits { Unknown }
     public partial class capacitor : mspObject { }
     public partial class capacitorBankSwitch { }
     public partial class capacitorBankSwitchesReferable : mspReferable { }
-    public enum capacitorConnectionCode { }
+    public enum capacitorConnectionCode { Unknown }
     public partial class capacitorPhaseUnit { }
     public partial class CDDeviceExchange : mspReferable { }
     public partial class CDState : mspReferable { }
@@ -224,7 +225,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class clearanceInstance : mspObject { }
     public partial class clearanceInstanceRequest : mspObject { }
     public partial class clearanceTag : mspObject { }
-    public enum clockPosition { }
+    public enum clockPosition { Unknown }
     public partial class codedName { }
     public partial class communicationsAddress { }
     public partial class conductance { }
@@ -236,7 +237,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class connectivity : mspReferable { }
     public partial class connectivityCollectionChanges : mspReferable { }
     public partial class constituentUnit { }
-    public enum constructionLevelKind { }
+    public enum constructionLevelKind { Unknown }
     public partial class constructionReferenceType { }
     public partial class contactInfo { }
     public partial class contactInfoReferable : mspReferable { }
@@ -249,15 +250,15 @@ namespace CylaVan.WebConsole.MS5
     public partial class CPR : mspObject { }
     public partial class CPRAllocation { }
     public partial class CPRCollectionChanges : mspReferable { }
-    public enum currencyCode { }
+    public enum currencyCode { Unknown }
     public partial class current { }
     public partial class customer : mspObject { }
     public partial class customerCollectionChanges : mspReferable { }
     public partial class customerOutageHistory : mspReferable { }
     public partial class customersAttachedToDevice : mspObject { }
-    public enum cutActionKind { }
+    public enum cutActionKind { Unknown }
     public partial class dateTypeReferable : mspReferable { }
-    public enum degreeUnits { }
+    public enum degreeUnits { Unknown }
     public partial class demandReset : mspReferable { }
     public partial class demandResetCancel : mspReferable { }
     public partial class demandResetEvent : mspReferable { }
@@ -302,16 +303,16 @@ namespace CylaVan.WebConsole.MS5
     public partial class gasConnectivityModel : mspObject { }
     public partial class gasOutage : mspObject { }
     public partial class gasTopologyElement : mspObject { }
-    public enum gearDriveSize { }
+    public enum gearDriveSize { Unknown }
     public partial class genericLineFeature : mspObject { }
     public partial class genericPointFeature : mspPointObject { }
     public partial class genericPolygonFeature : mspObject { }
     public partial class graphicSymbol : mspObject { }
     public partial class guy { }
-    public enum guyAgainst { }
-    public enum guyType { }
-    public enum guyWireKind { }
-    public enum guyWireSizeUnitKind { }
+    public enum guyAgainst { Unknown }
+    public enum guyType { Unknown }
+    public enum guyWireKind { Unknown }
+    public enum guyWireSizeUnitKind { Unknown }
     public partial class height { }
     public partial class highlightDisplayObject : mspReferable { }
     public partial class historyComment : mspReferable { }
@@ -320,41 +321,41 @@ namespace CylaVan.WebConsole.MS5
     public partial class incidentEvaluation : mspReferable { }
     public partial class incidentReport : mspObject { }
     public partial class instrumentTransformers { }
-    public enum internalPipeDiameter { }
+    public enum internalPipeDiameter { Unknown }
     public partial class internetOutage : mspObject { }
     public partial class intervalChannel { }
     public partial class laborCategory : mspObject { }
     public partial class laborCategoryCollectionChanges : mspReferable { }
     public partial class lead { }
-    public enum lineConstructionEntryKind { }
-    public enum lineDischargeClass { }
+    public enum lineConstructionEntryKind { Unknown }
+    public enum lineDischargeClass { Unknown }
     public partial class lineRole { }
     public partial class LMDeviceExchange : mspReferable { }
-    public enum loadConnection { }
+    public enum loadConnection { Unknown }
     public partial class LoadCurve { }
     public partial class loadCycleTierStructure : mspReferable { }
-    public enum loadDistribution { }
+    public enum loadDistribution { Unknown }
     public partial class loadFlowResult : mspResultsBase { }
-    public enum loadInterruptibleType { }
+    public enum loadInterruptibleType { Unknown }
     public partial class loadManagementDevice : mspPointObject { }
     public partial class loadManagementDeviceCollectionChanges : mspReferable { }
     public partial class loadManagementEvent : mspReferable { }
-    public enum loadMixConnection { }
+    public enum loadMixConnection { Unknown }
     public partial class locationContact : mspObject { }
     public partial class locationInformation { }
     public partial class locationOutageStatusReferable : mspReferable { }
     public partial class locationTrackingEvent : mspReferable { }
     public partial class locationTrackingLog : mspReferable { }
-    public enum machineType { }
-    public enum material { }
+    public enum machineType { Unknown }
+    public enum material { Unknown }
     public partial class materialItem : mspObject { }
     public partial class materialItemCollectionChanges : mspReferable { }
     public partial class materialManagementAssemblyCollectionChanges : mspReferable { }
     public partial class measurement : mspObject { }
     public partial class measurementDevice : mspPointObject { }
-    public enum measurementSystem { }
-    public enum mechanicalForm { }
-    public enum MessageContext { }
+    public enum measurementSystem { Unknown }
+    public enum mechanicalForm { Unknown }
+    public enum MessageContext { Unknown }
     public partial class messageResultLevel { }
     public partial class meter : mspReferable { }
     public partial class meterBaseExchange : mspReferable { }
@@ -371,7 +372,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class meterTopology : mspReferable { }
     public partial class module : mspObject { }
     public partial class money { }
-    public enum motorStatusKind { }
+    public enum motorStatusKind { Unknown }
     public partial class mountingType { }
     public abstract partial class mspAsset : mspObject { }
     public partial class mspAssetHistoryEvent : mspReferable { }
@@ -388,7 +389,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class mspMultiGeometryObject : mspObject { }
     public partial class mspOutage : mspObject { }
     public partial class mspPerson : mspObject { }
-    public enum mspPhase { }
+    public enum mspPhase { Unknown }
     public partial class mspPolygonObject : mspObject { }
     public abstract partial class mspPropaneUsagePoint : mspPointObject { }
     public partial class mspServiceDeviceExchange : mspReferable { }
@@ -396,7 +397,7 @@ namespace CylaVan.WebConsole.MS5
     public abstract partial class mspUsagePoint : mspPointObject { }
     public partial class mspWaterUsagePoint : mspPointObject { }
     public abstract partial class mspWork : mspObject { }
-    public enum NEMAFrameKind { }
+    public enum NEMAFrameKind { Unknown }
     public partial class networkModelRef { }
     public partial class NonConformLoadSchedule { }
     public partial class objectDeletion : mspReferable { }
@@ -436,15 +437,15 @@ namespace CylaVan.WebConsole.MS5
     public partial class parcel : mspObject { }
     public partial class payableItem : mspObject { }
     public partial class paymentTransaction : mspReferable { }
-    public enum phaseAssociation { }
-    public enum phaseCode { }
-    public enum pmEventCode { }
+    public enum phaseAssociation { Unknown }
+    public enum phaseCode { Unknown }
+    public enum pmEventCode { Unknown }
     public partial class pointSubscriptionList : mspReferable { }
     public partial class PointType { }
     public partial class pole : mspPointObject { }
     public partial class poleCollectionChanges : mspReferable { }
     public partial class PolygonType { }
-    public enum position { }
+    public enum position { Unknown }
     public partial class powerFactorManagementEvent : mspReferable { }
     public partial class powerSystemDevice : mspPointObject { }
     public partial class ppmBalanceAdjustment : mspObject { }
@@ -460,15 +461,15 @@ namespace CylaVan.WebConsole.MS5
     public partial class premisesDisplayGroupNamesReferable : mspReferable { }
     public partial class premisesDisplayMessageStatus : mspReferable { }
     public partial class premisesDisplayMessageType { }
-    public enum pressureCompensationType { }
-    public enum pressureUnits { }
+    public enum pressureCompensationType { Unknown }
+    public enum pressureUnits { Unknown }
     public partial class presumedElementStatesReferable : mspReferable { }
     public partial class priceTierStructure : mspReferable { }
     public partial class pricingEvent : mspReferable { }
     public partial class primaryCabinet : mspPointObject { }
     public partial class profileObject : mspReferable { }
     public partial class pushPole : mspObject { }
-    public enum quantityType { }
+    public enum quantityType { Unknown }
     public partial class reactance { }
     public partial class ReactiveCapabilityCurve { }
     public partial class reactivePower { }
@@ -476,18 +477,18 @@ namespace CylaVan.WebConsole.MS5
     public partial class readingSchedulingResult { }
     public partial class readingType : mspObject { }
     public partial class readingValue { }
-    public enum realPowerUnits { }
+    public enum realPowerUnits { Unknown }
     public partial class recurringPaymentConfiguration : mspObject { }
-    public enum regulatorBankConnectionKind { }
-    public enum regulatorWindingType { }
-    public enum requestByType { }
-    public enum requestedNumberKind { }
+    public enum regulatorBankConnectionKind { Unknown }
+    public enum regulatorWindingType { Unknown }
+    public enum requestByType { Unknown }
+    public enum requestedNumberKind { Unknown }
     public partial class requestingPerson : mspObject { }
     public partial class requiredAbilityItem { }
     public partial class resistance { }
-    public enum resistivityUnits { }
+    public enum resistivityUnits { Unknown }
     public partial class responsiblePerson : mspObject { }
-    public enum resultsKind { }
+    public enum resultsKind { Unknown }
     public partial class riser : mspPointObject { }
     public partial class SCADAAnalog : mspObject { }
     public partial class SCADAControl : mspReferable { }
@@ -510,7 +511,7 @@ namespace CylaVan.WebConsole.MS5
     public partial class servicePointStatusReferable : mspReferable { }
     public partial class serviceType { }
     public partial class setOutageReasonsReferable : mspReferable { }
-    public enum sizeUnits { }
+    public enum sizeUnits { Unknown }
     public partial class skill : mspObject { }
     public partial class spanGuy : mspObject { }
     public partial class spatialDetailsCollectionChanges : mspReferable { }
@@ -529,22 +530,22 @@ namespace CylaVan.WebConsole.MS5
     public partial class switchingOrder : mspObject { }
     public partial class switchingSchedule : mspObject { }
     public partial class switchingStepWork : mspObject { }
-    public enum SynchronousMachineOperatingMode { }
-    public enum SynchronousMachineType { }
+    public enum SynchronousMachineOperatingMode { Unknown }
+    public enum SynchronousMachineType { Unknown }
     public partial class tariff : mspObject { }
     public partial class telecomOutage : mspObject { }
     public partial class telephoneNumber { }
-    public enum temperatureCompensationType { }
+    public enum temperatureCompensationType { Unknown }
     public partial class temperatureTierStructure : mspReferable { }
-    public enum temperatureUnits { }
+    public enum temperatureUnits { Unknown }
     public partial class tender : mspObject { }
-    public enum thermalCoefficientOfResistanceUnits { }
+    public enum thermalCoefficientOfResistanceUnits { Unknown }
     public partial class thermostatConfiguration : mspReferable { }
     public partial class thermostatConfigurationReferable : mspReferable { }
     public partial class thermostatCurrentConfiguration : mspReferable { }
     public partial class thermostatSchedule : mspReferable { }
     public partial class thermostatScheduleConfirmation : mspReferable { }
-    public enum thicknessUnits { }
+    public enum thicknessUnits { Unknown }
     public partial class thresholdMonitoringItem : mspObject { }
     public partial class thresholdNotificationItem : mspObject { }
     public partial class timePeriod { }

@@ -1,4 +1,4 @@
-using BelneLin.Reporting;
+using CylaVan.Objects.Reporting;
 using System.Web.UI;
 using GALVETIX.Time;
 using DevExpress.XtraReports.UI;

@@ -1,5 +1,4 @@
-using BelneLin.Managers;
-using BelneLin.Reporting;
+using CylaVan.Objects.Reporting;
 
 
 namespace CylaVan.WebConsole.Reports {

@@ -481,7 +481,7 @@ namespace CylaVan.WebConsole.Reports
         /// <summary>
         /// Описывает как параметры запроса будут перенесены в формат используемый классом репорта
         /// </summary>
-        public void ApplyParams(BelneLin.Reporting.ReportBase report)
+        public void ApplyParams(CylaVan.Objects.Reporting.ReportBase report)
         {
             // Only period reports take the dates; other report types are left unchanged.
             if (report is ReportByPeriodBase)

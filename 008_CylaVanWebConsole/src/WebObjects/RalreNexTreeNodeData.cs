@@ -62,7 +62,7 @@ namespace CylaVan.WebConsole.WebObjects
 		{
 			ID = activity.ID.ToString();
 			Name = activity.Caption;
-			Image = Images.Instanse.GetDefaultDeviceImage(activity.ListImage, Images.ImageSize.Small);
+			Image = Images.Instanse.GetDefaultDeviceImage(activity.ListImage, Vault.Images.ImageSize.Small);
 		}
 
 		public UserActivityNodeData(){}

@@ -17,7 +17,7 @@ namespace CylaVan.WebConsole.WebObjects
         /// <summary>
         /// Конструктор
         /// </summary>
-        public TextMessage(int id, string sender, string recipient, DateTime date, string text)
+        public TextMessage(long id, string sender, string recipient, DateTime date, string text)
         {
             ID = id;
             Sender = sender;
@@ -31,7 +31,7 @@ namespace CylaVan.WebConsole.WebObjects
         /// The identifier is only settable through the parameterized constructor; the default
         /// constructor leaves it at zero.
         /// </summary>
-        public int ID
+        public long ID
         {
             get; private set;
         }

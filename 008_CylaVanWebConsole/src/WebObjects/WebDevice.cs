@@ -84,7 +84,7 @@ namespace CylaVan.WebConsole.WebObjects
             this.email = manager.CustomFieldsExtensions.GetValuesByType(device, FieldType.Email, false).AggregateToString(',');
             this.radioUserId = device.RadioUserId;
             // Alarm means the status severity is above medium.
-            this.isAlarm = device.StatusSeverity > Enterprise.DeviceWorkflow.StatusesCommon.SeverityType.MediumSeverity;
+            this.isAlarm = device.StatusSeverity > BelneLin.Common.SeverityLevel.Medium;
             var uiDs = device.State;
             this.state = (int)uiDs;
             this.imageKey = getImageKey(device);
@@ -122,9 +122,9 @@ namespace CylaVan.WebConsole.WebObjects
         /// </summary>
         public static int CompareDevicesByStatus(Device d1, Device d2)
         {
-            if (d1.StatusSeverity > Enterprise.DeviceWorkflow.StatusesCommon.SeverityType.MediumSeverity)
+            if (d1.StatusSeverity > BelneLin.Common.SeverityLevel.Medium)
                 return 1;
-            if (d2.StatusSeverity > Enterprise.DeviceWorkflow.StatusesCommon.SeverityType.MediumSeverity)
+            if (d2.StatusSeverity > BelneLin.Common.SeverityLevel.Medium)
                 return -1;
             return -d1.State.CompareTo(d2.State);
         }

@@ -36,6 +36,13 @@ namespace CylaVan.WebConsole.WebObjects
             Color = System.Drawing.ColorTranslator.ToHtml(polygon.Color);
             Transparency = polygon.FillTransparency;
         }
+
+        public WebMapPolygon(List<MapPoint> points, System.Drawing.Color color, int transparency) : base(null)
+        {
+            Points = points;
+            Color = System.Drawing.ColorTranslator.ToHtml(color);
+            Transparency = (byte)transparency;
+        }
     }
     
     /// <summary>

@@ -15,7 +15,6 @@ using BelneLin.Logic.Utils;
 using BelneLin.Network;
 using System.ServiceModel;
 using System.ComponentModel;
-using CylaVan.Objects.Auth;
 using CylaVan.WebConsole.Exceptions;
 
 namespace CylaVan.WebConsole.CustomData.MultiSpeak4

@@ -7,13 +7,14 @@ using System.Web.Services;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Reports.Filters;
-using CylaVan.WebConsole.MS5;
 using BelneLin.Common;
 using BelneLin.Network;
 using GALVETIX.Time;
 
 namespace CylaVan.WebConsole.CustomData.MultiSpeak5
 {
+	using CylaVan.WebConsole.MS5;
+
 	/// <summary>
 	/// MultiSpeak 5 location-tracking endpoint. Every request signs in through the caller header,
 	/// and every reply carries a fresh success header.

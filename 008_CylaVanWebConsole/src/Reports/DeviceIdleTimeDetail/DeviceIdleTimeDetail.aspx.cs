@@ -20,7 +20,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		protected void Page_Load(object sender, EventArgs e)
 		{
 			m_paramsDeviceIdleDetail.ReportTitle = Resources.ReportIdleTime;
-			m_lblSpeed.Text = string.Format(m_lblSpeed.Text, Shared.Logic.Utils.UnitConverter.Speed_UnitName);
+			m_lblSpeed.Text = string.Format(m_lblSpeed.Text, BelneLin.Logic.Utils.UnitConverter.Speed_UnitName);
 		}
 
 		/// <summary>
@@ -35,11 +35,11 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 			{
 				// Cleared first so repeated initialisation does not duplicate entries.
 				m_radioListBox.Clear();
-				List<Enterprise.Objects.Devices.Device> list = manager.Devices.ToList();
+				List<CylaVan.Objects.Devices.Device> list = manager.Devices.ToList();
 				// Ordinal compare sorts by raw character codes, so upper-case names come before
 				// lower-case ones.
 				list.Sort((d1, d2) => string.Compare(d1.Name, d2.Name, StringComparison.Ordinal));
-				foreach (Enterprise.Objects.Devices.Device device in list)
+				foreach (CylaVan.Objects.Devices.Device device in list)
 					m_radioListBox.Add(device.Name, device.ID);
 			}
 			base.OnInit(e);

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using CylaVan.Objects;
+using CylaVan.Objects.Event_args;
 using CylaVan.WebConsole.Exceptions;
 using BelneLin.Reporting;
 
@@ -73,7 +74,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 			if (!Settings.GetServerManager(out manager))
 				throw new ClientNotFoundException();
 
-			var report = new Enterprise.Objects.Reporting.DevicesIdleTimeReport(ReportType, Resources.ReportIdleTime);
+			var report = new CylaVan.Objects.Reporting.DevicesIdleTimeReport(ReportType, Resources.ReportIdleTime);
 			report.DateBeg = m_startDate;
 			report.DateEnd = m_endDate;
 			report.TimeZone = TimeZone;
@@ -155,7 +156,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		/// <summary>
 		/// Both printable date and time read this and rebuild it each access.
 		/// </summary>
-		public Time.DateTimeEx date { get { return new Time.DateTimeEx(Record["date"]); } }
+		public GALVETIX.Time.DateTimeEx date { get { return new GALVETIX.Time.DateTimeEx(Record["date"]); } }
 
 		public bool active { get { return Convert.ToBoolean(Record["active"]); } }
 
@@ -179,7 +180,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 			get
 			{
 				// The minimum value marks a row without a date and prints blank.
-				if (date == Time.DateTimeEx.MinValue)
+				if (date == GALVETIX.Time.DateTimeEx.MinValue)
 					return string.Empty;
 				return date.ToString("d");
 			}
@@ -189,7 +190,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		{
 			get
 			{
-				if (date == Time.DateTimeEx.MinValue)
+				if (date == GALVETIX.Time.DateTimeEx.MinValue)
 					return string.Empty;
 				return date.ToString("T");
 			}
@@ -199,7 +200,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		{
 			// Speed shows only for action 0, converted from metric to the current unit with three
 			// decimals.
-			get { return action == 0 ? Shared.Logic.Utils.UnitConverter.Speed_MetricToCurrent(speed).ToString("N03") : string.Empty; }
+			get { return action == 0 ? BelneLin.Logic.Utils.UnitConverter.Speed_MetricToCurrent(speed).ToString("N03") : string.Empty; }
 		}
 
 		public string PrintableIdleTime

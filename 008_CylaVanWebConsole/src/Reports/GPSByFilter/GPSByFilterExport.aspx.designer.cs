@@ -4,7 +4,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
     {
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
 
-        protected global::CylaVan.WebConsole.BaseReportParams m_paramsGpsByFilter;
+        protected global::CylaVan.WebConsole.Reports.BaseReportParams m_paramsGpsByFilter;
 
         protected global::DevExpress.Web.ASPxLabel m_lblFilter;
 

@@ -539,7 +539,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 
 		public IndividualServerManager ClientManager { get; set; }
 
-		public void SetReportDataSource(BelneLin.Reporting.ReportBase report)
+		public void SetReportDataSource(CylaVan.Objects.Reporting.ReportBase report)
 		{
 			// With no recordsets the method returns before DataSource is assigned, leaving the
 			// report without data.
@@ -551,22 +551,22 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 			m_reportGenerationFinished = DateTimeEx.Now;
 
 			((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-				new Shared.Reporting.ReportDataColumn("link", BelneLin.Reporting.ReportColumnTypes.String));
+				new BelneLin.Reporting.ReportDataColumn("link", BelneLin.Reporting.ReportColumnTypes.String));
 
 			((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-				new Shared.Reporting.ReportDataColumn("lat", BelneLin.Reporting.ReportColumnTypes.String));
+				new BelneLin.Reporting.ReportDataColumn("lat", BelneLin.Reporting.ReportColumnTypes.String));
 
             ((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-                new Shared.Reporting.ReportDataColumn("lon", BelneLin.Reporting.ReportColumnTypes.String));   
+                new BelneLin.Reporting.ReportDataColumn("lon", BelneLin.Reporting.ReportColumnTypes.String));   
 
             ((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-				new Shared.Reporting.ReportDataColumn("alt", BelneLin.Reporting.ReportColumnTypes.String));
+				new BelneLin.Reporting.ReportDataColumn("alt", BelneLin.Reporting.ReportColumnTypes.String));
 
             ((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-                new Shared.Reporting.ReportDataColumn("reportDate", BelneLin.Reporting.ReportColumnTypes.String));
+                new BelneLin.Reporting.ReportDataColumn("reportDate", BelneLin.Reporting.ReportColumnTypes.String));
 
             ((BelneLin.Reporting.ReportRecordset)report.Recordsets[0]).UnboundColumns.Add(
-                new Shared.Reporting.ReportDataColumn("reportTime", BelneLin.Reporting.ReportColumnTypes.String));
+                new BelneLin.Reporting.ReportDataColumn("reportTime", BelneLin.Reporting.ReportColumnTypes.String));
 
 			// The handler is attached before GetSingleReportRecords, the call that reads the
 			// records.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Reporting;
+using CylaVan.Objects.Event_args;
 using CylaVan.WebConsole.Exceptions;
 using BelneLin.Reporting;
 

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using CylaVan.Objects;
+using CylaVan.Objects.Event_args;
 using CylaVan.WebConsole.Exceptions;
 using BelneLin.Reporting;
 
@@ -82,7 +83,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 				throw new ClientNotFoundException();
 			}
 
-            var report = new Enterprise.Objects.Reporting.GPSByFilterReport(ReportType, Resources.ReportGPSByFilter);
+            var report = new CylaVan.Objects.Reporting.GPSByFilterReport(ReportType, Resources.ReportGPSByFilter);
 			report.DateBeg = m_startDate;
 			report.DateEnd = m_endDate;
 			report.TimeZone = TimeZone;

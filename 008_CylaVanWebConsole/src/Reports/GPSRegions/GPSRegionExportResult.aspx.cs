@@ -9,6 +9,7 @@ using CylaVan.UI.Console.Reports.ReportList;
 using CylaVan.UI.Console.Reports.ReportList.GPSRegion;
 using CylaVan.WebConsole.Exceptions;
 using CylaVan.Objects.Reporting;
+using CylaVan.Objects.Event_args;
 using CylaVan.WebConsole.Properties;
 using BelneLin.Reporting;
 

@@ -4,7 +4,7 @@ namespace CylaVan.WebConsole.Reports.GPSRegions
     {
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
 
-        protected global::CylaVan.WebConsole.BaseReportParams m_paramsGpsRegions;
+        protected global::CylaVan.WebConsole.Reports.BaseReportParams m_paramsGpsRegions;
 
         protected global::DevExpress.Web.ASPxLabel m_lblFilter;
 

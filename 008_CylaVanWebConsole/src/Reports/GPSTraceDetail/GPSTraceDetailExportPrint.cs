@@ -614,9 +614,9 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
                 m_fldDeltaTime.Text = formatTimeSpan((TimeSpan) record["delta_time"]);
                 // Unknown action types blank only the action and link text; other cells keep the
                 // previous row's values.
-                switch ((Enterprise.Objects.Reports.ActionTypes) GetCurrentColumnValue("action"))
+                switch ((CylaVan.Objects.Reports.ActionTypes) GetCurrentColumnValue("action"))
                 {
-                    case Enterprise.Objects.Reports.ActionTypes.Stop:
+                    case CylaVan.Objects.Reports.ActionTypes.Stop:
                         m_fldAction.Text = "Stop";
                         m_fldDeltaLocation.Text = string.Empty;
                         // Totals accumulate per printed row and are reset in SetReportDataSource,
@@ -624,7 +624,7 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
                         m_totalStopTime += (TimeSpan) record["delta_time"];
                         setOnMap(lat, lon);
                         break;
-                    case Enterprise.Objects.Reports.ActionTypes.Drive:
+                    case CylaVan.Objects.Reports.ActionTypes.Drive:
                         m_fldAction.Text = "Drive";
                         // Reads the value already converted to the user's distance unit in
                         // SetReportDataSource, so no further conversion happens here.

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using DevExpress.XtraReports.UI;
 using BelneLin.Logic.Utils;
 using GALVETIX.Time;
-using BelneLin.Debugging;
 using CylaVan.Objects.Reports;
 using CylaVan.Objects.Reporting;
 using BelneLin.Reporting;

@@ -7,13 +7,13 @@ using DevExpress.XtraReports.UI;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Messages;
 using CylaVan.Objects.Reporting;
+using CylaVan.Objects.Event_args;
 using CylaVan.Objects.Reports.Filters;
-using CylaVan.UI.Console.Reports.ReportList.GPSTraceDetail;
 using CylaVan.WebConsole.Exceptions;
 using BelneLin.Properties;
 using CylaVan.WebConsole.Properties;
 using BelneLin.Reporting;
-using NS.ClientAPI;
+using CylaVan.ClientAPI;
 
 namespace CylaVan.WebConsole.Reports.GPSTraceDetail
 {

@@ -10,7 +10,7 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
 
         protected global::System.Web.UI.UpdatePanel m_updatePanel;
 
-        protected global::CylaVan.WebConsole.BaseReportResultControl m_template;
+        protected global::CylaVan.WebConsole.Reports.BaseReportResultControl m_template;
 
         protected global::System.Web.UI.UpdateProgress updateProgress;
     }

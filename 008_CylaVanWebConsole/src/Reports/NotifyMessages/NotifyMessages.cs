@@ -179,7 +179,7 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
 
         private void prepareData(ArrayList data)
         {
-            foreach (Shared.Reporting.ReportDataRecord record in data)
+            foreach (BelneLin.Reporting.ReportDataRecord record in data)
             {     
                 var comment = record["comment"]?.ToString();
 
@@ -249,7 +249,7 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
             {
                 if (protocol == NotifyClass.Audio)
                 {
-                    if (m_serverManager.Client.User.TestPermission(Enterprise.Objects.Users.Permission.AllowSaveAudio))
+                    if (m_serverManager.Client.User.TestPermission(CylaVan.Objects.Users.Permission.AllowSaveAudio))
                     {
                         // Идентификатор записи будет сохранен в поле "AlternateText" для последующего формирования ссылки
                         imgAudioDwnd.AlternateText = e.GetValue("audio_record_id").ToString();
@@ -272,7 +272,7 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
                 throw new ClientNotFoundException();
             }
 
-            if (manager.Client.User.TestPermission(Enterprise.Objects.Users.Permission.AllowSaveAudio))
+            if (manager.Client.User.TestPermission(CylaVan.Objects.Users.Permission.AllowSaveAudio))
             {
                 // GetFileName strips any directory part, so the file always lands directly inside
                 // ~/Audio.

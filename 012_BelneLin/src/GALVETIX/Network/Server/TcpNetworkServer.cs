@@ -438,7 +438,9 @@ namespace BelneLin.Network.Server
                 configureTcpSocket(m_socket);
                 m_socket.Bind(m_serverEndPoint);
                 m_socket.Listen(m_maxClientConnections);
-                m_socket.BeginAccept(getNextClientSocket(), 0, clientRequestReceived, null);
+                // The overload without an accept socket: under Mono the one that takes one accepts a
+                // single client only. Each accepted socket gets its options in clientRequestReceived.
+                m_socket.BeginAccept(clientRequestReceived, null);
             }
             catch
             {
@@ -582,7 +584,7 @@ namespace BelneLin.Network.Server
 
                     try
                     {
-                        m_socket.BeginAccept(getNextClientSocket(), 0, clientRequestReceived, null);
+                        m_socket.BeginAccept(clientRequestReceived, null);
                     }
                     catch (Exception ex)
                     {

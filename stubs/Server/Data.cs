@@ -1,0 +1,133 @@
+// Stands in for the dispatch server's database: the stand-in server keeps everything in one JSON
+// file of plain records (this file's classes), which it maps to 009's objects when it loads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BelneLin.Common;
+using BelneLin.Network;
+using CylaVan.DeviceWorkflow;
+using CylaVan.Objects;
+using CylaVan.Objects.Devices;
+using CylaVan.Objects.JobTickets;
+using CylaVan.Objects.LogicalGroups;
+using CylaVan.Objects.Map;
+using CylaVan.Objects.Messages;
+using CylaVan.Objects.Routes;
+using CylaVan.Objects.Users;
+using GALVETIX.Map.Objects;
+using GALVETIX.Time;
+using Newtonsoft.Json;
+
+namespace CylaVan.StandInServer
+{
+    public class DataFile
+    {
+        public SettingsData Server = new SettingsData();
+        public List<UserData> Users = new List<UserData>();
+        public List<GroupData> Groups = new List<GroupData>();
+        public List<LogicalGroupData> LogicalGroups = new List<LogicalGroupData>();
+        public List<DeviceData> Devices = new List<DeviceData>();
+        public List<PositionData> Positions = new List<PositionData>();
+        public List<StatusData> Statuses = new List<StatusData>();
+        public List<CommandData> Commands = new List<CommandData>();
+        public List<PlaceData> Places = new List<PlaceData>();
+        public List<MapObjectData> MapObjects = new List<MapObjectData>();
+        public List<RouteData> Routes = new List<RouteData>();
+        public List<JobTicketData> JobTickets = new List<JobTicketData>();
+        public List<TemplateData> MessageTemplates = new List<TemplateData>();
+        public List<MessageData> Messages = new List<MessageData>();
+
+        public static DataFile Load(string path) => JsonConvert.DeserializeObject<DataFile>(File.ReadAllText(path));
+
+        /// <summary>The 009 objects the server answers from, in one list.</summary>
+        public List<object> ToObjects()
+        {
+            var objects = new List<object>();
+            var statuses = Statuses.ToDictionary(s => s.Name, s => new DeviceStatus(s.Name, s.Caption, s.CaptionInactive ?? string.Empty, s.Severity));
+            objects.AddRange(statuses.Values);
+            objects.AddRange(Commands.Select(c => new DeviceCommand(c.Id, c.Name, c.Caption) { MandatoryNote = c.MandatoryNote, ClearAlarmCommand = c.Clears.Count > 0 }));
+            objects.AddRange(Users.Select(u => new UserInfo(AuthMethods.UserDefined, u.Login, string.Empty, u.Login, u.Name, string.Empty) { ID = u.Id, Admin = u.Admin }));
+            objects.AddRange(Groups.Select(g => new DeviceGroup(g.Id) { Name = g.Name, RadioID = g.RadioId }));
+            foreach (var g in LogicalGroups)
+            {
+                var group = new LogicalGroup(g.Id, g.ParentId) { Name = g.Name };
+                foreach (int id in g.Devices) group.GroupObjects.Add(new GroupObject(id, ObjectType.Device));
+                foreach (int id in g.Users) group.GroupObjects.Add(new GroupObject(id, ObjectType.UserInfo));
+                objects.Add(group);
+            }
+            foreach (var d in Devices)
+            {
+                var device = new Device(d.Type) { ID = d.Id, Name = d.Name, RadioID = d.RadioId, HomeGroupId = d.HomeGroup, GPSType = d.Gps, TMSType = d.Tms,
+                    DeviceState = d.Active ? DeviceState.Active : 0 };
+                device.RadioGroups.AddRange(d.Groups);
+                device.Statuses.AddRange(d.Statuses.Select(s => statuses[s]));
+                var last = Positions.Where(p => p.DeviceId == d.Id).OrderBy(p => p.Time).LastOrDefault();
+                if (last != null) device.GPSInfo.Update(last.ToGps());
+                device.GPSInfo.DeviceID = d.Id;
+                objects.Add(device);
+            }
+            objects.AddRange(Positions.Select(p => p.ToGps()));
+            objects.AddRange(Places.Select(p => new Place { Name = p.Name, Latitude = p.Lat, Longitude = p.Lon }));
+            objects.AddRange(MapObjects.Select(m => new MapCircle(m.Id) { Name = m.Name, Center = new MapPoint(m.Lat, m.Lon), Radius = m.Radius }));
+            objects.AddRange(Routes.Select(r => new Route { ID = r.Id, Name = r.Name, RadioId = r.RadioId }));
+            objects.AddRange(JobTickets.Select(t => new JobTicket(t.Id) { RawText = t.Text, Priority = t.Priority, Status = t.Status, DeviceID = t.DeviceId,
+                EndTimePlanned = t.Deadline.HasValue ? new DateTimeEx(t.Deadline.Value) : DateTimeEx.MinValue, CreationTime = DateTimeEx.Now }));
+            objects.AddRange(MessageTemplates.Select(t => new MessageTemplate(t.Name, t.Guid, false, new MemoryStream(Encoding.UTF8.GetBytes(t.Text))) { ID = t.Id }));
+            objects.AddRange(Messages.Select(m => m.ToMessage()));
+            return objects;
+        }
+    }
+
+    public class SettingsData
+    {
+        public string Name = "Stand-in dispatch server";
+        public int Port = 4021;
+        /// <summary>Voice port told to clients; 0 makes each client register its voice link.</summary>
+        public int VoicePort;
+        /// <summary>UDP port the server takes voice on after a registration (0: any free port).</summary>
+        public int RtpPort;
+        public bool EncryptData;
+        /// <summary>Version told to clients; empty: each client's own (the client takes only its own).</summary>
+        public string Version = string.Empty;
+        public bool AllowUpgrade = true;
+        public bool Active = true;
+        public Guid ServerGuid = Guid.NewGuid();
+        /// <summary>Upgrade package (zip) streamed to clients; empty: 009's Install resource, zipped.</summary>
+        public string Installer = string.Empty;
+        public BelneLin.Logic.Utils.UnitTypes UnitType;
+    }
+
+    public class UserData { public int Id; public string Login; public string Password; public string Name; public bool Admin; }
+    public class GroupData { public int Id; public string Name; public int RadioId; }
+    public class LogicalGroupData { public int Id; public int ParentId; public string Name; public List<int> Devices = new List<int>(); public List<int> Users = new List<int>(); }
+    public class DeviceData
+    {
+        public int Id; public string Name; public int RadioId; public DeviceTypes Type; public int HomeGroup; public List<int> Groups = new List<int>();
+        public bool Active; public GPSType Gps; public TMSType Tms; public List<string> Statuses = new List<string>();
+    }
+    public class PositionData
+    {
+        public int DeviceId; public DateTime Time; public double Lat; public double Lon; public double Speed; public int Direction;
+        public GPSInfo ToGps() => new GPSInfo(DeviceId, new DateTimeEx(Time), Lat, Lon) { Speed = Speed, Direction = Direction };
+    }
+    public class StatusData { public string Name; public string Caption; public string CaptionInactive; public SeverityLevel Severity; }
+    /// <summary>A workflow command: the statuses it sets on and clears from the radio it is run for.</summary>
+    public class CommandData
+    {
+        public int Id; public string Name; public string Caption; public bool MandatoryNote; public bool OnlyForActive;
+        public List<string> Sets = new List<string>(); public List<string> Clears = new List<string>();
+    }
+    public class PlaceData { public string Name; public double Lat; public double Lon; }
+    public class MapObjectData { public int Id; public string Name; public double Lat; public double Lon; public double Radius = 100; }
+    public class RouteData { public int Id; public string Name; public int RadioId; }
+    public class JobTicketData { public int Id; public string Text; public JobPriority Priority; public JobStatus Status; public int DeviceId; public DateTime? Deadline; }
+    public class TemplateData { public int Id; public Guid Guid = Guid.NewGuid(); public string Name; public string Text; }
+    public class MessageData
+    {
+        public long Id; public DateTime Time; public int DeviceId; public bool Out; public string Text;
+        public NotifyMessage ToMessage() => new NotifyMessage(Out, NotifyClass.TextMessages, Out ? NotifyTypes.TextMessageSend : NotifyTypes.TextMessageReceive)
+            { ID = Id, DeviceID = DeviceId, Text = Text ?? string.Empty, Date = new DateTimeEx(Time) };
+    }
+}
