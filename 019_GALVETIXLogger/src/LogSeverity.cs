@@ -6,15 +6,15 @@ namespace GALVETIX.Logger
         /// Ordering matters: filters compare values numerically, lower meaning less severe.
         /// </summary>
         Debug = 0,
-        // Other spellings that callers use; declared before the names they stand for, so that
-        // a value still prints under its own name.
+        Information = 1,
+        // Other spellings that callers use. Enum.ToString of a value with several names picks one
+        // by a binary search over the sorted values; in this order Mono picks the names above.
         Info = 1,
         Notice = 1,
-        Information = 1,
-        Warn = 2,
         Warning = 2,
-        Fatal = 3,
+        Warn = 2,
         Error = 3,
+        Fatal = 3,
         None = 4
     }
 }
