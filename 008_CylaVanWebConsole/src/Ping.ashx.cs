@@ -29,7 +29,7 @@ namespace CylaVan.WebConsole
           LogonTestResponse.ErrorCodes errorCode = default(LogonTestResponse.ErrorCodes);
           var connectionParams = new BelneLin.Network.NetworkConnectionParam(System.Configuration.ConfigurationManager.AppSettings["ip"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["port"]));
           var userInfo = new Objects.Users.UserInfo(BelneLin.Network.AuthMethods.PasswordSimple, user, pwd);
-          if (!manager.Client.TestConnection(connectionParams, userInfo, Objects.Users.ClientConnectionType.Control, ref description, ref errorCode))
+          if (!manager.Client.TestConnection(connectionParams, userInfo, Objects.Users.ClientConnectionType.Control, out description, out errorCode))
           {
             if (errorCode == LogonTestResponse.ErrorCodes.AlreadyConnected
                 || errorCode == LogonTestResponse.ErrorCodes.DifferentProtocolVersion

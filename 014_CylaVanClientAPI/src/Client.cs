@@ -399,7 +399,7 @@ namespace CylaVan.ClientAPI
 			}
 		}
 
-		internal void ConnectInternal(NetworkConnectionParam serverParams, UserInfo user, ClientInitFlags flags, ClientConnectionType connectionType)
+		public void ConnectInternal(NetworkConnectionParam serverParams, UserInfo user, ClientInitFlags flags, ClientConnectionType connectionType)
 		{
 			m_token = string.Empty;
 
@@ -539,7 +539,7 @@ namespace CylaVan.ClientAPI
 
 		#region Test Connection API
 
-		internal bool TestConnection(NetworkConnectionParam serverParams, UserInfo user, ClientConnectionType connectionType, out string errorText, out LogonTestResponse.ErrorCodes errorCode)
+		public bool TestConnection(NetworkConnectionParam serverParams, UserInfo user, ClientConnectionType connectionType, out string errorText, out LogonTestResponse.ErrorCodes errorCode)
 		{
 			return testConnectionEx(serverParams, true, user, connectionType, out errorText, out errorCode);
 		}

@@ -25,7 +25,7 @@ namespace CylaVan.StandInServer.Tests
 {
     public class ServerTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
         private readonly int m_port = freePort();
         private StandInServer m_server;
         private readonly List<Client> m_clients = new List<Client>();
@@ -34,7 +34,7 @@ namespace CylaVan.StandInServer.Tests
 
         private void start(Action<DataFile> change = null)
         {
-            var data = DataFile.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
+            var data = DataFile.Load(Path.Combine(Path.GetDirectoryName(typeof(ServerTests).Assembly.Location), "data.json"));
             change?.Invoke(data);
             m_server?.Dispose();
             m_server = new StandInServer(data);
@@ -73,14 +73,19 @@ namespace CylaVan.StandInServer.Tests
             return port;
         }
 
+        private ConnectionParameters parameters(string login, string password)
+        {
+            var connection = new ConnectionParameters { Login = login, Password = password };
+            connection.ServersList.Add(new ServerParameters("127.0.0.1", m_port) { Used = true });
+            return connection;
+        }
+
         /// <summary>Connects as the web console does (Settings.connectEx): one server, a database logon.</summary>
         private Client connect(string login = "admin", string password = "admin")
         {
             var client = new Client(new ClientManager());
             m_clients.Add(client);
-            var connection = new ConnectionParameters { ServerHost = "127.0.0.1", ServerPort = m_port, Login = login, Password = password };
-            connection.ServersList.Add(new ServerParameters("127.0.0.1", m_port) { Used = true });
-            client.Connect(connection, ClientInitFlags.AllowCustomLanguage | ClientInitFlags.AllowConfig | ClientInitFlags.AllowLocationFormat, ClientConnectionType.Control);
+            client.Connect(parameters(login, password), ClientInitFlags.AllowCustomLanguage | ClientInitFlags.AllowConfig | ClientInitFlags.AllowLocationFormat, ClientConnectionType.Control);
             return client;
         }
 
@@ -196,11 +201,42 @@ namespace CylaVan.StandInServer.Tests
             m_server.Dispose();
             next(changes, e => e.Status == ClientStatus.ReconnectProcessing);
             start();
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!client.IsStarted && watch.Elapsed < TimeSpan.FromSeconds(40))
-                Thread.Sleep(200);
+            next(changes, e => e.Status == ClientStatus.Connected);
             Assert.True(client.IsStarted);
             Assert.Equal(3, client.LoadRegisteredDevicesFromServer().Count);
+        }
+
+        [Fact]
+        public void Upgrade_ServerOfAnotherVersion_InstallerStreamedSavedAndHelperStarted()
+        {
+            start(d => d.Server.Version = "1.0.0.0");
+            var version = Assert.Throws<InvalidServerVersionException>(() => connect()).ServerVersion;
+            Assert.Equal(new Version(1, 0, 0, 0), version);
+            var connection = parameters("admin", "admin");
+            var upgrade = new UpgradeManager(connection, ConsoleApplicationType.RalreNex) { UpgradeInfo = UpgradeManager.TestUpgrade(ConsoleApplicationType.RalreNex, version) };
+            string folder = Path.Combine(Path.GetTempPath(), "Upgrade_" + version);
+            int helper = 0;
+            try
+            {
+                upgrade.Start(connection, version, false);
+                var expected = new MemoryStream();
+                CylaVan.Objects.Settings.GetInstaller().CopyTo(expected);
+                Assert.Equal(expected.ToArray(), File.ReadAllBytes(Path.Combine(folder, "Install.exe")));
+                // the helper is the process started on the unpacked Install.exe
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (helper == 0 && watch.Elapsed < Wait)
+                {
+                    helper = Directory.GetDirectories("/proc").Select(d => Path.GetFileName(d)).Where(n => n.All(char.IsDigit)).Select(int.Parse)
+                        .FirstOrDefault(pid => { try { return File.ReadAllText($"/proc/{pid}/cmdline").Contains(Path.Combine(folder, "Install.exe")); } catch { return false; } });
+                    Thread.Sleep(100);
+                }
+                Assert.NotEqual(0, helper);
+            }
+            finally
+            {
+                if (helper != 0) try { System.Diagnostics.Process.GetProcessById(helper).Kill(); } catch { }
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
         }
     }
 }

@@ -46,7 +46,8 @@ namespace CylaVan.WebConsole.Reports
 
             Bands.AddRange(new Band[] { header, detail });
             ReportPrintOptions.DetailCountOnEmptyDataSource = 0;
-            ArrayList records = report.GetSingleReportRecords();
+            var records = new ArrayList();
+            foreach (var recordset in report.Recordsets) records.AddRange(recordset.Records);
             DataSource = records;
         }
     }

@@ -79,10 +79,29 @@ namespace CylaVan.Objects.Reporting
 		}
 
 		/// <summary>The records of a report that has one recordset.</summary>
-		protected IEnumerable<ReportDataRecord> GetSingleReportRecords() =>
-			Recordsets.Count == 0 ? Enumerable.Empty<ReportDataRecord>() : Recordsets[0].Records;
+		public ReportRecordList GetSingleReportRecords() =>
+			new ReportRecordList(Recordsets.Count == 0 ? Enumerable.Empty<ReportDataRecord>() : Recordsets[0].Records);
 
 		protected IEnumerable<IDataRecord> GetSingleReportRecordsT() => GetSingleReportRecords();
+	}
+
+	/// <summary>
+	/// The records of a report: a list to bind or index (ArrayList, as the web console's reports
+	/// take it) that enumerates as records.
+	/// </summary>
+	public class ReportRecordList : System.Collections.ArrayList, IEnumerable<ReportDataRecord>
+	{
+		public ReportRecordList(IEnumerable<ReportDataRecord> records)
+		{
+			foreach (var record in records)
+				Add(record);
+		}
+
+		public new IEnumerator<ReportDataRecord> GetEnumerator()
+		{
+			foreach (ReportDataRecord record in (System.Collections.ArrayList)this)
+				yield return record;
+		}
 	}
 
 	/// <summary>A recordset received for a report, with its records.</summary>

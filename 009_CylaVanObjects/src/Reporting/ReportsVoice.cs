@@ -73,6 +73,12 @@ namespace CylaVan.Objects.Reporting
         {
         }
 
+        /// <summary>The transmissions report as a web service asks for it.</summary>
+        public TransmitsReport()
+          : this(ReportEnum.Transmits, ReportEnum.Transmits.ToString())
+        {
+        }
+
         // ---------------------------------------------------------------
         /// <summary>
         /// Подготовка для оператора

@@ -61,9 +61,9 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 
 		/// <summary>
 		/// Set once per SetReportDataSource call, so every row shows the same generation date and
-		/// time. It stays null until that call.
+		/// time. It stays MinValue until that call.
 		/// </summary>
-		DateTimeEx m_reportGenerationFinished = null;
+		DateTimeEx m_reportGenerationFinished = DateTimeEx.MinValue;
 
 		public GPSByFilterExportPrint()
 		{
