@@ -548,11 +548,14 @@ namespace CylaVan.ClientAPI
                         OnWorkflowChanged(EventArgs.Empty);
                         break;
 
-                    // These three report commands share one layout: a 32-bit result id, followed
+                    // These report commands share one layout: a 32-bit result id, followed
                     // by a body that the event args decode using the command type.
                     case CommandEnum.TRIP_REPORT_COMMAND:
                     case CommandEnum.ROUTE_REPORT_COMMAND:
                     case CommandEnum.SWIFT_STATISTIC_REPORT_COMMAND:
+                    case CommandEnum.ReportQueryRecordset:
+                    case CommandEnum.ReportRecord:
+                    case CommandEnum.ReportResult:
                         // The result id identifies which pending report request this data belongs
                         // to.
                         var resultid = reader.ReadInt32();

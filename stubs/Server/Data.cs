@@ -47,7 +47,8 @@ namespace CylaVan.StandInServer
             var objects = new List<object>();
             var statuses = Statuses.ToDictionary(s => s.Name, s => new DeviceStatus(s.Name, s.Caption, s.CaptionInactive ?? string.Empty, s.Severity));
             objects.AddRange(statuses.Values);
-            objects.AddRange(Commands.Select(c => new DeviceCommand(c.Id, c.Name, c.Caption) { MandatoryNote = c.MandatoryNote, ClearAlarmCommand = c.Clears.Count > 0 }));
+            objects.AddRange(Commands.Select(c => new DeviceCommand(c.Id, c.Name, c.Caption) { MandatoryNote = c.MandatoryNote,
+                ClearAlarmCommand = c.Clears.Any(n => statuses[n].Severity >= SeverityLevel.Alarm) }));
             objects.AddRange(Users.Select(u => new UserInfo(AuthMethods.UserDefined, u.Login, string.Empty, u.Login, u.Name, string.Empty) { ID = u.Id, Admin = u.Admin }));
             objects.AddRange(Groups.Select(g => new DeviceGroup(g.Id) { Name = g.Name, RadioID = g.RadioId }));
             foreach (var g in LogicalGroups)

@@ -144,8 +144,13 @@ namespace CylaVan.StandInServer
                     throw new NSException(ExceptionCodes.UserLoggedOff, "Not logged on");
                 ResponseBase response;
                 session.RequestId = cmd.RequestID;
-                lock (m_objects)
+                // The connect requests (a logon runs the handshake) and the installer stream take
+                // no lock; every other request reads and changes the state under one.
+                if (m_anonymous.Contains(cmd.Command))
                     response = handler(session, cmd);
+                else
+                    lock (m_objects)
+                        response = handler(session, cmd);
                 if (response != null && cmd.RequestID != 0)
                     send(response.ToArray(), cmd.RequestID, CommandEnum.Answer, session.ClientId);
             }
@@ -441,6 +446,11 @@ namespace CylaVan.StandInServer
             {
                 Points = m_objects.OfType<GPSInfo>().Where(g => r.Devices.Contains(g.DeviceID) && g.InfoDate >= r.From && g.InfoDate <= r.To).OrderBy(g => g.InfoDate.UtcDateTime).ToList()
             });
+            on<GetDevicesPathOfRadioUserRequest>((s, r) => new GetDevicePathResponse
+            {
+                Points = m_objects.OfType<GPSInfo>().Where(g => g.InfoDate >= r.From && g.InfoDate <= r.To && find<Device>(d => d.ID == g.DeviceID)?.RadioUserId == r.RadioUserId)
+                    .OrderBy(g => g.InfoDate.UtcDateTime).ToList()
+            });
             on<SetDeviceLocationRequest>((s, r) =>
             {
                 var device = find<Device>(d => d.ID == r.GPS.DeviceID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
@@ -461,6 +471,8 @@ namespace CylaVan.StandInServer
                 Text = m_objects.OfType<Place>().Where(p => Math.Abs(p.Latitude - r.Latitude) < 0.01 && Math.Abs(p.Longitude - r.Longitude) < 0.01)
                     .OrderBy(p => Math.Abs(p.Latitude - r.Latitude) + Math.Abs(p.Longitude - r.Longitude)).Select(p => p.Name).FirstOrDefault() ?? string.Empty
             });
+
+            on<Objects.Commands.Reports.GetReportRequest>((s, r) => { report(s, r); return null; });
 
             // messages and radio commands
             on<SendMessageRequest>(sendMessage);
@@ -503,7 +515,8 @@ namespace CylaVan.StandInServer
             string credentials = new AuthCredentialsSrp(request.Login, data?.Password ?? Guid.NewGuid().ToString()).ToString();
             if (!m_server.AuthenticateClient(session.ClientId, request.Login, credentials, AuthMethods.RalreNex, out SystemPrincipalInfo principal, out string error) || data == null)
                 throw new NSException(ExceptionCodes.LogOnDatabaseFailed, "Invalid user name or password");
-            session.User = find<UserInfo>(u => u.ID == data.Id);
+            lock (m_objects)
+                session.User = find<UserInfo>(u => u.ID == data.Id);
             session.ClientGuid = Guid.NewGuid();
             session.HostName = request.HostName;
             Log($"{request.Login} logged on from {request.HostName}");
@@ -600,6 +613,27 @@ namespace CylaVan.StandInServer
             change(route);
             pushChange(route, ChangeAction.ItemChanged);
             return new EmptyResponse();
+        }
+
+        /// <summary>
+        /// Runs a report as the server does: a recordset header, its records, then the result,
+        /// each pushed to the caller after the report's request id. The positions report (GPS by
+        /// filter) is answered from the stored positions; other kinds end with no recordset.
+        /// </summary>
+        private void report(Session session, Objects.Commands.Reports.GetReportRequest request)
+        {
+            if (request.ReportType == BelneLin.Reporting.ReportEnum.GPSByFilter)
+            {
+                var report = new Objects.Reporting.GPSByFilterReport(request.ReportType, request.ReportName);
+                report.ReadParams(new BinaryReader(new MemoryStream(request.Params)), report.ParamVersion);
+                var recordset = new BelneLin.Reporting.ReportRecordset("positions", new[] { "device_id", "date", "latitude", "longitude", "altitude", "speed", "direction", "description" }
+                    .Select(name => new BelneLin.Reporting.ReportDataColumn(name, name == "date" ? BelneLin.Reporting.ReportColumnTypes.Datetime : name == "description" ? BelneLin.Reporting.ReportColumnTypes.String :
+                        name == "device_id" || name == "direction" ? BelneLin.Reporting.ReportColumnTypes.Integer : BelneLin.Reporting.ReportColumnTypes.Double)).ToArray());
+                push(CommandEnum.ReportQueryRecordset, w => { w.Write(request.RequestID); recordset.Serialize(w); }, session);
+                foreach (var g in m_objects.OfType<GPSInfo>().Where(g => report.Devices.Contains(g.DeviceID) && g.InfoDate >= report.DateBeg && g.InfoDate <= report.DateEnd).OrderBy(g => g.InfoDate.UtcDateTime))
+                    push(CommandEnum.ReportRecord, w => { w.Write(request.RequestID); new BelneLin.Reporting.ReportDataRecord(recordset, g.DeviceID, g.InfoDate, g.Latitude, g.Longitude, g.Altitude, g.Speed, g.Direction, string.Empty).Serialize(w); }, session);
+            }
+            push(CommandEnum.ReportResult, w => { w.Write(request.RequestID); w.Write(true); }, session);
         }
 
         /// <summary>

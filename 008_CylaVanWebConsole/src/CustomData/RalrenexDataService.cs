@@ -135,8 +135,8 @@ namespace CylaVan.WebConsole.CustomData
                 throw new Exception("'start' and 'end' are mandatory parameters");
 
             var report = new TransmitsReport();
-            report.DateBeg = start;
-            report.DateEnd = end;
+            report.DateBeg = (DateTimeEx)start;
+            report.DateEnd = (DateTimeEx)end;
 
             // Zero means no filter for callingId and calledId; a non-zero ID that matches no radio
             // fails the call instead of returning an empty list.
@@ -364,7 +364,7 @@ namespace CylaVan.WebConsole.CustomData
                 // still appear in the result.
                 try
                 {
-                    var coordinates = manager.Client.GetDevicePath(device, start, end, false, false, new GPSCorrectParams());
+                    var coordinates = manager.Client.GetDevicePath(device, (DateTimeEx)start, (DateTimeEx)end, false, false, new GPSCorrectParams());
                     result.AddRange(coordinates.Select(g => new GpsDataEx
                         {
                             ID = g.ID,
@@ -441,7 +441,7 @@ namespace CylaVan.WebConsole.CustomData
             // Caches DeviceID to RadioID so each device is looked up once per call; an unknown
             // device is stored and returned as 0.
             var devicesRadioid = new Dictionary<int, int>();
-            var coordinates = clientManager.Client.GetDevicesPathOfRadioUser(radioUser, start, end, false, false, new GPSCorrectParams());
+            var coordinates = clientManager.Client.GetDevicesPathOfRadioUser(radioUser, (DateTimeEx)start, (DateTimeEx)end, false, false, new GPSCorrectParams());
             result.AddRange(coordinates.Select(g => new GpsDataEx
             {
                 ID = g.ID,
