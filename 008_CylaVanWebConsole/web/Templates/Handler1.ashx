@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="CylaVan.WebConsole.Templates.Handler1" %>
