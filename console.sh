@@ -3,9 +3,10 @@
 #   ./console.sh start   builds, lays out the site in out/site, starts the stand-in dispatch server,
 #                        Xvfb, fastcgi-mono-server4 and nginx on 127.0.0.1, and prints the URL
 #   ./console.sh stop    stops them
-# Ports: WEB_PORT (8088), FCGI_PORT (9099), SERVER_PORT (4021); NO_BUILD=1 skips the build.
+# Ports: WEB_PORT (8088), FCGI_PORT (9099), SERVER_PORT (4021); NO_BUILD=1 skips the build;
+# OUT (out) the folder of the site, logs and pids; XVFB_DISPLAY (77) the display started.
 cd "$(dirname "$0")"
-root=$(pwd); out=$root/out; site=$out/site
+root=$(pwd); out=${OUT:-$root/out}; site=$out/site
 WEB_PORT=${WEB_PORT:-8088}; FCGI_PORT=${FCGI_PORT:-9099}; SERVER_PORT=${SERVER_PORT:-4021}
 
 stop() {
@@ -27,8 +28,8 @@ start() {
   sed -i "s|key=\"port\" value=\"[0-9]*\"|key=\"port\" value=\"$SERVER_PORT\"|" "$site/web.config"
   export MONO_IOMAP=all
   if [ -z "$DISPLAY" ]; then
-    setsid Xvfb :77 -nolisten tcp > "$out/xvfb.log" 2>&1 & echo $! > "$out/xvfb.pid"
-    export DISPLAY=:77
+    setsid Xvfb :${XVFB_DISPLAY:-77} -nolisten tcp > "$out/xvfb.log" 2>&1 & echo $! > "$out/xvfb.pid"
+    export DISPLAY=:${XVFB_DISPLAY:-77}
   fi
   setsid bash -c "sleep infinity | exec mono stubs/Server/bin/Debug/CylaVan.StandInServer.exe --port $SERVER_PORT" \
     > "$out/server.log" 2>&1 & echo $! > "$out/server.pid"

@@ -12,6 +12,7 @@ using BelneLin.Network;
 using GALVETIX.Time;
 using System.Diagnostics;
 using GALVETIX.Map;
+using CylaVan.WebConsole.CustomData.MultiSpeak4;
 
 namespace CylaVan.WebConsole {
 	[ServiceBehavior(Namespace="http://www.multispeak.org/Version_4.1_Release")]
@@ -56,13 +57,14 @@ namespace CylaVan.WebConsole {
 				Client client = new Client();
 				UserInfo userInfo = new UserInfo(AuthMethods.Password, user, pwd);
 				client.ConnectInternal(new NetworkConnectionParam(ConfigurationManager.AppSettings["ip"], Convert.ToInt32(ConfigurationManager.AppSettings["port"])), userInfo, ClientInitFlags.Devices | ClientInitFlags.Users | ClientInitFlags.WebClient, ClientConnectionType.WebConsole);
+				client.ClientManager.CollectionProvider = new WebCollectionProvider();
 				man = new IndividualServerManager(client, userInfo, 1800);
 			}
 			Device device = man.Devices.Find(d=>d.RadioID == radioID);
 			if (device==null)
 				throw new Exception(string.Format("Radio {0} not found", radioID));
 
-			AVLPosition avlp = new AVLPosition();
+			GetLastAVLPositionByAVLIDResult avlp = new GetLastAVLPositionByAVLIDResult();
 			avlp.gps = new GPS();
 			avlp.gps.GPSValidity = device.DeviceState.HasFlag(DeviceState.Configured) && device.DeviceState.HasFlag(DeviceState.Connected);
 			avlp.gps.latitude = device.GPSInfo.Latitude;
@@ -134,162 +136,21 @@ namespace CylaVan.WebConsole {
 	}
 
 	
-	[XmlType(Namespace = "xxx")]
-	[Serializable]
-	public class MultiSpeakMsgHeader  {
-		[XmlAttribute(Namespace = "xxx", AttributeName = "AppName")]
-		public string AppName;
-	}
-		
-		
-
-	[XmlType(Namespace = "http://www.multispeak.org/Version_4.1_Release")]
-	public class errorObject : System.ComponentModel.INotifyPropertyChanged {
-
-		private string objectIDField;
-
-		private string errorStringField;
-
-		private string nounTypeField;
-
-		private GALVETIX.Time.DateTimeEx eventTimeField;
-
-		private bool eventTimeFieldSpecified;
-
-		private string valueField;
-
-		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public string objectID {
-			get {
-				return this.objectIDField;
-			}
-			set {
-				this.objectIDField = value;
-				this.RaisePropertyChanged("objectID");
-			}
-		}
-
-		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public string errorString {
-			get {
-				return this.errorStringField;
-			}
-			set {
-				this.errorStringField = value;
-				this.RaisePropertyChanged("errorString");
-			}
-		}
-
-		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public string nounType {
-			get {
-				return this.nounTypeField;
-			}
-			set {
-				this.nounTypeField = value;
-				this.RaisePropertyChanged("nounType");
-			}
-		}
-
-		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public GALVETIX.Time.DateTimeEx eventTime {
-			get {
-				return this.eventTimeField;
-			}
-			set {
-				this.eventTimeField = value;
-				this.RaisePropertyChanged("eventTime");
-			}
-		}
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool eventTimeSpecified {
-			get {
-				return this.eventTimeFieldSpecified;
-			}
-			set {
-				this.eventTimeFieldSpecified = value;
-				this.RaisePropertyChanged("eventTimeSpecified");
-			}
-		}
-
-		[System.Xml.Serialization.XmlTextAttribute()]
-		public string Value {
-			get {
-				return this.valueField;
-			}
-			set {
-				this.valueField = value;
-				this.RaisePropertyChanged("Value");
-			}
-		}
-
-		public event PropertyChangedEventHandler PropertyChanged;
-
-		protected void RaisePropertyChanged(string propertyName) {
-			PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-			if ((propertyChanged != null)) {
-				propertyChanged(this, new PropertyChangedEventArgs(propertyName));
-			}
-		}
-	}
-	[MessageContract(WrapperName = "PingURL", WrapperNamespace = "http://www.multispeak.org/Version_4.1_Release", IsWrapped = true)]
-	public class PingURLRequest {
-		public PingURLRequest() {
-		}
-	}
-	[System.Diagnostics.DebuggerStepThroughAttribute()]
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-	[MessageContract(WrapperName = "PingURLResponse", WrapperNamespace = "http://www.multispeak.org/Version_4.1_Release", IsWrapped = true)]
-	public class PingURLResponse {
-
-		[System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.multispeak.org/Version_4.1_Release", Order = 0)]
-		public errorObject[] PingURLResult;
-
-		public PingURLResponse() {
-		}
-
-		public PingURLResponse(errorObject[] PingURLResult) {
-			this.PingURLResult = PingURLResult;
-		}
-	}
-	[System.Diagnostics.DebuggerStepThroughAttribute()]
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-	[MessageContract(WrapperName = "GetMethods", WrapperNamespace = "http://www.multispeak.org/Version_4.1_Release", IsWrapped = true)]
-	public class GetMethodsRequest {
-		public GetMethodsRequest() {
-		}
-	}
-	[System.Diagnostics.DebuggerStepThroughAttribute()]
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-	[MessageContract(WrapperName = "GetMethodsResponse", WrapperNamespace = "http://www.multispeak.org/Version_4.1_Release", IsWrapped = true)]
-	public class GetMethodsResponse {
-
-		[System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.multispeak.org/Version_4.1_Release")]
-		public string[] GetMethodsResult;
-
-		public GetMethodsResponse() {
-		}
-
-		public GetMethodsResponse(string[] GetMethodsResult) {
-			this.GetMethodsResult = GetMethodsResult;
-		}
-	}
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 	[MessageContract(WrapperName = "GetLastAVLPositionByAVLIDResponse", WrapperNamespace = "http://www.multispeak.org/Version_4.1_Release", IsWrapped = true)]
 	public class GetLastAVLPositionByAVLIDResponse {
 
 		[System.ServiceModel.MessageHeaderAttribute(Namespace = "http://www.multispeak.org/Version_4.1_Release")]
-		public CylaVan.WebConsole.MultiSpeakMsgHeader MultiSpeakMsgHeader;
+		public MultiSpeakMsgHeader MultiSpeakMsgHeader;
 
 		[System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.multispeak.org/Version_4.1_Release", Order = 0)]
-		public AVLPosition GetLastAVLPositionByAVLIDResult;
+		public GetLastAVLPositionByAVLIDResult GetLastAVLPositionByAVLIDResult;
 
 		public GetLastAVLPositionByAVLIDResponse() {
 		}
 
-		public GetLastAVLPositionByAVLIDResponse(CylaVan.WebConsole.MultiSpeakMsgHeader MultiSpeakMsgHeader, AVLPosition GetLastAVLPositionByAVLIDResult) {
+		public GetLastAVLPositionByAVLIDResponse(MultiSpeakMsgHeader MultiSpeakMsgHeader, GetLastAVLPositionByAVLIDResult GetLastAVLPositionByAVLIDResult) {
 			this.MultiSpeakMsgHeader = MultiSpeakMsgHeader;
 			this.GetLastAVLPositionByAVLIDResult = GetLastAVLPositionByAVLIDResult;
 		}
@@ -313,129 +174,6 @@ namespace CylaVan.WebConsole {
 			this.MultiSpeakMsgHeader = MultiSpeakMsgHeader;
 			this.AVLID = AVLID;
 		}
-	}
-
-
-	[Serializable]
-	public class AVLPosition {
-
-		public string vehicleID;
-
-		public string AVLID;
-
-		public GALVETIX.Time.DateTimeEx GMTTime;
-
-		public speed speed;
-
-		public float heading;
-
-		public bool headingSpecified;
-
-		public string cardinalHeading;
-
-
-		public GPS gps;
-
-		public GPSLocation GPSLocation;
-
-
-	}
-
-	[Serializable]
-	public class speed {
-
-		public speedUnits units;
-
-		public bool unitsSpecified;
-
-		public float Value;
-	}
-
-	[Serializable]
-	public class GPS {
-
-		public bool GPSValidity;
-
-		public bool GPSValiditySpecified;
-
-		public double latitude;
-
-		[XmlIgnoreAttribute()]
-		public bool latitudeSpecified;
-
-		public double longitude;
-	    
-		[XmlIgnoreAttribute()]
-		public bool longitudeSpecified;
-	}
-
-	[Serializable]
-	public class GPSLocation {
-
-		public double latitude;
-
-		public double longitude;
-
-		public double altitude;
-
-		[XmlIgnoreAttribute()]
-		public bool altitudeSpecified;
-
-		public GPSMetadata GPSMetadata;
-
-		public bool GPSValidity;
-
-		[XmlIgnoreAttribute()]
-		public bool GPSValiditySpecified;
-	}
-
-	[Serializable]
-	public class GPSMetadata {
-
-		public double easting;
-
-		[XmlIgnoreAttribute()]
-		public bool eastingSpecified;
-
-		public double northing;
-
-		[XmlIgnoreAttribute()]
-		public bool northingSpecified;
-
-		public string source;
-
-		public long number;
-
-		[XmlIgnoreAttribute()]
-		public bool numberSpecified;
-
-		public bool isRealTimeDiffCorrection;
-
-		[XmlIgnoreAttribute()]
-		public bool isRealTimeDiffCorrectionSpecified;
-
-		public float hdop;
-
-		[XmlIgnoreAttribute()]
-		public bool hdopSpecified;
-
-		public float vdop;
-
-		[XmlIgnoreAttribute()]
-		public bool vdopSpecified;
-
-		public string diffID;
-
-		public GALVETIX.Time.DateTimeEx collected;
-
-		[XmlIgnoreAttribute()]
-		public bool collectedSpecified;
-
-		public long numSat;
-
-		[XmlIgnoreAttribute()]
-		public bool numSatSpecified;
-
 	}
 
 }

@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using CylaVan.WebConsole.CustomData.MultiSpeak4;
 
 namespace CylaVan.WebConsole
 {

@@ -51,9 +51,9 @@ namespace CylaVan.WebConsole
 
         public IndividualServerManager(CylaVan.ClientAPI.Client client, CylaVan.Objects.Users.UserInfo user, bool autoKickByTimeout)
         {
-            // This constructor must run on a request thread, because it reads the session from
-            // HttpContext.Current.
-            this.Session = System.Web.HttpContext.Current.Session;
+            // The session of the request thread it runs on; none outside a request (the WCF
+            // AVLService).
+            this.Session = System.Web.HttpContext.Current?.Session;
             Settings.Clients.Add(this);
 
             m_client = client;

@@ -567,11 +567,14 @@ namespace CylaVan.ClientAPI
                         OnHistoryDataReceived(new HistoryDataReceivedEventArgs(reader));
                         break;
 
-                    // These three download commands share the same result-id-then-body layout as
-                    // the reports above.
+                    // These download commands (lists, and a file's start, data and finish) share
+                    // the same result-id-then-body layout as the reports above.
                     case CommandEnum.DOWNLOAD_DEVICES_COMMAND:
                     case CommandEnum.DOWNLOAD_GROUPS_COMMAND:
                     case CommandEnum.DOWNLOAD_LISTS_COMMAND:
+                    case CommandEnum.DownloadFileStart:
+                    case CommandEnum.DownloadData:
+                    case CommandEnum.DownloadFileFinish:
 
                         var dounloadResultId = reader.ReadInt32();
 

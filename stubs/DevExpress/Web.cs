@@ -185,18 +185,14 @@ namespace DevExpress.Web
         public ASPxMemo() { TextMode = TextBoxMode.MultiLine; }
     }
 
-    public class ASPxSpinEdit : ASPxTextBox
-    {
-        public ASPxSpinEdit() { TextMode = TextBoxMode.Number; }
-    }
+    /// <summary>A text input holding the number (Mono's TextBox renders no value in its HTML5 modes).</summary>
+    public class ASPxSpinEdit : ASPxTextBox { }
 
-    /// <summary>A date and time picker: an HTML datetime-local input, or a text input in the
-    /// custom EditFormatString.</summary>
+    /// <summary>A date and time picker: a text input holding yyyy-MM-ddTHH:mm, or the custom
+    /// EditFormatString (Mono's TextBox renders no value in its HTML5 modes).</summary>
     public class ASPxTimeEdit : ASPxTextBox
     {
         const string IsoFormat = "yyyy-MM-ddTHH:mm";
-
-        public ASPxTimeEdit() { TextMode = TextBoxMode.DateTimeLocal; }
 
         public EditFormat EditFormat { get; set; } = EditFormat.DateTime;
         public string EditFormatString { get; set; }
@@ -219,7 +215,7 @@ namespace DevExpress.Web
 
         protected override void OnPreRender(EventArgs e)
         {
-            if (custom) { var d = DateTime; TextMode = TextBoxMode.SingleLine; DateTime = d; }
+            if (custom) { var d = DateTime; DateTime = d; }
             base.OnPreRender(e);
         }
     }

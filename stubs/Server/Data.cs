@@ -14,6 +14,7 @@ using CylaVan.Objects.JobTickets;
 using CylaVan.Objects.LogicalGroups;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Messages;
+using CylaVan.Objects.Policies;
 using CylaVan.Objects.Routes;
 using CylaVan.Objects.Users;
 using GALVETIX.Map.Objects;
@@ -36,10 +37,22 @@ namespace CylaVan.StandInServer
         public List<MapObjectData> MapObjects = new List<MapObjectData>();
         public List<RouteData> Routes = new List<RouteData>();
         public List<JobTicketData> JobTickets = new List<JobTicketData>();
+        public List<JobTicketFieldData> JobTicketFields = new List<JobTicketFieldData>();
+        public List<PolicyData> Policies = new List<PolicyData>();
         public List<TemplateData> MessageTemplates = new List<TemplateData>();
         public List<MessageData> Messages = new List<MessageData>();
+        public List<BeaconData> Beacons = new List<BeaconData>();
+        public List<RadioUserData> RadioUsers = new List<RadioUserData>();
+        public List<CallData> Calls = new List<CallData>();
+        /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
+        [JsonIgnore] public string Records = string.Empty;
 
-        public static DataFile Load(string path) => JsonConvert.DeserializeObject<DataFile>(File.ReadAllText(path));
+        public static DataFile Load(string path)
+        {
+            var data = JsonConvert.DeserializeObject<DataFile>(File.ReadAllText(path));
+            data.Records = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), "records");
+            return data;
+        }
 
         /// <summary>The 009 objects the server answers from, in one list.</summary>
         public List<object> ToObjects()
@@ -61,7 +74,8 @@ namespace CylaVan.StandInServer
             foreach (var d in Devices)
             {
                 var device = new Device(d.Type) { ID = d.Id, Name = d.Name, RadioID = d.RadioId, HomeGroupId = d.HomeGroup, GPSType = d.Gps, TMSType = d.Tms,
-                    DeviceState = d.Active ? DeviceState.Active : 0 };
+                    DeviceState = d.Active ? DeviceState.Active : 0, BeaconID = d.Beacon, RadioUserId = d.RadioUser,
+                    LastBeaconDetection = d.Beacon != 0 ? DateTimeEx.Now : DateTimeEx.MinValue };
                 device.RadioGroups.AddRange(d.Groups);
                 device.Statuses.AddRange(d.Statuses.Select(s => statuses[s]));
                 var last = Positions.Where(p => p.DeviceId == d.Id).OrderBy(p => p.Time).LastOrDefault();
@@ -71,12 +85,34 @@ namespace CylaVan.StandInServer
             }
             objects.AddRange(Positions.Select(p => p.ToGps()));
             objects.AddRange(Places.Select(p => new Place { Name = p.Name, Latitude = p.Lat, Longitude = p.Lon }));
-            objects.AddRange(MapObjects.Select(m => new MapCircle(m.Id) { Name = m.Name, Center = new MapPoint(m.Lat, m.Lon), Radius = m.Radius }));
+            objects.AddRange(MapObjects.Select(m => m.ToMapObject()));
             objects.AddRange(Routes.Select(r => new Route { ID = r.Id, Name = r.Name, RadioId = r.RadioId }));
             objects.AddRange(JobTickets.Select(t => new JobTicket(t.Id) { RawText = t.Text, Priority = t.Priority, Status = t.Status, DeviceID = t.DeviceId,
                 EndTimePlanned = t.Deadline.HasValue ? new DateTimeEx(t.Deadline.Value) : DateTimeEx.MinValue, CreationTime = DateTimeEx.Now }));
+            foreach (var f in JobTicketFields)
+            {
+                var field = new CustomJobTicketField { ID = f.Id, Name = f.Name };
+                field.Templates.AddRange(f.Templates);
+                objects.Add(field);
+            }
+            foreach (var p in Policies)
+            {
+                PolicyDescriptorBase policy = p.Type == PolicyTypes.UserActivity ? new PolicyDescriptorUserActivity() : (PolicyDescriptorBase)new Objects.Policies.PolicyTimer.PolicyDescriptorTimer();
+                policy.ID = p.Id;
+                policy.Name = p.Name;
+                policy.Active = p.Active;
+                if (policy is PolicyDescriptorUserActivity activity)
+                    for (int i = 0; i < activity.UserActivityLists.Count; i++) activity.UserActivityLists[i].ID = i + 1;
+                objects.Add(policy);
+                objects.AddRange(p.RunningOn.Select(id => new ActivePolicyInfo(policy, id, policy.CreatePolicyInfo())));
+            }
             objects.AddRange(MessageTemplates.Select(t => new MessageTemplate(t.Name, t.Guid, false, new MemoryStream(Encoding.UTF8.GetBytes(t.Text))) { ID = t.Id }));
             objects.AddRange(Messages.Select(m => m.ToMessage()));
+            objects.AddRange(Calls.Select(c => c.ToMessage()));
+            objects.AddRange(Beacons.Select(b => new Objects.Beacons.Beacon(Objects.Beacons.Beacon.JoinMajorMinor(b.Major, b.Minor)) { ID = b.Id, Name = b.Name,
+                Description = b.Description ?? string.Empty, Latitude = b.Lat, Longitude = b.Lon }));
+            objects.AddRange(RadioUsers.Select(u => new Objects.Authorization.RadioUser { ID = u.Id, Name = u.Name, AllowBeaconLogin = u.BeaconLogin,
+                BeaconMajorId = u.Major, BeaconMinorId = u.Minor }));
             return objects;
         }
     }
@@ -107,6 +143,8 @@ namespace CylaVan.StandInServer
     {
         public int Id; public string Name; public int RadioId; public DeviceTypes Type; public int HomeGroup; public List<int> Groups = new List<int>();
         public bool Active; public GPSType Gps; public TMSType Tms; public List<string> Statuses = new List<string>();
+        /// <summary>The beacon the radio is at (0: none) and the radio user signed on to it.</summary>
+        public int Beacon; public int RadioUser;
     }
     public class PositionData
     {
@@ -121,14 +159,54 @@ namespace CylaVan.StandInServer
         public List<string> Sets = new List<string>(); public List<string> Clears = new List<string>();
     }
     public class PlaceData { public string Name; public double Lat; public double Lon; }
-    public class MapObjectData { public int Id; public string Name; public double Lat; public double Lon; public double Radius = 100; }
+    /// <summary>A map object: a circle (Radius), a region (Points: [lat, lon] each) or an icon (Icon).</summary>
+    public class MapObjectData
+    {
+        public int Id; public string Name; public double Lat; public double Lon; public double Radius = 100;
+        public List<double[]> Points = new List<double[]>(); public Objects.Images.MapObjectImageInfo Icon;
+        public BaseMapObject ToMapObject()
+        {
+            if (Points.Count > 0)
+            {
+                var region = new MapPolygon(Id) { Name = Name };
+                region.Points.AddRange(Points.Select(p => new MapPoint(p[0], p[1])));
+                return region;
+            }
+            if (Icon != 0)
+                return new MapObjectPolygon(Id) { Name = Name, Latitude = Lat, Longitude = Lon, ImageType = Icon };
+            return new MapCircle(Id) { Name = Name, Center = new MapPoint(Lat, Lon), Radius = Radius };
+        }
+    }
     public class RouteData { public int Id; public string Name; public int RadioId; }
     public class JobTicketData { public int Id; public string Text; public JobPriority Priority; public JobStatus Status; public int DeviceId; public DateTime? Deadline; }
+    /// <summary>A custom field of job tickets: its name and the values offered for it.</summary>
+    public class JobTicketFieldData { public int Id; public string Name; public List<string> Templates = new List<string>(); }
+    /// <summary>A policy (a timer, or user activity with its default lists) and the radios it runs for.</summary>
+    public class PolicyData { public int Id; public string Name; public PolicyTypes Type; public bool Active = true; public List<int> RunningOn = new List<int>(); }
     public class TemplateData { public int Id; public Guid Guid = Guid.NewGuid(); public string Name; public string Text; }
     public class MessageData
     {
         public long Id; public DateTime Time; public int DeviceId; public bool Out; public string Text;
         public NotifyMessage ToMessage() => new NotifyMessage(Out, NotifyClass.TextMessages, Out ? NotifyTypes.TextMessageSend : NotifyTypes.TextMessageReceive)
-            { ID = Id, DeviceID = DeviceId, Text = Text ?? string.Empty, Date = new DateTimeEx(Time) };
+            { ID = Id, NotifyID = Id, DeviceID = DeviceId, Text = Text ?? string.Empty, Date = new DateTimeEx(Time) };
+    }
+    /// <summary>An iBeacon (major/minor id) at a place.</summary>
+    public class BeaconData { public int Id; public string Name; public string Description; public ushort Major; public ushort Minor; public double Lat; public double Lon; }
+    /// <summary>A radio user; BeaconLogin: signs on by the beacon of this major/minor id.</summary>
+    public class RadioUserData { public int Id; public string Name; public bool BeaconLogin; public int Major; public int Minor; }
+    /// <summary>
+    /// A voice call from a radio to a radio (To) or a group (Group), its length, the radio channel
+    /// and its recording (a file in the records folder; the recording's id).
+    /// </summary>
+    public class CallData
+    {
+        public long Id; public DateTime Time; public int From; public int To; public int Group; public int Seconds; public string Channel = string.Empty; public string Record = string.Empty;
+        public NotifyMessage ToMessage() => new NotifyMessage(false, NotifyClass.Voice, Group != 0 ? NotifyTypes.CallGroup : NotifyTypes.CallPrivate)
+        {
+            ID = Id, NotifyID = Id, DeviceID = From, Date = new DateTimeEx(Time), AudioRecordID = Record, MasterStationName = Channel,
+            Text = string.Format("{0} call ({1}:{2:00})", Group != 0 ? "Group" : "Private", Seconds / 60, Seconds % 60),
+            SenderContact = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, From),
+            RecipientContact = Group != 0 ? new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.DeviceGroup, Group) : new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, To)
+        };
     }
 }

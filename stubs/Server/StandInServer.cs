@@ -54,6 +54,7 @@ namespace CylaVan.StandInServer
     public sealed class StandInServer : IDisposable
     {
         private const int C_CHUNK = 32768;
+        private const int C_AIR_TIME = 300;
 
         private sealed class Session
         {
@@ -247,8 +248,10 @@ namespace CylaVan.StandInServer
         {
             if (obj is IObjectBase<int> item && item.ID == 0)
                 item.ID = m_objects.OfType<IObjectBase<int>>().Where(o => o.GetType() == obj.GetType()).Select(o => o.ID).DefaultIfEmpty().Max() + 1;
-            if (obj is IObjectBase<long> message && message.ID == 0)
+            if (obj is IObjectBase<long> message && message.ID <= 0)
                 message.ID = m_objects.OfType<IObjectBase<long>>().Select(o => o.ID).DefaultIfEmpty().Max() + 1;
+            if (obj is NotifyMessage notify && notify.NotifyID <= 0)
+                notify.NotifyID = notify.ID;
             var old = same(obj);
             if (old != null)
                 m_objects[m_objects.IndexOf(old)] = obj;
@@ -366,7 +369,7 @@ namespace CylaVan.StandInServer
             // lists
             load<GetDeviceGroupsRequest, GetDeviceGroupsResponse>();
             load<GetLogicalGroupsRequest, GetLogicalGroupsResponse>();
-            load<GetMapObjectsRequest, GetMapObjectsResponse>();
+            on<GetMapObjectsRequest>((s, r) => fill(new GetMapObjectsResponse(), o => !(o is Objects.Beacons.Beacon))); // beacons are a list of their own
             load<GetUsersRequest, GetUsersResponse>();
             load<GetWorkflowStatusesRequest, GetWorkflowStatusesResponse>();
             load<GetWorkflowCommandsRequest, GetWorkflowCommandsResponse>();
@@ -473,6 +476,7 @@ namespace CylaVan.StandInServer
             });
 
             on<Objects.Commands.Reports.GetReportRequest>((s, r) => { report(s, r); return null; });
+            on<Objects.Commands.Custom.DownloadRequest>(download);
 
             // messages and radio commands
             on<SendMessageRequest>(sendMessage);
@@ -495,6 +499,26 @@ namespace CylaVan.StandInServer
                 if (d.GPSInfo.IsEmpty) throw new NSException(ExceptionCodes.InvalidParameters, "The radio has no position");
                 pushLocation(d.GPSInfo);
             }));
+            on<Objects.Commands.Policies.StartStopPolicyRequest>((s, r) =>
+            {
+                var policy = find<Objects.Policies.PolicyDescriptorBase>(p => p.ID == r.PolicyID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such policy");
+                var running = find<Objects.Policies.ActivePolicyInfo>(a => a.Policy.ID == r.PolicyID && a.DeviceID == r.DeviceId);
+                if (r.Start == (running != null))
+                    return new EmptyResponse();
+                if (r.Start)
+                    m_objects.Add(running = new Objects.Policies.ActivePolicyInfo(policy, r.DeviceId, policy.CreatePolicyInfo()));
+                else
+                    m_objects.Remove(running);
+                push(CommandEnum.POLICY_COMMAND, w =>
+                {
+                    w.Write(running.DeviceID);
+                    running.Policy.Serialize(w);
+                    w.Write((byte)(r.Start ? ChangeAction.Add : ChangeAction.Remove));
+                    w.Write(true);
+                    running.PolicyInfo.Serialize(w);
+                });
+                return new EmptyResponse();
+            });
             on<SetDeviceActiveRequest>((s, r) =>
             {
                 var device = find<Device>(d => d.ID == r.DeviceID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
@@ -506,9 +530,13 @@ namespace CylaVan.StandInServer
 
         private Version version(Version client) => string.IsNullOrEmpty(m_data.Server.Version) ? client ?? new Version(0, 0, 0, 0) : new Version(m_data.Server.Version);
 
+        /// <summary>The user of a login: the one spelled so, else one spelled so but for case.</summary>
+        private UserData user(string login) =>
+            m_data.Users.FirstOrDefault(u => u.Login == login) ?? m_data.Users.FirstOrDefault(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase));
+
         private ResponseBase logon(Session session, LogonClientRequest request)
         {
-            var data = m_data.Users.FirstOrDefault(u => string.Equals(u.Login, request.Login, StringComparison.OrdinalIgnoreCase));
+            var data = user(request.Login);
             if (request.LoginType != AuthMethods.RalreNex)
                 throw new NSException(ExceptionCodes.LogOnDatabaseFailed, $"{request.LoginType} logons are not supported by the stand-in server");
             // Unknown users run the proof against a password nobody has, so they fail the same way.
@@ -526,7 +554,7 @@ namespace CylaVan.StandInServer
         private ResponseBase logonTest(Session session, LogonTestRequest request)
         {
             var response = new LogonTestResponse { ServerVersion = version(request.ClientVersion), AllowUpgrade = m_data.Server.AllowUpgrade };
-            var data = m_data.Users.FirstOrDefault(u => string.Equals(u.Login, request.Login, StringComparison.OrdinalIgnoreCase));
+            var data = user(request.Login);
             if (!response.ServerVersion.Equals(request.ClientVersion))
                 response.ErrorCode = LogonTestResponse.ErrorCodes.VersionMimatch;
             else if (data == null || data.Password != request.Password)
@@ -556,14 +584,18 @@ namespace CylaVan.StandInServer
                 if (device != null && !device.IsActive && !allowOffline && !(request is WorkflowCommandRequest))
                     throw new NSException(ExceptionCodes.OperationNotSupported, "The radio is offline");
                 action(device);
-                pushFinished(session, request, true, string.Empty);
+                finish(session, request, true, string.Empty);
             }
             catch (NSException ex)
             {
-                pushFinished(session, request, false, ex.Message);
+                finish(session, request, false, ex.Message);
             }
             return new EmptyResponse();
         }
+
+        /// <summary>The radio's answer comes after the server has answered the request (its air time).</summary>
+        private void finish(Session session, WorkflowBaseRequest request, bool success, string message) =>
+            Task.Delay(C_AIR_TIME).ContinueWith(t => pushFinished(session, request, success, message));
 
         private NotifyMessage message(bool isOut, string text, int deviceId, int groupId)
         {
@@ -616,24 +648,46 @@ namespace CylaVan.StandInServer
         }
 
         /// <summary>
-        /// Runs a report as the server does: a recordset header, its records, then the result,
-        /// each pushed to the caller after the report's request id. The positions report (GPS by
-        /// filter) is answered from the stored positions; other kinds end with no recordset.
+        /// Runs a report as the server does, after its query time: a recordset header, its records,
+        /// then the result, each pushed to the caller after the report's request id (ReportRows
+        /// makes the rows from the state).
         /// </summary>
-        private void report(Session session, Objects.Commands.Reports.GetReportRequest request)
+        private void report(Session session, Objects.Commands.Reports.GetReportRequest request) => Task.Delay(C_AIR_TIME).ContinueWith(t =>
         {
-            if (request.ReportType == BelneLin.Reporting.ReportEnum.GPSByFilter)
+            List<ReportRows.Result> results;
+            lock (m_objects)
+                results = ReportRows.Run(request, m_objects);
+            foreach (var result in results.Where(r => r.Recordset != null))
             {
-                var report = new Objects.Reporting.GPSByFilterReport(request.ReportType, request.ReportName);
-                report.ReadParams(new BinaryReader(new MemoryStream(request.Params)), report.ParamVersion);
-                var recordset = new BelneLin.Reporting.ReportRecordset("positions", new[] { "device_id", "date", "latitude", "longitude", "altitude", "speed", "direction", "description" }
-                    .Select(name => new BelneLin.Reporting.ReportDataColumn(name, name == "date" ? BelneLin.Reporting.ReportColumnTypes.Datetime : name == "description" ? BelneLin.Reporting.ReportColumnTypes.String :
-                        name == "device_id" || name == "direction" ? BelneLin.Reporting.ReportColumnTypes.Integer : BelneLin.Reporting.ReportColumnTypes.Double)).ToArray());
-                push(CommandEnum.ReportQueryRecordset, w => { w.Write(request.RequestID); recordset.Serialize(w); }, session);
-                foreach (var g in m_objects.OfType<GPSInfo>().Where(g => report.Devices.Contains(g.DeviceID) && g.InfoDate >= report.DateBeg && g.InfoDate <= report.DateEnd).OrderBy(g => g.InfoDate.UtcDateTime))
-                    push(CommandEnum.ReportRecord, w => { w.Write(request.RequestID); new BelneLin.Reporting.ReportDataRecord(recordset, g.DeviceID, g.InfoDate, g.Latitude, g.Longitude, g.Altitude, g.Speed, g.Direction, string.Empty).Serialize(w); }, session);
+                push(CommandEnum.ReportQueryRecordset, w => { w.Write(request.RequestID); result.Recordset.Serialize(w); }, session);
+                foreach (var row in result.Rows)
+                    push(CommandEnum.ReportRecord, w => { w.Write(request.RequestID); new BelneLin.Reporting.ReportDataRecord(result.Recordset, row).Serialize(w); }, session);
             }
             push(CommandEnum.ReportResult, w => { w.Write(request.RequestID); w.Write(true); }, session);
+        });
+
+        /// <summary>
+        /// Sends a recording (a file of the records folder, named by the request) as the server
+        /// streams files: start, the data in chunks, finish with success and a message, each pushed
+        /// after the download's request id. An unknown file ends with a failed finish.
+        /// </summary>
+        private ResponseBase download(Session session, Objects.Commands.Custom.DownloadRequest request)
+        {
+            string file = Path.Combine(m_data.Records, Path.GetFileName(request.Filepath.FirstOrDefault() ?? string.Empty));
+            if (!File.Exists(file))
+            {
+                push(CommandEnum.DownloadFileFinish, w => { w.Write(request.RequestID); w.Write(false); w.Write("No such record"); }, session);
+                return null;
+            }
+            byte[] data = File.ReadAllBytes(file);
+            push(CommandEnum.DownloadFileStart, w => w.Write(request.RequestID), session);
+            for (int offset = 0; offset < data.Length; offset += C_CHUNK)
+            {
+                byte[] chunk = data.Skip(offset).Take(C_CHUNK).ToArray();
+                push(CommandEnum.DownloadData, w => { w.Write(request.RequestID); w.Write(chunk.Length); w.Write(chunk); }, session);
+            }
+            push(CommandEnum.DownloadFileFinish, w => { w.Write(request.RequestID); w.Write(true); w.Write(string.Empty); }, session);
+            return null;
         }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(new[] { "Patrol 1", "Patrol 2", "Workshop" }, provider.Devices.Select(d => d.Name).OrderBy(n => n));
             Assert.Equal(new[] { "Maintenance", "Patrol" }, provider.DeviceGroups.Select(g => g.Name).OrderBy(n => n));
             Assert.True(provider.LogicalGroups.Single().Contains(BelneLin.Common.ObjectType.Device, 2));
-            Assert.Equal(2, provider.JobTickets.Count);
+            Assert.Equal(4, provider.JobTickets.Count);
             Assert.True(provider.Devices.FindById(1).IsAlarm);
         }
 

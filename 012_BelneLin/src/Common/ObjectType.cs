@@ -94,7 +94,7 @@ namespace BelneLin.Common
         PhoneBookRecord = 63,
         PhoneContact = PhoneBookRecord,
         PointF = 65,
-        PointerMapObject = 66,
+        PointerMapObject = MapObjectPolygon,
         Policy = 67,
         PolicyUserActivityList = 68,
         Profile = 69,

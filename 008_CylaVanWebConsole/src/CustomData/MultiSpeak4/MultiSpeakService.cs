@@ -834,6 +834,13 @@ namespace CylaVan.WebConsole.CustomData.MultiSpeak4
                 this.gPSValidityField = value;
             }
         }
+
+        /// <summary>AVLService leaves a zero coordinate out; unset, both are written.</summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool latitudeSpecified = true;
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool longitudeSpecified = true;
     }
 
     /// <remarks/>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="CylaVan.WebConsole.Data" %><%-- JSON only: the code writes the answer, the page adds nothing --%>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="CylaVan.WebConsole.DownloadPage" %><%-- the answer is the file alone: the form renders nothing --%><form id="form1" runat="server" visible="false"></form>

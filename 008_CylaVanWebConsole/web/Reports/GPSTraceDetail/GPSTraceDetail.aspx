@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="CylaVan.WebConsole.Reports.GPSTraceDetail.GPSTraceDetail" %>
+<%@ Register TagPrefix="cv" TagName="ReportParams" Src="~/Reports/ReportParams.ascx" %>
+<%@ Register TagPrefix="cv" TagName="CheckComboBox" Src="~/Controls/CheckComboBox.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Drive activity detailed</title></head>
+<body>
+<form id="form1" runat="server">
+  <cv:ReportParams ID="m_paramsGPSTrace" runat="server" />
+  <dx:ASPxLabel ID="m_lblFilter" runat="server" Text="Filter" />
+  <table>
+    <tr><td><dx:ASPxLabel ID="m_lblStartDate" runat="server" Text="Radios:" /></td><td><cv:CheckComboBox ID="m_radioListBox" runat="server" /></td></tr>
+    <tr><td><dx:ASPxLabel ID="m_lblStates" runat="server" Text="Statuses:" /></td><td><cv:CheckComboBox ID="m_statusesListBox" runat="server" /></td></tr>
+    <tr><td><dx:ASPxLabel ID="m_lblMinStopTime" runat="server" Text="Min. stop time:" /></td><td><dx:ASPxSpinEdit ID="m_spinMinInterval" runat="server" Text="0" /> <dx:ASPxComboBox ID="m_cbUnit" runat="server"><Items><dx:ListEditItem Text="seconds" Value="1" /><dx:ListEditItem Text="minutes" Value="60" /><dx:ListEditItem Text="hours" Value="3600" /></Items></dx:ASPxComboBox></td></tr>
+    <tr><td><dx:ASPxLabel ID="m_lblMinStopDistance" runat="server" Text="Stop borders (m):" /></td><td><dx:ASPxSpinEdit ID="m_seMinStopDistance" runat="server" Text="0" /></td></tr>
+    <tr><td></td><td><dx:ASPxCheckBox ID="m_chkShowStreetNames" runat="server" Text="Show street names" /></td></tr>
+  </table>
+  <dx:ASPxButton ID="m_btnReport" runat="server" Text="Report" UseSubmitBehavior="false" OnClientClick="showReport(); return false;" />
+</form>
+<script>
+  function val(id) { var e = document.getElementById(id); return e.type == 'checkbox' ? e.checked : encodeURIComponent(e.value); }
+  function showReport() { window.open('GPSTraceDetailResult.aspx?' + getDateParams() + '&radio=' + CheckComboBox_GetSelectedIds(window['m_radioListBox_treeList']) + '&statuses=' + CheckComboBox_GetSelectedIds(window['m_statusesListBox_treeList']) + '&minStopTime=' + val('m_spinMinInterval') + '&unit=' + val('m_cbUnit') + '&stopBorders=' + val('m_seMinStopDistance') + '&showStreetNames=' + val('m_chkShowStreetNames')); }
+</script>
+</body>
+</html>
