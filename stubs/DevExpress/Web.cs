@@ -67,7 +67,11 @@ namespace DevExpress.Web
             "GetValue:function(){return this.GetText();},SetValue:function(v){this.SetText(v);}," +
             "GetDate:function(){var v=this.GetText();return v?new Date(v):null;}," +
             "SetEnabled:function(b){e.disabled=!b;},Show:function(){e.style.display='';},Hide:function(){e.style.display='none';}," +
-            "PerformCallback:function(a){if(cb)cb(a==null?'':String(a));}};}";
+            "PerformCallback:function(a){if(cb)cb(a==null?'':String(a));}," +
+            // tree list: node keys and their check boxes
+            "GetVisibleNodeKeys:function(){return [].map.call(e.querySelectorAll('li[data-key]'),function(l){return l.getAttribute('data-key');});}," +
+            "GetVisibleSelectedNodeKeys:function(){return [].map.call(e.querySelectorAll('input[type=checkbox]:checked'),function(c){return c.value;});}," +
+            "SelectNode:function(k,v){[].forEach.call(e.querySelectorAll('input[type=checkbox]'),function(c){if(c.value==k)c.checked=v!==false;});}};}";
 
         public static void RegisterBase(Page page)
         {
