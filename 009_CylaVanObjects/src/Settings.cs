@@ -25,7 +25,7 @@ namespace CylaVan.Objects
         public static ICrypter Crypter { get; set; }
 
         /// <summary>
-        /// Set only inside this assembly.
+        /// Set by the client API when its client starts.
         /// </summary>
         public static IClient Client { get; set; }
 

@@ -830,10 +830,6 @@ namespace GALVETIX.Time
         #endregion
 
         #region Serialization
-        /// <summary>
-        /// Writes the UTC ticks (8 bytes) followed by the packed offset in minutes
-        /// with the offset mode, sign and unspecified flags (2 bytes).
-        /// </summary>
         /// <summary>Same as Serialize(writer).</summary>
         public void Write(BinaryWriter writer)
         {
@@ -856,6 +852,10 @@ namespace GALVETIX.Time
             return initials;
         }
 
+        /// <summary>
+        /// Writes the UTC ticks (8 bytes) followed by the packed offset in minutes
+        /// with the offset mode, sign and unspecified flags (2 bytes).
+        /// </summary>
         public void Serialize(BinaryWriter writer)
         {
             writer.Write(UtcDateTime.Ticks); // (8) long

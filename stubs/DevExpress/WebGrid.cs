@@ -76,14 +76,12 @@ namespace DevExpress.Web
 
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
-        public string KeyFieldName { get; set; }
         public object DataSource { get; set; }
 
         public event ASPxGridViewTableDataCellEventHandler HtmlDataCellPrepared;
         public event ASPxGridViewTableRowEventHandler HtmlRowPrepared;
 
-        /// <summary>Builds the header and one row per data item (the key is the KeyFieldName value,
-        /// else the row index).</summary>
+        /// <summary>Builds the header and one row per data item (the key is the row index).</summary>
         public override void DataBind()
         {
             OnDataBinding(EventArgs.Empty);
@@ -105,7 +103,7 @@ namespace DevExpress.Web
             int index = 0;
             foreach (var item in DataSource as IEnumerable ?? new object[0])
             {
-                object key = string.IsNullOrEmpty(KeyFieldName) ? index : RowValue.Get(item, KeyFieldName);
+                object key = index;
                 var row = new TableRow();
                 var texts = new string[Columns.Count];
                 Controls.Add(row);

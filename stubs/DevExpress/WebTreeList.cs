@@ -1,5 +1,5 @@
 // Stands in for DevExpress.Web.ASPxTreeList (DevExpress ASP.NET tree list, v19.2): nodes are
-// appended by key or bound from DataSource (KeyFieldName, ParentFieldName) and rendered as a
+// appended by key or bound from DataSource (KeyFieldName) and rendered as a
 // nested list: each node an <li data-key> with its values, a check box when selection is on.
 using System;
 using System.Collections;
@@ -56,7 +56,6 @@ namespace DevExpress.Web.ASPxTreeList
         public TreeListNodeCollection Nodes { get; } = new TreeListNodeCollection();
         public object DataSource { get; set; }
         public string KeyFieldName { get; set; } = "ID";
-        public string ParentFieldName { get; set; }
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public TreeListSettingsSelection SettingsSelection { get; } = new TreeListSettingsSelection();
 
@@ -71,22 +70,14 @@ namespace DevExpress.Web.ASPxTreeList
 
         public void ExpandAll() => walk(Nodes, n => n.Expanded = true);
 
-        /// <summary>Replaces the nodes with one per data item; an item whose parent key names an
-        /// earlier item goes under it.</summary>
+        /// <summary>Replaces the nodes with one per data item.</summary>
         public override void DataBind()
         {
             OnDataBinding(EventArgs.Empty);
             if (DataSource == null) return;
             ClearNodes();
-            var byKey = new Dictionary<string, TreeListNode>();
             foreach (var item in (IEnumerable)DataSource)
-            {
-                var parentKey = Convert.ToString(RowValue.Get(item, ParentFieldName), CultureInfo.InvariantCulture);
-                byKey.TryGetValue(parentKey ?? string.Empty, out var parent);
-                var node = AppendNode(RowValue.Get(item, KeyFieldName), parent);
-                node.DataItem = item;
-                byKey[node.Key] = node;
-            }
+                AppendNode(RowValue.Get(item, KeyFieldName), null).DataItem = item;
         }
 
         static void walk(TreeListNodeCollection nodes, Action<TreeListNode> action)

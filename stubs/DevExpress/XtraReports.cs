@@ -35,7 +35,6 @@ namespace DevExpress.XtraReports.UI
     {
         public bool UseFont { get; set; } = true;
         public bool UseForeColor { get; set; } = true;
-        public bool UseBackColor { get; set; } = true;
         public bool UsePadding { get; set; } = true;
         public bool UseBorders { get; set; } = true;
         public bool UseTextAlignment { get; set; } = true;
@@ -208,12 +207,7 @@ namespace DevExpress.XtraReports.UI
         public int DetailCountOnEmptyDataSource { get; set; } = 1;
     }
 
-    public class DataSourceRowEventArgs : EventArgs
-    {
-        public DataSourceRowEventArgs(int currentRow, int rowCount) { CurrentRow = currentRow; RowCount = rowCount; }
-        public int CurrentRow { get; }
-        public int RowCount { get; }
-    }
+    public class DataSourceRowEventArgs : EventArgs { }
 
     public delegate void DataSourceRowEventHandler(object sender, DataSourceRowEventArgs e);
 
@@ -289,7 +283,7 @@ namespace DevExpress.XtraReports.UI
                 if (level < 0) level = groups.Count;
                 if (i > 0) printFooters(footers, level);
                 m_currentRow = rows[i];
-                DataSourceRowChanged?.Invoke(this, new DataSourceRowEventArgs(i, rows.Count));
+                DataSourceRowChanged?.Invoke(this, new DataSourceRowEventArgs());
                 for (int g = level; g < groups.Count; g++) print(groups[g]);
                 print(detail);
             }

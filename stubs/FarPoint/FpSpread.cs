@@ -77,15 +77,13 @@ namespace FarPoint.Win.Spread
 
     public class ActiveSheetChangingEventArgs : EventArgs
     {
-        public ActiveSheetChangingEventArgs(int activatedSheetIndex, int activatingSheetIndex)
+        public ActiveSheetChangingEventArgs(int activatedSheetIndex)
         {
             ActivatedSheetIndex = activatedSheetIndex;
-            ActivatingSheetIndex = activatingSheetIndex;
         }
 
         /// <summary>The sheet active until now.</summary>
         public int ActivatedSheetIndex { get; }
-        public int ActivatingSheetIndex { get; }
         public bool Cancel { get; set; }
     }
 
@@ -180,7 +178,7 @@ namespace FarPoint.Win.Spread
                 return;
             if (notify && m_active != null && value != null)
             {
-                var e = new ActiveSheetChangingEventArgs(ActiveSheetIndex, Sheets.IndexOf(value));
+                var e = new ActiveSheetChangingEventArgs(ActiveSheetIndex);
                 ActiveSheetChanging?.Invoke(this, e);
                 if (e.Cancel)
                     return;

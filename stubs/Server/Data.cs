@@ -119,7 +119,6 @@ namespace CylaVan.StandInServer
 
     public class SettingsData
     {
-        public string Name = "Stand-in dispatch server";
         public int Port = 4021;
         /// <summary>Voice port told to clients; 0 makes each client register its voice link.</summary>
         public int VoicePort;

@@ -64,7 +64,7 @@ namespace CylaVan.StandInServer
                     foreach (var track in tracks)
                         for (int i = 1; i < track.Count; i++)
                         {
-                            double km = distance(track[i - 1], track[i]);
+                            double km = BelneLin.GPSUtils.CalcDelta(track[i - 1].Latitude, track[i - 1].Longitude, track[i].Latitude, track[i].Longitude);
                             result.Rows.Add(new object[] { track[i].DeviceID, devices[track[i].DeviceID].Name, track[i - 1].InfoDate, track[i].InfoDate, track[i].InfoDate - track[i - 1].InfoDate,
                                 km, (byte)(km > 0 ? ActionTypes.Drive : ActionTypes.Stop), track[i - 1].Latitude, track[i - 1].Longitude, string.Empty });
                         }
@@ -130,13 +130,5 @@ namespace CylaVan.StandInServer
 
         private static bool inside(RestrictedMapObject region, GPSInfo g) =>
             g.Latitude >= region.Bounds.MinLat && g.Latitude <= region.Bounds.MaxLat && g.Longitude >= region.Bounds.MinLon && g.Longitude <= region.Bounds.MaxLon;
-
-        /// <summary>Great-circle distance in kilometres.</summary>
-        private static double distance(GPSInfo a, GPSInfo b)
-        {
-            double rad = Math.PI / 180, dLat = (b.Latitude - a.Latitude) * rad, dLon = (b.Longitude - a.Longitude) * rad;
-            double h = Math.Sin(dLat / 2) * Math.Sin(dLat / 2) + Math.Cos(a.Latitude * rad) * Math.Cos(b.Latitude * rad) * Math.Sin(dLon / 2) * Math.Sin(dLon / 2);
-            return 6371 * 2 * Math.Asin(Math.Sqrt(h));
-        }
     }
 }

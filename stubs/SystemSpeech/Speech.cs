@@ -11,7 +11,7 @@ using System.Speech.AudioFormat;
 
 namespace System.Speech.AudioFormat
 {
-    public enum EncodingFormat { Pcm = 1, ALaw = 6, ULaw = 7 }
+    public enum EncodingFormat { Pcm = 1 }
 
     public class SpeechAudioFormatInfo
     {

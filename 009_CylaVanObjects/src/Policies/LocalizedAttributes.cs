@@ -29,14 +29,11 @@ namespace CylaVan.Objects.Policies
         public override string DisplayName => ResourceText.Get(DisplayNameValue, m_resourceType);
     }
 
+    /// <summary>012's description by resource key, under the name the policy classes use.</summary>
     [AttributeUsage(AttributeTargets.All)]
-    public class LocalizedDescriptionAttribute : DescriptionAttribute
+    public class LocalizedDescriptionAttribute : GALVETIX.Monitoring.Objects.MVVM.Enum.LocalizableDescriptionAttribute
     {
-        private readonly Type m_resourceType;
-
-        public LocalizedDescriptionAttribute(string key, Type resourceType) : base(key) { m_resourceType = resourceType; }
-
-        public override string Description => ResourceText.Get(DescriptionValue, m_resourceType);
+        public LocalizedDescriptionAttribute(string key, Type resourceType) : base(key, resourceType) { }
     }
 
     [AttributeUsage(AttributeTargets.All)]

@@ -55,12 +55,8 @@ namespace CylaVan.Objects.Reporting
 			}
 		}
 
-		/// <summary>True once the server reported that the whole report was read.</summary>
-		public bool IsComplete { get; private set; }
-
 		protected void ReadRecordset(BinaryReader reader)
 		{
-			IsComplete = false;
 			var recordset = new ReportRecordsetClient(reader);
 			if (m_unboundData != null) recordset.UnboundData += m_unboundData;
 			Recordsets.Add(recordset);
@@ -73,9 +69,9 @@ namespace CylaVan.Objects.Reporting
 			recordset.Records.Add(new ReportDataRecord(recordset, reader, TimeZone));
 		}
 
+		/// <summary>The result tells whether the whole report was read; nothing here needs it.</summary>
 		protected void ReadReportResult(BinaryReader reader)
 		{
-			IsComplete = reader.ReadBoolean();
 		}
 
 		/// <summary>The records of a report that has one recordset.</summary>

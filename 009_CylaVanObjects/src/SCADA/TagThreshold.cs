@@ -46,8 +46,6 @@ namespace CylaVan.Objects.SCADA
 
     public bool IsAlarm { get; set; }
 
-    public bool Contains(double value) => value >= MinValue && value <= MaxValue;
-
     public void Serialize(BinaryWriter writer)
     {
       writer.Write(Name);

@@ -23,27 +23,19 @@ namespace CylaVan.Objects.Policies.EventManager.EventSources
         public override string Description => LocalizationStorage.GetLocalizedString(DescriptionValue) ?? DescriptionValue;
     }
 
-    /// <summary>A category by path; Order sorts the categories.</summary>
+    /// <summary>A category by path; the order the callers give is not used here.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public class CategoryLocalizedAttribute : CategoryAttribute
     {
-        public CategoryLocalizedAttribute(string path, int order) : base(path) { Order = order; }
-
-        public int Order { get; }
+        public CategoryLocalizedAttribute(string path, int order) : base(path) { }
 
         protected override string GetLocalizedString(string value) => LocalizationStorage.GetLocalizedString(value);
     }
 
-    /// <summary>Display name and, optionally, description of a property, both by path.</summary>
+    /// <summary>Display name of a property by path; the description path the callers give is not used here.</summary>
     [AttributeUsage(AttributeTargets.All)]
-    public class LocationAttribute : DisplayNameAttribute
+    public class LocationAttribute : LocalDisplayNameAttribute
     {
-        public LocationAttribute(string namePath, string descriptionPath = null) : base(namePath) { DescriptionPath = descriptionPath; }
-
-        public string DescriptionPath { get; }
-
-        public override string DisplayName => LocalizationStorage.GetLocalizedString(DisplayNameValue) ?? DisplayNameValue;
-
-        public string Description => DescriptionPath == null ? string.Empty : LocalizationStorage.GetLocalizedString(DescriptionPath) ?? DescriptionPath;
+        public LocationAttribute(string namePath, string descriptionPath = null) : base(namePath) { }
     }
 }

@@ -101,12 +101,7 @@ namespace GALVETIX.Common.Helpers
 
         static readonly CultureInfo C = CultureInfo.InvariantCulture;
         public static int? GetValueInt(XmlNode node, string name, int? defaultValue = null) => GetValue(node, name, defaultValue, s => int.Parse(s, C));
-        public static long? GetValueLong(XmlNode node, string name, long? defaultValue = null) => GetValue(node, name, defaultValue, s => long.Parse(s, C));
-        public static short? GetValueShort(XmlNode node, string name, short? defaultValue = null) => GetValue(node, name, defaultValue, s => short.Parse(s, C));
-        public static ushort? GetValueUShort(XmlNode node, string name, ushort? defaultValue = null) => GetValue(node, name, defaultValue, s => ushort.Parse(s, C));
-        public static uint? GetValueUInt(XmlNode node, string name, uint? defaultValue = null) => GetValue(node, name, defaultValue, s => uint.Parse(s, C));
         public static double? GetValueDouble(XmlNode node, string name, double? defaultValue = null) => GetValue(node, name, defaultValue, s => double.Parse(s, C));
-        public static float? GetValueSingle(XmlNode node, string name, float? defaultValue = null) => GetValue(node, name, defaultValue, s => float.Parse(s, C));
         public static bool? GetValueBool(XmlNode node, string name, bool? defaultValue = null) => GetValue(node, name, defaultValue, bool.Parse);
         public static Guid? GetValueGuid(XmlNode node, string name, Guid? defaultValue = null) => GetValue(node, name, defaultValue, Guid.Parse);
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using BelneLin.Common;
 using BelneLin.Swift;
-using GALVETIX.Time;
 
 namespace BelneLin.SwiftV2.Agent.Properties
 {
@@ -43,8 +42,6 @@ namespace BelneLin.SwiftV2.Agent.Properties
         public CModelInfo(byte[] data, ref int offset) : base(12, data, ref offset) { }
 
         public EModels Model => (EModels)m_payload[0];
-        public uint FirmwareVersion => ConverterBinaryLE.ReadUInt32(m_payload, 4);
-        public uint SerialNumber => ConverterBinaryLE.ReadUInt32(m_payload, 8);
     }
 
     /// <summary>
@@ -53,8 +50,6 @@ namespace BelneLin.SwiftV2.Agent.Properties
     public class CProgDateTimeInfo : CAgentBlock
     {
         public CProgDateTimeInfo(byte[] data, ref int offset) : base(12, data, ref offset) { }
-
-        public DateTimeEx ProgDateTime => Formatter.IntToDateTime(ConverterBinaryLE.ReadUInt32(m_payload, 0));
     }
 
     public class CNetConfig : CAgentBlock
