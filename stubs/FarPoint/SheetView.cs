@@ -209,12 +209,10 @@ namespace FarPoint.Win.Spread
         public Color SelectionBackColor { get; set; }
         public float ZoomFactor { get; set; } = 1f;
         public int ActiveRowIndex { get; private set; }
-        public int ActiveColumnIndex { get; private set; }
 
         public void SetActiveCell(int row, int column)
         {
             ActiveRowIndex = row;
-            ActiveColumnIndex = column;
             Owner?.SheetChanged(this, false);
         }
 
@@ -240,8 +238,6 @@ namespace FarPoint.Win.Spread
             ColumnHeader.Columns.Items = Remap(ColumnHeader.Columns.Items, map);
             foreach (var c in Columns.Items) c.Value.Index = c.Key;
             foreach (var c in ColumnHeader.Columns.Items) c.Value.Index = c.Key;
-            if (moveSelection && ActiveColumnIndex == from)
-                ActiveColumnIndex = to;
             Owner?.SheetChanged(this, true);
         }
 

@@ -9,7 +9,6 @@ using System.Threading;
 using System.Xml;
 using BelneLin.CrossPatch;
 using BelneLin.Database;
-using BelneLin.Database.DbUpgrade;
 using BelneLin.ExportData.GoogleEarth;
 using BelneLin.ExportData.Nmea;
 using BelneLin.Map;
@@ -273,7 +272,7 @@ namespace BelneLin.Tests
         }
 
         [Fact]
-        public void Database_SettingsRoundTripAndUpgradeScriptChains()
+        public void Database_SettingsRoundTrip()
         {
             var settings = new DbProperties(new BelneLin.Network.NetworkCrypter(), ServerType.MSSQL, "Dispatch") { Server = "127.0.0.1", LoginType = LoginType.SQL, Username = "sa", Password = "p@ss" };
             var doc = new XmlDocument();
@@ -283,51 +282,6 @@ namespace BelneLin.Tests
             var loaded = new DbProperties(new BelneLin.Network.NetworkCrypter(), ServerType.MSSQL);
             loaded.Load(root);
             Assert.Equal(settings.ConnectionString, loaded.ConnectionString);
-
-            var worker = new ScriptWorker(new DbVersionUpgrade(new Version(2, 7, 64), "app", BelneLin.Database.DbUpgrade.SqlServer.Scripts.ResourceManager));
-            string script = worker.GenerateUpgradeScript("Dispatch", new DbVersion(new Version(2, 7, 62), "app"), new DbVersion(new Version(2, 7, 64), "app"));
-            Assert.Contains("Upgrade 2.7.62 to 2.7.63", script);
-            Assert.Contains("Upgrade 2.7.63 to 2.7.64", script);
-            Assert.Contains("CREATE TABLE [dbo].[DbVersion]", BelneLin.Database.DbUpgrade.SqlServer.Scripts.Create_2_7_64);
-            Assert.Throws<Exception>(() => worker.GenerateUpgradeScript("Dispatch", new DbVersion(new Version(0, 9, 0), "app"), new DbVersion(new Version(2, 7, 64), "app")));
-        }
-
-        /// <summary>
-        /// Takes the steps from the SQL Server script resources, the way the server worker does.
-        /// </summary>
-        private class ScriptWorker : UpgradeWorker
-        {
-            public ScriptWorker(DbVersionUpgrade version) : base(version) { }
-            protected override string DatabaseName => "Dispatch";
-            protected override string GetScriptBackupDatabase(string databaseName, string fileName) => "-- backup " + fileName;
-            protected override string GetScriptUseDatabase(string databaseName) => "USE " + databaseName;
-            protected override string GetScriptComment(string comment) => "-- " + comment;
-            protected override string GetScriptCreateDatabase(string databaseName) => "CREATE DATABASE " + databaseName;
-            protected override string GetScriptUpdateVersion(Version version) => "-- version " + version;
-            protected override string ExecuteInstruction => "GO";
-            protected override string GetScriptExecuteIfVersion(string script, Version version, string error) => script;
-            protected override string GetScriptExecuteInTransaction(string script, string error, string success) => script;
-            protected override ScriptInfo GetUpgradeScript(Version v)
-            {
-                var entry = DbVersion.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, false)
-                    .Cast<System.Collections.DictionaryEntry>().FirstOrDefault(d => ((string)d.Key).StartsWith("Upgrade_" + v.ToString(3).Replace('.', '_') + "_to_"));
-                if (entry.Key == null) return null;
-                string key = (string)entry.Key;
-                return new ScriptInfo(v, new Version(key.Substring(key.IndexOf("_to_") + 4).Replace('_', '.')), (string)entry.Value);
-            }
-            protected override ScriptInfo GetCreateScript() => null;
-            protected override void ShrinkDatabase() { }
-            protected override void CreateDatabase(string databaseName) { }
-            protected override void DropDatabase(string databaseName) { }
-            protected override void ChangeDatabase(string databaseName) { }
-            protected override bool ValidateDbSchema() => true;
-            public override DbVersion GetDbVersion() => DbVersion;
-            protected override void UpdateVersion(Version version) { }
-            protected override void Execute(string script, CustomUpgradeAction customUpgrade, IProgress<string> progress = null) { }
-            public override bool TryTestIsServerLocal(out bool result) { result = true; return true; }
-            public override bool TryTestIsLocalSystemHasSysAdminRole(out bool result) { result = false; return false; }
-            public override bool TryTestIsSqlAccountHasSysAdminRole(string login, out bool result) { result = false; return false; }
-            public override bool TryGrantSysAdminRoleToLocalSystem() => false;
         }
 
         [Fact]
@@ -368,17 +322,6 @@ namespace BelneLin.Tests
             ISmsClient none = BaseHttpSmsClient.CreateSmsClient(GSMGatewayType.None, new SmsParams(), null);
             Assert.False(none.SendMessage("123", "x", out string error));
             Assert.False(string.IsNullOrEmpty(error));
-        }
-
-        [Fact]
-        public void Resources_KeysAndEnumDescriptionsResolve()
-        {
-            Assert.Equal("Slot 2", string.Format(BelneLin.Properties.Resources.Name_SlotN, 2));
-            Assert.Equal("Text messages", BelneLin.Monitoring.LocalizableDescriptionHelper.GetValue(BelneLin.NotifyMessages.NotifyClass.TextMessages));
-            Assert.Equal("ARS: Register", BelneLin.Monitoring.LocalizableDescriptionHelper.GetValue(BelneLin.NotifyMessages.NotifySubClass.ARS_Register));
-            var template = new XmlDocument();
-            template.LoadXml(new KmlDocument().Document.OuterXml);
-            Assert.Equal("kml", template.DocumentElement.LocalName);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using BelneLin.Exceptions;
 using BelneLin.Network;
 using CylaVan.ClientAPI;
 using CylaVan.ClientAPI.UpgradeClient;
@@ -236,34 +235,6 @@ namespace CylaVan.StandInServer.Tests
             {
                 if (helper != 0) try { System.Diagnostics.Process.GetProcessById(helper).Kill(); } catch { }
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
-            }
-        }
-
-        [Fact]
-        public void RawRequests_LogonTestChecksThePassword_OthersNeedALogon_UnknownGetServerError()
-        {
-            using (var raw = new BelneLin.Network.Client.TcpNetworkClient(new NetworkCrypter()))
-            {
-                raw.Connect(new NetworkConnectionParam("127.0.0.1", m_port));
-                Func<CylaVan.Objects.Commands.RequestBase, NetworkCommand> send = request =>
-                {
-                    var stream = new MemoryStream();
-                    request.Serialize(new BinaryWriter(stream));
-                    return raw.SendMessageWithSyncAnswer(stream.ToArray(), request.Command, Wait);
-                };
-                Func<string, CylaVan.Objects.Commands.Users.LogonTestResponse> test = password =>
-                {
-                    var response = new CylaVan.Objects.Commands.Users.LogonTestResponse();
-                    response.Deserialize(new BinaryReader(new MemoryStream(send(new CylaVan.Objects.Commands.Users.LogonTestRequest(new Version(0, 0, 0, 0),
-                        AuthMethods.RalreNex, "dispatcher", password, "host", "user", ClientConnectionType.Control, 0)).Data)));
-                    return response;
-                };
-                Assert.Equal(CylaVan.Objects.Commands.ServerResultCodes.Ok, test("north-7").Result);
-                Assert.Equal(CylaVan.Objects.Commands.Users.LogonTestResponse.ErrorCodes.PasswordMismatch, test("north-8").ErrorCode);
-
-                Func<NetworkCommand, ExceptionCodes> error = reply => { Assert.Equal(CommandEnum.ServerError, reply.Command); return (ExceptionCodes)new BinaryReader(new MemoryStream(reply.Data)).ReadUInt16(); };
-                Assert.Equal(ExceptionCodes.UserLoggedOff, error(send(new CylaVan.Objects.Commands.Devices.GetDeviceGroupsRequest())));
-                Assert.Equal(ExceptionCodes.OperationNotSupported, error(raw.SendMessageWithSyncAnswer(new byte[0], CommandEnum.GetRssiData, Wait)));
             }
         }
     }

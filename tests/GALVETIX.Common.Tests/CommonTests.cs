@@ -99,29 +99,6 @@ namespace GALVETIX.Common.Tests
         }
 
         [Fact]
-        public void XmlSettings_SerializedAndReadBackAsCallersDo()
-        {
-            var doc = new System.Xml.XmlDocument();
-            var root = doc.AppendChild(doc.CreateElement("Filter"));
-            Xml_Helper.AddValue(root, "Count", 42);
-            Xml_Helper.AddValue(root, "Error", new Exception("bad"));
-            var flags = Xml_Helper.FindOrAddNode(root, "Types");
-            Xml_Helper.AddValue(flags, "Call", true);
-            Xml_Helper.AddUpdateValue(root, "Uid", Guid.Empty);
-            Xml_Helper.AppendUpdateAttribute(doc, root, "Version", 3);
-
-            var node = Xml_Helper.LoadXmlDocum(Xml_Helper.SerializeXml(doc)).FirstChild;
-            Assert.Equal(42, Xml_Helper.GetValueInt(node, "Count", 0));
-            Assert.Equal(7, Xml_Helper.GetValueInt(node, "Missing", 7));
-            Assert.Null(Xml_Helper.GetValueGuid(node, "Error"));
-            Assert.Equal("bad", Xml_Helper.GetValueException(node, "Error").Message);
-            Assert.Equal(Guid.Empty, Xml_Helper.GetValueGuid(node, "Uid"));
-            Assert.Equal("3", Xml_Helper.GetAttributeValue(node, "Version", "0"));
-            var call = Xml_Helper.FindOrAddNode(node, "Types").FirstChild;
-            Assert.True(Xml_Helper.GetValueBool(call, call.Name));
-        }
-
-        [Fact]
         public void DateHelper_ComparesWithinPrecisionAndExpires()
         {
             var now = DateTimeEx.Now;

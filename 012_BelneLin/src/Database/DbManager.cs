@@ -153,7 +153,7 @@ namespace BelneLin.Database
     }
 
     /// <summary>
-    /// Name, server version and file sizes of a database.
+    /// Name and server version of a database.
     /// </summary>
     public class DbInfo : ISerializableObject
     {
@@ -163,23 +163,17 @@ namespace BelneLin.Database
 
         public string Name { get; set; } = string.Empty;
         public string ServerVersion { get; set; } = string.Empty;
-        public double DataSizeMb { get; set; }
-        public double LogSizeMb { get; set; }
 
         public void Serialize(BinaryWriter writer)
         {
             writer.Write(Name ?? string.Empty);
             writer.Write(ServerVersion ?? string.Empty);
-            writer.Write(DataSizeMb);
-            writer.Write(LogSizeMb);
         }
 
         public void Deserialize(BinaryReader reader)
         {
             Name = reader.ReadString();
             ServerVersion = reader.ReadString();
-            DataSizeMb = reader.ReadDouble();
-            LogSizeMb = reader.ReadDouble();
         }
     }
 

@@ -40,8 +40,6 @@ namespace BelneLin.Network
             m_error = error;
         }
 
-        public TimeSpan WaitTime { get; set; } = TimeSpan.FromSeconds(30);
-
         public void SetCredentials(string userName, string password)
         {
             m_userName = userName ?? string.Empty;
@@ -75,7 +73,7 @@ namespace BelneLin.Network
             if (command.Command != CommandEnum.AuthenticationRequest)
                 return false;
             byte[] data = command.Data;
-            StreamLink link = new StreamLink(m_sendData) { ReadTimeout = (int)WaitTime.TotalMilliseconds };
+            StreamLink link = new StreamLink(m_sendData) { ReadTimeout = 30000 };
             Interlocked.Exchange(ref m_link, link)?.Dispose();
             // The proof reads from the link, which this connection's receive thread fills, so it
             // runs on a thread of its own.

@@ -28,7 +28,6 @@ namespace BelneLin.Smtp
         public string SmtpPassword { get; set; } = string.Empty;
         public SmtpAuthType AuthType { get; set; } = SmtpAuthType.Login;
         public SmtpEncrypt Encrypt { get; set; } = SmtpEncrypt.Explicit;
-        public OAuthProviders OAuthProvider { get; set; }
 
         public void Serialize(BinaryWriter writer)
         {
@@ -39,7 +38,6 @@ namespace BelneLin.Smtp
             writer.Write(SmtpPassword ?? string.Empty);
             writer.Write((int)AuthType);
             writer.Write((int)Encrypt);
-            writer.Write((int)OAuthProvider);
         }
 
         public void Deserialize(BinaryReader reader)
@@ -51,7 +49,6 @@ namespace BelneLin.Smtp
             SmtpPassword = reader.ReadString();
             AuthType = (SmtpAuthType)reader.ReadInt32();
             Encrypt = (SmtpEncrypt)reader.ReadInt32();
-            OAuthProvider = (OAuthProviders)reader.ReadInt32();
         }
     }
 }
@@ -77,7 +74,6 @@ namespace BelneLin.Pop3
         public string Password { get; set; } = string.Empty;
         public Pop3AuthType AuthType { get; set; } = Pop3AuthType.Login;
         public bool UseSsl { get; set; } = true;
-        public OAuthProviders OAuthProvider { get; set; }
 
         public void Serialize(BinaryWriter writer)
         {
@@ -88,7 +84,6 @@ namespace BelneLin.Pop3
             writer.Write(Password ?? string.Empty);
             writer.Write((int)AuthType);
             writer.Write(UseSsl);
-            writer.Write((int)OAuthProvider);
         }
 
         public void Deserialize(BinaryReader reader)
@@ -100,7 +95,6 @@ namespace BelneLin.Pop3
             Password = reader.ReadString();
             AuthType = (Pop3AuthType)reader.ReadInt32();
             UseSsl = reader.ReadBoolean();
-            OAuthProvider = (OAuthProviders)reader.ReadInt32();
         }
     }
 

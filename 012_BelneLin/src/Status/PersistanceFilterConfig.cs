@@ -6,18 +6,15 @@ using BelneLin.Common;
 namespace BelneLin.Status.RuleFilter
 {
     /// <summary>
-    /// One data filtering rule: for the call parties of PartyType, the Criteria applies to the
-    /// radio ids that match Patterns (PatternHelper syntax).
+    /// One data filtering rule: the radio ids that match Patterns (PatternHelper syntax).
     /// </summary>
     public class PersistanceFilterRule
     {
-        public FilterCriteria Criteria { get; set; }
-        public CallPartyType PartyType { get; set; }
         public string Patterns { get; set; } = string.Empty;
 
         public bool EqualsContent(PersistanceFilterRule other)
         {
-            return other != null && Criteria == other.Criteria && PartyType == other.PartyType && Patterns == other.Patterns;
+            return other != null && Patterns == other.Patterns;
         }
     }
 
@@ -33,8 +30,6 @@ namespace BelneLin.Status.RuleFilter
             foreach (PersistanceFilterRule rule in Rules)
             {
                 XmlElement ruleNode = XmlHelper.AppendElement(node.OwnerDocument, node, "Rule");
-                XmlHelper.AppendAttribute(node.OwnerDocument, ruleNode, "Criteria", (int)rule.Criteria);
-                XmlHelper.AppendAttribute(node.OwnerDocument, ruleNode, "PartyType", (int)rule.PartyType);
                 XmlHelper.AppendAttribute(node.OwnerDocument, ruleNode, "Patterns", rule.Patterns);
             }
         }
@@ -46,8 +41,6 @@ namespace BelneLin.Status.RuleFilter
             {
                 Rules.Add(new PersistanceFilterRule
                 {
-                    Criteria = (FilterCriteria)XmlHelper.TryGetAttributeInt(ruleNode, "Criteria", 0),
-                    PartyType = (CallPartyType)XmlHelper.TryGetAttributeInt(ruleNode, "PartyType", 0),
                     Patterns = XmlHelper.GetAttributeValue(ruleNode, "Patterns", string.Empty),
                 });
             }
@@ -58,8 +51,6 @@ namespace BelneLin.Status.RuleFilter
             writer.Write(Rules.Count);
             foreach (PersistanceFilterRule rule in Rules)
             {
-                writer.Write((int)rule.Criteria);
-                writer.Write((int)rule.PartyType);
                 writer.Write(rule.Patterns ?? string.Empty);
             }
         }
@@ -71,8 +62,6 @@ namespace BelneLin.Status.RuleFilter
             {
                 Rules.Add(new PersistanceFilterRule
                 {
-                    Criteria = (FilterCriteria)reader.ReadInt32(),
-                    PartyType = (CallPartyType)reader.ReadInt32(),
                     Patterns = reader.ReadString(),
                 });
             }
