@@ -130,17 +130,21 @@ public class ConsoleJobsTests
     }
 
     [Fact]
-    public void JobTicketForm_EditsATicket_AndRefusesAnEmptyText()
+    public void JobTicketForm_CreatesATicket_LocksOneInProgress_AndRefusesAnEmptyText()
     {
-        var form = m_admin.Get("Forms/AddEditJobTicket.aspx?id=4");
-        Assert.Contains("Inspect the river gauge", form);
-        var fields = new Dictionary<string, string> { ["m_tbText"] = "Inspect both gauges", ["m_chkEnableDeadline"] = "on", ["m_endDateUtc"] = "endUtc=2036-02-01T10:00:00Z",
-            ["m_cbPriority"] = "2", ["cb_1"] = "River", ["m_tbComment"] = "", ["m_btnOk"] = "OK" };
-        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx?id=4", form, fields).Content.ReadAsStringAsync().Result);
+        dynamic ticket(string text) => ((object[])m_admin.List("getjobtickets")).Cast<dynamic>().Single(t => t["description"] == text);
+        var fields = new Dictionary<string, string> { ["m_tbText"] = "Open the east gate", ["m_chkEnableDeadline"] = "on", ["m_endDateUtc"] = "endUtc=2036-02-01T10:00:00Z",
+            ["m_cbPriority"] = "3", ["cb_1"] = "River", ["m_tbComment"] = "", ["m_btnOk"] = "OK" };
+        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx", m_admin.Get("Forms/AddEditJobTicket.aspx"), fields).Content.ReadAsStringAsync().Result);
         Thread.Sleep(500);
-        var ticket = ((object[])m_admin.List("getjobtickets")).Cast<dynamic>().Single(t => t["id"] == 4);
-        Assert.Equal("Inspect both gauges", ticket["description"]);
-        Assert.Equal("2036-02-01T10:00:00Z", ticket["endTimePlanned"]);
+        var created = ticket("Open the east gate");
+        Assert.Equal(3, created["priority"]);
+        Assert.Equal("2036-02-01T10:00:00Z", created["endTimePlanned"]);
+        Assert.Contains("<option value=\"River\" selected=\"selected\">", m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]));
+        fields["m_tbText"] = "Inspect both gauges";
+        m_admin.PostBack("Forms/AddEditJobTicket.aspx?id=4", m_admin.Get("Forms/AddEditJobTicket.aspx?id=4"), fields);
+        Thread.Sleep(500);
+        Assert.Equal("2035-01-01T12:00:00Z", ticket("Inspect both gauges")["endTimePlanned"]);
         fields["m_tbText"] = "";
         Assert.Contains("Text must not be empty", m_admin.PostBack("Forms/AddEditJobTicket.aspx", m_admin.Get("Forms/AddEditJobTicket.aspx"), fields).Content.ReadAsStringAsync().Result);
     }

@@ -31,6 +31,6 @@ namespace CylaVan.Objects.JobTickets
         GettingDirections,
         AwayFromHome,
         Done = Completed,
-        JobActive = InProgress,
+        JobActive = Unassigned,
     }
 }
