@@ -89,6 +89,12 @@ public class ReportTests
     }
 
     [Fact]
+    public void MessagesForPeriod_InTheChosenZone()
+    {
+        Assert.Matches("\\b0?9:55:00", report("Reports/NotifyMessages/NotifyMessagesResult.aspx?" + Period.Replace("zone=UTC", "zone=Europe/Prague") + "&type=0&text="));
+    }
+
+    [Fact]
     public void GpsExports_FlatTables()
     {
         Assert.Contains("50.091000 14.442000", report("Reports/GPS-Export/GPSByFilter/GPSByFilterExportResult.aspx?" + Period + "&radio=1&minInterval=0&unit=1&showStreetNames=false"));

@@ -27,6 +27,12 @@ namespace CylaVan.WebConsole.Helpers
             if (mapZone == null) 
             { throw new TimeZoneNotFoundException("Unable to determine the clients timezone using the jsTimezoneDetect plugin"); }
 
+            // Mono knows the zones by their IANA ids only, .NET on Windows by the Windows ids.
+            try
+            { return TimeZoneInfo.FindSystemTimeZoneById(ianaTimeZoneId); }
+            catch (TimeZoneNotFoundException)
+            { }
+
             // FindSystemTimeZoneById throws rather than returning null when the host lacks the
             // zone. That exception reaches the caller unchanged.
             var timezone = TimeZoneInfo.FindSystemTimeZoneById(mapZone.WindowsId);
