@@ -16,7 +16,11 @@
       xhr.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
       xhr.onload = function () {
         if (xhr.status == 200 && xhr.responseText == "") location.href = "Default21.aspx";
-        else document.getElementById("error").textContent = xhr.responseText || xhr.statusText;
+        else {
+          // a refusal comes as the server's error page: only its message is shown
+          var message = new DOMParser().parseFromString(xhr.responseText, "text/html").querySelector(".exceptionMessage");
+          document.getElementById("error").textContent = message ? message.textContent : xhr.responseText || xhr.statusText;
+        }
       };
       xhr.send("login=" + encodeURIComponent(form.login.value) + "&password=" + encodeURIComponent(form.password.value));
       return false;
