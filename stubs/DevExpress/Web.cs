@@ -54,6 +54,7 @@ namespace DevExpress.Web
         public string Click { get; set; }
         public string DropDown { get; set; }
         public string CloseUp { get; set; }
+        public string FocusedNodeChanged { get; set; }
 
         internal static string Call(string handler) => string.IsNullOrEmpty(handler) ? null : "(" + handler + ")(this,{});";
     }
@@ -71,7 +72,10 @@ namespace DevExpress.Web
             // tree list: node keys and their check boxes
             "GetVisibleNodeKeys:function(){return [].map.call(e.querySelectorAll('li[data-key]'),function(l){return l.getAttribute('data-key');});}," +
             "GetVisibleSelectedNodeKeys:function(){return [].map.call(e.querySelectorAll('input[type=checkbox]:checked'),function(c){return c.value;});}," +
-            "SelectNode:function(k,v){[].forEach.call(e.querySelectorAll('input[type=checkbox]'),function(c){if(c.value==k)c.checked=v!==false;});}};}";
+            "SelectNode:function(k,v){[].forEach.call(e.querySelectorAll('input[type=checkbox]'),function(c){if(c.value==k)c.checked=v!==false;});}," +
+            // tree list: the focused node, and its FocusedNodeChanged handler (set by the tree list)
+            "SetFocusedNodeKey:function(k){this.focusedKey=k;},GetFocusedNodeKey:function(){return this.focusedKey;}," +
+            "RaiseFocusedNodeChanged:function(){if(this.FocusedNodeChanged)this.FocusedNodeChanged();}};}";
 
         public static void RegisterBase(Page page)
         {

@@ -58,6 +58,8 @@ namespace DevExpress.Web.ASPxTreeList
         public string KeyFieldName { get; set; } = "ID";
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public TreeListSettingsSelection SettingsSelection { get; } = new TreeListSettingsSelection();
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
 
         public TreeListNode AppendNode(object keyObject, TreeListNode parentNode)
         {
@@ -83,6 +85,14 @@ namespace DevExpress.Web.ASPxTreeList
         static void walk(TreeListNodeCollection nodes, Action<TreeListNode> action)
         {
             foreach (var n in nodes) { action(n); walk(n.ChildNodes, action); }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (ClientSideEvents.FocusedNodeChanged != null && !string.IsNullOrEmpty(ClientInstanceName))
+                Page.ClientScript.RegisterStartupScript(typeof(ASPxWebControl), "dxFocus_" + ClientID,
+                    ClientInstanceName + ".FocusedNodeChanged=function(){" + ClientSideEvents.Call(ClientSideEvents.FocusedNodeChanged) + "};", true);
         }
 
         protected override void RenderContents(HtmlTextWriter writer) => render(writer, Nodes);
