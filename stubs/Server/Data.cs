@@ -9,6 +9,7 @@ using BelneLin.Common;
 using BelneLin.Network;
 using CylaVan.DeviceWorkflow;
 using CylaVan.Objects;
+using CylaVan.Objects.Chat.DTOs;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.JobTickets;
 using CylaVan.Objects.LogicalGroups;
@@ -44,6 +45,8 @@ namespace CylaVan.StandInServer
         public List<BeaconData> Beacons = new List<BeaconData>();
         public List<RadioUserData> RadioUsers = new List<RadioUserData>();
         public List<CallData> Calls = new List<CallData>();
+        public List<MasterData> Masters = new List<MasterData>();
+        public List<ChatData> Chats = new List<ChatData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -60,7 +63,7 @@ namespace CylaVan.StandInServer
             var objects = new List<object>();
             var statuses = Statuses.ToDictionary(s => s.Name, s => new DeviceStatus(s.Name, s.Caption, s.CaptionInactive ?? string.Empty, s.Severity));
             objects.AddRange(statuses.Values);
-            objects.AddRange(Commands.Select(c => new DeviceCommand(c.Id, c.Name, c.Caption) { MandatoryNote = c.MandatoryNote,
+            objects.AddRange(Commands.Select(c => new WorkflowCommand(c) { MandatoryNote = c.MandatoryNote,
                 ClearAlarmCommand = c.Clears.Any(n => statuses[n].Severity >= SeverityLevel.Alarm) }));
             objects.AddRange(Users.Select(u => new UserInfo(AuthMethods.UserDefined, u.Login, string.Empty, u.Login, u.Name, string.Empty) { ID = u.Id, Admin = u.Admin }));
             objects.AddRange(Groups.Select(g => new DeviceGroup(g.Id) { Name = g.Name, RadioID = g.RadioId }));
@@ -86,7 +89,8 @@ namespace CylaVan.StandInServer
             objects.AddRange(Positions.Select(p => p.ToGps()));
             objects.AddRange(Places.Select(p => new Place { Name = p.Name, Latitude = p.Lat, Longitude = p.Lon }));
             objects.AddRange(MapObjects.Select(m => m.ToMapObject()));
-            objects.AddRange(Routes.Select(r => new Route { ID = r.Id, Name = r.Name, RadioId = r.RadioId }));
+            objects.AddRange(Routes.Select(r => new Route { ID = r.Id, Name = r.Name, RadioId = r.RadioId, IsTemplate = r.State == RouteStates.None, RouteState = r.State,
+                StartTime = r.Start.HasValue ? new DateTimeEx(r.Start.Value) : DateTimeEx.MinValue }));
             objects.AddRange(JobTickets.Select(t => new JobTicket(t.Id) { RawText = t.Text, Priority = t.Priority, Status = t.Status, DeviceID = t.DeviceId,
                 EndTimePlanned = t.Deadline.HasValue ? new DateTimeEx(t.Deadline.Value) : DateTimeEx.MinValue, CreationTime = DateTimeEx.Now }));
             foreach (var f in JobTicketFields)
@@ -113,6 +117,12 @@ namespace CylaVan.StandInServer
                 Description = b.Description ?? string.Empty, Latitude = b.Lat, Longitude = b.Lon }));
             objects.AddRange(RadioUsers.Select(u => new Objects.Authorization.RadioUser { ID = u.Id, Name = u.Name, AllowBeaconLogin = u.BeaconLogin,
                 BeaconMajorId = u.Major, BeaconMinorId = u.Minor }));
+            foreach (var c in Chats)
+            {
+                objects.Add(new ChatDTO { ID = c.Id, Name = c.Name });
+                foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
+            }
+            objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
             return objects;
         }
     }
@@ -133,9 +143,15 @@ namespace CylaVan.StandInServer
         /// <summary>Upgrade package (zip) streamed to clients; empty: 009's Install resource, zipped.</summary>
         public string Installer = string.Empty;
         public BelneLin.Logic.Utils.UnitTypes UnitType;
+        public Objects.Sip.SipRouting Sip = new Objects.Sip.SipRouting();
+        /// <summary>Server parameters by type (GetServerParam); the ones not named are empty.</summary>
+        public Dictionary<Objects.ServerConfig.ServerParamTypes, string> Params = new Dictionary<Objects.ServerConfig.ServerParamTypes, string>();
+        public BelneLin.Objects.Database.BackupDatabaseInfo Backup = new BelneLin.Objects.Database.BackupDatabaseInfo();
+        public string BackupPath = string.Empty;
     }
 
-    public class UserData { public int Id; public string Login; public string Password; public string Name; public bool Admin; }
+    /// <summary>A console user; MfaKey: the user's authenticator key (empty: none).</summary>
+    public class UserData { public int Id; public string Login; public string Password; public string Name; public bool Admin; public string MfaKey = string.Empty; }
     public class GroupData { public int Id; public string Name; public int RadioId; }
     public class LogicalGroupData { public int Id; public int ParentId; public string Name; public List<int> Devices = new List<int>(); public List<int> Users = new List<int>(); }
     public class DeviceData
@@ -144,10 +160,14 @@ namespace CylaVan.StandInServer
         public bool Active; public GPSType Gps; public TMSType Tms; public List<string> Statuses = new List<string>();
         /// <summary>The beacon the radio is at (0: none) and the radio user signed on to it.</summary>
         public int Beacon; public int RadioUser;
+        /// <summary>The master station (Masters) the server reaches the radio through.</summary>
+        public Guid Master;
     }
     public class PositionData
     {
         public int DeviceId; public DateTime Time; public double Lat; public double Lon; public double Speed; public int Direction;
+        /// <summary>The signal strength the radio was heard with there (dBm; 0: not measured).</summary>
+        public float Rssi;
         public GPSInfo ToGps() => new GPSInfo(DeviceId, new DateTimeEx(Time), Lat, Lon) { Speed = Speed, Direction = Direction };
     }
     public class StatusData { public string Name; public string Caption; public string CaptionInactive; public SeverityLevel Severity; }
@@ -156,6 +176,12 @@ namespace CylaVan.StandInServer
     {
         public int Id; public string Name; public string Caption; public bool MandatoryNote; public bool OnlyForActive;
         public List<string> Sets = new List<string>(); public List<string> Clears = new List<string>();
+    }
+    /// <summary>009's workflow command with the data's "only for active radios" flag (DeviceCommand takes it only off the wire).</summary>
+    public class WorkflowCommand : DeviceCommand
+    {
+        public WorkflowCommand(CommandData data) : base(data.Id, data.Name, data.Caption) { OnlyForActive = data.OnlyForActive; }
+        public override bool OnlyForActive { get; }
     }
     public class PlaceData { public string Name; public double Lat; public double Lon; }
     /// <summary>A map object: a circle (Radius), a region (Points: [lat, lon] each) or an icon (Icon).</summary>
@@ -176,7 +202,8 @@ namespace CylaVan.StandInServer
             return new MapCircle(Id) { Name = Name, Center = new MapPoint(Lat, Lon), Radius = Radius };
         }
     }
-    public class RouteData { public int Id; public string Name; public int RadioId; }
+    /// <summary>A route: a template (State None), or one run by the radio of RadioId (the device's id) from Start.</summary>
+    public class RouteData { public int Id; public string Name; public int RadioId; public RouteStates State; public DateTime? Start; }
     public class JobTicketData { public int Id; public string Text; public JobPriority Priority; public JobStatus Status; public int DeviceId; public DateTime? Deadline; }
     /// <summary>A custom field of job tickets: its name and the values offered for it.</summary>
     public class JobTicketFieldData { public int Id; public string Name; public List<string> Templates = new List<string>(); }
@@ -195,11 +222,12 @@ namespace CylaVan.StandInServer
     public class RadioUserData { public int Id; public string Name; public bool BeaconLogin; public int Major; public int Minor; }
     /// <summary>
     /// A voice call from a radio to a radio (To) or a group (Group), its length, the radio channel
-    /// and its recording (a file in the records folder; the recording's id).
+    /// and its recording (a file in the records folder; the recording's id) with the video files linked to it.
     /// </summary>
     public class CallData
     {
         public long Id; public DateTime Time; public int From; public int To; public int Group; public int Seconds; public string Channel = string.Empty; public string Record = string.Empty;
+        public List<string> Videos = new List<string>();
         public NotifyMessage ToMessage() => new NotifyMessage(false, NotifyClass.Voice, Group != 0 ? NotifyTypes.CallGroup : NotifyTypes.CallPrivate)
         {
             ID = Id, NotifyID = Id, DeviceID = From, Date = new DateTimeEx(Time), AudioRecordID = Record, MasterStationName = Channel,
@@ -208,4 +236,12 @@ namespace CylaVan.StandInServer
             RecipientContact = Group != 0 ? new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.DeviceGroup, Group) : new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, To)
         };
     }
+    /// <summary>A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system).</summary>
+    public class MasterData
+    {
+        public Guid Id; public Guid System;
+        public BelneLin.Status.VolumeInfo Volume = new BelneLin.Status.VolumeInfo(); public BelneLin.Status.VolumeInfo SystemVolume = new BelneLin.Status.VolumeInfo();
+    }
+    /// <summary>A chat and the users (console users' ids) in it.</summary>
+    public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
 }

@@ -14,6 +14,7 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using BelneLin.Common;
 using BelneLin.Exceptions;
+using BelneLin.Helpers;
 using BelneLin.Network;
 using BelneLin.Network.Server;
 using BelneLin.Security;
@@ -22,6 +23,7 @@ using CylaVan.DeviceWorkflow;
 using CylaVan.Objects;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.Devices;
+using CylaVan.Objects.Commands.Custom;
 using CylaVan.Objects.Commands.Dispatchers;
 using CylaVan.Objects.Commands.JobTickets;
 using CylaVan.Objects.Commands.License;
@@ -36,6 +38,7 @@ using CylaVan.Objects.Commands.Users;
 using CylaVan.Objects.Commands.Voice;
 using CylaVan.Objects.Commands.Workflow;
 using CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands;
+using CylaVan.Objects.Chat.DTOs;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.JobTickets;
 using CylaVan.Objects.LogicalGroups;
@@ -45,6 +48,7 @@ using CylaVan.Objects.Routes;
 using CylaVan.Objects.ServerConfig;
 using CylaVan.Objects.ServerTask;
 using CylaVan.Objects.Users;
+using CylaVan.Objects.Voice;
 using GALVETIX.License;
 using GALVETIX.Map.Objects;
 using GALVETIX.Time;
@@ -71,6 +75,8 @@ namespace CylaVan.StandInServer
         private readonly Dictionary<int, Session> m_sessions = new Dictionary<int, Session>();
         private readonly Dictionary<CommandEnum, Func<Session, NetworkCommand, ResponseBase>> m_handlers = new Dictionary<CommandEnum, Func<Session, NetworkCommand, ResponseBase>>();
         private readonly HashSet<CommandEnum> m_anonymous = new HashSet<CommandEnum>();
+        /// <summary>Files the clients upload (device images) and the server makes (exports), by their id.</summary>
+        private readonly Dictionary<string, byte[]> m_files = new Dictionary<string, byte[]>();
         private TcpNetworkServer m_server;
         private UdpClient m_rtp;
 
@@ -247,7 +253,7 @@ namespace CylaVan.StandInServer
         private void upsert(object obj)
         {
             if (obj is IObjectBase<int> item && item.ID == 0)
-                item.ID = m_objects.OfType<IObjectBase<int>>().Where(o => o.GetType() == obj.GetType()).Select(o => o.ID).DefaultIfEmpty().Max() + 1;
+                item.ID = m_objects.OfType<IObjectBase<int>>().Where(o => o.GetType() == obj.GetType() || o is BaseMapObject && obj is BaseMapObject).Select(o => o.ID).DefaultIfEmpty().Max() + 1;
             if (obj is IObjectBase<long> message && message.ID <= 0)
                 message.ID = m_objects.OfType<IObjectBase<long>>().Select(o => o.ID).DefaultIfEmpty().Max() + 1;
             if (obj is NotifyMessage notify && notify.NotifyID <= 0)
@@ -271,15 +277,43 @@ namespace CylaVan.StandInServer
 
         private void remove<T>(int id) where T : ObjectBase => remove(find<T>(o => o.ID == id));
 
+        private ResponseBase added(ObjectBase obj)
+        {
+            upsert(obj);
+            return new AddUpdateResponse { ObjectId = obj.ID };
+        }
+
+        /// <summary>The radios' positions in the period, in time order.</summary>
+        private List<GPSInfo> track(List<int> devices, DateTimeEx from, DateTimeEx to) =>
+            m_objects.OfType<GPSInfo>().Where(g => devices.Contains(g.DeviceID) && g.InfoDate >= from && g.InfoDate <= to).OrderBy(g => g.InfoDate.UtcDateTime).ToList();
+
+        /// <summary>Where the radio was at the time: its last position until then (null: none).</summary>
+        private GPSInfo at(int device, DateTimeEx time) =>
+            m_objects.OfType<GPSInfo>().Where(g => g.DeviceID == device && g.InfoDate <= time).OrderBy(g => g.InfoDate.UtcDateTime).LastOrDefault();
+
+        private Device deviceOf(int id) => find<Device>(d => d.ID == id) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
+
+        /// <summary>The logged-on console of the client id.</summary>
+        private Session console(int clientId)
+        {
+            lock (m_sessions)
+                return m_sessions.Values.FirstOrDefault(x => x.ClientId == clientId && x.User != null) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such dispatcher");
+        }
+
+        private static BelneLin.Objects.ContactInfo contact(UserInfo user) => new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, user.ID, user.Caption);
+
+        private CallInfo callOf(Guid id) => find<CallInfo>(c => c.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such call");
+
         #endregion
 
         #region pushes
 
-        private void push(CommandEnum command, Action<BinaryWriter> write, Session only = null)
+        /// <summary>Pushes to one session, else to every logged-on console (of the users given).</summary>
+        private void push(CommandEnum command, Action<BinaryWriter> write, Session only = null, ICollection<int> users = null)
         {
             int[] clients;
             lock (m_sessions)
-                clients = only != null ? new[] { only.ClientId } : m_sessions.Values.Where(s => s.User != null).Select(s => s.ClientId).ToArray();
+                clients = only != null ? new[] { only.ClientId } : m_sessions.Values.Where(s => s.User != null && (users == null || users.Contains(s.User.ID))).Select(s => s.ClientId).ToArray();
             send(bytes(write), 0, command, clients);
         }
 
@@ -290,7 +324,14 @@ namespace CylaVan.StandInServer
                 case Device _: return CommandEnum.DEVICES_COMMAND;
                 case DeviceGroup _: return CommandEnum.DEVICE_GROUPS_COMMAND;
                 case LogicalGroup _: return CommandEnum.LOGICAL_GROUPS_COMMAND;
+                case Objects.Beacons.Beacon _: return CommandEnum.BEACON_COMMAND;
                 case BaseMapObject _: return CommandEnum.MAP_OBJECT_COMMAND;
+                case IndoorLayer _: return CommandEnum.INDOOR_LAYER_COMMAND;
+                case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
+                case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
+                case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
+                case Objects.PublicAnnouncement.PublicAnnouncementUnit _: return CommandEnum.PUBLIC_ANNOUNCEMENT_UNIT_COMMAND;
+                case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
                 case Route _: return CommandEnum.ROUTE_COMMAND;
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
@@ -301,30 +342,48 @@ namespace CylaVan.StandInServer
             }
         }
 
-        /// <summary>The layout of 009's BindableCollectionEventArgs2 with one changed object.</summary>
+        /// <summary>
+        /// The layout of 009's BindableCollectionEventArgs2 with one changed object; an added
+        /// beacon goes as a list of one change (014 takes new beacons from the list only).
+        /// </summary>
         private void pushChange(object obj, ChangeAction action)
         {
             CommandEnum command = changeCommand(obj);
+            bool list = action == ChangeAction.Add && obj is Objects.Beacons.Beacon;
             if (command != 0)
                 push(command, w =>
                 {
                     w.Write((int)action);
-                    w.Write(true);
+                    w.Write(!list);
+                    if (list)
+                    {
+                        w.Write(true);
+                        w.Write(1);
+                        w.Write((int)action);
+                    }
                     w.Write((int)((ISerializableObjectExt)obj).ObjectType);
                     ((ISerializableObjectExt)obj).Serialize(w);
-                    w.Write(false);
+                    if (!list)
+                        w.Write(false);
                 });
+        }
+
+        private void pushCall(CallInfo call, ChangeAction action)
+        {
+            var change = new VoiceCallStateInfoEventArgs();
+            change.Calls.Add(new Objects.Event_args.ObjectChangedActionEventArgs<CallInfo>(action, call));
+            push(CommandEnum.VOICE_CALL_STATE_COMMAND, change.Serialize);
         }
 
         private void pushState(Device device) => push(CommandEnum.DEVICES_STATE_COMMAND, w => { w.Write(1); new DeviceStateInfo(device).Serialize(w); });
 
         private void pushLocation(GPSInfo gps) => push(CommandEnum.DEVICE_LOCATION_CHANGED_COMMAND, w => { w.Write(false); w.Write((ushort)1); gps.Serialize(w); });
 
-        private void pushFinished(Session session, WorkflowBaseRequest request, bool success, string message) =>
+        private void pushFinished(Session session, RequestWithIdBase request, int target, bool success, string message) =>
             push(CommandEnum.WORKFLOW_COMMAND_FINISHED_COMMAND, w =>
             {
-                w.Write(request.TargetID);
-                w.Write(request.CommandID);
+                w.Write(target);
+                w.Write((request as WorkflowBaseRequest)?.CommandID ?? 0);
                 w.Write(request.RequestID);
                 new CommandResultBase(success, message).Serialize(w);
                 ServerTaskFactory.Serialize(w, null);
@@ -394,7 +453,13 @@ namespace CylaVan.StandInServer
             load<LoadVoiceCallStateRequest, LoadVoiceCallStateResponse>();
             load<Objects.Commands.EscalationAlarms.GetEscalationAlarmRequest, BaseObjectResponse<Guid, Objects.Alarms.EscalationAlarm>>();
             on<GetUnregisteredDevicesRequest>((s, r) => new GetDevicesResponse());
-            on<Objects.Commands.Beacons.GetDevicesBeaconLocationsRequest>((s, r) => new Objects.Commands.Beacons.GetDevicesBeaconLocationsResponse { Collection = new Objects.Beacons.DevicesBeaconLocationsCollection() });
+            on<Objects.Commands.Beacons.GetDevicesBeaconLocationsRequest>((s, r) =>
+            {
+                var collection = new Objects.Beacons.DevicesBeaconLocationsCollection();
+                foreach (var d in m_objects.OfType<Device>().Where(d => d.BeaconID != 0))
+                    collection.DetectBeacon(d.BeaconID, d.ID, d.LastBeaconDetection);
+                return new Objects.Commands.Beacons.GetDevicesBeaconLocationsResponse { Collection = collection };
+            });
             objects<DeviceRequest, Device>();
             objects<TeltonikaSlaveRequest, Device>(d => d.IsSlave);
             objects<Objects.Commands.RadioUsers.RadioUserRequest, Objects.Authorization.RadioUser>();
@@ -413,7 +478,7 @@ namespace CylaVan.StandInServer
             });
 
             // changes of the configuration
-            on<AddUpdateDeviceGroupRequest>((s, r) => { upsert(r.DeviceGroup); return new EmptyResponse(); });
+            on<AddUpdateDeviceGroupRequest>((s, r) => added(r.DeviceGroup));
             on<DeleteGroupRequest>((s, r) => { r.DeviceGroups.ForEach(remove); return new EmptyResponse(); });
             on<AddUpdateLogicalGroupRequest>((s, r) => { upsert(r.LogicalGroup); return new EmptyResponse(); });
             on<DeleteLogicalGroupRequest>((s, r) => { remove(r.LogicalGroup); return new EmptyResponse(); });
@@ -421,7 +486,7 @@ namespace CylaVan.StandInServer
             on<DeleteMapObjectRequest>((s, r) => { remove(r.MapObject); return new EmptyResponse(); });
             on<UploadMessageTemplateRequest>((s, r) => { upsert(r.Template); return new EmptyResponse(); });
             on<DeleteMessageTemplateRequest>((s, r) => { remove<MessageTemplate>(r.TemplateID); return new EmptyResponse(); });
-            on<AddUpdateRouteRequest>((s, r) => { upsert(r.Route); return new EmptyResponse(); });
+            on<AddUpdateRouteRequest>((s, r) => added(r.Route));
             on<DeleteRouteRequest>((s, r) => { remove<Route>(r.RouteID); return new EmptyResponse(); });
             on<StartRouteRequest>((s, r) => { r.Route.RouteState = RouteStates.Running; r.Route.StartTime = DateTimeEx.Now; upsert(r.Route); return new EmptyResponse(); });
             on<StopRouteRequest>((s, r) => route(r.RouteID, x => { x.RouteState = RouteStates.Finished; x.StopTime = DateTimeEx.Now; }));
@@ -445,10 +510,7 @@ namespace CylaVan.StandInServer
             on<ChangeJobTicketStatusRequest>((s, r) => ticket(r.JobTicketId, t => { t.JobStatusDescriptorId = r.JobStatusDescriptorId; t.DeviceID = r.DeviceId; }));
 
             // positions, addresses
-            on<GetDevicePathRequest>((s, r) => new GetDevicePathResponse
-            {
-                Points = m_objects.OfType<GPSInfo>().Where(g => r.Devices.Contains(g.DeviceID) && g.InfoDate >= r.From && g.InfoDate <= r.To).OrderBy(g => g.InfoDate.UtcDateTime).ToList()
-            });
+            on<GetDevicePathRequest>((s, r) => new GetDevicePathResponse { Points = track(r.Devices, r.From, r.To) });
             on<GetDevicesPathOfRadioUserRequest>((s, r) => new GetDevicePathResponse
             {
                 Points = m_objects.OfType<GPSInfo>().Where(g => g.InfoDate >= r.From && g.InfoDate <= r.To && find<Device>(d => d.ID == g.DeviceID)?.RadioUserId == r.RadioUserId)
@@ -456,7 +518,7 @@ namespace CylaVan.StandInServer
             });
             on<SetDeviceLocationRequest>((s, r) =>
             {
-                var device = find<Device>(d => d.ID == r.GPS.DeviceID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
+                var device = deviceOf(r.GPS.DeviceID);
                 m_objects.Add(r.GPS);
                 device.GPSInfo.Update(r.GPS);
                 pushLocation(r.GPS);
@@ -480,8 +542,8 @@ namespace CylaVan.StandInServer
 
             // messages and radio commands
             on<SendMessageRequest>(sendMessage);
-            on<SendSmsRequest>((s, r) => radio(s, r, allowOffline: r.AllowPassive, action: d => message(true, r.Text, d?.ID ?? 0, r.GroupID)));
-            on<WorkflowCommandRequest>((s, r) => radio(s, r, action: d =>
+            on<SendSmsRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: r.AllowPassive, many: r.GroupID != 0, action: d => message(true, r.Text, d?.ID ?? 0, r.GroupID)));
+            on<WorkflowCommandRequest>((s, r) => radio(s, r, r.TargetID, action: d =>
             {
                 var command = m_data.Commands.FirstOrDefault(c => c.Id == r.CommandID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "Unknown command");
                 if (command.OnlyForActive && !d.IsActive) throw new NSException(ExceptionCodes.OperationNotSupported, "The radio is offline");
@@ -492,9 +554,9 @@ namespace CylaVan.StandInServer
                 }
                 pushState(d);
             }));
-            on<LockDeviceRequest>((s, r) => radio(s, r, action: d => { d.DeviceState |= DeviceState.Locked; pushState(d); }));
-            on<UnlockDeviceRequest>((s, r) => radio(s, r, action: d => { d.DeviceState &= ~DeviceState.Locked; pushState(d); }));
-            on<QueryLocationRequest>((s, r) => radio(s, r, action: d =>
+            on<LockDeviceRequest>((s, r) => radio(s, r, r.TargetID, action: d => state(d, DeviceState.Locked, true)));
+            on<UnlockDeviceRequest>((s, r) => radio(s, r, r.TargetID, action: d => state(d, DeviceState.Locked, false)));
+            on<QueryLocationRequest>((s, r) => radio(s, r, r.TargetID, action: d =>
             {
                 if (d.GPSInfo.IsEmpty) throw new NSException(ExceptionCodes.InvalidParameters, "The radio has no position");
                 pushLocation(d.GPSInfo);
@@ -521,11 +583,400 @@ namespace CylaVan.StandInServer
             });
             on<SetDeviceActiveRequest>((s, r) =>
             {
-                var device = find<Device>(d => d.ID == r.DeviceID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
-                device.DeviceState = r.Active ? device.DeviceState | DeviceState.Active : device.DeviceState & ~DeviceState.Active;
-                pushState(device);
+                state(deviceOf(r.DeviceID), DeviceState.Active, r.Active);
                 return new EmptyResponse();
             });
+
+            // credentials
+            on<ChangePasswordRequest>((s, r) =>
+            {
+                var data = m_data.Users.First(u => u.Id == s.User.ID);
+                bool changed = data.Password == r.OldPassword;
+                if (changed)
+                    data.Password = r.NewPassword;
+                return new ChangePasswordResponse { Changed = changed };
+            });
+            on<GetMFARequest>((s, r) => mfa(m_data.Users.First(u => u.Id == s.User.ID)));
+            on<SetMFARequest>((s, r) =>
+            {
+                var data = m_data.Users.FirstOrDefault(u => u.Id == (r.UserId != 0 ? r.UserId : s.User.ID)) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such user");
+                var user = find<UserInfo>(u => u.ID == data.Id);
+                if (r.Action == SetMFARequest.Actions.Set || r.Action == SetMFARequest.Actions.Clear)
+                    user.MfaConfig.Update(r.Config ?? new Objects.ServerConfig.MfaConfig());
+                // Reset makes a new authenticator key (Base32), Clear drops it; Resend sends nothing (no mail, no SMS here)
+                if (r.Action <= SetMFARequest.Actions.Reset)
+                    data.MfaKey = r.Action == SetMFARequest.Actions.Clear ? string.Empty : string.Concat(Guid.NewGuid().ToByteArray().Select(b => "ABCDEFGHIJKLMNOPQRSTUVWXYZ234567"[b % 32]));
+                pushChange(user, ChangeAction.ItemChanged);
+                return mfa(data);
+            });
+
+            // devices, groups
+            on<DeleteDeviceRequest>((s, r) =>
+            {
+                // the stand-in keeps no unregistered radios
+                foreach (var d in r.Devices ?? m_objects.OfType<Device>().Where(d => r.Mode == DeleteDeviceRequest.DeleteMode.AllRegistered).ToList())
+                    remove(d);
+                return new EmptyResponse();
+            });
+            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => upsert(d.Item1)); return new EmptyResponse(); });
+            on<RenameObjectRequest>((s, r) =>
+            {
+                var obj = m_objects.OfType<ObjectBase>().FirstOrDefault(o => o.ObjectType == r.ObjectType && o.ID == r.ObjectId) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such object");
+                obj.Name = r.NewName;
+                pushChange(obj, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<UploadImageRequest>((s, r) => { m_files[r.ImageId] = r.Image; return new EmptyResponse(); });
+            on<DownloadImageRequest>((s, r) => new DownloadImageResponse { ImageID = r.ImageID, Image = m_files.TryGetValue(r.ImageID, out byte[] image) ? image : throw new NSException(ExceptionCodes.InvalidParameters, "No such image") });
+            load<GetDeviceListsRequest, GetDeviceListsResponse>();
+            on<BindToGroupRequest>((s, r) => radio(s, r, r.TargetID, many: true, action: _ =>
+            {
+                var group = find<DeviceGroup>(g => g.ID == r.GroupID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such group");
+                foreach (var d in r.Devices.Select(id => online(find<Device>(d => d.ID == id))).Where(d => !d.RadioGroups.Contains(group.ID)).ToList())
+                {
+                    d.RadioGroups.Add(group.ID);
+                    pushChange(d, ChangeAction.ItemChanged);
+                }
+            }));
+            on<LockUnlockDeviceByRadioIdRequest>((s, r) => radio(s, r, 0, many: true, action: _ =>
+            {
+                foreach (var d in r.RadioIds.Select(id => online(find<Device>(d => d.RadioID == id))).ToList())
+                    state(d, DeviceState.Locked, r.Lock);
+            }));
+
+            // radio commands, calls, voice
+            on<KillDeviceRequest>((s, r) => radio(s, r, r.TargetID, action: d => state(d, DeviceState.Killed, true)));
+            on<QueryActivityRequest>((s, r) => radio(s, r, r.TargetID, action: pushState));
+            on<QueryNearestBeacon>((s, r) => radio(s, r, r.TargetID, action: d =>
+            {
+                if (d.BeaconID == 0) throw new NSException(ExceptionCodes.InvalidParameters, "No beacon near the radio");
+                push(CommandEnum.BEACON_SIGNAL_COMMAND, w => { w.Write((ushort)1); new Objects.Beacons.BeaconDataInfo(d.BeaconID, true, d.ID, Objects.Beacons.BatteryLevel.Unknown, DateTimeEx.Now).Serialize(w); });
+            }));
+            on<GetRssiDataRequest>((s, r) =>
+            {
+                // the positions where the radios' signal was measured
+                var points = m_data.Positions.Where(p => p.Rssi != 0 && r.Devices.Contains(p.DeviceId) && new DateTimeEx(p.Time) >= r.StartDate && new DateTimeEx(p.Time) <= r.EndDate)
+                    .Select(p => new RSSIPoint { AvgRSSI = p.Rssi, Latitude = p.Lat, Longitude = p.Lon, Date = new DateTimeEx(p.Time) }).ToList();
+                push(CommandEnum.GET_RSSICOVER_DATA_COMMAND, w => { w.Write(r.RequestId); points.Serialize(w); }, s);
+                return new EmptyResponse();
+            });
+            on<GetDeviceMasterRadioRequest>((s, r) =>
+            {
+                deviceOf(r.DeviceID);
+                var master = m_data.Masters.FirstOrDefault(m => m.Id == m_data.Devices.FirstOrDefault(d => d.Id == r.DeviceID)?.Master);
+                return new GetDeviceMasterRadioResponse { RouteInfo = master == null ? null : new RadioRouteInfo { ServiceId = master.Id, SystemId = master.System } };
+            });
+            on<CallDeviceRequest>((s, r) => radio(s, r, r.TargetID, action: d =>
+            {
+                var call = new CallInfo(CallTypes.Private, CallPriority.Normal, contact(s.User),
+                    new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, d.ID, d.Name), null) { State = CallStates.Calling };
+                m_objects.Add(call);
+                pushCall(call, ChangeAction.Add);
+            }));
+            on<EmergencyCancelRequest>((s, r) => radio(s, r, r.TargetID, action: d =>
+            {
+                lock (d.Statuses)
+                    d.Statuses.RemoveAll(x => x.Severity >= SeverityLevel.Alarm);
+                state(d, DeviceState.Emergency, false);
+            }));
+            on<TerminateTransmitRequest>((s, r) =>
+            {
+                var call = callOf(r.SessionID);
+                call.Clear();
+                m_objects.Remove(call);
+                pushCall(call, ChangeAction.Remove);
+                return new EmptyResponse();
+            });
+            on<MuteVoiceRequest>((s, r) => new EmptyResponse()); // the stand-in sends no voice to the consoles
+            on<GetVolumeRequest>((s, r) =>
+            {
+                var master = m_data.Masters.FirstOrDefault(m => m.Id == r.MasterID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such master station");
+                return new GetVolumeResponse { Volume = r.System ? master.SystemVolume : master.Volume };
+            });
+            on<Objects.Commands.Video.ManageVideoStreamRequest>((s, r) =>
+            {
+                callOf(r.SessionId);
+                push(CommandEnum.MANAGE_VIDEO_STREAM_COMMAND, r.Serialize);
+                return new EmptyResponse();
+            });
+            objects<Objects.Commands.IpCamera.GetIpCamerasRequest, Objects.IpCameras.IpCameraConfig>();
+            on<GetLinkedVideoFilesRequest>((s, r) =>
+            {
+                var response = new GetLinkedVideoFilesResponse();
+                response.Files.AddRange((m_data.Calls.FirstOrDefault(c => c.Record == r.AudioRecordID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such record")).Videos);
+                return response;
+            });
+            objects<Objects.Commands.Sip.SipPhoneUserRequest, Objects.Sip.SipContact>();
+            on<Objects.Commands.Sip.SipGetConfigRequest>((s, r) =>
+            {
+                var response = new Objects.Commands.Sip.SipGetConfigResponse();
+                var root = BelneLin.Common.XmlHelper.MarkingXmlDocument(new System.Xml.XmlDocument());
+                m_data.Server.Sip.Save(root);
+                response.Config.Load(root);
+                return response;
+            });
+
+            // messages
+            on<PostClientMessageRequest>((s, r) =>
+            {
+                var to = r.GroupID != 0 ? new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.UserGroup, r.GroupID) : contact(console(r.ClientID).User);
+                notify(new NotifyMessage(true, NotifyClass.TextMessages, NotifyTypes.TextMessageInternal)
+                    { Text = r.Message, UserID = r.GroupID != 0 ? 0 : to.ContactId, UserGroupID = r.GroupID, SenderContact = contact(s.User), RecipientContact = to });
+                return new EmptyResponse();
+            });
+            on<SendRadioStatusRequest>((s, r) => radio(s, r, r.TargetID, many: r.GroupId != 0, action: d =>
+                notify(new NotifyMessage(true, NotifyClass.TextMessages, NotifyTypes.WorkflowCommandSend) { DeviceID = d?.ID ?? 0, RadioGroupID = r.GroupId, Text = r.StatusCode.ToString() })));
+            on<Objects.Commands.Messages.SetNotifyCommentRequest>((s, r) =>
+            {
+                var message = find<NotifyMessage>(m => m.NotifyID == r.NotifyID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such message");
+                var comment = new UserComment(false, DateTimeEx.Now, contact(s.User), r.Text);
+                comment.Extensions.AddRange(r.Extensions);
+                message.SetComment(comment);
+                pushChange(message, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            chat();
+
+            // GPS history, beacons, maps
+            on<Objects.Commands.History.GetHistoryRequest>((s, r) =>
+            {
+                var points = track(r.DevicesID, r.From, r.To);
+                push(CommandEnum.HISTORY_DATA_RECEIVED, w => { w.Write(r.RequestID); points.Serialize(w); }, s);
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.History.GetHistoryAtMomentRequest>((s, r) => new Objects.Commands.History.GetHistoryAtMomentResponse
+                { GPSData = m_objects.OfType<Device>().Select(d => at(d.ID, r.Date)).Where(g => g != null).ToList() });
+            on<Objects.Commands.History.SaveHistoryRequest>((s, r) =>
+            {
+                deviceOf(r.DeviceId);
+                foreach (var g in r.GpsLocations)
+                {
+                    g.DeviceID = r.DeviceId;
+                    m_objects.Add(g);
+                }
+                return new EmptyResponse();
+            });
+            load<Objects.Commands.Beacons.GetBeaconMapsRequest, Objects.Commands.Beacons.GetBeaconMapsResponse>();
+            on<Objects.Commands.Beacons.AddUpdateBeaconRequest>((s, r) => { upsert(r.Beacon); return new EmptyResponse(); });
+            objects<Objects.Commands.MapObjects.GetIndoorLayersRequest, IndoorLayer>();
+
+            // tags, SCADA, job tickets, routes, public announcement
+            on<Objects.Commands.Tags.GetAllTagsRequest>((s, r) => new Objects.Commands.Tags.GetAllTagsResponse { Tags = m_objects.OfType<Objects.Tags.Tag>().ToList() });
+            objects<Objects.Commands.Modbus.GetModbusConfigsRequest, Objects.Modbus.ModbusConfig>();
+            on<GetJobTicketingVisualInfoRequest>((s, r) =>
+            {
+                // the job tickets and where each one's radio was at the chosen time
+                var table = new System.Data.DataTable("JobTickets")
+                    { Columns = { { "id", typeof(int) }, { "status", typeof(string) }, { "device_id", typeof(int) }, { "latitude", typeof(double) }, { "longitude", typeof(double) } } };
+                foreach (var t in m_objects.OfType<JobTicket>())
+                {
+                    var g = at(t.DeviceID, r.ChosenTime);
+                    table.Rows.Add(t.ID, t.Status.ToString(), t.DeviceID, g?.Latitude ?? 0, g?.Longitude ?? 0);
+                }
+                var set = new System.Data.DataSet();
+                set.Tables.Add(table);
+                return new GetJobTicketingVisualInfoResponce { JobTicketingVisualInfo = set };
+            });
+            on<QueryJobTicketInfoFromRadioRequest>((s, r) => radio(s, r, r.DeviceID, action: d =>
+            {
+                var ticket = find<JobTicket>(t => t.ID == r.JobTicketID && t.DeviceID == d.ID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such job ticket on the radio");
+                pushChange(ticket, ChangeAction.ItemChanged);
+            }));
+            on<GetRoutesByFilterRequest>((s, r) => fill(new GetRoutesResponse(), o => o is Route x && !x.IsTemplate && (r.Devices == null || r.Devices.Contains(x.RadioId))
+                && (r.TimeMin == DateTimeEx.MinValue || x.StartTime >= r.TimeMin) && (r.TimeMax == DateTimeEx.MinValue || x.StartTime <= r.TimeMax)));
+            objects<Objects.Commands.SCADA.GetPublicAnnouncementRequest, Objects.PublicAnnouncement.PublicAnnouncementUnit>();
+
+            // dispatchers, users
+            on<DispatcherActivityRequest>((s, r) =>
+            {
+                notify(new NotifyMessage(false, NotifyClass.DispatcherActivity, r.NotifyType) { Text = r.Text, UserID = s.User.ID, SenderContact = contact(s.User) });
+                return new EmptyResponse();
+            });
+            on<DisconnectUserRequest>((s, r) =>
+            {
+                var to = console(r.ClientID);
+                push(CommandEnum.DISCONNECT_USER_COMMAND, w => w.Write(r.ClientID), to);
+                to.User = null;
+                return new EmptyResponse();
+            });
+            on<AddUpdateUserRequest>((s, r) =>
+            {
+                // the login and password go to the logon data; the list keeps the user without the password
+                upsert(r.User);
+                var data = m_data.Users.FirstOrDefault(u => u.Id == r.User.ID);
+                if (data == null)
+                    m_data.Users.Add(data = new UserData { Id = r.User.ID });
+                data.Login = r.User.LoginType == AuthMethods.UserDefined ? r.User.Name : r.User.LoginId;
+                data.Name = r.User.Caption;
+                data.Admin = r.User.Admin;
+                if (!string.IsNullOrEmpty(r.User.Password))
+                    data.Password = r.User.Password;
+                r.User.Password = string.Empty;
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.RadioUsers.AssignRadioUserToDeviceRequest>((s, r) =>
+            {
+                var device = deviceOf(r.DeviceID);
+                if (r.RadioUserID != 0 && find<Objects.Authorization.RadioUser>(u => u.ID == r.RadioUserID) == null)
+                    throw new NSException(ExceptionCodes.InvalidParameters, "No such radio user");
+                device.RadioUserId = r.RadioUserID;
+                pushChange(device, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+
+            // profiles, policies, Swift (none licensed)
+            load<Objects.Commands.Profiles.GetProfilesRequest, Objects.Commands.Profiles.GetProfilesResponse>();
+            load<Objects.Commands.Telemetry.GetTelemetryConfigRequest, Objects.Commands.Telemetry.GetTelemetryConfigResponse>();
+            load<Objects.Commands.Tasks.GetSheduledTasksRequest, Objects.Commands.Tasks.GetSheduledTasksResponse>();
+            objects<Objects.Commands.Triggers.GetTriggerRequest, Objects.Triggers.Trigger.TriggerInfo>();
+            load<Objects.Commands.CrossPatch.GetCrossPatchDescriptorsRequest, Objects.Commands.CrossPatch.GetCrossPatchDescriptorsResponse>();
+            load<Objects.Commands.Swift.GetSwiftConfigurationsRequest, Objects.Commands.Swift.GetSwiftConfigurationResponse>();
+            on<Objects.Commands.Swift.GetSwiftLicenseLimitRequest>((s, r) => new Objects.Commands.Swift.GetSwiftLicenseLimitResponse());
+
+            // server, tasks
+            on<ServerTimeZoneRequest>((s, r) => new ServerTimeZoneResponse { TimeZoneId = TimeZoneInfo.Local.Id, TimeShiftFromUtc = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now) });
+            on<GetServerParamRequest>((s, r) => new GetServerParamResponse { ParamValue = m_data.Server.Params.TryGetValue(r.ParamType, out string value) ? value : string.Empty });
+            on<Objects.Commands.Database.DatabaseBackupSettingRequest>((s, r) => new Objects.Commands.Database.DatabaseBackupSettingResponse { BackupDatabaseInfo = m_data.Server.Backup });
+            on<Objects.Commands.Database.BackupPathRequest>((s, r) => new Objects.Commands.Database.BackupPathResponse { BackupPath = m_data.Server.BackupPath });
+            on<CancelTaskRequest>((s, r) =>
+            {
+                var task = find<ServerTaskInfo>(t => t.ID == r.TaskId && !t.Finished) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such task");
+                task.Canceled = true;
+                task.CancelClientId = s.ClientId;
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.ImportObjects.ExportObjectsRequest>((s, r) =>
+            {
+                // a CSV file of the objects' columns, downloaded by its id
+                var properties = r.Columns.Select(c => r.ObjectType?.GetProperty(c) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such column " + c)).ToList();
+                var lines = m_objects.OfType<ObjectBase>().Where(o => o.GetType() == r.ObjectType && r.ObjectIds.Contains(o.ID)).Select(o => string.Join(";", properties.Select(p => p.GetValue(o))));
+                string id = "export-" + Guid.NewGuid().ToString("N") + ".csv";
+                m_files[id] = System.Text.Encoding.UTF8.GetBytes(string.Join("\n", new[] { string.Join(";", r.Columns) }.Concat(lines)));
+                return new Objects.Commands.ImportObjects.ExportObjectResponse { FileId = id };
+            });
+        }
+
+        #region chat
+
+        /// <summary>
+        /// The chat requests of 014's ChatClientManager: chats, their users (the console users) and
+        /// links, messages with statuses and attachments, held as 009's chat DTOs; each change goes
+        /// as a ChatEvent change set to the logged-on consoles of the chat's users.
+        /// </summary>
+        private void chat()
+        {
+            on<Objects.Chat.Requests.ChatGetTokenRequest>((s, r) => new Objects.Chat.Responses.ChatGetTokenResponse { Token = find<ChatUserDTO>(u => u.ID == s.User.ID) });
+            on<Objects.Chat.Requests.ChatGetUsersRequest>((s, r) => fill(new Objects.Chat.Responses.ChatGetUsersResponse()));
+            on<Objects.Chat.Requests.ChatGetLinksRequest>((s, r) => fill(new Objects.Chat.Responses.ChatGetLinksResponse(), o => link(s, ((ChatUserLinkDTO)o).ID_Chat) != null && (r.ID_Chat == 0 || ((ChatUserLinkDTO)o).ID_Chat == r.ID_Chat)));
+            on<Objects.Chat.Requests.ChatGetRequest>((s, r) =>
+            {
+                var response = new Objects.Chat.Responses.ChatGetChatsResponse();
+                foreach (var link in m_objects.OfType<ChatUserLinkDTO>().Where(l => l.ID_ChatUser == s.User.ID))
+                {
+                    var messages = m_objects.OfType<ChatMessageDTO>().Where(m => m.ID_Chat == link.ID_Chat).ToList();
+                    response.Chats.Add(new ChatDTO { ID = link.ID_Chat, Name = find<ChatDTO>(c => c.ID == link.ID_Chat).Name, IsArchive = link.IsArchive, Pin = link.Pin, IsMute = link.IsMute,
+                        ID_LastMessage = messages.Select(m => m.ID).DefaultIfEmpty().Max(),
+                        UnreadCount = messages.Count(m => m.ID_ChatUser != s.User.ID && !m.Statuses.Any(x => x.ID_ChatUser == s.User.ID && x.Status == Objects.Chat.Enums.ChatMessageStatusType.Seen)) });
+                }
+                return response;
+            });
+            on<Objects.Chat.Requests.ChatGetMessagesRequest>((s, r) =>
+            {
+                bool down = r.SortDirection == BelneLin.Common.Enums.SortDirection.Descending;
+                var messages = m_objects.OfType<ChatMessageDTO>().Where(m => (r.ID_Chat ?? m.ID_Chat) == m.ID_Chat && link(s, m.ID_Chat) != null && m.ID <= (r.ID_MessageMax ?? long.MaxValue)
+                    && (r.ID_MessageOffset == null || (down ? m.ID < r.ID_MessageOffset : m.ID > r.ID_MessageOffset)));
+                var response = new Objects.Chat.Responses.ChatGetMessagesResponse();
+                response.Messages.AddRange((down ? messages.OrderByDescending(m => m.ID) : messages.OrderBy(m => m.ID)).Take(r.Count ?? int.MaxValue));
+                return response;
+            });
+            on<Objects.Chat.Requests.ChatGetMessagesByIDsRequest>((s, r) => fill(new Objects.Chat.Responses.ChatGetMessagesByIDsResponse(), o => r.ChatMessagesIDs.Contains(((ChatMessageDTO)o).ID) && link(s, ((ChatMessageDTO)o).ID_Chat) != null));
+            on<Objects.Chat.Requests.ChatSendMessageRequest>((s, r) =>
+            {
+                int chat = member(s, r.ID_Chat ?? chatWith(s, r.Target)).ID_Chat;
+                long attachment = m_objects.OfType<ChatMessageDTO>().SelectMany(m => m.Attachments).Select(a => a.ID).DefaultIfEmpty().Max();
+                var message = new ChatMessageDTO { ID = m_objects.OfType<ChatMessageDTO>().Select(m => m.ID).DefaultIfEmpty().Max() + 1, ID_Chat = chat, ID_ChatUser = s.User.ID,
+                    ID_ChatMessage_Replay = r.ID_ChatMessage_Replay, DateTime = DateTimeEx.Now, Subject = r.Subject, Message = r.Message,
+                    Attachments = r.Attachments.Select(a => new ChatMessageAttachmentDTO { ID = ++attachment, Name = a.Name, Length = a.Length, Hash = a.Hash }).ToList() };
+                m_objects.Add(message);
+                chatEvent(s, chat, Objects.Chat.Enums.ChatEventType.MESSAGE, ChangeAction.Add, message);
+                return new Objects.Chat.Responses.ChatSendMessageResponse { Message = message };
+            });
+            on<Objects.Chat.Requests.ChatSendMessageStatusRequest>((s, r) =>
+            {
+                member(s, r.ID_Chat);
+                var messages = m_objects.OfType<ChatMessageDTO>().Where(m => m.ID_Chat == r.ID_Chat && r.Messages.Contains(m.ID)).ToList();
+                long id = m_objects.OfType<ChatMessageDTO>().SelectMany(m => m.Statuses).Select(x => x.ID).DefaultIfEmpty().Max();
+                foreach (var m in messages)
+                {
+                    var status = new ChatMessageStatusDTO { ID = ++id, ID_Chat = r.ID_Chat, ID_ChatMessage = m.ID, ID_ChatUser = s.User.ID, DateTime = DateTimeEx.Now, Status = r.Status, Reason = r.Reason };
+                    m.Statuses.RemoveAll(x => x.ID_ChatUser == s.User.ID);
+                    m.Statuses.Add(status);
+                    chatEvent(s, r.ID_Chat, Objects.Chat.Enums.ChatEventType.STATUS, ChangeAction.Add, status);
+                }
+                return new Objects.Chat.Responses.ChatSendMessageStatusResponse { StatusCount = messages.Count };
+            });
+            on<Objects.Chat.Responses.ChatSetParametersRequest>((s, r) =>
+            {
+                var link = member(s, r.ID_Chat);
+                link.IsArchive = r.IsArchive ?? link.IsArchive;
+                link.Pin = r.Pin ?? link.Pin;
+                link.IsMute = r.IsMute ?? link.IsMute;
+                chatEvent(s, r.ID_Chat, Objects.Chat.Enums.ChatEventType.LINK, ChangeAction.ItemChanged, link);
+                return new Objects.Chat.Responses.ImproveEmptyResponse();
+            });
+            on<Objects.Chat.Requests.ChatEnqueueUploadAttachmentRequest>((s, r) => attachment(s, r.ID_Chat, r.ID_Attachment, a => a.DownloadManager_UID = r.DownloadManager_UID));
+            on<Objects.Chat.Requests.ChatSetAttachmentStateRequest>((s, r) => attachment(s, r.ID_Chat, r.ID_ChatMessageAttachment, a => a.State = r.State));
+        }
+
+        private ChatUserLinkDTO link(Session session, int chat) => find<ChatUserLinkDTO>(l => l.ID_Chat == chat && l.ID_ChatUser == session.User.ID);
+
+        private ChatUserLinkDTO member(Session session, int chat) => link(session, chat) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such chat");
+
+        /// <summary>The chat of the caller and the target user alone; a new one when they have none.</summary>
+        private int chatWith(Session session, BelneLin.Objects.ContactInfo target)
+        {
+            if (target?.ContactType != BelneLin.Objects.ContactTypes.User || find<ChatUserDTO>(u => u.ID == target.ContactId) == null)
+                throw new NSException(ExceptionCodes.InvalidParameters, "No such chat");
+            var users = new[] { session.User.ID, target.ContactId }.Distinct().OrderBy(u => u).ToList();
+            var links = m_objects.OfType<ChatUserLinkDTO>().ToList();
+            int chat = links.Select(l => l.ID_Chat).Distinct().FirstOrDefault(c => links.Where(l => l.ID_Chat == c).Select(l => l.ID_ChatUser).OrderBy(u => u).SequenceEqual(users));
+            if (chat != 0)
+                return chat;
+            m_objects.Add(new ChatDTO { ID = chat = m_objects.OfType<ChatDTO>().Select(c => c.ID).DefaultIfEmpty().Max() + 1, Name = string.Empty });
+            foreach (int user in users)
+            {
+                var link = new ChatUserLinkDTO { ID = links.Count + users.IndexOf(user) + 1, ID_Chat = chat, ID_ChatUser = user };
+                m_objects.Add(link);
+                chatEvent(session, chat, Objects.Chat.Enums.ChatEventType.LINK, ChangeAction.Add, link);
+            }
+            return chat;
+        }
+
+        private ResponseBase attachment(Session session, int chat, long id, Action<ChatMessageAttachmentDTO> change)
+        {
+            member(session, chat);
+            var attachment = m_objects.OfType<ChatMessageDTO>().Where(m => m.ID_Chat == chat).SelectMany(m => m.Attachments).FirstOrDefault(a => a.ID == id)
+                ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such attachment");
+            change(attachment);
+            chatEvent(session, chat, Objects.Chat.Enums.ChatEventType.ATTACHMENT, ChangeAction.ItemChanged, attachment);
+            return new Objects.Chat.Responses.ImproveEmptyResponse();
+        }
+
+        private void chatEvent(Session session, int chat, Objects.Chat.Enums.ChatEventType type, ChangeAction action, ChatDTOBase changed)
+        {
+            var set = new ChatEventChangeSetDTO { Session = Guid.NewGuid(), InitiatorConsoleClientID = session.ClientId, Initiator = find<ChatUserDTO>(u => u.ID == session.User.ID) };
+            set.Changes.Add(new ChatEventDTO { Session = set.Session, Type = type, ChangeAction = action, Changed = changed });
+            push(CommandEnum.ChatEvent, w => BelneLin.Helpers.BinarySerializerHelper.BinarySerializerHelper.Serialize(set, w),
+                users: m_objects.OfType<ChatUserLinkDTO>().Where(l => l.ID_Chat == chat).Select(l => l.ID_ChatUser).ToList());
+        }
+
+        #endregion
+
+        private MFAResponse mfa(UserData user)
+        {
+            var response = new MFAResponse { Uri = user.MfaKey.Length == 0 ? string.Empty : $"otpauth://totp/{Uri.EscapeDataString(user.Login)}?secret={user.MfaKey}" };
+            response.Config.Update(find<UserInfo>(u => u.ID == user.Id).MfaConfig);
+            return response;
         }
 
         private Version version(Version client) => string.IsNullOrEmpty(m_data.Server.Version) ? client ?? new Version(0, 0, 0, 0) : new Version(m_data.Server.Version);
@@ -570,37 +1021,51 @@ namespace CylaVan.StandInServer
         }
 
         /// <summary>
-        /// Runs a command on a radio as the radio would answer it: the action changes the state and
-        /// pushes what follows; its exception is the radio's failure. The result goes back as
-        /// WorkflowCommandFinished under the caller's request id.
+        /// Runs a command on a radio (target, a device id) as the radio would answer it: the action
+        /// changes the state and pushes what follows; its exception is the radio's failure. The
+        /// result goes back as WorkflowCommandFinished under the caller's request id. Commands for
+        /// many radios (a group, a list) find their radios in the action.
         /// </summary>
-        private ResponseBase radio(Session session, WorkflowBaseRequest request, Action<Device> action, bool allowOffline = false)
+        private ResponseBase radio(Session session, RequestWithIdBase request, int target, Action<Device> action, bool allowOffline = false, bool many = false)
         {
-            var device = find<Device>(d => d.ID == request.TargetID);
+            var device = find<Device>(d => d.ID == target);
             try
             {
-                if (device == null && !(request is SendSmsRequest sms && sms.GroupID != 0))
+                if (device == null && !many)
                     throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
-                if (device != null && !device.IsActive && !allowOffline && !(request is WorkflowCommandRequest))
-                    throw new NSException(ExceptionCodes.OperationNotSupported, "The radio is offline");
+                if (device != null && !allowOffline && !(request is WorkflowCommandRequest))
+                    online(device);
                 action(device);
-                finish(session, request, true, string.Empty);
+                finish(session, request, target, true, string.Empty);
             }
             catch (NSException ex)
             {
-                finish(session, request, false, ex.Message);
+                finish(session, request, target, false, ex.Message);
             }
             return new EmptyResponse();
         }
 
-        /// <summary>The radio's answer comes after the server has answered the request (its air time).</summary>
-        private void finish(Session session, WorkflowBaseRequest request, bool success, string message) =>
-            Task.Delay(C_AIR_TIME).ContinueWith(t => pushFinished(session, request, success, message));
+        private static Device online(Device device) => device == null ? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio")
+            : device.IsActive ? device : throw new NSException(ExceptionCodes.OperationNotSupported, "The radio is offline");
 
-        private NotifyMessage message(bool isOut, string text, int deviceId, int groupId)
+        /// <summary>The radio's answer comes after the server has answered the request (its air time).</summary>
+        private void finish(Session session, RequestWithIdBase request, int target, bool success, string message) =>
+            Task.Delay(C_AIR_TIME).ContinueWith(t => pushFinished(session, request, target, success, message));
+
+        /// <summary>Sets or clears a state flag of the radio and pushes its state.</summary>
+        private void state(Device device, DeviceState flag, bool on)
         {
-            var message = new NotifyMessage(isOut, NotifyClass.TextMessages, isOut ? NotifyTypes.TextMessageSend : NotifyTypes.TextMessageReceive)
-                { DeviceID = deviceId, RadioGroupID = groupId, Text = text ?? string.Empty, Date = DateTimeEx.Now };
+            device.DeviceState = on ? device.DeviceState | flag : device.DeviceState & ~flag;
+            pushState(device);
+        }
+
+        private NotifyMessage message(bool isOut, string text, int deviceId, int groupId) =>
+            notify(new NotifyMessage(isOut, NotifyClass.TextMessages, isOut ? NotifyTypes.TextMessageSend : NotifyTypes.TextMessageReceive)
+                { DeviceID = deviceId, RadioGroupID = groupId, Text = text ?? string.Empty });
+
+        private NotifyMessage notify(NotifyMessage message)
+        {
+            message.Date = DateTimeEx.Now;
             upsert(message);
             return message;
         }
@@ -612,7 +1077,7 @@ namespace CylaVan.StandInServer
                 switch (contact.ContactType)
                 {
                     case BelneLin.Objects.ContactTypes.Device:
-                        var device = find<Device>(d => d.ID == contact.ContactId) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such radio");
+                        var device = deviceOf(contact.ContactId);
                         if (!device.IsActive && !request.Options.AllowOffline)
                             throw new NSException(ExceptionCodes.OperationNotSupported, $"{device.Name} is offline");
                         message(true, request.Text, device.ID, 0);
@@ -648,38 +1113,53 @@ namespace CylaVan.StandInServer
         }
 
         /// <summary>
-        /// Runs a report as the server does, after its query time: a recordset header, its records,
-        /// then the result, each pushed to the caller after the report's request id (ReportRows
-        /// makes the rows from the state).
+        /// Runs a report as the server does, as a server task the caller sees (and may cancel
+        /// until the query ends), after its query time: a recordset header, its records, then the
+        /// result, each pushed to the caller after the report's request id (ReportRows makes the
+        /// rows from the state); a cancelled report ends with no rows and a failed result.
         /// </summary>
-        private void report(Session session, Objects.Commands.Reports.GetReportRequest request) => Task.Delay(C_AIR_TIME).ContinueWith(t =>
+        private void report(Session session, Objects.Commands.Reports.GetReportRequest request)
         {
-            List<ReportRows.Result> results;
-            lock (m_objects)
-                results = ReportRows.Run(request, m_objects);
-            foreach (var result in results.Where(r => r.Recordset != null))
+            var task = new ServerTaskInfo { Name = request.ReportName, Creator = contact(session.User),
+                StartTime = DateTimeEx.Now, AllowCancel = true };
+            task.AddMonitorClient(session.ClientId);
+            m_objects.Add(task);
+            push(CommandEnum.SERVER_TASK_COMMAND, w => ServerTaskFactory.Serialize(w, task), session);
+            Task.Delay(C_AIR_TIME).ContinueWith(t =>
             {
-                push(CommandEnum.ReportQueryRecordset, w => { w.Write(request.RequestID); result.Recordset.Serialize(w); }, session);
-                foreach (var row in result.Rows)
-                    push(CommandEnum.ReportRecord, w => { w.Write(request.RequestID); new BelneLin.Reporting.ReportDataRecord(result.Recordset, row).Serialize(w); }, session);
-            }
-            push(CommandEnum.ReportResult, w => { w.Write(request.RequestID); w.Write(true); }, session);
-        });
+                List<ReportRows.Result> results;
+                lock (m_objects)
+                {
+                    task.Finished = true;
+                    m_objects.Remove(task);
+                    results = task.Canceled ? new List<ReportRows.Result>() : ReportRows.Run(request, m_objects);
+                }
+                foreach (var result in results.Where(r => r.Recordset != null))
+                {
+                    push(CommandEnum.ReportQueryRecordset, w => { w.Write(request.RequestID); result.Recordset.Serialize(w); }, session);
+                    foreach (var row in result.Rows)
+                        push(CommandEnum.ReportRecord, w => { w.Write(request.RequestID); new BelneLin.Reporting.ReportDataRecord(result.Recordset, row).Serialize(w); }, session);
+                }
+                push(CommandEnum.ReportResult, w => { w.Write(request.RequestID); w.Write(!task.Canceled); }, session);
+                push(CommandEnum.SERVER_TASK_COMMAND, w => ServerTaskFactory.Serialize(w, task), session);
+            });
+        }
 
         /// <summary>
-        /// Sends a recording (a file of the records folder, named by the request) as the server
-        /// streams files: start, the data in chunks, finish with success and a message, each pushed
-        /// after the download's request id. An unknown file ends with a failed finish.
+        /// Sends a file the server made or was given (m_files), else a recording (a file of the
+        /// records folder), named by the request, as the server streams files: start, the data in
+        /// chunks, finish with success and a message, each pushed after the download's request id.
+        /// An unknown file ends with a failed finish.
         /// </summary>
         private ResponseBase download(Session session, Objects.Commands.Custom.DownloadRequest request)
         {
-            string file = Path.Combine(m_data.Records, Path.GetFileName(request.Filepath.FirstOrDefault() ?? string.Empty));
-            if (!File.Exists(file))
+            string name = Path.GetFileName(request.Filepath.FirstOrDefault() ?? string.Empty), file = Path.Combine(m_data.Records, name);
+            byte[] data = m_files.TryGetValue(name, out byte[] made) ? made : File.Exists(file) ? File.ReadAllBytes(file) : null;
+            if (data == null)
             {
                 push(CommandEnum.DownloadFileFinish, w => { w.Write(request.RequestID); w.Write(false); w.Write("No such record"); }, session);
                 return null;
             }
-            byte[] data = File.ReadAllBytes(file);
             push(CommandEnum.DownloadFileStart, w => w.Write(request.RequestID), session);
             for (int offset = 0; offset < data.Length; offset += C_CHUNK)
             {
