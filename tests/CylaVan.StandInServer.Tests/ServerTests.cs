@@ -23,7 +23,7 @@ using Xunit;
 
 namespace CylaVan.StandInServer.Tests
 {
-    public class ServerTests : IDisposable
+    public partial class ServerTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
         private readonly int m_port = freePort();
