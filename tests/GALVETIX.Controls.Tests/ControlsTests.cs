@@ -54,20 +54,33 @@ namespace GALVETIX.Controls.Tests
             Assert.Equal((int)NsDialogResult.No, ShowAndPress(NsMessageButtons.YesNo, "いいえ"));
         }
 
+        [Fact]
+        public void QuestionAndSelect_OfferNoAndYes()
+        {
+            using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Question(null, "message"));
+            using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Select(null, out _, new List<string> { "one", "two" }));
+        }
+
         private static int ShowAndPress(NsMessageButtons buttons, string title)
         {
+            using (Press(title)) return NsMessageBox.ShowDialog("message", "caption", NsMessageBoxIcon.Question, buttons);
+        }
+
+        /// <summary>Presses the buttons by title as the dialogs come up; a dialog without the next one is closed after 3 s.</summary>
+        private static Timer Press(params string[] titles)
+        {
+            var queue = new Queue<string>(titles);
             var timer = new Timer { Interval = 100 };
+            int waited = 0;
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<MessagingForm>().FirstOrDefault(f => f.Visible);
-                var button = form == null ? null : All(form).OfType<ucButton>().FirstOrDefault(b => b.Title == title);
-                if (button == null) return;
-                timer.Stop();
-                button.PerformClick();
+                var dialogs = Application.OpenForms.OfType<RoundedForm>().Where(f => f.Visible).ToList();
+                var button = dialogs.SelectMany(All).OfType<ucButton>().FirstOrDefault(b => b.Visible && queue.Count > 0 && b.Title == queue.Peek());
+                if (button != null) { queue.Dequeue(); waited = 0; button.PerformClick(); }
+                else if (dialogs.Count > 0 && ++waited == 30) dialogs.ForEach(f => f.Close());
             };
             timer.Start();
-            try { return NsMessageBox.ShowDialog("message", "caption", NsMessageBoxIcon.Question, buttons); }
-            finally { timer.Dispose(); }
+            return timer;
         }
 
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));

@@ -210,7 +210,7 @@ namespace Galvetix.Controls
         }
 
         /// <summary>
-        /// Defaults to a Yes button, unlike Warning, which defaults to OKCancel.
+        /// Defaults to the No/Yes buttons, unlike Warning, which defaults to OKCancel.
         /// </summary>
         public static int Question(Form? parent, string message, string caption = "",
             NsMessageButtons buttons = NsMessageButtons.Yes, string details = "")

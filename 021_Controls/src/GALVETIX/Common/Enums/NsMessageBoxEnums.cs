@@ -21,7 +21,7 @@ namespace Galvetix.Common.Enums
 
     /// <summary>
     /// Preset button sets of a message dialog; a message definition carries the number in its
-    /// "buttons" entry. OkCancel is another spelling of OKCancel.
+    /// "buttons" entry. OkCancel is another spelling of OKCancel; Yes is another name of NoYes.
     /// </summary>
     public enum NsMessageButtons
     {
@@ -32,7 +32,7 @@ namespace Galvetix.Common.Enums
         NoYes = 3,
         YesCancel = 4,
         NoCancelYes = 5,
-        Yes = 6,
+        Yes = NoYes,
         CancelOK = 7,
         CancelNoYes = 8,
         CancelNo = 9,
