@@ -85,10 +85,8 @@ namespace GALVETIX.Controls.Tests
 
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        [Fact]
-        public async Task ColumnSettings_SaveAndRestoreALayout()
+        private static FpSpread Grid()
         {
-            var db = new MemoryDb();
             var grid = new FpSpread { Name = "spList" };
             var sheet = grid.ActiveSheet;
             sheet.ColumnCount = 3;
@@ -98,6 +96,15 @@ namespace GALVETIX.Controls.Tests
                 sheet.ColumnHeader.Cells[0, c].Text = names[c];
                 sheet.ColumnHeader.Cells[0, c].Tag = sheet.ColumnHeader.Columns[c].Tag = "[C1:Pay],F" + c;
             }
+            return grid;
+        }
+
+        [Fact]
+        public async Task ColumnSettings_SaveAndRestoreALayout()
+        {
+            var db = new MemoryDb();
+            var grid = Grid();
+            var sheet = grid.ActiveSheet;
             sheet.Columns[1].Visible = false;
 
             var first = new SpreadItemSetting(db);
@@ -114,6 +121,32 @@ namespace GALVETIX.Controls.Tests
             second.SetDispItemSetProcess(saved.表示項目設定SEQ);
             second.ReflectionProcess();
             Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, 3).Select(c => sheet.Columns[c].Visible));
+        }
+
+        [Fact]
+        public async Task ColumnSettings_SaveAsAnswerSavesTheRenamedSetAsANewOne()
+        {
+            var db = new MemoryDb();
+            var grid = Grid();
+            var first = new SpreadItemSetting(db);
+            await first.CreateDispItemSetBasic(grid, "PRG01", "P");
+            await first.ShowSpreadItemSetting(grid, "PRG01");
+            await first.SaveProcess(true);
+
+            var form = new Form();
+            var ui = new SpreadItemSetting(db);
+            form.Controls.Add(ui);
+            form.Show();
+            NsMessageBox.Initialize(new Messages(), form);
+            await ui.ShowSpreadItemSetting(grid, "PRG01");
+            All(ui).OfType<ucTextBox>().Single(t => t.Name == "txtSaveSetName").InputText = "B";
+            using (Press("名前を付けて保存", "OK"))
+            {
+                All(ui).OfType<ucButton>().Single(b => b.Name == "btnSetting").PerformClick();
+                for (var until = DateTime.Now.AddSeconds(10); !form.IsDisposed && DateTime.Now < until;) Application.DoEvents();
+            }
+            NsMessageBox.Initialize(new Messages());   // its owner went with the screen
+            Assert.Equal(new[] { "", "B" }, db.Sets.Select(s => s.表示項目設定名称));
         }
 
         [Fact]
@@ -180,6 +213,14 @@ namespace GALVETIX.Controls.Tests
                 menu.Close();
             }
             UserSetting.LayoutScaleFactor = 1f;
+        }
+
+        /// <summary>Message definitions in place of the application's: each id shown as is with an OK button.</summary>
+        private class Messages : IMessageProvider
+        {
+            public void Initialize() { }
+            public Dictionary<string, string> GetMessageType(string id, Dictionary<string, string> parameters, string detailMessage = null) =>
+                new Dictionary<string, string> { ["icon"] = "0", ["caption"] = "", ["message"] = id, ["detail"] = "", ["buttons"] = "0" };
         }
 
         /// <summary>In-memory settings store in place of the application's database.</summary>

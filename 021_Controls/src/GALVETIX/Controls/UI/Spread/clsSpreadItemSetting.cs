@@ -433,9 +433,9 @@ namespace Galvetix.Controls.UI.Spread
         /// </summary>
         public enum ButtonType
         {
+            NotSave,
             SaveOver,
             SaveAs,
-            NotSave,
         }
 
         /// <summary>
