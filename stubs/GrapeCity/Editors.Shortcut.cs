@@ -43,7 +43,8 @@ namespace GrapeCity.Win.Editors
 
     /// <summary>
     /// Runs the actions "NextControl" and "PreviousControl" (move the focus) when their keys are
-    /// pressed in the control they are set on; other actions are kept but do nothing.
+    /// pressed in the control they are set on or in a control inside it; other actions are kept
+    /// but do nothing.
     /// </summary>
     public class GcShortcut : Component
     {
@@ -64,13 +65,22 @@ namespace GrapeCity.Win.Editors
         public void SetShortcuts(Control control, ShortcutCollection shortcuts)
         {
             if (!m_shortcuts.ContainsKey(control))
-                control.KeyDown += OnKeyDown;
+                Watch(control);
             m_shortcuts[control] = shortcuts;
+        }
+
+        void Watch(Control control)
+        {
+            control.KeyDown += OnKeyDown;
+            foreach (Control child in control.Controls)
+                Watch(child);
         }
 
         void OnKeyDown(object sender, KeyEventArgs e)
         {
             var control = (Control)sender;
+            while (!m_shortcuts.ContainsKey(control))
+                control = control.Parent;
             foreach (var s in m_shortcuts[control])
                 if (s.Keys == e.KeyData && (s.Action == "NextControl" || s.Action == "PreviousControl"))
                 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
@@ -150,6 +151,28 @@ namespace GALVETIX.Controls.Tests
         }
 
         [Fact]
+        public void EnterAndShiftEnter_MoveTheFocusOnFromTheInnerEditor()
+        {
+            using (var form = new Form())
+            {
+                var text = new ucTextBox();
+                var number = new ucNumber { AllowNextBackShortCut = true };
+                form.Controls.AddRange(new Control[] { new TextBox(), text, number, new TextBox() });
+                form.Show();
+                Control[] inner = { text.Controls["txtInputArea"], number.Controls["txtNumber"] };
+                inner[0].Focus();
+                PressKey(inner[0], Keys.Enter);
+                Assert.True(inner[1].Focused);
+                PressKey(inner[1], Keys.Shift | Keys.Enter);
+                Assert.True(inner[0].Focused);
+            }
+        }
+
+        /// <summary>The key as the focused editor raises it (Mono's SendKeys needs a window manager's active window).</summary>
+        private static void PressKey(Control editor, Keys keys) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(keys) });
+
+        [Fact]
         public void Rescale_SetsPresetFontsAndScalesLayout()
         {
             var uc = new UserControl { Size = new Size(400, 300) };
@@ -210,7 +233,9 @@ namespace GALVETIX.Controls.Tests
                 Assert.True(menu.Visible);
                 Assert.Equal(new[] { "First", "Second" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal(11.25f, menu.Font.Size);
-                menu.Close();
+                // The pointer leaves, so the menu's hover timer closes it and stops, rather than ticking on after the target is gone.
+                Cursor.Position = new Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
+                for (var until = DateTime.Now.AddSeconds(3); menu.Visible && DateTime.Now < until;) Application.DoEvents();
             }
             UserSetting.LayoutScaleFactor = 1f;
         }
