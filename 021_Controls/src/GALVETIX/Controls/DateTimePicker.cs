@@ -977,7 +977,7 @@ namespace GALVETIX.Controls
 			// SelectedDate must have a value here; a cleared selection makes .Value throw.
 			DateTimeEx di = (DateTimeEx)m_Calendar.SelectedDate.Value;
 			// Takes the date from the calendar but keeps the current time of day of Value.
-			dtp.Value = new DateTimeEx(di.LocalDateTime.Year, di.LocalDateTime.Month, di.LocalDateTime.Day, dtp.Value.LocalDateTime.Hour, dtp.Value.LocalDateTime.Minute, dtp.Value.LocalDateTime.Second, 0, DateTimeExKind.Utc);
+			dtp.Value = new DateTimeEx(di.LocalDateTime.Year, di.LocalDateTime.Month, di.LocalDateTime.Day, dtp.Value.LocalDateTime.Hour, dtp.Value.LocalDateTime.Minute, dtp.Value.LocalDateTime.Second, 0, DateTimeExKind.Local);
 			// Closes only when a day was picked in month view. Choosing a month or year in the
 			// wider views keeps the popup open so the user can go on to pick a day.
 			if (m_Calendar.DisplayMode == CalendarMode.Month && dtp.m_popupIsOpened)
