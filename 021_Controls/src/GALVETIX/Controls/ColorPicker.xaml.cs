@@ -1859,7 +1859,7 @@ namespace GALVETIX.Controls
                 {
 
                     brushesElem = node;
-                    List<string> brushesXmlList = Xml_Helper.GetListXmlObjects(brushesElem, "CustomBrushes");
+                    List<string> brushesXmlList = Xml_Helper.GetListXmlObjects(brushesElem, "Brushes");
                     BrushesFromXML.Clear();
 
 
@@ -1923,7 +1923,7 @@ namespace GALVETIX.Controls
 
             Xml_Helper.AddListOfObjectsXmlSerialized(puNode, "Brushes", Ids);
 
-            xmlDoc.Save(System.IO.Path.Combine(UserDataDirectory, "Brushes.xml"));
+            xmlDoc.Save(System.IO.Path.Combine(UserDataDirectory, "CustomBrushes.xml"));
 
 
         }
