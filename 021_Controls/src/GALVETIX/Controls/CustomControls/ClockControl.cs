@@ -50,6 +50,12 @@ namespace GALVETIX.Controls.CustomControls
         private static DateTime s_localTime;
         #endregion
 
+        public ClockControl()
+        {
+            // The clock runs from the time the control is loaded, one update a second.
+            Loaded += (s, e) => startClock(1000);
+        }
+
         /// <summary>
         /// ローカルタイマースタート
         /// </summary>
@@ -89,9 +95,10 @@ namespace GALVETIX.Controls.CustomControls
         /// <param name="e"></param>
         private void m_LocalClockTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // Elapsed runs on a thread-pool thread rather than the UI thread, so this handler
-            // writes only the static field and touches no dependency property.
+            // Elapsed runs on a thread-pool thread rather than the UI thread, so the dependency
+            // property ClockTime is set through the control's dispatcher.
             LocalTime = DateTime.Now;
+            Dispatcher.BeginInvoke(new Action(() => ClockTime = LocalTime));
         }
 
         private Timer m_LocalClockTimer;
