@@ -581,7 +581,8 @@ namespace GALVETIX.AppFramework.UICore
 			        Width  = currentActualWidth,
 			        Height = currentActualHeight
 		        };
-			dragWindow.OwnerDesktop = ownerDesktop;
+			// Without another desktop given, it goes back to the one it came from.
+			dragWindow.OwnerDesktop = ownerDesktop ?? owner;
             dragWindow.Show();
         }
         #endregion

@@ -7,7 +7,8 @@ namespace GALVETIX.AppFramework.UICore
     /// <summary>
     /// A borderless window that carries a container taken off its desktop while it is dragged: it
     /// follows the cursor (kept <c>cursorOffset</c> from the window's corner, inside the root
-    /// window's size) and, when the button is let go, hands the container to OwnerDesktop.
+    /// window's size) and, when the button is let go, puts the container on OwnerDesktop where it
+    /// was let go.
     /// </summary>
     public class WidgetContainerDragWindow : Window
     {
@@ -41,7 +42,12 @@ namespace GALVETIX.AppFramework.UICore
             ReleaseMouseCapture();
             Content = null;
             Close();
-            OwnerDesktop?.Widgets.Add(m_container);
+            if (OwnerDesktop != null)
+            {
+                OwnerDesktop.Widgets.Add(m_container);
+                // Left and Top hold the screen point Follow took from the cursor.
+                m_container.Location = OwnerDesktop.PointFromScreen(new Point(Left, Top));
+            }
             ((FrameworkApplication)Application.Current).GenerateDragProccessEvent(m_container, false);
         }
 
