@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
@@ -54,28 +55,39 @@ namespace GALVETIX.Controls.Tests
             Assert.Equal((int)NsDialogResult.No, ShowAndPress(NsMessageButtons.YesNo, "いいえ"));
         }
 
+        [Fact]
+        public void QuestionAndSelect_OfferNoAndYes()
+        {
+            using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Question(null, "message"));
+            using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Select(null, out _, new List<string> { "one", "two" }));
+        }
+
         private static int ShowAndPress(NsMessageButtons buttons, string title)
         {
+            using (Press(title)) return NsMessageBox.ShowDialog("message", "caption", NsMessageBoxIcon.Question, buttons);
+        }
+
+        /// <summary>Presses the buttons by title as the dialogs come up; a dialog without the next one is closed after 3 s.</summary>
+        private static Timer Press(params string[] titles)
+        {
+            var queue = new Queue<string>(titles);
             var timer = new Timer { Interval = 100 };
+            int waited = 0;
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<MessagingForm>().FirstOrDefault(f => f.Visible);
-                var button = form == null ? null : All(form).OfType<ucButton>().FirstOrDefault(b => b.Title == title);
-                if (button == null) return;
-                timer.Stop();
-                button.PerformClick();
+                var dialogs = Application.OpenForms.OfType<RoundedForm>().Where(f => f.Visible).ToList();
+                var button = dialogs.SelectMany(All).OfType<ucButton>().FirstOrDefault(b => b.Visible && queue.Count > 0 && b.Title == queue.Peek());
+                if (button != null) { queue.Dequeue(); waited = 0; button.PerformClick(); }
+                else if (dialogs.Count > 0 && ++waited == 30) dialogs.ForEach(f => f.Close());
             };
             timer.Start();
-            try { return NsMessageBox.ShowDialog("message", "caption", NsMessageBoxIcon.Question, buttons); }
-            finally { timer.Dispose(); }
+            return timer;
         }
 
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        [Fact]
-        public async Task ColumnSettings_SaveAndRestoreALayout()
+        private static FpSpread Grid()
         {
-            var db = new MemoryDb();
             var grid = new FpSpread { Name = "spList" };
             var sheet = grid.ActiveSheet;
             sheet.ColumnCount = 3;
@@ -85,6 +97,15 @@ namespace GALVETIX.Controls.Tests
                 sheet.ColumnHeader.Cells[0, c].Text = names[c];
                 sheet.ColumnHeader.Cells[0, c].Tag = sheet.ColumnHeader.Columns[c].Tag = "[C1:Pay],F" + c;
             }
+            return grid;
+        }
+
+        [Fact]
+        public async Task ColumnSettings_SaveAndRestoreALayout()
+        {
+            var db = new MemoryDb();
+            var grid = Grid();
+            var sheet = grid.ActiveSheet;
             sheet.Columns[1].Visible = false;
 
             var first = new SpreadItemSetting(db);
@@ -102,6 +123,54 @@ namespace GALVETIX.Controls.Tests
             second.ReflectionProcess();
             Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, 3).Select(c => sheet.Columns[c].Visible));
         }
+
+        [Fact]
+        public async Task ColumnSettings_SaveAsAnswerSavesTheRenamedSetAsANewOne()
+        {
+            var db = new MemoryDb();
+            var grid = Grid();
+            var first = new SpreadItemSetting(db);
+            await first.CreateDispItemSetBasic(grid, "PRG01", "P");
+            await first.ShowSpreadItemSetting(grid, "PRG01");
+            await first.SaveProcess(true);
+
+            var form = new Form();
+            var ui = new SpreadItemSetting(db);
+            form.Controls.Add(ui);
+            form.Show();
+            NsMessageBox.Initialize(new Messages(), form);
+            await ui.ShowSpreadItemSetting(grid, "PRG01");
+            All(ui).OfType<ucTextBox>().Single(t => t.Name == "txtSaveSetName").InputText = "B";
+            using (Press("名前を付けて保存", "OK"))
+            {
+                All(ui).OfType<ucButton>().Single(b => b.Name == "btnSetting").PerformClick();
+                for (var until = DateTime.Now.AddSeconds(10); !form.IsDisposed && DateTime.Now < until;) Application.DoEvents();
+            }
+            NsMessageBox.Initialize(new Messages());   // its owner went with the screen
+            Assert.Equal(new[] { "", "B" }, db.Sets.Select(s => s.表示項目設定名称));
+        }
+
+        [Fact]
+        public void EnterAndShiftEnter_MoveTheFocusOnFromTheInnerEditor()
+        {
+            using (var form = new Form())
+            {
+                var text = new ucTextBox();
+                var number = new ucNumber { AllowNextBackShortCut = true };
+                form.Controls.AddRange(new Control[] { new TextBox(), text, number, new TextBox() });
+                form.Show();
+                Control[] inner = { text.Controls["txtInputArea"], number.Controls["txtNumber"] };
+                inner[0].Focus();
+                PressKey(inner[0], Keys.Enter);
+                Assert.True(inner[1].Focused);
+                PressKey(inner[1], Keys.Shift | Keys.Enter);
+                Assert.True(inner[0].Focused);
+            }
+        }
+
+        /// <summary>The key as the focused editor raises it (Mono's SendKeys needs a window manager's active window).</summary>
+        private static void PressKey(Control editor, Keys keys) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(keys) });
 
         [Fact]
         public void Rescale_SetsPresetFontsAndScalesLayout()
@@ -164,9 +233,19 @@ namespace GALVETIX.Controls.Tests
                 Assert.True(menu.Visible);
                 Assert.Equal(new[] { "First", "Second" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal(11.25f, menu.Font.Size);
-                menu.Close();
+                // The pointer leaves, so the menu's hover timer closes it and stops, rather than ticking on after the target is gone.
+                Cursor.Position = new Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
+                for (var until = DateTime.Now.AddSeconds(3); menu.Visible && DateTime.Now < until;) Application.DoEvents();
             }
             UserSetting.LayoutScaleFactor = 1f;
+        }
+
+        /// <summary>Message definitions in place of the application's: each id shown as is with an OK button.</summary>
+        private class Messages : IMessageProvider
+        {
+            public void Initialize() { }
+            public Dictionary<string, string> GetMessageType(string id, Dictionary<string, string> parameters, string detailMessage = null) =>
+                new Dictionary<string, string> { ["icon"] = "0", ["caption"] = "", ["message"] = id, ["detail"] = "", ["buttons"] = "0" };
         }
 
         /// <summary>In-memory settings store in place of the application's database.</summary>
