@@ -160,7 +160,17 @@ namespace GALVETIX.Lock
         }// using
 
         if ( DateTimeEx.Now - start > C_LOCK_WAIT_TIMEOUT )
+        {
+          // A writer that gives up hands the lock back to its readers (or frees it), so its wait
+          // does not keep blocking new readers.
+          using ( LockItem it = Lock( m_locks ) )
+          {
+            LockInfo lck = getLockInfo( obj );
+            if ( lck.State == LockState.WaitWrite || lck.State == LockState.AllowWrite )
+              lck.State = lck.LockCount > 0 ? LockState.Read : LockState.Empty;
+          }// using
           throw new Exception( "Deadlock detected on object " + obj.GetType().FullName );
+        }// if
 
         Sleep( 2 );
       }// while

@@ -91,6 +91,17 @@ public class ManualReadWriteLockTests
     }
 
     [Fact]
+    public void WriterThatTimesOutLetsLaterReadersIn()
+    {
+        var key = new object();
+        LockManager.BeginRead(key);
+        Assert.Throws<Exception>(() => LockManager.BeginWrite(key));
+        LockManager.EndRead(key);
+        LockManager.BeginRead(key); // threw after 5 s while the given-up wait still blocked readers
+        LockManager.EndRead(key);
+    }
+
+    [Fact]
     public void WriterMayReenterAndReadItsOwnLock()
     {
         var key = new object();
