@@ -14,7 +14,7 @@ namespace CylaVan.Objects
   /// BeginUpdate/EndUpdate.
   /// </summary>
   [Serializable]
-  public abstract class ObjectBase<IDENT> : IObjectBase<IDENT>
+  public abstract class ObjectBase<IDENT> : IObjectBase<IDENT>, IComparable, IComparable<IObjectBase<IDENT>>
   {
     private IDENT m_id;
     private string m_name = String.Empty;

@@ -541,7 +541,7 @@ namespace CylaVan.Objects
       try
       {
         List<T> list = new List<T>(this);
-        // Uses T's IComparable; list.Sort throws if T does not implement it.
+        // Uses the items' own IComparable (ObjectBase: by object type, then by name).
         list.Sort();
 
         base.ClearItems();
