@@ -146,6 +146,29 @@ namespace BelneLin.Tests
         }
 
         [Fact]
+        public void IPNetServer_EncryptsOverTcp_AndFindsItsUdpClients()
+        {
+            int port = FreePort();
+            using (var server = new IPNetNetworkServer(10, new NetworkCrypter()) { EncryptData = true })
+            using (var udp = new UdpNetworkClient(new NetworkCrypter()))
+            using (var tcp = new TcpClient())
+            {
+                Serve(server, cmd => cmd.Command == CommandEnum.ServerConfig ? new[] { (byte)(server.PingClient(cmd.ClientID) ? 1 : 0) } : null);
+                server.Start(new IPEndPoint(IPAddress.Loopback, port));
+                udp.Connect(new NetworkConnectionParam("127.0.0.1", port));
+                Assert.Equal(1, udp.SendMessageWithSyncAnswer(new byte[] { 1 }, CommandEnum.ServerConfig, Wait).Data[0]);
+
+                tcp.Connect(IPAddress.Loopback, port);
+                byte[] frame = new byte[11];
+                ConverterBinaryLE.WriteUInt32(frame, 0, 1);
+                ConverterBinaryLE.WriteUInt32(frame, 6, (uint)CommandEnum.ServerState);
+                frame[10] = 1;
+                tcp.GetStream().Write(frame, 0, frame.Length);
+                Assert.True((ConverterBinaryLE.ReadUInt32(ReadExactly(tcp.GetStream(), 10), 6) & 0x80000000) != 0);   // encrypted
+            }
+        }
+
+        [Fact]
         public void TcpDisconnect_FailsTheWaitingCaller_AndUnansweredRequestTimesOut()
         {
             int port = FreePort();

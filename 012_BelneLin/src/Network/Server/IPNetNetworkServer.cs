@@ -173,7 +173,11 @@ namespace BelneLin.Network.Server
         /// Признак использования шифрования данных.
         /// По умолчанию false.
         /// </summary>
-        public bool EncryptData { get; set; }
+        public bool EncryptData
+        {
+            get { return m_serverTcp.EncryptData; }
+            set { m_serverTcp.EncryptData = m_serverUdp.EncryptData = value; }
+        }
 		
 		/// <summary>
         /// Запустить сервер.

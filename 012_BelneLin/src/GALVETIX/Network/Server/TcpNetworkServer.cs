@@ -123,7 +123,7 @@ namespace BelneLin.Network.Server
 
             if (ncinf == null)
             {
-                return new IPEndPoint(IPAddress.None, 0);
+                return null;
             }
 
             return (IPEndPoint)ncinf.TcpStream.InnerSocket.RemoteEndPoint;
