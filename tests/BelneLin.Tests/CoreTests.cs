@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -14,7 +15,9 @@ using BelneLin.Network.Audio;
 using BelneLin.Network.IP;
 using BelneLin.Network.Map;
 using BelneLin.Network.Motorola;
+using BelneLin.Reporting;
 using BelneLin.Scheduler;
+using GALVETIX.Time;
 using Xunit;
 
 namespace BelneLin.Tests
@@ -172,6 +175,19 @@ namespace BelneLin.Tests
             Assert.False(PttPriorityHelper.TestAllowInterrupt(1, 1, true));    // 1 can't be interrupted
             Assert.True(PttPriorityHelper.TestAllowInterrupt(11, 9, false));   // 11 always can
             Assert.Equal(PttPriorityHelper.TestAllowInterrupt(0, 6, true), PttPriorityHelper.TestAllowInterrupt(6, 6, true));
+        }
+
+        [Fact]
+        public void Report_RecordFromAReaderTakesADateTimeColumn()
+        {
+            var table = new DataTable();
+            table.Columns.Add("At", typeof(DateTime));
+            table.Rows.Add(new DateTime(2024, 3, 1, 12, 30, 0, DateTimeKind.Utc));
+            var reader = table.CreateDataReader();
+            var recordset = new ReportRecordset("DATA0", reader);
+            reader.Read();
+            var at = Assert.IsType<DateTimeEx>(new ReportDataRecord(recordset, reader)["At"]);
+            Assert.Equal(new DateTime(2024, 3, 1, 12, 30, 0), at.UtcDateTime);
         }
     }
 }

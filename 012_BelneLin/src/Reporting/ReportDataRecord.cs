@@ -54,14 +54,14 @@ namespace BelneLin.Reporting
                 for (int x = 0; x < reader.FieldCount; x++)
                     if (reader.GetName(x).Equals(recordset.Columns[col].Name, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        // Datetime columns are read as DateTimeOffset and wrapped; a reader
-                        // returning any other type for them makes this cast throw.
+                        // Datetime columns are wrapped in DateTimeEx as WriteValue does, from a
+                        // DateTime, DateTimeOffset or DateTimeEx value.
                         if (recordset.Columns[col].Type == ReportColumnTypes.Datetime)
                         {
                             if (reader.IsDBNull(x))
                                 m_values[col] = DBNull.Value;
                             else
-                                m_values[col] = new GALVETIX.Time.DateTimeEx((DateTimeOffset)reader[x]);
+                                m_values[col] = reader[x] as GALVETIX.Time.DateTimeEx? ?? new GALVETIX.Time.DateTimeEx(reader[x]);
                         }
                         else
                         {
