@@ -42,7 +42,8 @@ namespace BelneLin.SwiftV2.Audio
                     {
                         using (var reader = new TnaAudioReader(payload))
                         {
-                            return Create(fileName, reader.GetSessions()[0].Channels[0].Codec, payload);
+                            AudioCodecInfo codec = reader.GetSessions()[0].Channels[0].Codec;
+                            return Create(fileName, codec, codec.Id == AudioCodecInfo.C_AMBE_CODEC ? reader.GetRawAmbe() : reader.GetPcm8000X16());
                         }
                     }
 
