@@ -39,9 +39,9 @@ namespace BelneLin.Map
             r2 = l2 * (270806 - 1523417 * s + 1327645 * s1 - 21701 * s2 + r1);
             r3 = l2 * (1070204.16 - 2136826.66 * s + 17.98 * s1 - 11.99 * s2 + r2);
 
-            // False easting prefixes the zone number: zone 7 gives 75e6 plus 500000 folded into
-            // the constant, so the leading digits identify the zone.
-            t2 = (5 + 10 * zone) * 1E06 + l * Math.Cos(B) * (6378245.0 + 21346.1415 * s + 107.159 * s1 + 0.5977 * s2 + r3);
+            // False easting prefixes the zone number: zone 7 gives 7,500,000 (the 500000 folded
+            // into the constant), so the leading digits identify the zone.
+            t2 = (5 + 10 * zone) * 1E05 + l * Math.Cos(B) * (6378245.0 + 21346.1415 * s + 107.159 * s1 + 0.5977 * s2 + r3);
             x = z;
             y = t2;
         }
