@@ -214,5 +214,18 @@ namespace GALVETIX.AudioEnterprise.Tests
             Assert.True(done.Wait(3000));
             Assert.Equal(39, frames);                                  // 780 ms of 20 ms frames
         }
+
+        [Fact]
+        public void PlayerCorePlaysAnOggOf20MsPacketsToTheEnd()
+        {
+            var ogg = Path.Combine(m_dir, "b.ogg");
+            AudioFileHelper.ConvertFile(record("a.tna"), ogg);
+            var core = new AudioPlayerCore();
+            var done = new ManualResetEventSlim();
+            core.Done += (s, e) => done.Set();
+            core.InitializeNewRecord(ogg);
+            core.Play();
+            Assert.True(done.Wait(5000));                              // 2 s; the position stayed at 0 when rounded to 60 ms frames
+        }
     }
 }

@@ -290,6 +290,8 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Ogg {
 
         // Получаем длительность фрейма
         TimeSpan duration = m_stream.Codec.GetFrameTime( data );
+        // The session's frame size is learnt from its packets (20 ms packets give 20).
+        m_session.FrameSizeMs = (ushort)duration.TotalMilliseconds;
 
         // Добавляем фреймы начиная с требуемой позиции
         if ( ogg_grn_pos>= ogg_position_frame ) {
