@@ -281,7 +281,7 @@ namespace GALVETIX.Audio.Enterprise.Enginee
             m_reader = AudioFileHelper.OpenReader(stream);
             m_pcmCodec = m_reader.GetBestPcmCodec();
 
-            // The worker starts at once and first waits on Start handlers, then idles until Open.
+            // The worker starts at once and idles until Open, then waits on Start handlers.
             m_recorderTask = ThreadManager.StartTask("Audio Stream Player", recordData);
         }
 
@@ -323,7 +323,13 @@ namespace GALVETIX.Audio.Enterprise.Enginee
                 {
                     return;
                 }
-                if (!waitStart())
+                // Start handlers are asked only once playback is opened, so that handlers attached
+                // after construction are asked too.
+                while (!m_open && !m_close)
+                {
+                    Thread.Sleep(10);
+                }
+                if (m_close || !waitStart())
                 {
                     return;
                 }
