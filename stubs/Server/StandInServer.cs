@@ -55,7 +55,7 @@ using GALVETIX.Time;
 
 namespace CylaVan.StandInServer
 {
-    public sealed class StandInServer : IDisposable
+    public sealed partial class StandInServer : IDisposable
     {
         private const int C_CHUNK = 32768;
         private const int C_AIR_TIME = 300;
@@ -854,7 +854,22 @@ namespace CylaVan.StandInServer
                 m_files[id] = System.Text.Encoding.UTF8.GetBytes(string.Join("\n", new[] { string.Join(";", r.Columns) }.Concat(lines)));
                 return new Objects.Commands.ImportObjects.ExportObjectResponse { FileId = id };
             });
+
+            // the other requests, by area (StandInServer.*.cs)
+            registerRadios();
+            registerMessages();
+            registerMaps();
+            registerTickets();
+            registerUsers();
+            registerAdmin();
         }
+
+        partial void registerRadios();
+        partial void registerMessages();
+        partial void registerMaps();
+        partial void registerTickets();
+        partial void registerUsers();
+        partial void registerAdmin();
 
         #region chat
 
