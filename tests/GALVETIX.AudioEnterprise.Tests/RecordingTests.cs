@@ -225,7 +225,7 @@ namespace GALVETIX.AudioEnterprise.Tests
             core.Done += (s, e) => done.Set();
             core.InitializeNewRecord(ogg);
             core.Play();
-            Assert.True(done.Wait(5000));                              // 2 s; the position stayed at 0 when rounded to 60 ms frames
+            Assert.True(done.Wait(5000));                              // the 2 s record plays to Done
         }
     }
 }

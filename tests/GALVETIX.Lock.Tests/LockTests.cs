@@ -97,7 +97,7 @@ public class ManualReadWriteLockTests
         LockManager.BeginRead(key);
         Assert.Throws<Exception>(() => LockManager.BeginWrite(key));
         LockManager.EndRead(key);
-        LockManager.BeginRead(key); // threw after 5 s while the given-up wait still blocked readers
+        LockManager.BeginRead(key); // a reader gets in once the writer has given up
         LockManager.EndRead(key);
     }
 
