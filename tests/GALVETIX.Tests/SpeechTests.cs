@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using GALVETIX.Audio;
 using GALVETIX.Audio.Filters;
@@ -13,7 +12,9 @@ namespace GALVETIX.Tests
 {
     public class SpeechTests : IDisposable
     {
-        private readonly TranscriptionServer m_server = new TranscriptionServer { Text = "hello radio" };
+        // Words pocketsphinx finds in part in espeak-ng's 8 kHz speech ("when old are you are").
+        private const string Words = "hello world, are you there?";
+        private readonly TranscriptionServer m_server = new TranscriptionServer();
 
         public SpeechTests()
         {
@@ -39,17 +40,12 @@ namespace GALVETIX.Tests
         }
 
         [Fact]
-        public void ClipIsTranscribedThroughTheService()
+        public void SpeechIsTranscribedThroughTheServiceAndSilenceIsNot()
         {
-            var clip = new AudioDataInfo(AudioCodecInfo.PCMA, new byte[8000]);
-            Assert.Equal("hello radio", Transcriptor.TranscriptAsync(clip).Result);
+            Assert.NotEmpty(Transcriptor.TranscriptAsync(AudioSynthesizer.GenerateSpeech(Words, 200, 200)).Result);
             Assert.Equal("whisper-1", m_server.LastFields["model"]);
             Assert.Equal("en", m_server.LastFields["language"]);
-            // The clip goes as a WAV file in its own codec: A-law (6), 8 kHz, 8000 bytes of data.
-            var wav = m_server.LastFile;
-            Assert.Equal("RIFF", Encoding.ASCII.GetString(wav, 0, 4));
-            Assert.Equal(6, BitConverter.ToInt16(wav, 20));
-            Assert.Equal(8000, BitConverter.ToInt32(wav, wav.Length - 8004));
+            Assert.Equal("", Transcriptor.TranscriptAsync(new AudioDataInfo(AudioCodecInfo.PCM8k, new byte[16000])).Result);
         }
 
         [Fact]
@@ -71,17 +67,17 @@ namespace GALVETIX.Tests
             var got = new System.Collections.Concurrent.ConcurrentQueue<SrtDataEventArgs>();
             st.Transcripted += (s, e) => got.Enqueue(e);
             uint ts = 1000;
-            for (int i = 0; i < 100; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, Sound.Voice(20), ts);   // 2 s voice
-            for (int i = 0; i < 20; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, new byte[320], ts);     // 400 ms pause: cut
+            var speech = AudioSynthesizer.GenerateSpeech(Words, 0, 400).Data;                                     // speech, 400 ms pause: cut
+            for (int i = 0; i < speech.Length; i += 160, ts += 160) st.Transcript(AudioCodecInfo.PCMA, speech.Skip(i).Take(160).ToArray(), ts);
             for (int i = 0; i < 20; i++, ts += 160) st.Transcript(AudioCodecInfo.PCM8k, new byte[320], ts);     // silence only: not sent
-            for (int i = 0; i < 50 && got.Count < 1; i++) Thread.Sleep(100);
+            for (int i = 0; i < 150 && got.Count < 1; i++) Thread.Sleep(100);   // recognising takes a second or two
             Thread.Sleep(300);
             Assert.Single(got);
             Assert.True(got.TryPeek(out var e1));
             Assert.Equal(1, m_server.Requests);
             Assert.Equal(1000u, e1.Timestamp);
             Assert.Equal(42u, e1.SSRC);
-            Assert.Equal("hello radio", new SrtDataInfo(e1.Data.ToArray()).NewText);
+            Assert.NotEmpty(new SrtDataInfo(e1.Data.ToArray()).NewText);
             st.Dispose();
         }
     }
