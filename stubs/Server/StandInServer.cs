@@ -338,6 +338,7 @@ namespace CylaVan.StandInServer
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
+                case UserGroup _: return CommandEnum.USERS_GROUP_COMMAND;
                 default: return 0;
             }
         }
@@ -1009,6 +1010,8 @@ namespace CylaVan.StandInServer
             string credentials = new AuthCredentialsSrp(request.Login, data?.Password ?? Guid.NewGuid().ToString()).ToString();
             if (!m_server.AuthenticateClient(session.ClientId, request.Login, credentials, AuthMethods.RalreNex, out SystemPrincipalInfo principal, out string error) || data == null)
                 throw new NSException(ExceptionCodes.LogOnDatabaseFailed, "Invalid user name or password");
+            if (disabled(data))
+                throw new NSException(ExceptionCodes.LogOnDatabaseFailed, "The user is disabled");
             lock (m_objects)
                 session.User = find<UserInfo>(u => u.ID == data.Id);
             session.ClientGuid = Guid.NewGuid();
@@ -1025,6 +1028,8 @@ namespace CylaVan.StandInServer
                 response.ErrorCode = LogonTestResponse.ErrorCodes.VersionMimatch;
             else if (data == null || data.Password != request.Password)
                 response.ErrorCode = LogonTestResponse.ErrorCodes.PasswordMismatch;
+            else if (disabled(data))
+                response.ErrorCode = LogonTestResponse.ErrorCodes.UserLocked;
             else if (!m_data.Server.Active && request.Options.HasFlag(LogonTestRequest.TestOptions.ControlState))
                 response.ErrorCode = LogonTestResponse.ErrorCodes.TemporaryUnavailable;
             if (response.ErrorCode != LogonTestResponse.ErrorCodes.Success)

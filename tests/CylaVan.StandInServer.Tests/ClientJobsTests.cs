@@ -296,7 +296,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void DispatchersAndUsers_ActivityNewUserRadioUserAndDisconnect()
+        public void DispatchersAndUsers_ActivityNewAndDisabledUserRadioUserAndDisconnect()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -306,8 +306,11 @@ namespace CylaVan.StandInServer.Tests
 
             var users = events<BindableCollectionEventArgs2<UserInfo>>(h => client.UsersChanged += h);
             client.AddOrUpdateUser(new UserInfo(AuthMethods.UserDefined, "south", "south-1", "south", "Dispatcher South", string.Empty));
-            next(users, e => e.ChangedObject?.Caption == "Dispatcher South");
+            var south = next(users, e => e.ChangedObject?.Caption == "Dispatcher South").ChangedObject;
             Assert.Equal("Dispatcher South", connect("south", "south-1").User.Caption);
+            client.EnableOrDisableUser(south, false);
+            Assert.True(next(users, e => e.ChangedObject?.ID == south.ID && e.Action == ChangeAction.ItemChanged).ChangedObject.IsLocked);
+            Assert.ThrowsAny<Exception>(() => connect("south", "south-1"));
 
             var devices = events<BindableCollectionEventArgs2<Device>>(h => other.DevicesChanged += h);
             client.AssignRadioUserToDeviceSync(2, 1);
