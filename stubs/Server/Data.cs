@@ -47,6 +47,9 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        /// <summary>The server's e-mail and SMS configurations (null: none).</summary>
+        public Objects.Email.EmailConfig EmailConfig;
+        public Objects.Sms.SmsConfig SmsConfig;
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 

@@ -1,5 +1,6 @@
-// Part of the stand-in for the dispatch server: users (delete, enable/disable), user groups and
-// radio users (a range, missed allocation data).
+// Part of the stand-in for the dispatch server: users (delete, enable/disable), user groups, radio
+// users (a range, missed allocation data) and profiles (e-mail, SMS, GPS, telemetry, text message,
+// radio status, mobile client; the e-mail and SMS configurations).
 using System.Linq;
 using BelneLin.Common;
 using BelneLin.Exceptions;
@@ -62,6 +63,42 @@ namespace CylaVan.StandInServer
                 }
                 return response;
             });
+
+            // profiles: add/update/delete change the state and are pushed; loads fill from it
+            on<Objects.Commands.Email.GetEmailConfigRequest>((s, r) => new Objects.Commands.Email.GetEmailConfigResponse
+                { EmailConfigs = m_data.EmailConfig ?? throw new NSException(ExceptionCodes.ServiceNotFound, "The server has no e-mail configuration") });
+            on<Objects.Commands.Sms.GetSmsConfigRequest>((s, r) => new Objects.Commands.Sms.GetSmsConfigResponse
+                { SmsConfigs = m_data.SmsConfig ?? throw new NSException(ExceptionCodes.ServiceNotFound, "The server has no SMS configuration") });
+            on<Objects.Commands.Profiles.AddUpdateProfileRequest>((s, r) => { upsert(r.EmailProfile); return new EmptyResponse(); });
+            on<Objects.Commands.Profiles.DeleteProfileRequest>((s, r) => { remove(r.EmailProfile); return new EmptyResponse(); });
+            load<Objects.Commands.Profiles.GetSmsProfilesRequest, Objects.Commands.Profiles.GetSmsProfilesResponse>();
+            on<Objects.Commands.Profiles.AddUpdateSmsProfileRequest>((s, r) => { upsert(r.SmsProfile); return new EmptyResponse(); });
+            on<Objects.Commands.Profiles.DeleteSmsProfileRequest>((s, r) => { remove(r.SmsProfile); return new EmptyResponse(); });
+            on<Objects.Commands.Devices.AddUpdateGpsProfileRequest>((s, r) => added(r.Profile));
+            on<Objects.Commands.Devices.DeleteGpsProfileRequest>((s, r) => { remove<Objects.Location.GPSProfile>(r.ProfileId); return new EmptyResponse(); });
+            on<Objects.Commands.Telemetry.CreateTelemetryProfileRequest>((s, r) => added(r.Profile));
+            on<Objects.Commands.Telemetry.UpdateTelemetryProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.Telemetry.DeleteTelemetryProfileRequest>((s, r) => { remove<Objects.Telemetry.TLMProfile>(r.ProfileId); return new EmptyResponse(); });
+            load<Objects.Commands.TextMessages.GetTextMessageProfilesRequest, Objects.Commands.TextMessages.GetTextMessageProfilesResponse>();
+            on<Objects.Commands.TextMessages.CreateTextMessageProfileRequest>((s, r) => added(r.Profile));
+            on<Objects.Commands.TextMessages.UpdateTextMessageProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.TextMessages.DeleteTextMessageProfileRequest>((s, r) => { remove<Objects.TextMessages.TMSProfile>(r.ProfileId); return new EmptyResponse(); });
+            load<Objects.Commands.RadioStatus.GetRadioStatusConfigRequest, Objects.Commands.RadioStatus.GetRadioStatusConfigResponse>();
+            on<Objects.Commands.RadioStatus.CreateRadioStatusProfileRequest>((s, r) => added(r.Profile));
+            on<Objects.Commands.RadioStatus.UpdateRadioStatusProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.RadioStatus.DeleteRadioStatusProfileRequest>((s, r) => { remove<Objects.RadioStatus.RadioStatusProfile>(r.ProfileId); return new EmptyResponse(); });
+            on<Objects.Commands.MobileClient.CreateMobileClientProfileRequest>((s, r) => added(r.Profile));
+            on<Objects.Commands.MobileClient.UpdateMobileClientProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.MobileClient.DeleteMobileClientProfileRequest>((s, r) => { remove<Objects.Profiles.MobileClientProfiles.MobileClientProfile>(r.ProfileId); return new EmptyResponse(); });
+        }
+
+        /// <summary>Replaces a profile the state holds and pushes the change; an unknown one is refused.</summary>
+        private ResponseBase updated(ObjectBase profile)
+        {
+            if (same(profile) == null)
+                throw new NSException(ExceptionCodes.InvalidParameters, "No such profile");
+            upsert(profile);
+            return new EmptyResponse();
         }
 
         /// <summary>Whether the user of the logon data is disabled (locked).</summary>

@@ -339,6 +339,13 @@ namespace CylaVan.StandInServer
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
                 case UserGroup _: return CommandEnum.USERS_GROUP_COMMAND;
+                case Objects.Profiles.EmailProfiles.EmailProfile _: return CommandEnum.EMAIL_PROFILE_COMMAND;
+                case Objects.Profiles.SmsProfiles.SmsProfile _: return CommandEnum.SMS_PROFILE_COMMAND;
+                case Objects.Location.GPSProfile _: return CommandEnum.GPS_PROFILE_COMMAND;
+                case Objects.Telemetry.TLMProfile _: return CommandEnum.TLM_PROFILE_COMMAND;
+                case Objects.TextMessages.TMSProfile _: return CommandEnum.TMS_PROFILE_COMMAND;
+                case Objects.RadioStatus.RadioStatusProfile _: return CommandEnum.RADIO_STATUS_PROFILE_COMMAND;
+                case Objects.Profiles.MobileClientProfiles.MobileClientProfile _: return CommandEnum.MOBILE_CLIENT_PROFILE_COMMAND;
                 default: return 0;
             }
         }

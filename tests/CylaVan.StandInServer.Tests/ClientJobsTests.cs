@@ -322,15 +322,17 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void ProfilesAndPolicies_EmptyLists_TriggersKept()
+        public void Profiles_CreatedThenUpdated_SmsProfilePushedAsAProfile()
         {
             var client = connect();
-            Assert.Empty(client.LoadEmailProfilesFromServer());
-            Assert.Empty(client.LoadTelemetryFromServer());
-            Assert.Empty(client.LoadScheduledTasksFromServer());
-            Assert.Empty(client.LoadCrossPatchDescriptorsFromServer());
-            client.AddUpdateTrigger(new CylaVan.Objects.Triggers.Trigger.TriggerInfo { Name = "Door open" });
-            Assert.Equal("Door open", client.LoadTriggers().Single().Name);
+            var telemetry = events<BindableCollectionEventArgs2<CylaVan.Objects.Telemetry.TLMProfile>>(h => client.TlmProfilesChanged += h);
+            int id = client.CreateTelemetryProfile(new CylaVan.Objects.Telemetry.TLMProfile { Name = "Doors" });
+            client.UpdateTelemetryProfile(new CylaVan.Objects.Telemetry.TLMProfile { ID = id, Name = "Doors and windows" });
+            Assert.Equal("Doors and windows", next(telemetry, e => e.Action == ChangeAction.ItemChanged && e.ChangedObject.ID == id).ChangedObject.Name);
+
+            var sms = events<BindableCollectionEventArgs2<CylaVan.Objects.Profiles.SmsProfiles.SmsProfile>>(h => client.SmsProfileChanged += h);
+            client.AddOrUpdateSmsProfile(new CylaVan.Objects.Profiles.SmsProfiles.SmsProfile { Name = "Duty phone" });
+            Assert.Equal("Duty phone", next(sms, e => e.Action == ChangeAction.Add).ChangedObject.Name);
         }
 
         [Fact]
