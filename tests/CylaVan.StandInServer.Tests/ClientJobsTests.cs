@@ -296,7 +296,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void DispatchersAndUsers_ActivityNewUserRadioUserAndDisconnect()
+        public void DispatchersAndUsers_ActivityNewAndDisabledUserRadioUserAndDisconnect()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -306,8 +306,11 @@ namespace CylaVan.StandInServer.Tests
 
             var users = events<BindableCollectionEventArgs2<UserInfo>>(h => client.UsersChanged += h);
             client.AddOrUpdateUser(new UserInfo(AuthMethods.UserDefined, "south", "south-1", "south", "Dispatcher South", string.Empty));
-            next(users, e => e.ChangedObject?.Caption == "Dispatcher South");
+            var south = next(users, e => e.ChangedObject?.Caption == "Dispatcher South").ChangedObject;
             Assert.Equal("Dispatcher South", connect("south", "south-1").User.Caption);
+            client.EnableOrDisableUser(south, false);
+            Assert.True(next(users, e => e.ChangedObject?.ID == south.ID && e.Action == ChangeAction.ItemChanged).ChangedObject.IsLocked);
+            Assert.ThrowsAny<Exception>(() => connect("south", "south-1"));
 
             var devices = events<BindableCollectionEventArgs2<Device>>(h => other.DevicesChanged += h);
             client.AssignRadioUserToDeviceSync(2, 1);
@@ -319,15 +322,17 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void ProfilesAndPolicies_EmptyLists_TriggersKept()
+        public void Profiles_CreatedThenUpdated_SmsProfilePushedAsAProfile()
         {
             var client = connect();
-            Assert.Empty(client.LoadEmailProfilesFromServer());
-            Assert.Empty(client.LoadTelemetryFromServer());
-            Assert.Empty(client.LoadScheduledTasksFromServer());
-            Assert.Empty(client.LoadCrossPatchDescriptorsFromServer());
-            client.AddUpdateTrigger(new CylaVan.Objects.Triggers.Trigger.TriggerInfo { Name = "Door open" });
-            Assert.Equal("Door open", client.LoadTriggers().Single().Name);
+            var telemetry = events<BindableCollectionEventArgs2<CylaVan.Objects.Telemetry.TLMProfile>>(h => client.TlmProfilesChanged += h);
+            int id = client.CreateTelemetryProfile(new CylaVan.Objects.Telemetry.TLMProfile { Name = "Doors" });
+            client.UpdateTelemetryProfile(new CylaVan.Objects.Telemetry.TLMProfile { ID = id, Name = "Doors and windows" });
+            Assert.Equal("Doors and windows", next(telemetry, e => e.Action == ChangeAction.ItemChanged && e.ChangedObject.ID == id).ChangedObject.Name);
+
+            var sms = events<BindableCollectionEventArgs2<CylaVan.Objects.Profiles.SmsProfiles.SmsProfile>>(h => client.SmsProfileChanged += h);
+            client.AddOrUpdateSmsProfile(new CylaVan.Objects.Profiles.SmsProfiles.SmsProfile { Name = "Duty phone" });
+            Assert.Equal("Duty phone", next(sms, e => e.Action == ChangeAction.Add).ChangedObject.Name);
         }
 
         [Fact]
