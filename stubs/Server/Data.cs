@@ -47,6 +47,7 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        public List<JobTicketStatusChangeData> JobTicketStatusChanges = new List<JobTicketStatusChangeData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -123,6 +124,8 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            objects.AddRange(JobTicketStatusChanges.Select(c => new JobTicketChangeStatus(c.Id) { JobId = c.Ticket, ChangeTime = new DateTimeEx(c.Time), Status = c.Status,
+                DeviceID = c.DeviceId, Dispatcher = c.Dispatcher ?? string.Empty }));
             return objects;
         }
     }
@@ -244,4 +247,6 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A job ticket's (Ticket) change of status, by a radio or a dispatcher.</summary>
+    public class JobTicketStatusChangeData { public int Id; public int Ticket; public DateTime Time; public JobStatus Status; public int DeviceId; public string Dispatcher; }
 }

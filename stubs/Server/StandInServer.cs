@@ -334,6 +334,9 @@ namespace CylaVan.StandInServer
                 case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
                 case Route _: return CommandEnum.ROUTE_COMMAND;
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;
+                case JobTicketTemplate _: return CommandEnum.JOB_TICKET_TEMPLATE_COMMAND;
+                case JobStatusDescriptor _: return CommandEnum.JOB_STATUS_DESCRIPTOR_COMMAND;
+                case CustomJobTicketField _: return CommandEnum.CUSTOM_JOB_TICKET_FIELD_COMMAND;
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;

@@ -269,7 +269,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket()
+        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket_TemplateMadeDefault()
         {
             var client = connect();
             var table = client.GetJobTicketingVisualInfo(new DateTimeEx(new DateTime(2024, 5, 6, 8, 6, 0, DateTimeKind.Utc))).Tables[0];
@@ -279,6 +279,11 @@ namespace CylaVan.StandInServer.Tests
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             Assert.True(finish(finished, client.QueryJobTicketInfoFromRadio(1, 4, "Ticket", out _)).Result.Success);
             Assert.False(finish(finished, client.QueryJobTicketInfoFromRadio(1, 2, "Ticket", out _)).Result.Success);
+
+            var templates = events<BindableCollectionEventArgs2<CylaVan.Objects.JobTickets.JobTicketTemplate>>(h => client.JobTicketTemplateChanged += h);
+            client.AddUpdateJobTicketTemplate(new CylaVan.Objects.JobTickets.JobTicketTemplate { Name = "Gate check" });
+            client.SetDefaultJobTicketTemplate(next(templates, e => e.Action == ChangeAction.Add).ChangedObject);
+            Assert.True(client.LoadJobTicketTemplatesFromServer().Single().IsDefault);
         }
 
         [Fact]
