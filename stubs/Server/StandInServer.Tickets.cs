@@ -1,11 +1,13 @@
 // Part of the stand-in for the dispatch server: job ticket custom fields, status descriptors and
-// templates (the default one, a radio's), job ticket status changes.
+// templates (the default one, a radio's), job ticket status changes; route and route point states.
 using System.Linq;
 using BelneLin.Common;
 using BelneLin.Exceptions;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.JobTickets;
+using CylaVan.Objects.Commands.Routes;
 using CylaVan.Objects.JobTickets;
+using CylaVan.Objects.Routes;
 
 namespace CylaVan.StandInServer
 {
@@ -41,6 +43,15 @@ namespace CylaVan.StandInServer
                     pushChange(t, ChangeAction.ItemChanged);
                 return new GetRadioJobTicketTemplatesResponse();
             });
+
+            // routes
+            on<SetRouteStateRequest>((s, r) => route(r.RouteID, x => x.RouteState = r.State));
+            on<SetRoutePointStateRequest>((s, r) => route(r.RouteID, x => point(x, r.PointIndex).ServeState = r.State));
+            on<SetRoutePointNoteRequest>((s, r) => route(r.RouteID, x => point(x, r.PointIndex).ServeNote = r.Note));
         }
+
+        /// <summary>The route's point at the index (the client sends -1 for a point not in the route).</summary>
+        private static RoutePoint point(Route route, int index) =>
+            index >= 0 && index < route.Points.Count ? route.Points[index] : throw new NSException(ExceptionCodes.InvalidParameters, "No such route point");
     }
 }

@@ -491,7 +491,8 @@ namespace CylaVan.StandInServer
             on<DeleteMessageTemplateRequest>((s, r) => { remove<MessageTemplate>(r.TemplateID); return new EmptyResponse(); });
             on<AddUpdateRouteRequest>((s, r) => added(r.Route));
             on<DeleteRouteRequest>((s, r) => { remove<Route>(r.RouteID); return new EmptyResponse(); });
-            on<StartRouteRequest>((s, r) => { r.Route.RouteState = RouteStates.Running; r.Route.StartTime = DateTimeEx.Now; upsert(r.Route); return new EmptyResponse(); });
+            on<StartRouteRequest>((s, r) => { if (find<Route>(x => x.ID == r.Route.ID) == null) throw new NSException(ExceptionCodes.InvalidParameters, "No such route");
+                r.Route.RouteState = RouteStates.Running; r.Route.StartTime = DateTimeEx.Now; upsert(r.Route); return new EmptyResponse(); });
             on<StopRouteRequest>((s, r) => route(r.RouteID, x => { x.RouteState = RouteStates.Finished; x.StopTime = DateTimeEx.Now; }));
 
             // job tickets

@@ -287,14 +287,22 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter()
+        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter_PointServed_UnknownNotStarted()
         {
             var client = connect();
-            Assert.Equal(2, client.AddUpdateRoute(new CylaVan.Objects.Routes.Route { Name = "Evening round" }));
+            var evening = new CylaVan.Objects.Routes.Route { Name = "Evening round", IsTemplate = false };
+            evening.Points.Add(new CylaVan.Objects.Routes.RoutePoint { Name = "Gate" });
+            evening.ID = client.AddUpdateRoute(evening);
+            Assert.Equal(2, evening.ID);
             var running = client.GetRoutesByFilter(new List<int> { 1 }, Morning, DateTimeEx.Now).Single();
             Assert.Equal("Morning round", running.Name);
             Assert.Equal(CylaVan.Objects.Routes.RouteStates.Running, running.RouteState);
             Assert.Empty(client.GetRoutesByFilter(new List<int> { 2 }, Morning, DateTimeEx.Now));
+            var routes = events<BindableCollectionEventArgs2<CylaVan.Objects.Routes.Route>>(h => client.RouteChanged += h);
+            client.SetRoutePointState(evening, evening.Points[0], CylaVan.Objects.Routes.RoutePointStates.ServedOk);
+            Assert.Equal(CylaVan.Objects.Routes.RoutePointStates.ServedOk, next(routes, e => e.Action == ChangeAction.ItemChanged).ChangedObject.Points.Single().ServeState);
+            client.StartRoute(new CylaVan.Objects.Routes.Route { ID = 99, Name = "Night round" });
+            Assert.DoesNotContain(client.LoadRoutesFromServer(), r => r.ID == 99);
 
             client.AddUpdatePublicAnnouncement(new CylaVan.Objects.PublicAnnouncement.PublicAnnouncementUnit { Name = "Platform speakers" });
             Assert.Equal("Platform speakers", client.LoadPublicAnnouncements().Single().Name);
