@@ -1,5 +1,6 @@
 // Part of the stand-in for the dispatch server: job ticket custom fields, status descriptors and
-// templates (the default one, a radio's), job ticket status changes; route and route point states.
+// templates (the default one, a radio's), job ticket status changes; route and route point states;
+// public announcement zones and commands.
 using System.Linq;
 using BelneLin.Common;
 using BelneLin.Exceptions;
@@ -48,6 +49,10 @@ namespace CylaVan.StandInServer
             on<SetRouteStateRequest>((s, r) => route(r.RouteID, x => x.RouteState = r.State));
             on<SetRoutePointStateRequest>((s, r) => route(r.RouteID, x => point(x, r.PointIndex).ServeState = r.State));
             on<SetRoutePointNoteRequest>((s, r) => route(r.RouteID, x => point(x, r.PointIndex).ServeNote = r.Note));
+
+            // public announcement
+            objects<Objects.Commands.SCADA.GetPublicAnnouncementZoneRequest, Objects.PublicAnnouncement.PublicAnnouncementZone>();
+            objects<Objects.Commands.Messages.GetPublicAnnouncementCommandRequest, Objects.PublicAnnouncement.PublicAnnouncementCommand>();
         }
 
         /// <summary>The route's point at the index (the client sends -1 for a point not in the route).</summary>

@@ -331,6 +331,8 @@ namespace CylaVan.StandInServer
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementUnit _: return CommandEnum.PUBLIC_ANNOUNCEMENT_UNIT_COMMAND;
+                case Objects.PublicAnnouncement.PublicAnnouncementZone _: return CommandEnum.PUBLIC_ANNOUNCEMENT_ZONE_COMMAND;
+                case Objects.PublicAnnouncement.PublicAnnouncementCommand _: return CommandEnum.PUBLIC_ANNOUNCEMENT_COMMAND_COMMAND;
                 case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
                 case Route _: return CommandEnum.ROUTE_COMMAND;
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;

@@ -287,7 +287,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter_PointServed_UnknownNotStarted()
+        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter_PointServed_UnknownNotStarted_AnnouncementSent()
         {
             var client = connect();
             var evening = new CylaVan.Objects.Routes.Route { Name = "Evening round", IsTemplate = false };
@@ -304,8 +304,8 @@ namespace CylaVan.StandInServer.Tests
             client.StartRoute(new CylaVan.Objects.Routes.Route { ID = 99, Name = "Night round" });
             Assert.DoesNotContain(client.LoadRoutesFromServer(), r => r.ID == 99);
 
-            client.AddUpdatePublicAnnouncement(new CylaVan.Objects.PublicAnnouncement.PublicAnnouncementUnit { Name = "Platform speakers" });
-            Assert.Equal("Platform speakers", client.LoadPublicAnnouncements().Single().Name);
+            Guid task = client.SendPublicAnnouncementCommand(1, 8002, 3);
+            Assert.Equal(task, client.LoadPublicAnnouncementCommands().Single().TaskId);
         }
 
         [Fact]
