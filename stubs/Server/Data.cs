@@ -48,6 +48,7 @@ namespace CylaVan.StandInServer
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
         public List<JobTicketStatusChangeData> JobTicketStatusChanges = new List<JobTicketStatusChangeData>();
+        public List<CrossPatchSessionData> CrossPatchSessions = new List<CrossPatchSessionData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -126,6 +127,7 @@ namespace CylaVan.StandInServer
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
             objects.AddRange(JobTicketStatusChanges.Select(c => new JobTicketChangeStatus(c.Id) { JobId = c.Ticket, ChangeTime = new DateTimeEx(c.Time), Status = c.Status,
                 DeviceID = c.DeviceId, Dispatcher = c.Dispatcher ?? string.Empty }));
+            objects.AddRange(CrossPatchSessions.Select(c => new Objects.CrossPatch.CrossPatchSession(c.Id, new Objects.CrossPatch.CrossPatchDescriptor()) { Active = c.Active, TransmitMaster = c.Master }));
             return objects;
         }
     }
@@ -249,4 +251,6 @@ namespace CylaVan.StandInServer
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
     /// <summary>A job ticket's (Ticket) change of status, by a radio or a dispatcher.</summary>
     public class JobTicketStatusChangeData { public int Id; public int Ticket; public DateTime Time; public JobStatus Status; public int DeviceId; public string Dispatcher; }
+    /// <summary>A cross-patch session (run by another site: no descriptor here) and the master station it transmits on.</summary>
+    public class CrossPatchSessionData { public Guid Id; public bool Active; public Guid Master; }
 }

@@ -1,14 +1,25 @@
 // Part of the stand-in for the dispatch server: job ticket custom fields, status descriptors and
 // templates (the default one, a radio's), job ticket status changes; route and route point states;
-// public announcement zones and commands.
+// public announcement zones and commands; policies, scheduled tasks, cross-patches and their
+// sessions, binary patch modes, custom field values.
+using System;
 using System.Linq;
 using BelneLin.Common;
 using BelneLin.Exceptions;
+using CylaVan.Objects;
 using CylaVan.Objects.Commands;
+using CylaVan.Objects.Commands.CrossPatch;
+using CylaVan.Objects.Commands.CustomFields;
 using CylaVan.Objects.Commands.JobTickets;
+using CylaVan.Objects.Commands.Policies;
 using CylaVan.Objects.Commands.Routes;
+using CylaVan.Objects.Commands.Tasks;
+using CylaVan.Objects.CrossPatch;
+using CylaVan.Objects.CustomFields;
 using CylaVan.Objects.JobTickets;
+using CylaVan.Objects.Policies;
 using CylaVan.Objects.Routes;
+using CylaVan.Objects.SheduledTasks;
 
 namespace CylaVan.StandInServer
 {
@@ -53,6 +64,68 @@ namespace CylaVan.StandInServer
             // public announcement
             objects<Objects.Commands.SCADA.GetPublicAnnouncementZoneRequest, Objects.PublicAnnouncement.PublicAnnouncementZone>();
             objects<Objects.Commands.Messages.GetPublicAnnouncementCommandRequest, Objects.PublicAnnouncement.PublicAnnouncementCommand>();
+
+            // policies (one id sequence over all kinds), scheduled tasks
+            on<AddPolicyRequest>((s, r) =>
+            {
+                if (r.Policy.ID == 0) r.Policy.ID = m_objects.OfType<PolicyDescriptorBase>().Select(p => p.ID).DefaultIfEmpty().Max() + 1;
+                upsert(r.Policy);
+                return new EmptyResponse();
+            });
+            on<UpdatePolicyRequest>((s, r) => update(r.Policy));
+            on<DeletePolicyRequest>((s, r) => { remove<PolicyDescriptorBase>(r.PolicyID); return new EmptyResponse(); });
+            on<ActivatePolicyRequest>((s, r) => change<PolicyDescriptorBase>(r.PolicyID, "policy", p => p.Active = r.Activate));
+            on<TestPolicyParamsRequest>((s, r) => throw new NSException(ExceptionCodes.OperationNotSupported, $"The stand-in server has no {r.Policy.PolicyType} service to test the parameters against"));
+            on<AddScheduledTaskRequest>((s, r) => { upsert(r.ScheduledTask); return new EmptyResponse(); });
+            on<UpdateScheduledTaskRequest>((s, r) => update(r.ScheduledTask));
+            on<DeleteScheduledTaskRequest>((s, r) => { remove<ScheduledTaskInfo>(r.ScheduledTaskID); return new EmptyResponse(); });
+
+            // cross-patches (sessions from the data), binary patch modes
+            on<AddCrossPatchRequest>((s, r) => { upsert(r.Crosspatch); return new EmptyResponse(); });
+            on<UpdateCrossPatchRequest>((s, r) => update(r.Crosspatch));
+            on<DeleteCrossPatchRequest>((s, r) => { remove<CrossPatchDescriptor>(r.CrosspatchID); return new EmptyResponse(); });
+            on<ActivateCrossPatchRequest>((s, r) => change<CrossPatchDescriptor>(r.CrosspatchID, "cross-patch", c => c.Active = r.Activate));
+            load<GetCrossPatchSessionsRequest, GetCrossPatchSessionsResponse>();
+            load<GetBinaryPatchModesRequest, GetBinaryPatchModesResponse>();
+            on<AddBinaryPatchRequest>((s, r) => { upsert(r.Mode); return new EmptyResponse(); });
+            on<UpdateBinaryPatchRequest>((s, r) => update(r.Mode));
+            on<DeleteBinaryPatchRequest>((s, r) => { remove<BinaryPatchMode>(r.ID); return new EmptyResponse(); });
+            on<ActivateBinaryPatchRequest>((s, r) => change<BinaryPatchMode>(r.ID, "binary patch mode", m => m.Active = r.Activate));
+
+            // custom field values of an object
+            on<UpdateCustomFieldValuesRequest>((s, r) =>
+            {
+                if (find<ObjectBase>(o => o.ObjectType == r.Type && o.ID == r.ObjectId) == null)
+                    throw new NSException(ExceptionCodes.InvalidParameters, "No such object");
+                if (r.Values.Any(v => find<CustomField>(f => f.ID == v.FieldId) == null))
+                    throw new NSException(ExceptionCodes.InvalidParameters, "No such custom field");
+                foreach (var v in r.Values)
+                {
+                    var value = find<CustomFieldValue>(x => x.Target.ID == r.ObjectId && x.Target.Type == r.Type && x.FieldId == v.FieldId)
+                        ?? new CustomFieldValue { Target = new TargetType(r.ObjectId, r.Type), FieldId = v.FieldId };
+                    value.Value = v.Value ?? string.Empty;
+                    upsert(value);
+                }
+                return new EmptyResponse();
+            });
+        }
+
+        /// <summary>Replaces a known object (same kind and id) and pushes the change; an unknown one is refused.</summary>
+        private ResponseBase update(ObjectBase obj)
+        {
+            if (same(obj) == null)
+                throw new NSException(ExceptionCodes.InvalidParameters, "No such object");
+            upsert(obj);
+            return new EmptyResponse();
+        }
+
+        /// <summary>Changes the object of the id and pushes the change; an unknown id is refused.</summary>
+        private ResponseBase change<T>(int id, string what, Action<T> action) where T : ObjectBase
+        {
+            var obj = find<T>(o => o.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such " + what);
+            action(obj);
+            pushChange(obj, ChangeAction.ItemChanged);
+            return new EmptyResponse();
         }
 
         /// <summary>The route's point at the index (the client sends -1 for a point not in the route).</summary>

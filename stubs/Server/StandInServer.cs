@@ -334,6 +334,12 @@ namespace CylaVan.StandInServer
                 case Objects.PublicAnnouncement.PublicAnnouncementZone _: return CommandEnum.PUBLIC_ANNOUNCEMENT_ZONE_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementCommand _: return CommandEnum.PUBLIC_ANNOUNCEMENT_COMMAND_COMMAND;
                 case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
+                case Objects.Policies.PolicyDescriptorBase _: return CommandEnum.POLICIES_COMMAND;
+                case Objects.SheduledTasks.ScheduledTaskInfo _: return CommandEnum.SCHEDULED_TASKS_COMMAND;
+                case Objects.CrossPatch.CrossPatchDescriptor _: return CommandEnum.CROSS_PATCH_DESCRIPTOR_COMMAND;
+                case Objects.CrossPatch.BinaryPatchMode _: return CommandEnum.BINARY_PATCH_MODE_COMMAND;
+                case Objects.CustomFields.CustomField _: return CommandEnum.CUSTOM_FIELD_COMMAND;
+                case Objects.CustomFields.CustomFieldValue _: return CommandEnum.CUSTOM_FIELD_VALUE_COMMAND;
                 case Route _: return CommandEnum.ROUTE_COMMAND;
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;
                 case JobTicketTemplate _: return CommandEnum.JOB_TICKET_TEMPLATE_COMMAND;
@@ -451,7 +457,7 @@ namespace CylaVan.StandInServer
             load<Objects.Commands.Policies.GetPoliciesRequest, Objects.Commands.Policies.GetPoliciesResponse>();
             load<Objects.Commands.Policies.GetActivePoliciesRequest, Objects.Commands.Policies.GetActivePoliciesResponse>();
             load<GetUserGroupsRequest, GetUserGroupsResponse>();
-            load<Objects.Commands.CustomFields.GetCustomFieldsRequest, BaseObjectResponse<Objects.CustomFields.CustomField>>();
+            objects<Objects.Commands.CustomFields.GetCustomFieldsRequest, Objects.CustomFields.CustomField>();
             load<Objects.Commands.CustomFields.GetCustomFieldValueRequest, BaseObjectResponse<Objects.CustomFields.CustomFieldValue>>();
             load<GetGpsProfilesRequest, GetGpsProfilesResponse>();
             load<Objects.Commands.MobileClient.GetMobileClientConfigRequest, Objects.Commands.MobileClient.GetMobileClientConfigResponse>();

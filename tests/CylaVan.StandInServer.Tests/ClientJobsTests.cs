@@ -309,6 +309,24 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
+        public void Policies_ActivationPushed_TaskNumbered_CrossPatchActivated_SessionsFromTheData()
+        {
+            var client = connect();
+            var policies = events<BindableCollectionEventArgs2<CylaVan.Objects.Policies.PolicyDescriptorBase>>(h => client.PoliciesChanged += h);
+            client.ActivatePolicy(client.LoadPoliciesFromServer().Single(p => p.ID == 1), false);
+            Assert.False(next(policies, e => true).ChangedObject.Active);
+
+            var tasks = events<BindableCollectionEventArgs2<CylaVan.Objects.SheduledTasks.ScheduledTaskInfo>>(h => client.ScheduledTasksChanged += h);
+            client.CreateScheduledTask(new CylaVan.Objects.SheduledTasks.ScheduledTaskInfo { Name = "Nightly export" });
+            Assert.Equal(1, next(tasks, e => true).ChangedObject.ID);
+
+            client.CreateCrossPatchDescriptor(new CylaVan.Objects.CrossPatch.CrossPatchDescriptor { Name = "North to maintenance" });
+            client.ActivateCrossPatch(client.LoadCrossPatchDescriptorsFromServer().Single(), true);
+            Assert.True(client.LoadCrossPatchDescriptorsFromServer().Single().Active);
+            Assert.True(client.LoadCrossPatchSessionsFromServer().Single().Active);
+        }
+
+        [Fact]
         public void DispatchersAndUsers_ActivityNewUserRadioUserAndDisconnect()
         {
             var client = connect();
