@@ -50,6 +50,8 @@ namespace CylaVan.StandInServer
         /// <summary>The server's e-mail and SMS configurations (null: none).</summary>
         public Objects.Email.EmailConfig EmailConfig;
         public Objects.Sms.SmsConfig SmsConfig;
+        public List<JobTicketStatusChangeData> JobTicketStatusChanges = new List<JobTicketStatusChangeData>();
+        public List<CrossPatchSessionData> CrossPatchSessions = new List<CrossPatchSessionData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -126,6 +128,9 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            objects.AddRange(JobTicketStatusChanges.Select(c => new JobTicketChangeStatus(c.Id) { JobId = c.Ticket, ChangeTime = new DateTimeEx(c.Time), Status = c.Status,
+                DeviceID = c.DeviceId, Dispatcher = c.Dispatcher ?? string.Empty }));
+            objects.AddRange(CrossPatchSessions.Select(c => new Objects.CrossPatch.CrossPatchSession(c.Id, new Objects.CrossPatch.CrossPatchDescriptor()) { Active = c.Active, TransmitMaster = c.Master }));
             return objects;
         }
     }
@@ -247,4 +252,8 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A job ticket's (Ticket) change of status, by a radio or a dispatcher.</summary>
+    public class JobTicketStatusChangeData { public int Id; public int Ticket; public DateTime Time; public JobStatus Status; public int DeviceId; public string Dispatcher; }
+    /// <summary>A cross-patch session (run by another site: no descriptor here) and the master station it transmits on.</summary>
+    public class CrossPatchSessionData { public Guid Id; public bool Active; public Guid Master; }
 }

@@ -331,9 +331,20 @@ namespace CylaVan.StandInServer
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementUnit _: return CommandEnum.PUBLIC_ANNOUNCEMENT_UNIT_COMMAND;
+                case Objects.PublicAnnouncement.PublicAnnouncementZone _: return CommandEnum.PUBLIC_ANNOUNCEMENT_ZONE_COMMAND;
+                case Objects.PublicAnnouncement.PublicAnnouncementCommand _: return CommandEnum.PUBLIC_ANNOUNCEMENT_COMMAND_COMMAND;
                 case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
+                case Objects.Policies.PolicyDescriptorBase _: return CommandEnum.POLICIES_COMMAND;
+                case Objects.SheduledTasks.ScheduledTaskInfo _: return CommandEnum.SCHEDULED_TASKS_COMMAND;
+                case Objects.CrossPatch.CrossPatchDescriptor _: return CommandEnum.CROSS_PATCH_DESCRIPTOR_COMMAND;
+                case Objects.CrossPatch.BinaryPatchMode _: return CommandEnum.BINARY_PATCH_MODE_COMMAND;
+                case Objects.CustomFields.CustomField _: return CommandEnum.CUSTOM_FIELD_COMMAND;
+                case Objects.CustomFields.CustomFieldValue _: return CommandEnum.CUSTOM_FIELD_VALUE_COMMAND;
                 case Route _: return CommandEnum.ROUTE_COMMAND;
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;
+                case JobTicketTemplate _: return CommandEnum.JOB_TICKET_TEMPLATE_COMMAND;
+                case JobStatusDescriptor _: return CommandEnum.JOB_STATUS_DESCRIPTOR_COMMAND;
+                case CustomJobTicketField _: return CommandEnum.CUSTOM_JOB_TICKET_FIELD_COMMAND;
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
@@ -454,7 +465,7 @@ namespace CylaVan.StandInServer
             load<Objects.Commands.Policies.GetPoliciesRequest, Objects.Commands.Policies.GetPoliciesResponse>();
             load<Objects.Commands.Policies.GetActivePoliciesRequest, Objects.Commands.Policies.GetActivePoliciesResponse>();
             load<GetUserGroupsRequest, GetUserGroupsResponse>();
-            load<Objects.Commands.CustomFields.GetCustomFieldsRequest, BaseObjectResponse<Objects.CustomFields.CustomField>>();
+            objects<Objects.Commands.CustomFields.GetCustomFieldsRequest, Objects.CustomFields.CustomField>();
             load<Objects.Commands.CustomFields.GetCustomFieldValueRequest, BaseObjectResponse<Objects.CustomFields.CustomFieldValue>>();
             load<GetGpsProfilesRequest, GetGpsProfilesResponse>();
             load<Objects.Commands.MobileClient.GetMobileClientConfigRequest, Objects.Commands.MobileClient.GetMobileClientConfigResponse>();
@@ -496,7 +507,8 @@ namespace CylaVan.StandInServer
             on<DeleteMessageTemplateRequest>((s, r) => { remove<MessageTemplate>(r.TemplateID); return new EmptyResponse(); });
             on<AddUpdateRouteRequest>((s, r) => added(r.Route));
             on<DeleteRouteRequest>((s, r) => { remove<Route>(r.RouteID); return new EmptyResponse(); });
-            on<StartRouteRequest>((s, r) => { r.Route.RouteState = RouteStates.Running; r.Route.StartTime = DateTimeEx.Now; upsert(r.Route); return new EmptyResponse(); });
+            on<StartRouteRequest>((s, r) => { if (find<Route>(x => x.ID == r.Route.ID) == null) throw new NSException(ExceptionCodes.InvalidParameters, "No such route");
+                r.Route.RouteState = RouteStates.Running; r.Route.StartTime = DateTimeEx.Now; upsert(r.Route); return new EmptyResponse(); });
             on<StopRouteRequest>((s, r) => route(r.RouteID, x => { x.RouteState = RouteStates.Finished; x.StopTime = DateTimeEx.Now; }));
 
             // job tickets

@@ -269,7 +269,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket()
+        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket_TemplateMadeDefault()
         {
             var client = connect();
             var table = client.GetJobTicketingVisualInfo(new DateTimeEx(new DateTime(2024, 5, 6, 8, 6, 0, DateTimeKind.Utc))).Tables[0];
@@ -279,20 +279,51 @@ namespace CylaVan.StandInServer.Tests
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             Assert.True(finish(finished, client.QueryJobTicketInfoFromRadio(1, 4, "Ticket", out _)).Result.Success);
             Assert.False(finish(finished, client.QueryJobTicketInfoFromRadio(1, 2, "Ticket", out _)).Result.Success);
+
+            var templates = events<BindableCollectionEventArgs2<CylaVan.Objects.JobTickets.JobTicketTemplate>>(h => client.JobTicketTemplateChanged += h);
+            client.AddUpdateJobTicketTemplate(new CylaVan.Objects.JobTickets.JobTicketTemplate { Name = "Gate check" });
+            client.SetDefaultJobTicketTemplate(next(templates, e => e.Action == ChangeAction.Add).ChangedObject);
+            Assert.True(client.LoadJobTicketTemplatesFromServer().Single().IsDefault);
         }
 
         [Fact]
-        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter()
+        public void RoutesAndAnnouncements_NewRouteId_RunningRoutesByFilter_PointServed_UnknownNotStarted_AnnouncementSent()
         {
             var client = connect();
-            Assert.Equal(2, client.AddUpdateRoute(new CylaVan.Objects.Routes.Route { Name = "Evening round" }));
+            var evening = new CylaVan.Objects.Routes.Route { Name = "Evening round", IsTemplate = false };
+            evening.Points.Add(new CylaVan.Objects.Routes.RoutePoint { Name = "Gate" });
+            evening.ID = client.AddUpdateRoute(evening);
+            Assert.Equal(2, evening.ID);
             var running = client.GetRoutesByFilter(new List<int> { 1 }, Morning, DateTimeEx.Now).Single();
             Assert.Equal("Morning round", running.Name);
             Assert.Equal(CylaVan.Objects.Routes.RouteStates.Running, running.RouteState);
             Assert.Empty(client.GetRoutesByFilter(new List<int> { 2 }, Morning, DateTimeEx.Now));
+            var routes = events<BindableCollectionEventArgs2<CylaVan.Objects.Routes.Route>>(h => client.RouteChanged += h);
+            client.SetRoutePointState(evening, evening.Points[0], CylaVan.Objects.Routes.RoutePointStates.ServedOk);
+            Assert.Equal(CylaVan.Objects.Routes.RoutePointStates.ServedOk, next(routes, e => e.Action == ChangeAction.ItemChanged).ChangedObject.Points.Single().ServeState);
+            client.StartRoute(new CylaVan.Objects.Routes.Route { ID = 99, Name = "Night round" });
+            Assert.DoesNotContain(client.LoadRoutesFromServer(), r => r.ID == 99);
 
-            client.AddUpdatePublicAnnouncement(new CylaVan.Objects.PublicAnnouncement.PublicAnnouncementUnit { Name = "Platform speakers" });
-            Assert.Equal("Platform speakers", client.LoadPublicAnnouncements().Single().Name);
+            Guid task = client.SendPublicAnnouncementCommand(1, 8002, 3);
+            Assert.Equal(task, client.LoadPublicAnnouncementCommands().Single().TaskId);
+        }
+
+        [Fact]
+        public void Policies_ActivationPushed_TaskNumbered_CrossPatchActivated_SessionsFromTheData()
+        {
+            var client = connect();
+            var policies = events<BindableCollectionEventArgs2<CylaVan.Objects.Policies.PolicyDescriptorBase>>(h => client.PoliciesChanged += h);
+            client.ActivatePolicy(client.LoadPoliciesFromServer().Single(p => p.ID == 1), false);
+            Assert.False(next(policies, e => true).ChangedObject.Active);
+
+            var tasks = events<BindableCollectionEventArgs2<CylaVan.Objects.SheduledTasks.ScheduledTaskInfo>>(h => client.ScheduledTasksChanged += h);
+            client.CreateScheduledTask(new CylaVan.Objects.SheduledTasks.ScheduledTaskInfo { Name = "Nightly export" });
+            Assert.Equal(1, next(tasks, e => true).ChangedObject.ID);
+
+            client.CreateCrossPatchDescriptor(new CylaVan.Objects.CrossPatch.CrossPatchDescriptor { Name = "North to maintenance" });
+            client.ActivateCrossPatch(client.LoadCrossPatchDescriptorsFromServer().Single(), true);
+            Assert.True(client.LoadCrossPatchDescriptorsFromServer().Single().Active);
+            Assert.True(client.LoadCrossPatchSessionsFromServer().Single().Active);
         }
 
         [Fact]
