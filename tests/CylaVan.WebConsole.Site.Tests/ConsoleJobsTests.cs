@@ -135,7 +135,10 @@ public class ConsoleJobsTests
         dynamic ticket(string text) => ((object[])m_admin.List("getjobtickets")).Cast<dynamic>().Single(t => t["description"] == text);
         var fields = new Dictionary<string, string> { ["m_tbText"] = "Open the east gate", ["m_chkEnableDeadline"] = "on", ["m_endDateUtc"] = "endUtc=2036-02-01T10:00:00Z",
             ["m_cbPriority"] = "3", ["cb_1"] = "River", ["m_tbComment"] = "", ["m_btnOk"] = "OK" };
-        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx", m_admin.Get("Forms/AddEditJobTicket.aspx"), fields).Content.ReadAsStringAsync().Result);
+        var form = m_admin.Get("Forms/AddEditJobTicket.aspx");
+        // Ticking Deadline enables the end-time box through its client object.
+        Assert.Matches("id=\"m_chkEnableDeadline\"[^>]*onclick=\"dtEnd.SetEnabled\\(this.checked\\)\"[\\s\\S]*dxControl\\('dtEnd','m_dtEnd'", form);
+        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx", form, fields).Content.ReadAsStringAsync().Result);
         Thread.Sleep(500);
         var created = ticket("Open the east gate");
         Assert.Equal(3, created["priority"]);

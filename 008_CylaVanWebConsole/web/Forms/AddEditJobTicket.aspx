@@ -10,9 +10,9 @@
     <tr><td class="col1Width"><dx:ASPxLabel ID="m_lblText" runat="server" Text="Text:" /></td>
         <td><dx:ASPxMemo ID="m_tbText" runat="server" /></td></tr>
     <tr><td class="col1Width"></td>
-        <td><dx:ASPxCheckBox ID="m_chkEnableDeadline" runat="server" Text="Deadline" /></td></tr>
+        <td><dx:ASPxCheckBox ID="m_chkEnableDeadline" runat="server" Text="Deadline" onclick="dtEnd.SetEnabled(this.checked)" /></td></tr>
     <tr><td class="col1Width"><dx:ASPxLabel ID="m_lblEndTime" runat="server" Text="End time:" /></td>
-        <td><dx:ASPxDateEdit ID="m_dtEnd" runat="server" /><dx:ASPxHiddenField ID="m_endDateUtc" runat="server" /></td></tr>
+        <td><dx:ASPxDateEdit ID="m_dtEnd" runat="server" ClientInstanceName="dtEnd" /><dx:ASPxHiddenField ID="m_endDateUtc" runat="server" /></td></tr>
     <tr><td class="col1Width"><dx:ASPxLabel ID="m_lblPriority" runat="server" Text="Priority:" /></td>
         <td><dx:ASPxComboBox ID="m_cbPriority" runat="server" DropDownStyle="DropDownList">
               <Items>
