@@ -191,6 +191,17 @@ namespace DevExpress.Web
     public class ASPxMemo : ASPxTextBox
     {
         public ASPxMemo() { TextMode = TextBoxMode.MultiLine; }
+
+        /// <summary>Mono's multi-line TextBox writes a line break and the writer's indentation
+        /// before the text; without indentation the text area holds just the text (browsers drop
+        /// that first line break).</summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            int indent = writer.Indent;
+            writer.Indent = 0;
+            base.Render(writer);
+            writer.Indent = indent;
+        }
     }
 
     /// <summary>A text input holding the number (Mono's TextBox renders no value in its HTML5 modes).</summary>

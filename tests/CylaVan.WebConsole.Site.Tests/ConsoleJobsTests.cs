@@ -143,7 +143,10 @@ public class ConsoleJobsTests
         var created = ticket("Open the east gate");
         Assert.Equal(3, created["priority"]);
         Assert.Equal("2036-02-01T10:00:00Z", created["endTimePlanned"]);
-        Assert.Contains("<option value=\"River\" selected=\"selected\">", m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]));
+        var reopened = m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]);
+        Assert.Contains("<option value=\"River\" selected=\"selected\">", reopened);
+        // The text area holds exactly the text (a browser drops the line break after the tag).
+        Assert.Contains("id=\"m_tbText\">\r\nOpen the east gate</textarea>", reopened);
         fields["m_tbText"] = "Inspect both gauges";
         m_admin.PostBack("Forms/AddEditJobTicket.aspx?id=4", m_admin.Get("Forms/AddEditJobTicket.aspx?id=4"), fields);
         Thread.Sleep(500);
