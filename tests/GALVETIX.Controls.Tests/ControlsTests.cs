@@ -227,15 +227,16 @@ namespace GALVETIX.Controls.Tests
                 var target = new Button { Text = "menu" };
                 form.Controls.Add(target);
                 form.Show();
-                menu.Items.Add("First");
+                menu.Items.Add("First", null, (s, e) => form.Close());
                 menu.Items.Add("Second");
                 menu.Control_MouseEnter(target, EventArgs.Empty);
                 Assert.True(menu.Visible);
                 Assert.Equal(new[] { "First", "Second" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal(11.25f, menu.Font.Size);
-                // The pointer leaves, so the menu's hover timer closes it and stops, rather than ticking on after the target is gone.
-                Cursor.Position = new Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
-                for (var until = DateTime.Now.AddSeconds(3); menu.Visible && DateTime.Now < until;) Application.DoEvents();
+                // The item closes the form that holds the target: the menu closes and its hover timer stops, rather than ticking on the disposed target.
+                menu.Items[0].PerformClick();
+                for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until;) Application.DoEvents();
+                Assert.False(menu.Visible);
             }
             UserSetting.LayoutScaleFactor = 1f;
         }

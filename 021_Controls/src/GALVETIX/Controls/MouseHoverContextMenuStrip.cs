@@ -178,6 +178,12 @@ namespace Galvetix.Controls
             supressReopen = Visible;
             base.OnClosing(e);
         }
+
+        protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+        {
+            _mouseCheckTimer.Stop();
+            base.OnClosed(e);
+        }
         /// <summary>
         /// 接続しているコンポーネントにあわせてコンテキストメニューを表示
         /// </summary>
@@ -205,8 +211,7 @@ namespace Galvetix.Controls
                 }
 
                 Show(GetRelationPoint(), ShowDirection);
-                // The timer is started on every show and stopped only by the tick that finds the
-                // pointer outside.
+                // The timer is started on every show and stopped when the menu closes.
                 _mouseCheckTimer.Start();
             }
         }
