@@ -135,12 +135,18 @@ public class ConsoleJobsTests
         dynamic ticket(string text) => ((object[])m_admin.List("getjobtickets")).Cast<dynamic>().Single(t => t["description"] == text);
         var fields = new Dictionary<string, string> { ["m_tbText"] = "Open the east gate", ["m_chkEnableDeadline"] = "on", ["m_endDateUtc"] = "endUtc=2036-02-01T10:00:00Z",
             ["m_cbPriority"] = "3", ["cb_1"] = "River", ["m_tbComment"] = "", ["m_btnOk"] = "OK" };
-        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx", m_admin.Get("Forms/AddEditJobTicket.aspx"), fields).Content.ReadAsStringAsync().Result);
+        var form = m_admin.Get("Forms/AddEditJobTicket.aspx");
+        // Ticking Deadline enables the end-time box through its client object.
+        Assert.Matches("id=\"m_chkEnableDeadline\"[^>]*onclick=\"dtEnd.SetEnabled\\(this.checked\\)\"[\\s\\S]*dxControl\\('dtEnd','m_dtEnd'", form);
+        Assert.StartsWith("<html><script>window.close();", m_admin.PostBack("Forms/AddEditJobTicket.aspx", form, fields).Content.ReadAsStringAsync().Result);
         Thread.Sleep(500);
         var created = ticket("Open the east gate");
         Assert.Equal(3, created["priority"]);
         Assert.Equal("2036-02-01T10:00:00Z", created["endTimePlanned"]);
-        Assert.Contains("<option value=\"River\" selected=\"selected\">", m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]));
+        var reopened = m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]);
+        Assert.Contains("<option value=\"River\" selected=\"selected\">", reopened);
+        // The text area holds exactly the text (a browser drops the line break after the tag).
+        Assert.Contains("id=\"m_tbText\">\r\nOpen the east gate</textarea>", reopened);
         fields["m_tbText"] = "Inspect both gauges";
         m_admin.PostBack("Forms/AddEditJobTicket.aspx?id=4", m_admin.Get("Forms/AddEditJobTicket.aspx?id=4"), fields);
         Thread.Sleep(500);
