@@ -164,8 +164,8 @@ namespace CylaVan.StandInServer
             catch (Exception ex)
             {
                 Log($"{cmd.Command}: {ex.Message}");
-                if (cmd.RequestID != 0)
-                    send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
+                // a request without an id (sent without waiting) gets its error pushed: 014 raises it as ServerError
+                send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
             }
         }
 
@@ -338,6 +338,8 @@ namespace CylaVan.StandInServer
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
+                case Objects.Swift.SwiftConfiguration _: return CommandEnum.SWIFT_CONFIGURATION_COMMAND;
+                case Objects.Swift.SwiftEventProfile _: return CommandEnum.SWIFT_EVENT_PROFILE_COMMAND;
                 default: return 0;
             }
         }

@@ -331,12 +331,17 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Swift_NoConfigurations_NoLicensedRadios()
+        public void Swift_ConfigurationKept_NoLicenceGranted()
         {
             var client = connect();
-            Assert.Empty(client.LoadSwiftConfigurationFromServer());
-            var limit = client.LoadSwiftLicenseLimit();
-            Assert.Equal(0, limit.GPSTracker + limit.MotionDetection);
+            var configurations = events<BindableCollectionEventArgs2<CylaVan.Objects.Swift.SwiftConfiguration>>(h => client.SwiftConfigurationsChanged += h);
+            client.AddOrUpdateSwiftCOnfiguration(new CylaVan.Objects.Swift.SwiftConfiguration { Name = "Tracker" });
+            next(configurations, e => e.ChangedObject?.Name == "Tracker");
+            Assert.Equal("Tracker", client.LoadSwiftConfigurationFromServer().Single().Name);
+
+            var answers = events<SwiftGetSetEventArgs>(h => client.SwiftConfigurationChanged += h);
+            int request = client.SetSwiftLicense(device(client, 1), 1, "SN-1", BelneLin.SwiftV1.Messages.GetSet.SwiftLicenseEnum.GpsTracker);
+            Assert.False(next(answers, e => e.RequestId == request).Success);
         }
 
         [Fact]
