@@ -47,6 +47,9 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        public List<SerialPortData> SerialPorts = new List<SerialPortData>();
+        public List<ExternalConnectionData> ExternalConnections = new List<ExternalConnectionData>();
+        public List<LockerData> LANRINIXLockers = new List<LockerData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -123,6 +126,10 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            objects.AddRange(SerialPorts.Select(p => new Objects.SerialPort.SerialPortConfig { PortName = p.Name, Baud = p.Baud, Enabled = p.Enabled }));
+            objects.AddRange(ExternalConnections.Select(c => new Objects.ExternalConnections.ExternalConnectionConfig { ID = c.Id, Name = c.Name, Enabled = c.Enabled, IsServer = c.IsServer,
+                RemoteAddress = System.Net.IPAddress.Parse(c.Address), Port = c.Port }));
+            objects.AddRange(LANRINIXLockers.Select(l => new Objects.LANRINIX.LANRINIXLockerDescription(l.Number, l.DeviceId, new DateTimeEx(l.Time))));
             return objects;
         }
     }
@@ -244,4 +251,10 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A serial port of the server (nothing is behind it).</summary>
+    public class SerialPortData { public string Name; public int Baud = 9600; public bool Enabled; }
+    /// <summary>A text connection to another system: a port the server listens on (IsServer), or a remote address it connects to.</summary>
+    public class ExternalConnectionData { public Guid Id; public string Name; public bool Enabled; public bool IsServer; public string Address = "0.0.0.0"; public int Port; }
+    /// <summary>A LANRINIX locker (Number) a radio asked at Time to have opened.</summary>
+    public class LockerData { public ushort Number; public int DeviceId; public DateTime Time; }
 }

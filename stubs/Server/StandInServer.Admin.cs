@@ -1,5 +1,6 @@
 // Part of the stand-in for the dispatch server (see StandInServer.cs): the administration requests
-// (Swift option boards and their licences), answered from the state.
+// (Swift option boards and their licences, server parameters and status), answered from the state;
+// what has nothing behind it here gets the server error that names what is missing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,6 +49,87 @@ namespace CylaVan.StandInServer
             on<DeleteSwiftEventProfileRequest>((s, r) => { remove<SwiftEventProfile>(r.SwiftEventProfileId); return null; });
             on<SendSwiftUserEventRequest>((s, r) => radio(s, r, r.DeviceId, action: d =>
                 notify(new NotifyMessage(true, NotifyClass.RadioActivity, NotifyTypes.SwiftEventSend) { DeviceID = d.ID, Text = $"{r.RadioEvent} {r.Param1} {r.Param2}" })));
+
+            // server parameters and status
+            on<SetServerParamRequest>((s, r) =>
+            {
+                m_data.Server.Params[r.ParamType] = r.ParamValue;
+                push(CommandEnum.SERVER_PARAM_CHANGED_COMMAND, new ServerParamChangedEvent(r.ParamType).Serialize);
+                return new EmptyResponse();
+            });
+            on<TestServerParamRequest>((s, r) =>
+            {
+                // the local interfaces are checked against this host's addresses; the other kinds need their services
+                if (r.ParamType != Objects.ServerConfig.ServerParamTypes.LocalInterfaces)
+                    throw new NSException(ExceptionCodes.ServiceNotFound, $"The stand-in server cannot test {r.ParamType}: the service behind it is not here");
+                var local = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().SelectMany(i => i.GetIPProperties().UnicastAddresses).Select(a => a.Address.ToString()).ToList();
+                return new TestServerParamResponse { Info = string.Join("\n", r.ParamValue.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(a => a + (local.Contains(a) ? ": an address of this host" : ": not an address of this host"))) };
+            });
+            on<DiskInformationRequest>((s, r) =>
+            {
+                // the drive (mount) the stand-in runs from
+                string folder = AppDomain.CurrentDomain.BaseDirectory;
+                var drive = DriveInfo.GetDrives().Where(d => d.IsReady && folder.StartsWith(d.Name)).OrderBy(d => d.Name.Length).Last();
+                return new DiskInformationResponse { Disks = new List<Objects.Custom.DiskInformation> { new Objects.Custom.DiskInformation(drive.Name[0], drive.TotalSize, drive.AvailableFreeSpace) } };
+            });
+            on<Objects.Commands.Station.UpdateSystemInfoRequest>((s, r) =>
+            {
+                m_status.Systems.RemoveAll(x => x.Id == r.SystemInfo.Id);
+                m_status.Systems.Add(r.SystemInfo);
+                push(CommandEnum.SERVER_STATUS_COMMAND, m_status.Serialize);
+                return null;
+            });
+            on<Objects.Commands.Station.UpdateStationInfoRequest>((s, r) =>
+            {
+                var list = m_status.Systems.SelectMany(x => new[] { x.Services, x.Channels }).FirstOrDefault(l => l.Any(i => i.Id == r.ServiceInfo.Id))
+                    ?? throw new NSException(ExceptionCodes.ServiceNotFound, "No such station");
+                list[list.FindIndex(i => i.Id == r.ServiceInfo.Id)] = r.ServiceInfo;
+                push(CommandEnum.SERVER_STATUS_COMMAND, m_status.Serialize);
+                return null;
+            });
+            on<Objects.Commands.Station.RefreshMasterIOStateRequest>((s, r) => masterIO(r.MasterId));
+            on<Objects.Commands.Station.MasterIOCommandRequest>((s, r) => masterIO(r.MasterId));
+            on<Objects.Commands.Recorders.TestRecorderChannelsRequest>((s, r) => new Objects.Commands.Recorders.TestRecorderChannelsResponse
+                { Result = ServerResultCodes.Failed, ErrorData = $"No recorder at {r.IP}:{r.Port}: the stand-in server has no recorder channels" });
+            on<TestZebraPrinterRequest>((s, r) =>
+            {
+                string error = find<Device>(d => d.ID == r.DeviceID) == null ? "No such radio" : "No Zebra printer: the stand-in server has none for the radio";
+                push(CommandEnum.TEST_ZEBRA_PRINTER_RESPONSE_COMMAND, w => { w.Write(false); w.Write(r.DeviceID); w.Write(r.RequestId); w.Write(error); }, s);
+                return null;
+            });
+            load<Objects.Commands.LANRINIX.GetLANRINIXLockersRequest, Objects.Commands.LANRINIX.GetLANRINIXLockersResponse>();
+            on<Objects.Commands.LANRINIX.UnlockLANRINIXRequest>((s, r) =>
+            {
+                // a locker a radio asked for opens and is completed
+                var locker = find<Objects.LANRINIX.LANRINIXLockerDescription>(l => l.LockerNumber == r.LockerNumber && l.DeviceId == r.DeviceID && !l.Completed);
+                if (locker != null)
+                {
+                    locker.Complete();
+                    push(CommandEnum.LANRINIX_LOCK_DESCRIPTION_CHANGED_COMMAND, w => { w.Write((byte)ChangeAction.ItemChanged); locker.Serialize(w); });
+                }
+                push(CommandEnum.LANRINIX_UNLOCK_COMMAND, w => { w.Write(locker != null); w.Write(r.RequestID); if (locker == null) w.Write("No such locker request"); }, s);
+                return null;
+            });
+            on<GetServerLogRequest>((s, r) =>
+            {
+                // the server's own log lines, zipped
+                using (var memory = new MemoryStream())
+                {
+                    using (var zip = new ZipArchive(memory, ZipArchiveMode.Create, true))
+                    using (var entry = new StreamWriter(zip.CreateEntry("server.log").Open()))
+                        lock (m_log)
+                            m_log.ForEach(entry.WriteLine);
+                    return new GetServerLogResponse { ZipData = memory.ToArray() };
+                }
+            });
+            load<Objects.Commands.SerialPort.GetSerialPortsRequest, Objects.Commands.SerialPort.GetSerialPortsResponse>();
+            load<Objects.Commands.ExternalConnections.GetExternalConnectionsRequest, Objects.Commands.ExternalConnections.GetExternalConnectionsResponse>();
+            on<Objects.Commands.Users.TestAdminAccessRequest>((s, r) =>
+            {
+                var data = m_data.Users.First(u => u.Id == s.User.ID);
+                return new Objects.Commands.Users.TestAdminAccessResponse { Success = data.Admin && data.Password == r.Password };
+            });
         }
 
         /// <summary>
@@ -79,5 +161,10 @@ namespace CylaVan.StandInServer
             }, session);
             return null;
         }
+
+        /// <summary>Master IO: the master stations of the stand-in have no inputs and outputs.</summary>
+        private ResponseBase masterIO(Guid master) => throw (m_data.Masters.Any(m => m.Id == master)
+            ? new NSException(ExceptionCodes.OperationNotSupported, "No master IO: the stand-in server has no inputs and outputs on the master station")
+            : new NSException(ExceptionCodes.CannotDetectMasterStation, "No such master station"));
     }
 }

@@ -77,6 +77,11 @@ namespace CylaVan.StandInServer
         private readonly HashSet<CommandEnum> m_anonymous = new HashSet<CommandEnum>();
         /// <summary>Files the clients upload (device images) and the server makes (exports), by their id.</summary>
         private readonly Dictionary<string, byte[]> m_files = new Dictionary<string, byte[]>();
+        /// <summary>The systems and stations the server has (UpdateSystemInfoRequest, UpdateStationInfoRequest).</summary>
+        private readonly ServerStatus m_status = new ServerStatus();
+        /// <summary>The lines the server logged, for the server log (GetServerLogRequest).</summary>
+        private readonly List<string> m_log = new List<string>();
+        private Action<string> m_logTo = text => { };
         private TcpNetworkServer m_server;
         private UdpClient m_rtp;
 
@@ -88,7 +93,7 @@ namespace CylaVan.StandInServer
         }
 
         public int Port { get; private set; }
-        public Action<string> Log { get; set; } = text => { };
+        public Action<string> Log { get => text => { lock (m_log) m_log.Add($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {text}"); m_logTo(text); }; set => m_logTo = value; }
 
         public void Start(IPEndPoint endPoint)
         {
@@ -415,7 +420,7 @@ namespace CylaVan.StandInServer
             on<InstallerRequest>(installer, true);
 
             // server and licence
-            on<GetServerStatusRequest>((s, r) => new GetServerStatusResponse());
+            on<GetServerStatusRequest>((s, r) => new GetServerStatusResponse { ServerStatus = m_status });
             on<GetServerConfigRequest>((s, r) => new GetServerConfigResponse { ServerParams = new ServerParams { UnitType = m_data.Server.UnitType } });
             on<ServerLicenseRequest>((s, r) => new ServerLicenseResponse { LicenseInfo = new LicenseInfo() });
             on<GetDispatchersRequest>((s, r) =>

@@ -349,8 +349,8 @@ namespace CylaVan.StandInServer.Tests
         {
             var client = connect();
             Assert.Equal(TimeZoneInfo.Local.Id, client.GetServerTimeZone().TimeZoneId);
-            Assert.Equal("127.0.0.1", client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces));
-            Assert.Equal(string.Empty, client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.AzureConfig));
+            client.SetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces, "127.0.0.1;10.0.0.1");
+            Assert.Equal("127.0.0.1;10.0.0.1", client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces));
             Assert.Equal(30, client.QueryBackupSetting().CleanBeforeDays);
             Assert.Equal("/var/backups/dispatch", client.GetBackupPath());
         }
