@@ -155,6 +155,8 @@ namespace CylaVan.StandInServer
         public Dictionary<Objects.ServerConfig.ServerParamTypes, string> Params = new Dictionary<Objects.ServerConfig.ServerParamTypes, string>();
         public BelneLin.Objects.Database.BackupDatabaseInfo Backup = new BelneLin.Objects.Database.BackupDatabaseInfo();
         public string BackupPath = string.Empty;
+        /// <summary>The database the server keeps (this data file): its name and server version.</summary>
+        public BelneLin.Database.DbInfo Database = new BelneLin.Database.DbInfo();
     }
 
     /// <summary>A console user; MfaKey: the user's authenticator key (empty: none).</summary>

@@ -1,6 +1,7 @@
 // Part of the stand-in for the dispatch server (see StandInServer.cs): the administration requests
-// (Swift option boards and their licences, server parameters and status), answered from the state;
-// what has nothing behind it here gets the server error that names what is missing.
+// (Swift option boards and their licences, server parameters and status, database administration),
+// answered from the state; what has nothing behind it here gets the server error that names what
+// is missing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +33,10 @@ namespace CylaVan.StandInServer
     {
         /// <summary>The Swift parameter block each radio holds, by device id (none yet: an empty block, no licence).</summary>
         private readonly Dictionary<int, SwiftParams> m_swift = new Dictionary<int, SwiftParams>();
+        /// <summary>The tables created in the stand-in's database (CreateTableRequest).</summary>
+        private readonly List<TableInfo> m_tables = new List<TableInfo>();
+        /// <summary>The database resources (images, sounds) by id.</summary>
+        private readonly Dictionary<int, KeyValuePair<ResourceType, byte[]>> m_resources = new Dictionary<int, KeyValuePair<ResourceType, byte[]>>();
 
         partial void registerAdmin()
         {
@@ -130,6 +135,54 @@ namespace CylaVan.StandInServer
                 var data = m_data.Users.First(u => u.Id == s.User.ID);
                 return new Objects.Commands.Users.TestAdminAccessResponse { Success = data.Admin && data.Password == r.Password };
             });
+
+            // database administration: the stand-in's database is its data file
+            on<BackupDatabaseRequest>((s, r) =>
+            {
+                if (string.IsNullOrEmpty(m_data.Server.BackupPath))
+                    throw new NSException(ExceptionCodes.Database, "No backup folder is set");
+                m_data.Server.Backup.LastArchivingDate = DateTimeEx.Now;
+                push(CommandEnum.BACKUP_SETTING_COMMAND, w => { w.Write(r.RequestID); m_data.Server.Backup.Serialize(w); });
+                return null;
+            });
+            on<SaveBackupSettingsRequest>((s, r) =>
+            {
+                m_data.Server.Backup = r.BackupDatabaseInfo;
+                push(CommandEnum.BACKUP_SETTING_COMMAND, w => { w.Write(0); r.BackupDatabaseInfo.Serialize(w); });
+                return new EmptyResponse();
+            });
+            on<QueryDatabasesListRequest>((s, r) => new QueryDatabasesListResponse { DatabasesList = m_data.Server.Database.Name });
+            on<TableInfoRequest>((s, r) => new TableInfoResponse { TableInfo = tables().FirstOrDefault(t => t.Name == r.TableName) ?? throw new NSException(ExceptionCodes.Database, "No such table " + r.TableName) });
+            on<DatabaseInfoRequest>((s, r) => { push(CommandEnum.DATABASE_INFO_COMMAND, w => { w.Write(0); m_data.Server.Database.Serialize(w); }, s); return null; });
+            on<CreateTableRequest>((s, r) =>
+            {
+                if (tables().Any(t => t.Name == r.Table.Name))
+                    throw new NSException(ExceptionCodes.Database, $"Table {r.Table.Name} already exists");
+                m_tables.Add(r.Table);
+                return new CreateTableResponse { Table = r.Table };
+            });
+            on<Objects.Commands.BeaconFirebird.TestFirebirdConnectionRequest>((s, r) => new Objects.Commands.BeaconFirebird.TestFirebirdConnectionResponse
+                { Error = "No Firebird: the stand-in server has no Firebird client" });
+            on<DatabaseResourceRequest>((s, r) =>
+            {
+                if (r.RequestType != RequestEnum.AddUpdateDbResource || r.ResourceId != 0)
+                    if (!m_resources.ContainsKey(r.ResourceId)) throw new NSException(ExceptionCodes.InvalidParameters, "No such resource");
+                var response = new DatabaseResourceResponse { ResourceId = r.ResourceId };
+                if (r.RequestType == RequestEnum.AddUpdateDbResource)
+                    m_resources[response.ResourceId = r.ResourceId != 0 ? r.ResourceId : m_resources.Keys.DefaultIfEmpty().Max() + 1] = new KeyValuePair<ResourceType, byte[]>(r.ResourceType, r.Data);
+                else if (r.RequestType == RequestEnum.DeleteDbResource)
+                    m_resources.Remove(r.ResourceId);
+                else
+                    response.Data = m_resources[r.ResourceId].Value;
+                return response;
+            });
+            on<ReportLogoRequest>((s, r) =>
+            {
+                // the newest image resource
+                var logo = m_resources.Where(x => x.Value.Key == ResourceType.Image).OrderBy(x => x.Key).Select(x => x.Value.Value).LastOrDefault()
+                    ?? throw new NSException(ExceptionCodes.InvalidParameters, "No report logo: the database holds no image");
+                return new ReportLogoResponse { Image = System.Drawing.Image.FromStream(new MemoryStream(logo)) };
+            });
         }
 
         /// <summary>
@@ -166,5 +219,18 @@ namespace CylaVan.StandInServer
         private ResponseBase masterIO(Guid master) => throw (m_data.Masters.Any(m => m.Id == master)
             ? new NSException(ExceptionCodes.OperationNotSupported, "No master IO: the stand-in server has no inputs and outputs on the master station")
             : new NSException(ExceptionCodes.CannotDetectMasterStation, "No such master station"));
+
+        /// <summary>The tables of the stand-in's database: the lists of its data file (a column a field) and the tables created since.</summary>
+        private IEnumerable<TableInfo> tables()
+        {
+            foreach (var field in typeof(DataFile).GetFields().Where(f => f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                var table = new TableInfo { Name = field.Name, RowCount = ((IList)field.GetValue(m_data)).Count };
+                table.Columns.AddRange(field.FieldType.GetGenericArguments()[0].GetFields().Select(f => new TableColumnInfo { Name = f.Name, DataType = f.FieldType.Name, IsNullable = !f.FieldType.IsValueType }));
+                yield return table;
+            }
+            foreach (var table in m_tables)
+                yield return table;
+        }
     }
 }

@@ -353,6 +353,7 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal("127.0.0.1;10.0.0.1", client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces));
             Assert.Equal(30, client.QueryBackupSetting().CleanBeforeDays);
             Assert.Equal("/var/backups/dispatch", client.GetBackupPath());
+            Assert.Equal(3, client.QueryTableInfo("Devices", string.Empty).RowCount);
         }
 
         [Fact]
