@@ -1,7 +1,7 @@
 // Part of the stand-in for the dispatch server (see StandInServer.cs): the administration requests
-// (Swift option boards and their licences, server parameters and status, database administration),
-// answered from the state; what has nothing behind it here gets the server error that names what
-// is missing.
+// (Swift option boards and their licences, server parameters and status, database administration,
+// server tasks, files and import), answered from the state; what has nothing behind it here gets
+// the server error that names what is missing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,6 +37,8 @@ namespace CylaVan.StandInServer
         private readonly List<TableInfo> m_tables = new List<TableInfo>();
         /// <summary>The database resources (images, sounds) by id.</summary>
         private readonly Dictionary<int, KeyValuePair<ResourceType, byte[]>> m_resources = new Dictionary<int, KeyValuePair<ResourceType, byte[]>>();
+        /// <summary>The open data sessions' ids.</summary>
+        private readonly HashSet<string> m_dataSessions = new HashSet<string>();
 
         partial void registerAdmin()
         {
@@ -183,6 +185,38 @@ namespace CylaVan.StandInServer
                     ?? throw new NSException(ExceptionCodes.InvalidParameters, "No report logo: the database holds no image");
                 return new ReportLogoResponse { Image = System.Drawing.Image.FromStream(new MemoryStream(logo)) };
             });
+
+            // server tasks, files, import
+            on<Objects.Commands.Server.ExceuteTaskActionRequest>((s, r) =>
+            {
+                var task = find<ServerTaskInfo>(t => t.ID == r.Task?.ID && !t.Finished) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such task");
+                if (task.Actions.All(a => a.Key != r.ActionId))
+                    throw new NSException(ExceptionCodes.InvalidCommand, "The task has no such action");
+                return new EmptyResponse();
+            });
+            on<DataSessionRequest>((s, r) =>
+            {
+                // a session downloads a file of the server by its length; the stand-in has no data channel for uploads
+                var response = new DataSessionResponse { SessionId = r.SessionId, Mode = r.Mode, Options = r.Options };
+                if (r.Mode == DataSessionRequest.SessionModes.Open)
+                    m_dataSessions.Add(response.SessionId = Guid.NewGuid().ToString("N"));
+                else if (!m_dataSessions.Contains(r.SessionId))
+                    throw new NSException(ExceptionCodes.SessionNotFound, "No such data session");
+                else if (r.Mode == DataSessionRequest.SessionModes.Download)
+                    response.Length = (uint)file(r.FileId).Length;
+                else if (r.Mode == DataSessionRequest.SessionModes.Upload)
+                    throw new NSException(ExceptionCodes.OperationNotSupported, "No upload: the stand-in server has no data channel to take the file");
+                else
+                    m_dataSessions.Remove(r.SessionId);
+                return response;
+            });
+            on<DeleteFileRequest>((s, r) => m_files.Remove(Path.GetFileName(r.FileId)) ? new EmptyResponse() : throw new NSException(ExceptionCodes.InvalidParameters, "No such file"));
+            on<Objects.Commands.ImportObjects.ImportObjectsRequest>((s, r) => new Objects.Commands.ImportObjects.ImportObjectResponse { Report = import(r) });
+            on<Objects.Commands.Voice.TranscriptCallsRequest>((s, r) =>
+            {
+                r.AudioFiles.ForEach(f => file(f));
+                throw new NSException(ExceptionCodes.ServiceNotFound, "No transcription: the stand-in server has no speech recognition service");
+            });
         }
 
         /// <summary>
@@ -231,6 +265,52 @@ namespace CylaVan.StandInServer
             }
             foreach (var table in m_tables)
                 yield return table;
+        }
+
+        /// <summary>A file the server made or was given (m_files), else a recording.</summary>
+        private byte[] file(string id)
+        {
+            string name = Path.GetFileName(id ?? string.Empty), path = Path.Combine(m_data.Records, name);
+            return m_files.TryGetValue(name, out byte[] data) ? data : File.Exists(path) ? File.ReadAllBytes(path) : throw new NSException(ExceptionCodes.InvalidParameters, "No such file " + name);
+        }
+
+        /// <summary>
+        /// Imports the rows of a CSV file of the server (as ExportObjectsRequest writes it: a header,
+        /// ';' between values): the collations name the property (value) of each column (key); a row
+        /// whose ID is an object's of the type updates it, when allowed; each other row is a new object.
+        /// </summary>
+        private Objects.ImportExport.ImportReport import(Objects.Commands.ImportObjects.ImportObjectsRequest request)
+        {
+            var type = request.ObjectType != null && typeof(ObjectBase).IsAssignableFrom(request.ObjectType) ? request.ObjectType : throw new NSException(ExceptionCodes.InvalidParameters, "No such object type");
+            var lines = System.Text.Encoding.UTF8.GetString(file(request.FileId)).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            var header = lines[0].Trim().Split(';').ToList();
+            var columns = request.Collations.ToDictionary(c => type.GetProperty(c.Value) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such property " + c.Value),
+                c => header.IndexOf(c.Key) is int i && i >= 0 ? i : throw new NSException(ExceptionCodes.InvalidParameters, "No such column " + c.Key));
+            var report = new Objects.ImportExport.ImportReport { Total = lines.Length - 1 };
+            for (uint row = 1; row < lines.Length; row++)
+            {
+                try
+                {
+                    var values = lines[row].Trim().Split(';');
+                    var set = columns.ToDictionary(c => c.Key, c => System.ComponentModel.TypeDescriptor.GetConverter(c.Key.PropertyType).ConvertFromInvariantString(values[c.Value]));
+                    int id = set.Where(p => p.Key.Name == nameof(ObjectBase.ID)).Select(p => (int)p.Value).FirstOrDefault();
+                    var obj = id == 0 ? null : m_objects.OfType<ObjectBase>().FirstOrDefault(o => o.GetType() == type && o.ID == id);
+                    if (obj != null && !request.OverwriteExistingObjects)
+                        throw new NSException(ExceptionCodes.InvalidParameters, $"{obj.Name} exists");
+                    if (obj != null)
+                        report.Updated[row] = obj.Name;
+                    obj = obj ?? (ObjectBase)Activator.CreateInstance(type);
+                    foreach (var p in set)
+                        p.Key.SetValue(obj, p.Value);
+                    upsert(obj);
+                    report.ImportedSuccessfully++;
+                }
+                catch (Exception ex)
+                {
+                    report.Errors[row] = ex.Message;
+                }
+            }
+            return report;
         }
     }
 }

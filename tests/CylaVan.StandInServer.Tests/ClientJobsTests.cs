@@ -370,9 +370,16 @@ namespace CylaVan.StandInServer.Tests
 
             string file = client.ExportObjects(typeof(Device), new List<string> { "Name", "RadioID" }, new List<int> { 1, 2 });
             var data = new BlockingCollection<string>();
-            client.DownloadDataReceived += (s, e) => { if (e.Command == CommandEnum.DownloadData) data.Add(System.Text.Encoding.UTF8.GetString(e.Reader.ReadBytes(e.Reader.ReadInt32()))); };
+            client.DownloadDataReceived += (s, e) =>
+            {
+                if (e.Command == CommandEnum.DownloadData) data.Add(System.Text.Encoding.UTF8.GetString(e.Reader.ReadBytes(e.Reader.ReadInt32())));
+                else if (e.Command == CommandEnum.DownloadFileFinish && !e.Reader.ReadBoolean()) data.Add(e.Reader.ReadString());
+            };
             client.DownloadRequest(7, CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, new List<string> { file });
             Assert.Contains("Patrol 2;1002", next(data, e => true));
+            client.DeleteFileOnServer(CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, file);
+            client.DownloadRequest(8, CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, new List<string> { file });
+            Assert.Equal("No such record", next(data, e => true));
         }
     }
 }
