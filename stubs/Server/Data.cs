@@ -52,6 +52,9 @@ namespace CylaVan.StandInServer
         public Objects.Sms.SmsConfig SmsConfig;
         public List<JobTicketStatusChangeData> JobTicketStatusChanges = new List<JobTicketStatusChangeData>();
         public List<CrossPatchSessionData> CrossPatchSessions = new List<CrossPatchSessionData>();
+        public List<SerialPortData> SerialPorts = new List<SerialPortData>();
+        public List<ExternalConnectionData> ExternalConnections = new List<ExternalConnectionData>();
+        public List<LockerData> LANRINIXLockers = new List<LockerData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -131,6 +134,10 @@ namespace CylaVan.StandInServer
             objects.AddRange(JobTicketStatusChanges.Select(c => new JobTicketChangeStatus(c.Id) { JobId = c.Ticket, ChangeTime = new DateTimeEx(c.Time), Status = c.Status,
                 DeviceID = c.DeviceId, Dispatcher = c.Dispatcher ?? string.Empty }));
             objects.AddRange(CrossPatchSessions.Select(c => new Objects.CrossPatch.CrossPatchSession(c.Id, new Objects.CrossPatch.CrossPatchDescriptor()) { Active = c.Active, TransmitMaster = c.Master }));
+            objects.AddRange(SerialPorts.Select(p => new Objects.SerialPort.SerialPortConfig { PortName = p.Name, Baud = p.Baud, Enabled = p.Enabled }));
+            objects.AddRange(ExternalConnections.Select(c => new Objects.ExternalConnections.ExternalConnectionConfig { ID = c.Id, Name = c.Name, Enabled = c.Enabled, IsServer = c.IsServer,
+                RemoteAddress = System.Net.IPAddress.Parse(c.Address), Port = c.Port }));
+            objects.AddRange(LANRINIXLockers.Select(l => new Objects.LANRINIX.LANRINIXLockerDescription(l.Number, l.DeviceId, new DateTimeEx(l.Time))));
             return objects;
         }
     }
@@ -156,6 +163,8 @@ namespace CylaVan.StandInServer
         public Dictionary<Objects.ServerConfig.ServerParamTypes, string> Params = new Dictionary<Objects.ServerConfig.ServerParamTypes, string>();
         public BelneLin.Objects.Database.BackupDatabaseInfo Backup = new BelneLin.Objects.Database.BackupDatabaseInfo();
         public string BackupPath = string.Empty;
+        /// <summary>The database the server keeps (this data file): its name and server version.</summary>
+        public BelneLin.Database.DbInfo Database = new BelneLin.Database.DbInfo();
     }
 
     /// <summary>A console user; MfaKey: the user's authenticator key (empty: none).</summary>
@@ -256,4 +265,10 @@ namespace CylaVan.StandInServer
     public class JobTicketStatusChangeData { public int Id; public int Ticket; public DateTime Time; public JobStatus Status; public int DeviceId; public string Dispatcher; }
     /// <summary>A cross-patch session (run by another site: no descriptor here) and the master station it transmits on.</summary>
     public class CrossPatchSessionData { public Guid Id; public bool Active; public Guid Master; }
+    /// <summary>A serial port of the server (nothing is behind it).</summary>
+    public class SerialPortData { public string Name; public int Baud = 9600; public bool Enabled; }
+    /// <summary>A text connection to another system: a port the server listens on (IsServer), or a remote address it connects to.</summary>
+    public class ExternalConnectionData { public Guid Id; public string Name; public bool Enabled; public bool IsServer; public string Address = "0.0.0.0"; public int Port; }
+    /// <summary>A LANRINIX locker (Number) a radio asked at Time to have opened.</summary>
+    public class LockerData { public ushort Number; public int DeviceId; public DateTime Time; }
 }

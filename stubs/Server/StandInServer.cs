@@ -77,6 +77,11 @@ namespace CylaVan.StandInServer
         private readonly HashSet<CommandEnum> m_anonymous = new HashSet<CommandEnum>();
         /// <summary>Files the clients upload (device images) and the server makes (exports), by their id.</summary>
         private readonly Dictionary<string, byte[]> m_files = new Dictionary<string, byte[]>();
+        /// <summary>The systems and stations the server has (UpdateSystemInfoRequest, UpdateStationInfoRequest).</summary>
+        private readonly ServerStatus m_status = new ServerStatus();
+        /// <summary>The lines the server logged, for the server log (GetServerLogRequest).</summary>
+        private readonly List<string> m_log = new List<string>();
+        private Action<string> m_logTo = text => { };
         private TcpNetworkServer m_server;
         private UdpClient m_rtp;
 
@@ -88,7 +93,7 @@ namespace CylaVan.StandInServer
         }
 
         public int Port { get; private set; }
-        public Action<string> Log { get; set; } = text => { };
+        public Action<string> Log { get => text => { lock (m_log) m_log.Add($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {text}"); m_logTo(text); }; set => m_logTo = value; }
 
         public void Start(IPEndPoint endPoint)
         {
@@ -164,8 +169,8 @@ namespace CylaVan.StandInServer
             catch (Exception ex)
             {
                 Log($"{cmd.Command}: {ex.Message}");
-                if (cmd.RequestID != 0)
-                    send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
+                // a request without an id (sent without waiting) gets its error pushed: 014 raises it as ServerError
+                send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
             }
         }
 
@@ -357,6 +362,8 @@ namespace CylaVan.StandInServer
                 case Objects.TextMessages.TMSProfile _: return CommandEnum.TMS_PROFILE_COMMAND;
                 case Objects.RadioStatus.RadioStatusProfile _: return CommandEnum.RADIO_STATUS_PROFILE_COMMAND;
                 case Objects.Profiles.MobileClientProfiles.MobileClientProfile _: return CommandEnum.MOBILE_CLIENT_PROFILE_COMMAND;
+                case Objects.Swift.SwiftConfiguration _: return CommandEnum.SWIFT_CONFIGURATION_COMMAND;
+                case Objects.Swift.SwiftEventProfile _: return CommandEnum.SWIFT_EVENT_PROFILE_COMMAND;
                 default: return 0;
             }
         }
@@ -432,7 +439,7 @@ namespace CylaVan.StandInServer
             on<InstallerRequest>(installer, true);
 
             // server and licence
-            on<GetServerStatusRequest>((s, r) => new GetServerStatusResponse());
+            on<GetServerStatusRequest>((s, r) => new GetServerStatusResponse { ServerStatus = m_status });
             on<GetServerConfigRequest>((s, r) => new GetServerConfigResponse { ServerParams = new ServerParams { UnitType = m_data.Server.UnitType } });
             on<ServerLicenseRequest>((s, r) => new ServerLicenseResponse { LicenseInfo = new LicenseInfo() });
             on<GetDispatchersRequest>((s, r) =>

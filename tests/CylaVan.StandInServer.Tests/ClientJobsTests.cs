@@ -367,12 +367,17 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Swift_NoConfigurations_NoLicensedRadios()
+        public void Swift_ConfigurationKept_NoLicenceGranted()
         {
             var client = connect();
-            Assert.Empty(client.LoadSwiftConfigurationFromServer());
-            var limit = client.LoadSwiftLicenseLimit();
-            Assert.Equal(0, limit.GPSTracker + limit.MotionDetection);
+            var configurations = events<BindableCollectionEventArgs2<CylaVan.Objects.Swift.SwiftConfiguration>>(h => client.SwiftConfigurationsChanged += h);
+            client.AddOrUpdateSwiftCOnfiguration(new CylaVan.Objects.Swift.SwiftConfiguration { Name = "Tracker" });
+            next(configurations, e => e.ChangedObject?.Name == "Tracker");
+            Assert.Equal("Tracker", client.LoadSwiftConfigurationFromServer().Single().Name);
+
+            var answers = events<SwiftGetSetEventArgs>(h => client.SwiftConfigurationChanged += h);
+            int request = client.SetSwiftLicense(device(client, 1), 1, "SN-1", BelneLin.SwiftV1.Messages.GetSet.SwiftLicenseEnum.GpsTracker);
+            Assert.False(next(answers, e => e.RequestId == request).Success);
         }
 
         [Fact]
@@ -380,10 +385,11 @@ namespace CylaVan.StandInServer.Tests
         {
             var client = connect();
             Assert.Equal(TimeZoneInfo.Local.Id, client.GetServerTimeZone().TimeZoneId);
-            Assert.Equal("127.0.0.1", client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces));
-            Assert.Equal(string.Empty, client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.AzureConfig));
+            client.SetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces, "127.0.0.1;10.0.0.1");
+            Assert.Equal("127.0.0.1;10.0.0.1", client.GetServerParam(CylaVan.Objects.ServerConfig.ServerParamTypes.LocalInterfaces));
             Assert.Equal(30, client.QueryBackupSetting().CleanBeforeDays);
             Assert.Equal("/var/backups/dispatch", client.GetBackupPath());
+            Assert.Equal(3, client.QueryTableInfo("Devices", string.Empty).RowCount);
         }
 
         [Fact]
@@ -400,9 +406,16 @@ namespace CylaVan.StandInServer.Tests
 
             string file = client.ExportObjects(typeof(Device), new List<string> { "Name", "RadioID" }, new List<int> { 1, 2 });
             var data = new BlockingCollection<string>();
-            client.DownloadDataReceived += (s, e) => { if (e.Command == CommandEnum.DownloadData) data.Add(System.Text.Encoding.UTF8.GetString(e.Reader.ReadBytes(e.Reader.ReadInt32()))); };
+            client.DownloadDataReceived += (s, e) =>
+            {
+                if (e.Command == CommandEnum.DownloadData) data.Add(System.Text.Encoding.UTF8.GetString(e.Reader.ReadBytes(e.Reader.ReadInt32())));
+                else if (e.Command == CommandEnum.DownloadFileFinish && !e.Reader.ReadBoolean()) data.Add(e.Reader.ReadString());
+            };
             client.DownloadRequest(7, CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, new List<string> { file });
             Assert.Contains("Patrol 2;1002", next(data, e => true));
+            client.DeleteFileOnServer(CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, file);
+            client.DownloadRequest(8, CylaVan.Objects.Commands.Custom.DownloadFileTypes.File, new List<string> { file });
+            Assert.Equal("No such record", next(data, e => true));
         }
     }
 }
