@@ -47,6 +47,7 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        public List<SipProfileData> SipProfiles = new List<SipProfileData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -123,6 +124,7 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            objects.AddRange(SipProfiles.Select(p => new Objects.Sip.SipProfile { ID = p.Id, Name = p.Name, Priority = p.Priority }));
             return objects;
         }
     }
@@ -244,4 +246,6 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A SIP profile: the priority of its users' calls.</summary>
+    public class SipProfileData { public int Id; public string Name; public Objects.Voice.CallPriority Priority = Objects.Voice.CallPriority.Normal; }
 }

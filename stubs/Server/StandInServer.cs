@@ -328,7 +328,9 @@ namespace CylaVan.StandInServer
                 case BaseMapObject _: return CommandEnum.MAP_OBJECT_COMMAND;
                 case IndoorLayer _: return CommandEnum.INDOOR_LAYER_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
+                case Objects.Sip.PhoneContact _: return CommandEnum.PHONE_CONTACT_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
+                case Objects.Sip.SipRedirect _: return CommandEnum.SIP_REDIRECT_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementUnit _: return CommandEnum.PUBLIC_ANNOUNCEMENT_UNIT_COMMAND;
                 case Objects.Triggers.Trigger.TriggerInfo _: return CommandEnum.TRIGGER_COMMAND;
@@ -706,7 +708,7 @@ namespace CylaVan.StandInServer
                 response.Files.AddRange((m_data.Calls.FirstOrDefault(c => c.Record == r.AudioRecordID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such record")).Videos);
                 return response;
             });
-            objects<Objects.Commands.Sip.SipPhoneUserRequest, Objects.Sip.SipContact>();
+            objects<Objects.Commands.Sip.SipPhoneUserRequest, Objects.Sip.SipContact>(c => !(c is Objects.Sip.PhoneContact)); // phone contacts are a list of their own
             on<Objects.Commands.Sip.SipGetConfigRequest>((s, r) =>
             {
                 var response = new Objects.Commands.Sip.SipGetConfigResponse();

@@ -180,9 +180,17 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Sip_ConfigFromTheData_PhoneUsersAddedAndPushed()
+        public void Sip_CallPushedAndHungUp_ConfigFromTheData_PhoneUsersAddedAndPushed()
         {
             var client = connect();
+            var calls = events<VoiceCallStateInfoEventArgs>(h => client.VoiceCallStateChanged += h);
+            Guid id = client.Sip_Invite(7, new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Phone, "+420 555 0101"));
+            var invited = next(calls, e => true);
+            Assert.Equal(id, invited.Calls.Single().Object.ID);
+            Assert.Equal(CallSessionTypes.SipCall, invited.Channels.Single().Object.SessionType);
+            client.Sip_Bye(id);
+            Assert.Equal(CallStates.Closed, next(calls, e => e.Calls.Single().Action == ChangeAction.Remove).Calls.Single().Object.State);
+
             Assert.Equal("9", client.GetSipConfig().DtmfStart);
             var users = events<BindableCollectionEventArgs2<CylaVan.Objects.Sip.SipContact>>(h => client.PhoneUserChanged += h);
             client.CreatePhoneUser(new CylaVan.Objects.Sip.SipContact { SipId = "201", Alias = "Front desk" });

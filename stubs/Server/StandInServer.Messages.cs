@@ -1,0 +1,125 @@
+// Part of the stand-in for the dispatch server: answers the requests of SIP telephony (calls,
+// phone contacts and redirects, SIP profiles and registration).
+using System;
+using System.Linq;
+using BelneLin.Common;
+using BelneLin.Exceptions;
+using BelneLin.Network;
+using BelneLin.Objects;
+using BelneLin.Status;
+using CylaVan.Objects;
+using CylaVan.Objects.Commands;
+using CylaVan.Objects.Commands.Sip;
+using CylaVan.Objects.Event_args;
+using CylaVan.Objects.Sip;
+using CylaVan.Objects.Users;
+using CylaVan.Objects.Voice;
+
+namespace CylaVan.StandInServer
+{
+    public sealed partial class StandInServer
+    {
+        partial void registerMessages()
+        {
+            // SIP calls: a phone call (CallInfo) with its phone session (a SipCall channel)
+            on<SipInviteRequest>((s, r) =>
+            {
+                if (r.Contact.ContactType == ContactTypes.Radio) deviceOf(r.Contact.ContactId);
+                if (r.Contact.ContactType == ContactTypes.User && find<UserInfo>(u => u.ID == r.Contact.ContactId) == null)
+                    throw new NSException(ExceptionCodes.AbonentNotFound, "No such user");
+                var call = sipCall(s, r.Contact, CallTypes.Private);
+                pushSip(call, ChangeAction.Add);
+                return new SipInviteResponse { CallId = call.ID };
+            });
+            on<SipAcceptRequest>((s, r) => sip(r.CallID, (call, session) => { call.State = CallStates.Receive; session.State = SessionStates.Open; }));
+            on<SipHoldRequest>((s, r) => sip(r.CallID, (call, _) => call.StateDescription = r.Hold ? CallActions.Hold.ToString() : string.Empty));
+            on<SipMuteRequest>((s, r) => sip(r.CallID, (call, _) =>
+                (find<CallChannelInfo>(c => c.ID == r.SessionID && c.CallId == call.ID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such session")).MicrophoneActive = !r.Mute));
+            on<SipByeRequest>((s, r) => hangUp(r.CallID, CallResults.Success));
+            on<SipDeclineRequest>((s, r) => hangUp(r.CallID, CallResults.Missed));
+            on<SipMergeRequest>((s, r) =>
+            {
+                // the second call's session joins the first call, the second call ends
+                CallInfo into = callOf(r.CallId1), from = callOf(r.CallId2);
+                var session = sessionOf(from);
+                sessionOf(into);
+                session.CallId = into.ID;
+                into.Channels.Add(new CallChannelId(session));
+                from.Clear();
+                m_objects.Remove(from);
+                push(CommandEnum.VOICE_CALL_MERGE_COMMAND, new CallMergeEventArgs(from.ID, into.ID).Serialize);
+                pushCall(from, ChangeAction.Remove);
+                pushSip(into, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<SipConferenceRequest>((s, r) =>
+            {
+                // a conference of the console (its SSRC) and the party of the call
+                var call = callOf(r.CallId);
+                var conference = sipCall(s, call.Target, CallTypes.Conference);
+                conference.ConferenceMembers.Add(new ConferenceMemberInfo(conference, sessionOf(conference), conference.Initializer, r.Ssrc));
+                conference.ConferenceMembers.Add(new ConferenceMemberInfo(conference, sessionOf(call), call.Target, 0));
+                pushSip(conference, ChangeAction.Add);
+                return new SipInviteResponse { CallId = conference.ID };
+            });
+
+            objects<SipPhoneContactRequest, PhoneContact>();
+            objects<SipPhoneRedirectRequest, SipRedirect>();
+            load<SipGetProfilesRequest, SipGetProfilesResponse>();
+            on<SipGetRegistrationRequest>((s, r) =>
+            {
+                // the phone users' accounts; the stand-in takes no SIP registrations, so none is registered
+                var response = new SipGetRegistrationResponse();
+                response.Registrations.AddRange(m_objects.OfType<SipContact>().Where(c => !(c is PhoneContact))
+                    .Select(c => new SipRegistrationInfo { ServerName = Environment.MachineName, SipId = c.SipId, RegisterError = "Not registered" }));
+                return response;
+            });
+        }
+
+        private CallInfo sipCall(Session session, ContactInfo target, CallTypes type)
+        {
+            var call = new CallInfo(type, CallPriority.Normal, contact(session.User), target, null) { CallMode = CallModes.Phone, State = CallStates.Calling };
+            var channel = new CallChannelInfo(Guid.Empty, Guid.Empty, Guid.NewGuid()) { Active = true, CallId = call.ID, SessionType = CallSessionTypes.SipCall,
+                State = SessionStates.OutRinging, DuplexMode = true, MicrophoneActive = true, SpeakerActive = true, Initializer = call.Initializer, Target = call.Target };
+            call.Channels.Add(new CallChannelId(channel));
+            m_objects.Add(call);
+            m_objects.Add(channel);
+            return call;
+        }
+
+        private CallChannelInfo sessionOf(CallInfo call) =>
+            m_objects.OfType<CallChannelInfo>().FirstOrDefault(c => c.CallId == call.ID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "Not a SIP call");
+
+        /// <summary>Changes a SIP call and its session and pushes them.</summary>
+        private ResponseBase sip(Guid id, Action<CallInfo, CallChannelInfo> change)
+        {
+            var call = callOf(id);
+            change(call, sessionOf(call));
+            pushSip(call, ChangeAction.ItemChanged);
+            return new EmptyResponse();
+        }
+
+        private ResponseBase hangUp(Guid id, CallResults result)
+        {
+            var call = callOf(id);
+            sessionOf(call);
+            var sessions = m_objects.OfType<CallChannelInfo>().Where(c => c.CallId == call.ID).ToList();
+            call.Result = result;
+            call.Clear();
+            sessions.ForEach(c => c.State = SessionStates.Close);
+            pushSip(call, ChangeAction.Remove);
+            sessions.ForEach(c => { c.Active = false; m_objects.Remove(c); });
+            m_objects.Remove(call);
+            return new EmptyResponse();
+        }
+
+        /// <summary>A SIP call with its sessions, as a voice call state change.</summary>
+        private void pushSip(CallInfo call, ChangeAction action)
+        {
+            var change = new VoiceCallStateInfoEventArgs();
+            change.Channels.AddRange(m_objects.OfType<CallChannelInfo>().Where(c => c.CallId == call.ID).Select(c => new ObjectChangedActionEventArgs<CallChannelInfo>(action, c)));
+            change.Calls.Add(new ObjectChangedActionEventArgs<CallInfo>(action, call));
+            push(CommandEnum.VOICE_CALL_STATE_COMMAND, change.Serialize);
+        }
+    }
+}
