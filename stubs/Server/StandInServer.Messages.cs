@@ -1,5 +1,6 @@
 // Part of the stand-in for the dispatch server: answers the requests of SIP telephony (calls,
-// phone contacts and redirects, SIP profiles and registration).
+// phone contacts and redirects, SIP profiles and registration) and messages to radios
+// (telemetry, user data).
 using System;
 using System.Linq;
 using BelneLin.Common;
@@ -10,10 +11,15 @@ using BelneLin.Status;
 using CylaVan.Objects;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.Sip;
+using CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands;
+using CylaVan.Objects.Devices;
+using CylaVan.Objects.Messages;
 using CylaVan.Objects.Event_args;
 using CylaVan.Objects.Sip;
+using CylaVan.Objects.Telemetry;
 using CylaVan.Objects.Users;
 using CylaVan.Objects.Voice;
+using GALVETIX.Time;
 
 namespace CylaVan.StandInServer
 {
@@ -74,7 +80,37 @@ namespace CylaVan.StandInServer
                     .Select(c => new SipRegistrationInfo { ServerName = Environment.MachineName, SipId = c.SipId, RegisterError = "Not registered" }));
                 return response;
             });
+
+            // messages to radios: telemetry outputs set on the radios (or a group's active radios), user data
+            on<PostTelemetryRequest>((s, r) => radio(s, r, r.TargetID, many: r.GroupId != 0, action: d =>
+            {
+                foreach (var x in d != null ? new[] { d } : members(r.GroupId))
+                {
+                    // a pulse sets the output and clears it again
+                    ushort value = x.TLMInfo.GetValue((byte)r.VioId, TelemetryVioTypes.DOut);
+                    x.TLMInfo.SetValue((byte)r.VioId, TelemetryVioTypes.DOut, (ushort)(r.TLMAction == TLMActions.Set ? 1 : r.TLMAction == TLMActions.Toggle ? (value == 0 ? 1 : 0) : r.TLMAction == TLMActions.Clear ? 0 : value));
+                    pushTelemetry(x);
+                }
+                notify(new NotifyMessage(true, NotifyClass.Telemetry, NotifyTypes.TelemetrySend) { DeviceID = d?.ID ?? 0, RadioGroupID = r.GroupId, Text = $"{r.TLMAction} output {r.VioId}" });
+            }));
+            on<RefreshTlmRequest>((s, r) => radio(s, r, r.TargetID, action: d => { d.TLMInfo.LastStateUpdateDate = DateTimeEx.Now; pushTelemetry(d); }));
+            on<PostUserDataDeviceMessageRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: r.Passive, many: r.GroupID != 0, action: d =>
+            {
+                if (d == null) members(r.GroupID);
+                notify(new NotifyMessage(true, NotifyClass.TextMessages, NotifyTypes.ExtendedTextMessageSend)
+                    { DeviceID = d?.ID ?? 0, RadioGroupID = r.GroupID, Text = $"{r.DataType}, {r.Data.Length} bytes" });
+            }));
         }
+
+        /// <summary>The active radios of a group (its home radios and those bound to it).</summary>
+        private Device[] members(int group)
+        {
+            if (find<DeviceGroup>(g => g.ID == group) == null)
+                throw new NSException(ExceptionCodes.AbonentNotFound, "No such group");
+            return m_objects.OfType<Device>().Where(d => d.IsActive && (d.HomeGroupId == group || d.RadioGroups.Contains(group))).ToArray();
+        }
+
+        private void pushTelemetry(Device device) => push(CommandEnum.DEVICE_TELEMETRY_CHANGED, w => { w.Write(device.ID); device.TLMInfo.Serialize(w); });
 
         private CallInfo sipCall(Session session, ContactInfo target, CallTypes type)
         {

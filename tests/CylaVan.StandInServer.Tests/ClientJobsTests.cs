@@ -199,7 +199,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Messages_ToADispatcher_RadioStatus_AndAComment()
+        public void Messages_ToADispatcher_RadioStatusAndTelemetry_AndAComment()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -210,6 +210,9 @@ namespace CylaVan.StandInServer.Tests
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             Assert.True(finish(finished, client.SendRadioStatusToRadio(device(client, 1), "Status", 5, out _)).Result.Success);
             Assert.Equal(1, next(messages, e => e.ChangedObject?.Text == "5").ChangedObject.DeviceID);
+            var telemetry = events<DeviceTelemetryChangedEventArgs>(h => client.DeviceTelemetryChanged += h);
+            Assert.True(finish(finished, client.SendTlmToDevice(device(client, 1), "Output", 3, CylaVan.Objects.Telemetry.TLMActions.Set, out _)).Result.Success);
+            Assert.Equal(1, next(telemetry, e => e.DeviceId == 1).State.GetValue(3, CylaVan.Objects.Telemetry.TelemetryVioTypes.DOut));
 
             client.SetNotifyComment(1L, "Seen by the dispatcher");
             Assert.Equal("Seen by the dispatcher", next(messages, e => e.ChangedObject?.NotifyID == 1).ChangedObject.Comment.Comments.Single().Text);
