@@ -1,8 +1,9 @@
 // Part of the stand-in for the dispatch server: answers the requests of SIP telephony (calls,
-// phone contacts and redirects, SIP profiles and registration) and messages to radios
-// (telemetry, user data).
+// phone contacts and redirects, SIP profiles and registration), messages to radios (telemetry,
+// user data) and the notification log (notes, user and status change messages, comments).
 using System;
 using System.Linq;
+using System.Xml.Linq;
 using BelneLin.Common;
 using BelneLin.Exceptions;
 using BelneLin.Network;
@@ -10,6 +11,7 @@ using BelneLin.Objects;
 using BelneLin.Status;
 using CylaVan.Objects;
 using CylaVan.Objects.Commands;
+using CylaVan.Objects.Commands.Messages;
 using CylaVan.Objects.Commands.Sip;
 using CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands;
 using CylaVan.Objects.Devices;
@@ -100,6 +102,50 @@ namespace CylaVan.StandInServer
                 notify(new NotifyMessage(true, NotifyClass.TextMessages, NotifyTypes.ExtendedTextMessageSend)
                     { DeviceID = d?.ID ?? 0, RadioGroupID = r.GroupID, Text = $"{r.DataType}, {r.Data.Length} bytes" });
             }));
+
+            // the notification log: notes, user messages, status change messages and their comments, the comment form
+            on<AddExtendedNoteToMessageRequest>((s, r) => logged(find<NotifyMessage>(m => m.NotifyID == r.NotifyID), m => m.ExtendedNote = r.ExtendedNote));
+            on<AddExtendedNoteToStatusMessageRequest>((s, r) => logged(find<NotifyChangeStatusMessage>(m => m.NotifyID == r.NotifyID), m => m.ExtendedNote = r.ExtendedNote));
+            on<SetNotifyChangeStatusCommentRequest>((s, r) => logged(find<NotifyChangeStatusMessage>(m => m.NotifyID == r.NotifyID), m =>
+            {
+                var comment = new UserComment(false, DateTimeEx.Now, contact(s.User), r.Text);
+                comment.Extensions.AddRange(r.Extensions);
+                m.SetComment(comment);
+            }));
+            on<AddNotifyMessageRequest>((s, r) =>
+            {
+                var to = r.Recipient;
+                if (to.ContactType == ContactTypes.User && to.ContactId != 0 && find<UserInfo>(u => u.ID == to.ContactId) == null)
+                    throw new NSException(ExceptionCodes.AbonentNotFound, "No such user");
+                if (to.ContactType == ContactTypes.UserGroup && find<UserGroup>(g => g.ID == to.ContactId) == null)
+                    throw new NSException(ExceptionCodes.AbonentNotFound, "No such user group");
+                notify(new NotifyMessage(false, NotifyClass.User, NotifyTypes.User) { Severity = r.Severity, Text = r.Message, SenderContact = contact(s.User), RecipientContact = to,
+                    UserID = to.ContactType == ContactTypes.User ? to.ContactId : 0, UserGroupID = to.ContactType == ContactTypes.UserGroup ? to.ContactId : 0 });
+                return new EmptyResponse();
+            });
+            on<AddNotifyChangeStatusMessageRequest>((s, r) =>
+            {
+                var device = deviceOf(r.DeviceID);
+                upsert(new NotifyChangeStatusMessage(device.ID, device.Name, s.User.ID, s.User.Caption, r.Severity, string.Empty, r.Message, NotifyChangeStatusAction.User, device.GPSInfo));
+                return new EmptyResponse();
+            });
+            on<GetCustomCommentControlsRequest>((s, r) => new GetCustomCommentControlsResponse
+                { Element = find<XElement>(e => true) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No custom comment controls are saved") });
+            on<AddUpdateCustomCommentControlsRequest>((s, r) =>
+            {
+                m_objects.RemoveAll(o => o is XElement);
+                m_objects.Add(r.Element);
+                push(CommandEnum.COMMENT_TEMPLATE_COMMAND, w => { });
+                return new EmptyResponse();
+            });
+        }
+
+        /// <summary>Changes a message of the notification log and pushes it.</summary>
+        private ResponseBase logged<T>(T message, Action<T> change) where T : class
+        {
+            change(message ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such message"));
+            pushChange(message, ChangeAction.ItemChanged);
+            return new EmptyResponse();
         }
 
         /// <summary>The active radios of a group (its home radios and those bound to it).</summary>

@@ -258,6 +258,8 @@ namespace CylaVan.StandInServer
                 message.ID = m_objects.OfType<IObjectBase<long>>().Select(o => o.ID).DefaultIfEmpty().Max() + 1;
             if (obj is NotifyMessage notify && notify.NotifyID <= 0)
                 notify.NotifyID = notify.ID;
+            if (obj is NotifyChangeStatusMessage status && status.NotifyID <= 0)
+                status.NotifyID = status.ID;
             var old = same(obj);
             if (old != null)
                 m_objects[m_objects.IndexOf(old)] = obj;
@@ -338,6 +340,7 @@ namespace CylaVan.StandInServer
                 case JobTicket _: return CommandEnum.JOB_TICKET_COMMAND;
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
+                case NotifyChangeStatusMessage _: return CommandEnum.NOTIFY_CHANGE_STATUS_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
                 default: return 0;

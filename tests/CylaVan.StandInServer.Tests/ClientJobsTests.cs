@@ -199,7 +199,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Messages_ToADispatcher_RadioStatusAndTelemetry_AndAComment()
+        public void Messages_ToADispatcher_RadioStatusAndTelemetry_CommentAndStatusChangeMessage()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -216,6 +216,9 @@ namespace CylaVan.StandInServer.Tests
 
             client.SetNotifyComment(1L, "Seen by the dispatcher");
             Assert.Equal("Seen by the dispatcher", next(messages, e => e.ChangedObject?.NotifyID == 1).ChangedObject.Comment.Comments.Single().Text);
+            var statuses = events<BindableCollectionEventArgs2<long, NotifyChangeStatusMessage>>(h => other.NotifyChangeStatusMessagesChanged += h);
+            client.AddChangeStatusUserMessage(device(client, 1), SeverityLevel.Warning, "Called in sick");
+            Assert.Equal("Called in sick", next(statuses, e => e.ChangedObject?.DeviceID == 1).ChangedObject.StatusCaption);
         }
 
         [Fact]
