@@ -48,6 +48,10 @@ namespace CylaVan.StandInServer
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
         public List<SipProfileData> SipProfiles = new List<SipProfileData>();
+        public List<EscalationAlarmData> EscalationAlarms = new List<EscalationAlarmData>();
+        public List<SosCallBoxData> SosCallBoxes = new List<SosCallBoxData>();
+        public List<RequestToTalkData> RequestsToTalk = new List<RequestToTalkData>();
+        public Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile RequestToTalk = new Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -125,6 +129,13 @@ namespace CylaVan.StandInServer
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
             objects.AddRange(SipProfiles.Select(p => new Objects.Sip.SipProfile { ID = p.Id, Name = p.Name, Priority = p.Priority }));
+            objects.AddRange(EscalationAlarms.Select(a => new Objects.Alarms.EscalationAlarm { ID = a.Id, Name = a.Name, Description = a.Description ?? string.Empty }));
+            int sos = 0;
+            foreach (var b in SosCallBoxes)
+                objects.AddRange(b.Messages.Select(m => Objects.Map.SosCallBox.BaseSosCallBoxIncoming.Create(b.Box, m, (box, type, subtype, data, processed) => ++sos)));
+            objects.AddRange(RequestsToTalk.Select(r => new Objects.RequestToTalk.RequestToTalkInfo { ID = r.Id, RttType = r.Type, RttTypeLast = r.Type, RttCount = 1,
+                InitiateDate = new DateTimeEx(r.Time), LastInitDate = new DateTimeEx(r.Time),
+                SourceContact = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, r.Device, Devices.FirstOrDefault(d => d.Id == r.Device)?.Name ?? string.Empty) }));
             return objects;
         }
     }
@@ -248,4 +259,10 @@ namespace CylaVan.StandInServer
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
     /// <summary>A SIP profile: the priority of its users' calls.</summary>
     public class SipProfileData { public int Id; public string Name; public Objects.Voice.CallPriority Priority = Objects.Voice.CallPriority.Normal; }
+    /// <summary>An escalation alarm raised by a policy, until it is reset.</summary>
+    public class EscalationAlarmData { public Guid Id; public string Name; public string Description; }
+    /// <summary>An SOS call box and the messages it has sent, as it sends them ("TYPE,SUBTYPE,data", the time as yyyyMMddHHmmss).</summary>
+    public class SosCallBoxData { public string Box; public List<string> Messages = new List<string>(); }
+    /// <summary>A radio's (Device) request to talk, made at Time.</summary>
+    public class RequestToTalkData { public int Id; public int Device; public Objects.RequestToTalk.RequestToTalkTypes Type; public DateTime Time; }
 }

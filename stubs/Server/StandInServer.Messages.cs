@@ -1,7 +1,9 @@
 // Part of the stand-in for the dispatch server: answers the requests of SIP telephony (calls,
 // phone contacts and redirects, SIP profiles and registration), messages to radios (telemetry,
-// user data) and the notification log (notes, user and status change messages, comments).
+// user data), the notification log (notes, user and status change messages, comments), alarms
+// (escalation, lone worker, event management calls), SOS call boxes and requests to talk.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using BelneLin.Common;
@@ -10,13 +12,23 @@ using BelneLin.Network;
 using BelneLin.Objects;
 using BelneLin.Status;
 using CylaVan.Objects;
+using CylaVan.Objects.Alarms;
 using CylaVan.Objects.Commands;
+using CylaVan.Objects.Commands.Custom;
+using CylaVan.Objects.Commands.EscalationAlarms;
+using CylaVan.Objects.Commands.MapObjects.SosCallBox;
 using CylaVan.Objects.Commands.Messages;
+using CylaVan.Objects.Commands.Policies;
+using CylaVan.Objects.Commands.ServerConfig;
 using CylaVan.Objects.Commands.Sip;
+using CylaVan.Objects.Commands.SosCallBox;
+using CylaVan.Objects.Commands.Voice;
 using CylaVan.Objects.Commands.Workflow.WorkflowCustomCommands;
 using CylaVan.Objects.Devices;
-using CylaVan.Objects.Messages;
 using CylaVan.Objects.Event_args;
+using CylaVan.Objects.Map.SosCallBox;
+using CylaVan.Objects.Messages;
+using CylaVan.Objects.RequestToTalk;
 using CylaVan.Objects.Sip;
 using CylaVan.Objects.Telemetry;
 using CylaVan.Objects.Users;
@@ -98,7 +110,7 @@ namespace CylaVan.StandInServer
             on<RefreshTlmRequest>((s, r) => radio(s, r, r.TargetID, action: d => { d.TLMInfo.LastStateUpdateDate = DateTimeEx.Now; pushTelemetry(d); }));
             on<PostUserDataDeviceMessageRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: r.Passive, many: r.GroupID != 0, action: d =>
             {
-                if (d == null) members(r.GroupID);
+                if (d == null) members(r.GroupID); // an unknown group fails
                 notify(new NotifyMessage(true, NotifyClass.TextMessages, NotifyTypes.ExtendedTextMessageSend)
                     { DeviceID = d?.ID ?? 0, RadioGroupID = r.GroupID, Text = $"{r.DataType}, {r.Data.Length} bytes" });
             }));
@@ -138,7 +150,130 @@ namespace CylaVan.StandInServer
                 push(CommandEnum.COMMENT_TEMPLATE_COMMAND, w => { });
                 return new EmptyResponse();
             });
+
+            // alarms: an escalation alarm handled stays until it is reset; each step goes to the notification log
+            on<HandleEscalationAlarmRequest>((s, r) => { escalation(s, r.AlarmId, "handled"); return new EmptyResponse(); });
+            on<ResetEscalationAlarmRequest>((s, r) => { remove(escalation(s, r.AlarmId, ("reset " + r.Comment).Trim())); return new EmptyResponse(); });
+            on<ActivateLoneWorkerDispatcherAlarmRequest>((s, r) =>
+            {
+                notify(new NotifyMessage(false, NotifyClass.Alarm, NotifyTypes.PolicyLoneWorkerDispatcher)
+                    { Severity = SeverityLevel.Alarm, Text = "Lone worker alarm of " + s.User.Caption, UserID = s.User.ID, SenderContact = contact(s.User) });
+                return new EmptyResponse();
+            });
+            on<EventManagementAcceptPrivateCallRequest>((s, r) =>
+            {
+                var device = deviceOf(r.DeviceId);
+                push(CommandEnum.MANAGEMENT_PRIVATE_CALL_ACCEPTED_COMMAND, w => { w.Write(device.ID); w.Write(s.ClientId); });
+                return new EmptyResponse();
+            });
+
+            // SOS call boxes: one log of the boxes' messages (as they send them) and the server's answers to them
+            on<GetSosCallBoxRequest>((s, r) =>
+            {
+                // each box's latest message of each kind, its alarms and SOS calls until answered
+                var response = new GetSosCallBoxResponse();
+                foreach (var box in m_objects.OfType<BaseSosCallBoxIncoming>().Where(open).GroupBy(m => m.BoxNumber))
+                    response.Infos[box.Key] = box.GroupBy(m => m.CommandType + "," + m.CommandSubType).Select(k => k.Last()).ToList();
+                return response;
+            });
+            on<GetSosCallBoxLogRequest>((s, r) =>
+            {
+                callBox(r.BoxNumber);
+                return new GetSosCallBoxLogResponse { Log = m_objects.OfType<BaseSosCallBox>().Where(m => m.BoxNumber == r.BoxNumber
+                    && (r.CommandTypes.Count == 0 || r.CommandTypes.Contains(m.CommandType)) && (r.CommandSubtypes.Count == 0 || r.CommandSubtypes.Contains(m.CommandSubType))).ToList() };
+            });
+            on<ResetAlarmRequest>((s, r) => answer(r.CallBoxId, m => m is AlarmIncoming a && a.AlarmCode == r.AlarmCode,
+                new ResetAlarm(r.CallBoxId, r.AlarmCode, DateTimeEx.Now) { Description = r.Message }, "No such alarm on the call box"));
+            on<ConfirmSosRequest>((s, r) => answer(r.CallBoxId, m => m is SosIncoming, new SosServed(r.CallBoxId, DateTimeEx.Now), "No SOS call from the call box"));
+            on<RequestInfoRequest>((s, r) =>
+            {
+                // the box answers with its state of that kind, the latest it has sent
+                var info = callBox(r.CallBoxId).LastOrDefault(m => m.CommandType == "INFO" && m.CommandSubType == r.InfoType)
+                    ?? throw new NSException(ExceptionCodes.InvalidParameters, "The call box has sent no INFO," + r.InfoType);
+                logSos(new InfoRequest(r.CallBoxId, r.InfoType));
+                pushSos(info, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<ManageConfRequest>((s, r) =>
+            {
+                // the box takes the configuration and reports it back
+                callBox(r.BoxNumber);
+                if (r.Parms.FirstOrDefault() != "CONF")
+                    throw new NSException(ExceptionCodes.InvalidParameters, "Not a call box configuration");
+                pushSos(logSos(BaseSosCallBoxIncoming.Create(r.BoxNumber, new ManageConf(r.BoxNumber, r.Parms).GetText(), (b, t, st, d, p) => 0)), ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+
+            // requests to talk (from radios) and their profile
+            on<RequestToTalkRequest>((s, r) =>
+            {
+                var rtt = find<RequestToTalkInfo>(x => x.ID == r.RttId) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such request to talk");
+                var by = contact(s.User);
+                switch (r.Action)
+                {
+                    case RequestToTalkCommands.Accept: rtt.RttState = RequestToTalkStates.Accepted; rtt.AcceptedDate = DateTimeEx.Now; rtt.AcceptedContact = by; rtt.AcceptedClientId = s.ClientId; break;
+                    case RequestToTalkCommands.Queue: rtt.RttState = RequestToTalkStates.Queued; rtt.QueuedDate = DateTimeEx.Now; rtt.QueuedContact = by; break;
+                    case RequestToTalkCommands.Redirect: rtt.TargetContact = r.Rtt?.TargetContact ?? throw new NSException(ExceptionCodes.InvalidParameters, "No one to redirect to"); break;
+                    case RequestToTalkCommands.Process: rtt.ProcessContact = by; break;
+                    case RequestToTalkCommands.Hide: remove(rtt); return new EmptyResponse();
+                    default: // reject, finish, close
+                        rtt.RttState = RequestToTalkStates.Finished; rtt.FinishDate = DateTimeEx.Now; rtt.FinishContact = by;
+                        rtt.FinishSuccess = r.Action == RequestToTalkCommands.Finish; rtt.FinishNotification = r.Reason;
+                        break;
+                }
+                pushChange(rtt, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<GetRequestToTalkConfigRequest>((s, r) =>
+            {
+                var response = new GetRequestToTalkConfigResponse();
+                response.Profile.Update(m_data.RequestToTalk);
+                return response;
+            });
+            on<SetRequestToTalkConfigRequest>((s, r) =>
+            {
+                m_data.RequestToTalk.Update(r.Profile);
+                push(CommandEnum.RTO_CONFIG_COMMAND, m_data.RequestToTalk.Serialize);
+                return new EmptyResponse();
+            });
         }
+
+        /// <summary>The escalation alarm; the caller's step on it goes to the notification log.</summary>
+        private EscalationAlarm escalation(Session session, Guid id, string step)
+        {
+            var alarm = find<EscalationAlarm>(a => a.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such alarm");
+            notify(new NotifyMessage(false, NotifyClass.Alarm, NotifyTypes.PolicyEvent) { Text = $"{alarm.Name}: {step}", UserID = session.User.ID, SenderContact = contact(session.User) });
+            return alarm;
+        }
+
+        /// <summary>The messages a call box has sent, in order.</summary>
+        private List<BaseSosCallBoxIncoming> callBox(string box)
+        {
+            var messages = m_objects.OfType<BaseSosCallBoxIncoming>().Where(m => m.BoxNumber == box).ToList();
+            return messages.Count > 0 ? messages : throw new NSException(ExceptionCodes.AbonentNotFound, "No such call box");
+        }
+
+        /// <summary>A box's alarm or SOS call is open until the server has answered it (alarm reset, SOS served).</summary>
+        private bool open(BaseSosCallBoxIncoming message) => !m_objects.OfType<BaseSosCallBoxOutgoing>().Any(o => o.BoxNumber == message.BoxNumber && o.ID > message.ID
+            && (message is AlarmIncoming alarm ? o is ResetAlarm reset && reset.AlarmCode == alarm.AlarmCode : message is SosIncoming && o is SosServed));
+
+        /// <summary>Answers the box's open message of the kind: the answer goes to the log, the message is pushed as removed.</summary>
+        private ResponseBase answer(string box, Func<BaseSosCallBoxIncoming, bool> kind, BaseSosCallBoxOutgoing reply, string none)
+        {
+            var message = callBox(box).Where(kind).LastOrDefault(open) ?? throw new NSException(ExceptionCodes.InvalidParameters, none);
+            logSos(reply);
+            pushSos(message, ChangeAction.Remove);
+            return new EmptyResponse();
+        }
+
+        private BaseSosCallBox logSos(BaseSosCallBox message)
+        {
+            message.ID = m_objects.OfType<BaseSosCallBox>().Select(m => m.ID).DefaultIfEmpty().Max() + 1;
+            m_objects.Add(message);
+            return message;
+        }
+
+        private void pushSos(BaseSosCallBox message, ChangeAction action) => push(CommandEnum.SOS_CALL_BOX_CHANGED_COMMAND, w => { w.Write((byte)action); message.Serialize(w); });
 
         /// <summary>Changes a message of the notification log and pushes it.</summary>
         private ResponseBase logged<T>(T message, Action<T> change) where T : class

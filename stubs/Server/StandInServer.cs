@@ -341,6 +341,8 @@ namespace CylaVan.StandInServer
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case NotifyChangeStatusMessage _: return CommandEnum.NOTIFY_CHANGE_STATUS_MESSAGE_COMMAND;
+                case Objects.Alarms.EscalationAlarm _: return CommandEnum.ESCALATION_ALARM_COMMAND;
+                case Objects.RequestToTalk.RequestToTalkInfo _: return CommandEnum.REQUEST_TO_TALK_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
                 default: return 0;

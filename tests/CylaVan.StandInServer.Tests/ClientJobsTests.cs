@@ -199,7 +199,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Messages_ToADispatcher_RadioStatusAndTelemetry_CommentAndStatusChangeMessage()
+        public void Messages_ToADispatcher_RadioStatusAndTelemetry_CommentStatusChangeAndAlarmReset()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -219,6 +219,10 @@ namespace CylaVan.StandInServer.Tests
             var statuses = events<BindableCollectionEventArgs2<long, NotifyChangeStatusMessage>>(h => other.NotifyChangeStatusMessagesChanged += h);
             client.AddChangeStatusUserMessage(device(client, 1), SeverityLevel.Warning, "Called in sick");
             Assert.Equal("Called in sick", next(statuses, e => e.ChangedObject?.DeviceID == 1).ChangedObject.StatusCaption);
+
+            var alarms = events<BindableCollectionEventArgs2<Guid, CylaVan.Objects.Alarms.EscalationAlarm>>(h => other.EscalationAlarmChanged += h);
+            client.ResetEscalationAlarm(client.LoadEscalationAlarms().Single(), "False alarm");
+            Assert.Equal(ChangeAction.Remove, next(alarms, e => true).Action);
         }
 
         [Fact]
