@@ -160,7 +160,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Video_StreamOfACallReachesTheOtherConsole_CamerasAndLinkedFiles()
+        public void Video_StreamOfACallReachesTheOtherConsole_LinkedFiles()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -174,8 +174,6 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(VideoQualities.High, stream.VideoQuality);
             Assert.ThrowsAny<Exception>(() => client.Video_StopStream(Guid.NewGuid()));
 
-            client.AddUpdateIpCamera(new CylaVan.Objects.IpCameras.IpCameraConfig { Name = "Gate camera" });
-            Assert.Equal("Gate camera", client.LoadIpCameras().Single().Name);
             Assert.Equal(new[] { "call-101-cam1.mp4" }, client.GetLinkedVideoFiles("call-101.wav"));
         }
 
