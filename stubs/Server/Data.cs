@@ -55,6 +55,11 @@ namespace CylaVan.StandInServer
         public List<SerialPortData> SerialPorts = new List<SerialPortData>();
         public List<ExternalConnectionData> ExternalConnections = new List<ExternalConnectionData>();
         public List<LockerData> LANRINIXLockers = new List<LockerData>();
+        public List<SipProfileData> SipProfiles = new List<SipProfileData>();
+        public List<EscalationAlarmData> EscalationAlarms = new List<EscalationAlarmData>();
+        public List<SosCallBoxData> SosCallBoxes = new List<SosCallBoxData>();
+        public List<RequestToTalkData> RequestsToTalk = new List<RequestToTalkData>();
+        public Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile RequestToTalk = new Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -138,6 +143,14 @@ namespace CylaVan.StandInServer
             objects.AddRange(ExternalConnections.Select(c => new Objects.ExternalConnections.ExternalConnectionConfig { ID = c.Id, Name = c.Name, Enabled = c.Enabled, IsServer = c.IsServer,
                 RemoteAddress = System.Net.IPAddress.Parse(c.Address), Port = c.Port }));
             objects.AddRange(LANRINIXLockers.Select(l => new Objects.LANRINIX.LANRINIXLockerDescription(l.Number, l.DeviceId, new DateTimeEx(l.Time))));
+            objects.AddRange(SipProfiles.Select(p => new Objects.Sip.SipProfile { ID = p.Id, Name = p.Name, Priority = p.Priority }));
+            objects.AddRange(EscalationAlarms.Select(a => new Objects.Alarms.EscalationAlarm { ID = a.Id, Name = a.Name, Description = a.Description ?? string.Empty }));
+            int sos = 0;
+            foreach (var b in SosCallBoxes)
+                objects.AddRange(b.Messages.Select(m => Objects.Map.SosCallBox.BaseSosCallBoxIncoming.Create(b.Box, m, (box, type, subtype, data, processed) => ++sos)));
+            objects.AddRange(RequestsToTalk.Select(r => new Objects.RequestToTalk.RequestToTalkInfo { ID = r.Id, RttType = r.Type, RttTypeLast = r.Type, RttCount = 1,
+                InitiateDate = new DateTimeEx(r.Time), LastInitDate = new DateTimeEx(r.Time),
+                SourceContact = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, r.Device, Devices.FirstOrDefault(d => d.Id == r.Device)?.Name ?? string.Empty) }));
             return objects;
         }
     }
@@ -271,4 +284,12 @@ namespace CylaVan.StandInServer
     public class ExternalConnectionData { public Guid Id; public string Name; public bool Enabled; public bool IsServer; public string Address = "0.0.0.0"; public int Port; }
     /// <summary>A LANRINIX locker (Number) a radio asked at Time to have opened.</summary>
     public class LockerData { public ushort Number; public int DeviceId; public DateTime Time; }
+    /// <summary>A SIP profile: the priority of its users' calls.</summary>
+    public class SipProfileData { public int Id; public string Name; public Objects.Voice.CallPriority Priority = Objects.Voice.CallPriority.Normal; }
+    /// <summary>An escalation alarm raised by a policy, until it is reset.</summary>
+    public class EscalationAlarmData { public Guid Id; public string Name; public string Description; }
+    /// <summary>An SOS call box and the messages it has sent, as it sends them ("TYPE,SUBTYPE,data", the time as yyyyMMddHHmmss).</summary>
+    public class SosCallBoxData { public string Box; public List<string> Messages = new List<string>(); }
+    /// <summary>A radio's (Device) request to talk, made at Time.</summary>
+    public class RequestToTalkData { public int Id; public int Device; public Objects.RequestToTalk.RequestToTalkTypes Type; public DateTime Time; }
 }

@@ -263,6 +263,8 @@ namespace CylaVan.StandInServer
                 message.ID = m_objects.OfType<IObjectBase<long>>().Select(o => o.ID).DefaultIfEmpty().Max() + 1;
             if (obj is NotifyMessage notify && notify.NotifyID <= 0)
                 notify.NotifyID = notify.ID;
+            if (obj is NotifyChangeStatusMessage status && status.NotifyID <= 0)
+                status.NotifyID = status.ID;
             var old = same(obj);
             if (old != null)
                 m_objects[m_objects.IndexOf(old)] = obj;
@@ -333,7 +335,9 @@ namespace CylaVan.StandInServer
                 case BaseMapObject _: return CommandEnum.MAP_OBJECT_COMMAND;
                 case IndoorLayer _: return CommandEnum.INDOOR_LAYER_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
+                case Objects.Sip.PhoneContact _: return CommandEnum.PHONE_CONTACT_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
+                case Objects.Sip.SipRedirect _: return CommandEnum.SIP_REDIRECT_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementUnit _: return CommandEnum.PUBLIC_ANNOUNCEMENT_UNIT_COMMAND;
                 case Objects.PublicAnnouncement.PublicAnnouncementZone _: return CommandEnum.PUBLIC_ANNOUNCEMENT_ZONE_COMMAND;
@@ -352,6 +356,9 @@ namespace CylaVan.StandInServer
                 case CustomJobTicketField _: return CommandEnum.CUSTOM_JOB_TICKET_FIELD_COMMAND;
                 case MessageTemplate _: return CommandEnum.MESSAGE_TEMPLATE_COMMAND;
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
+                case NotifyChangeStatusMessage _: return CommandEnum.NOTIFY_CHANGE_STATUS_MESSAGE_COMMAND;
+                case Objects.Alarms.EscalationAlarm _: return CommandEnum.ESCALATION_ALARM_COMMAND;
+                case Objects.RequestToTalk.RequestToTalkInfo _: return CommandEnum.REQUEST_TO_TALK_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
                 case UserGroup _: return CommandEnum.USERS_GROUP_COMMAND;
@@ -733,7 +740,7 @@ namespace CylaVan.StandInServer
                 response.Files.AddRange((m_data.Calls.FirstOrDefault(c => c.Record == r.AudioRecordID) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such record")).Videos);
                 return response;
             });
-            objects<Objects.Commands.Sip.SipPhoneUserRequest, Objects.Sip.SipContact>();
+            objects<Objects.Commands.Sip.SipPhoneUserRequest, Objects.Sip.SipContact>(c => !(c is Objects.Sip.PhoneContact)); // phone contacts are a list of their own
             on<Objects.Commands.Sip.SipGetConfigRequest>((s, r) =>
             {
                 var response = new Objects.Commands.Sip.SipGetConfigResponse();

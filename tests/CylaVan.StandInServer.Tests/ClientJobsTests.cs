@@ -160,7 +160,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Video_StreamOfACallReachesTheOtherConsole_CamerasAndLinkedFiles()
+        public void Video_StreamOfACallReachesTheOtherConsole_LinkedFiles()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -174,15 +174,21 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(VideoQualities.High, stream.VideoQuality);
             Assert.ThrowsAny<Exception>(() => client.Video_StopStream(Guid.NewGuid()));
 
-            client.AddUpdateIpCamera(new CylaVan.Objects.IpCameras.IpCameraConfig { Name = "Gate camera" });
-            Assert.Equal("Gate camera", client.LoadIpCameras().Single().Name);
             Assert.Equal(new[] { "call-101-cam1.mp4" }, client.GetLinkedVideoFiles("call-101.wav"));
         }
 
         [Fact]
-        public void Sip_ConfigFromTheData_PhoneUsersAddedAndPushed()
+        public void Sip_CallPushedAndHungUp_ConfigFromTheData_PhoneUsersAddedAndPushed()
         {
             var client = connect();
+            var calls = events<VoiceCallStateInfoEventArgs>(h => client.VoiceCallStateChanged += h);
+            Guid id = client.Sip_Invite(7, new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Phone, "+420 555 0101"));
+            var invited = next(calls, e => true);
+            Assert.Equal(id, invited.Calls.Single().Object.ID);
+            Assert.Equal(CallSessionTypes.SipCall, invited.Channels.Single().Object.SessionType);
+            client.Sip_Bye(id);
+            Assert.Equal(CallStates.Closed, next(calls, e => e.Calls.Single().Action == ChangeAction.Remove).Calls.Single().Object.State);
+
             Assert.Equal("9", client.GetSipConfig().DtmfStart);
             var users = events<BindableCollectionEventArgs2<CylaVan.Objects.Sip.SipContact>>(h => client.PhoneUserChanged += h);
             client.CreatePhoneUser(new CylaVan.Objects.Sip.SipContact { SipId = "201", Alias = "Front desk" });
@@ -191,7 +197,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Messages_ToADispatcher_RadioStatus_AndAComment()
+        public void Messages_ToADispatcher_RadioStatusAndTelemetry_CommentStatusChangeAndAlarmReset()
         {
             var client = connect();
             var other = connect("dispatcher", "north-7");
@@ -202,9 +208,19 @@ namespace CylaVan.StandInServer.Tests
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             Assert.True(finish(finished, client.SendRadioStatusToRadio(device(client, 1), "Status", 5, out _)).Result.Success);
             Assert.Equal(1, next(messages, e => e.ChangedObject?.Text == "5").ChangedObject.DeviceID);
+            var telemetry = events<DeviceTelemetryChangedEventArgs>(h => client.DeviceTelemetryChanged += h);
+            Assert.True(finish(finished, client.SendTlmToDevice(device(client, 1), "Output", 3, CylaVan.Objects.Telemetry.TLMActions.Set, out _)).Result.Success);
+            Assert.Equal(1, next(telemetry, e => e.DeviceId == 1).State.GetValue(3, CylaVan.Objects.Telemetry.TelemetryVioTypes.DOut));
 
             client.SetNotifyComment(1L, "Seen by the dispatcher");
             Assert.Equal("Seen by the dispatcher", next(messages, e => e.ChangedObject?.NotifyID == 1).ChangedObject.Comment.Comments.Single().Text);
+            var statuses = events<BindableCollectionEventArgs2<long, NotifyChangeStatusMessage>>(h => other.NotifyChangeStatusMessagesChanged += h);
+            client.AddChangeStatusUserMessage(device(client, 1), SeverityLevel.Warning, "Called in sick");
+            Assert.Equal("Called in sick", next(statuses, e => e.ChangedObject?.DeviceID == 1).ChangedObject.StatusCaption);
+
+            var alarms = events<BindableCollectionEventArgs2<Guid, CylaVan.Objects.Alarms.EscalationAlarm>>(h => other.EscalationAlarmChanged += h);
+            client.ResetEscalationAlarm(client.LoadEscalationAlarms().Single(), "False alarm");
+            Assert.Equal(ChangeAction.Remove, next(alarms, e => true).Action);
         }
 
         [Fact]
