@@ -47,6 +47,9 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        public List<BeaconMapData> BeaconMaps = new List<BeaconMapData>();
+        public List<ObjectLocationData> ObjectLocations = new List<ObjectLocationData>();
+        public List<BeaconAlarmData> BeaconAlarms = new List<BeaconAlarmData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -123,6 +126,10 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            objects.AddRange(objects.OfType<Device>().Where(d => d.BeaconID != 0).Select(d => new Objects.Beacons.BeaconInfo(d.BeaconID, d.ID, d.LastBeaconDetection, Objects.Beacons.DeviceBeaconState.Detected)).ToList());
+            objects.AddRange(BeaconMaps.Select(m => new Objects.Beacons.BeaconMap(m.Id, m.Name, m.Guid, m.Type)));
+            objects.AddRange(ObjectLocations.Select(l => new Objects.Beacons.ObjectLocation(l.Object, l.Type, l.Map, l.X, l.Y, l.Z) { ID = l.Id }));
+            objects.AddRange(BeaconAlarms.Select(a => new Objects.Beacons.BeaconAlarmInfo(a.DeviceId, a.Beacons[0], a.Beacons[1], a.Beacons[2], a.Lat, a.Lon, a.Speed, a.Heading, a.Type)));
             return objects;
         }
     }
@@ -244,4 +251,14 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A beacon map (an indoor plan, Type its kind); the data holds no file of it, an uploaded map has one.</summary>
+    public class BeaconMapData { public int Id; public string Name; public Guid Guid; public int Type = 1024; }
+    /// <summary>Where an object (a radio, beacon or map object of the Type, its id) is on the beacon map of the Map guid.</summary>
+    public class ObjectLocationData { public int Id; public ObjectType Type; public int Object; public Guid Map; public double X; public double Y; public double Z; }
+    /// <summary>An alarm a radio raised at (up to three) beacons, with its GPS position.</summary>
+    public class BeaconAlarmData
+    {
+        public int DeviceId; public int[] Beacons = new int[3]; public double Lat; public double Lon; public float Speed; public ushort Heading;
+        public BelneLin.ServerEvents.EmergencyEvents Type;
+    }
 }

@@ -327,6 +327,8 @@ namespace CylaVan.StandInServer
                 case Objects.Beacons.Beacon _: return CommandEnum.BEACON_COMMAND;
                 case BaseMapObject _: return CommandEnum.MAP_OBJECT_COMMAND;
                 case IndoorLayer _: return CommandEnum.INDOOR_LAYER_COMMAND;
+                case Objects.Beacons.BeaconMap _: return CommandEnum.BEACON_MAP_COMMAND;
+                case Objects.Beacons.ObjectLocation _: return CommandEnum.OBJECT_LOCATION_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;

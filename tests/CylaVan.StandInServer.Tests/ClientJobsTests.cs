@@ -242,12 +242,19 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(50.0910, at.Single(g => g.DeviceID == 1).Latitude);
         }
 
+        private sealed class NoProgress : CylaVan.Objects.Beacons.ILoading
+        {
+            public int MaxValue { get; set; }
+            public bool IsAbort { get; set; }
+            public void Progress() { }
+            public void Close() { }
+        }
+
         [Fact]
-        public void BeaconsAndMaps_RadioAtItsBeacon_NewObjectsNumberedAcrossKinds()
+        public void BeaconsAndMaps_RadioAtItsBeacon_NewObjectsNumberedAcrossKinds_UploadedMapDownloadsAsSent()
         {
             var client = connect();
             Assert.Equal(1, client.LoadDevicesBeaconLocations().GetBeaconId(1));
-            Assert.Empty(client.LoadBeaconMapsFromServer());
             Assert.Empty(client.LoadIndoorLayers());
 
             var beacons = events<BindableCollectionEventArgs2<CylaVan.Objects.Beacons.Beacon>>(h => client.BeaconChanged += h);
@@ -257,6 +264,17 @@ namespace CylaVan.StandInServer.Tests
             client.AddOrUpdateMapObject(new MapCircle(0) { Name = "Pump", Center = new MapPoint(50.08, 14.42), Radius = 50 });
             var circle = next(objects, e => e.ChangedObject?.Name == "Pump").ChangedObject;
             Assert.Single(client.LoadMapObjectsFromServer(), o => o.ID == circle.ID);
+
+            string zip = Path.GetTempFileName();
+            using (var archive = new System.IO.Compression.ZipArchive(File.Create(zip), System.IO.Compression.ZipArchiveMode.Create))
+                archive.CreateEntry("floor.png");
+            byte[] sent = File.ReadAllBytes(zip);
+            var map = Guid.NewGuid();
+            Assert.True(client.UploadMap(zip, map, 1024, new NoProgress(), out _));
+            var received = new BlockingCollection<byte[]>();
+            client.BeaconMapDownloaded += (s, e) => received.Add(File.ReadAllBytes(client.MapTasks[e.RequestID].TempFileName));
+            Assert.True(client.StartDownloadMap(map, out _, out _, out _));
+            Assert.Equal(sent, next(received, b => true));
         }
 
         [Fact]
