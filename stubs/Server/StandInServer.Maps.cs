@@ -1,5 +1,6 @@
 // Part of the stand-in for the dispatch server (StandInServer.cs): the requests of beacons and beacon
-// maps (upload, download, delete, object locations, beacon path and history, alarms, Firebird import).
+// maps (upload, download, delete, object locations, beacon path and history, alarms, Firebird import),
+// map objects deleted at once, custom map object images and indoor layer containers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,7 @@ using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.BeaconFirebird;
 using CylaVan.Objects.Commands.Beacons;
 using CylaVan.Objects.Commands.Beacons.BeaconMaps;
+using CylaVan.Objects.Commands.MapObjects;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.Map;
 using GALVETIX.Time;
@@ -118,6 +120,19 @@ namespace CylaVan.StandInServer
                     Error = $"The stand-in server has no Firebird database ({r.ConnectionParams.Datasource}:{r.ConnectionParams.Port} {r.ConnectionParams.Database})" }.Serialize, s);
                 return null;
             });
+
+            // map objects, indoor layers
+            on<DeleteManyMapObjectsRequest>((s, r) =>
+            {
+                var all = r.GetObjects().SelectMany(kv => kv.Value.Select(id => find<BaseMapObject>(o => o.ObjectType == kv.Key && o.ID == id))).ToList();
+                if (all.Contains(null))
+                    return new ResultResponse(false, "No such map object");
+                all.ForEach(remove);
+                return new ResultResponse();
+            });
+            on<AddUpdateCustomMapObjectRequest>((s, r) => { upsert(r.CustomMapObject); return new EmptyResponse(); });
+            on<DeleteCustomMapObjectRequest>((s, r) => { remove(r.CustomMapObject); return new EmptyResponse(); });
+            objects<GetIndoorLayerContainersRequest, IndoorLayerContainer>();
         }
 
         private Beacon beaconOf(int id) => find<Beacon>(b => b.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such beacon");

@@ -329,6 +329,8 @@ namespace CylaVan.StandInServer
                 case IndoorLayer _: return CommandEnum.INDOOR_LAYER_COMMAND;
                 case Objects.Beacons.BeaconMap _: return CommandEnum.BEACON_MAP_COMMAND;
                 case Objects.Beacons.ObjectLocation _: return CommandEnum.OBJECT_LOCATION_COMMAND;
+                case CustomImage _: return CommandEnum.CUSTOM_IMAGE_COMMAND;
+                case IndoorLayerContainer _: return CommandEnum.INDOOR_LAYER_CONTAINER_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
@@ -442,7 +444,7 @@ namespace CylaVan.StandInServer
             load<GetJobTicketTemplatesRequest, GetJobTicketTemplatesResponse>();
             load<GetJobStatusDescriptorsRequest, GetJobStatusDescriptorsResponse>();
             load<GetCustomJobTicketFieldsRequest, GetCustomJobTicketFieldsResponse>();
-            load<GetCustomMapObjectsIconSetRequest, GetCustomMapObjectsIconSetResponse>();
+            on<GetCustomMapObjectsIconSetRequest>((s, r) => fill(new GetCustomMapObjectsIconSetResponse(), o => ((CustomImage)o).CustomImageType == r.CustomImageType));
             load<Objects.Commands.Beacons.GetBeaconsRequest, Objects.Commands.Beacons.GetBeaconsResponse>();
             load<Objects.Commands.SCADA.GetPLCConfigsRequest, BaseObjectResponse<Objects.SCADA.PLCConfig>>();
             load<Objects.Commands.Policies.GetPoliciesRequest, Objects.Commands.Policies.GetPoliciesResponse>();

@@ -251,11 +251,10 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void BeaconsAndMaps_RadioAtItsBeacon_NewObjectsNumberedAcrossKinds_UploadedMapDownloadsAsSent()
+        public void BeaconsAndMaps_RadioAtItsBeacon_ObjectsNumberedAcrossKindsAndDeletedAtOnce_UploadedMapDownloadsAsSent()
         {
             var client = connect();
             Assert.Equal(1, client.LoadDevicesBeaconLocations().GetBeaconId(1));
-            Assert.Empty(client.LoadIndoorLayers());
 
             var beacons = events<BindableCollectionEventArgs2<CylaVan.Objects.Beacons.Beacon>>(h => client.BeaconChanged += h);
             client.AddOrUpdateBeacon(new CylaVan.Objects.Beacons.Beacon { Name = "Yard gate" });
@@ -264,6 +263,8 @@ namespace CylaVan.StandInServer.Tests
             client.AddOrUpdateMapObject(new MapCircle(0) { Name = "Pump", Center = new MapPoint(50.08, 14.42), Radius = 50 });
             var circle = next(objects, e => e.ChangedObject?.Name == "Pump").ChangedObject;
             Assert.Single(client.LoadMapObjectsFromServer(), o => o.ID == circle.ID);
+            Assert.True(client.DeleteManyMapObjects(new BaseMapObject[] { circle, new MapCircle(1) }).Result.Success);
+            Assert.DoesNotContain(client.LoadMapObjectsFromServer(), o => o.ID == circle.ID || o.ID == 1);
 
             string zip = Path.GetTempFileName();
             using (var archive = new System.IO.Compression.ZipArchive(File.Create(zip), System.IO.Compression.ZipArchiveMode.Create))
