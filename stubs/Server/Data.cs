@@ -50,6 +50,7 @@ namespace CylaVan.StandInServer
         public List<BeaconMapData> BeaconMaps = new List<BeaconMapData>();
         public List<ObjectLocationData> ObjectLocations = new List<ObjectLocationData>();
         public List<BeaconAlarmData> BeaconAlarms = new List<BeaconAlarmData>();
+        public List<UnregisteredTagData> UnregisteredTags = new List<UnregisteredTagData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -130,6 +131,7 @@ namespace CylaVan.StandInServer
             objects.AddRange(BeaconMaps.Select(m => new Objects.Beacons.BeaconMap(m.Id, m.Name, m.Guid, m.Type)));
             objects.AddRange(ObjectLocations.Select(l => new Objects.Beacons.ObjectLocation(l.Object, l.Type, l.Map, l.X, l.Y, l.Z) { ID = l.Id }));
             objects.AddRange(BeaconAlarms.Select(a => new Objects.Beacons.BeaconAlarmInfo(a.DeviceId, a.Beacons[0], a.Beacons[1], a.Beacons[2], a.Lat, a.Lon, a.Speed, a.Heading, a.Type)));
+            objects.AddRange(UnregisteredTags.Select(t => new Objects.Tags.UnregisteredTag(t.TagId) { ID = t.Id, DetectedRadio = t.Radio, DetectionTime = new DateTimeEx(t.Time) }));
             return objects;
         }
     }
@@ -261,4 +263,6 @@ namespace CylaVan.StandInServer
         public int DeviceId; public int[] Beacons = new int[3]; public double Lat; public double Lon; public float Speed; public ushort Heading;
         public BelneLin.ServerEvents.EmergencyEvents Type;
     }
+    /// <summary>A tag (its tag id) that the radio named heard at the time, not registered.</summary>
+    public class UnregisteredTagData { public int Id; public int TagId; public string Radio; public DateTime Time; }
 }

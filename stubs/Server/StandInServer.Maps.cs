@@ -1,6 +1,7 @@
 // Part of the stand-in for the dispatch server (StandInServer.cs): the requests of beacons and beacon
 // maps (upload, download, delete, object locations, beacon path and history, alarms, Firebird import),
-// map objects deleted at once, custom map object images and indoor layer containers.
+// map objects deleted at once, custom map object images and indoor layer containers, tags (registered
+// and unregistered), tag supervisors and RF readers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,8 +16,11 @@ using CylaVan.Objects.Commands.BeaconFirebird;
 using CylaVan.Objects.Commands.Beacons;
 using CylaVan.Objects.Commands.Beacons.BeaconMaps;
 using CylaVan.Objects.Commands.MapObjects;
+using CylaVan.Objects.Commands.Tags;
 using CylaVan.Objects.Devices;
+using CylaVan.Objects.LogicalGroups;
 using CylaVan.Objects.Map;
+using CylaVan.Objects.Tags;
 using GALVETIX.Time;
 
 namespace CylaVan.StandInServer
@@ -133,6 +137,36 @@ namespace CylaVan.StandInServer
             on<AddUpdateCustomMapObjectRequest>((s, r) => { upsert(r.CustomMapObject); return new EmptyResponse(); });
             on<DeleteCustomMapObjectRequest>((s, r) => { remove(r.CustomMapObject); return new EmptyResponse(); });
             objects<GetIndoorLayerContainersRequest, IndoorLayerContainer>();
+
+            // tags (unregistered ones are the tags RF readers heard that are not registered), tag supervisors, RF readers
+            on<AddUpdateTagRequest>((s, r) =>
+            {
+                if (r.LogicalGroupIds.Any(id => find<LogicalGroup>(g => g.ID == id) == null))
+                    throw new NSException(ExceptionCodes.InvalidParameters, "No such logical group");
+                upsert(r.Tag);
+                if (r.IsLogicalGroupsChanged)
+                    foreach (var g in m_objects.OfType<LogicalGroup>())
+                        if (r.LogicalGroupIds.Contains(g.ID) ? g.GroupObjects.Add(new GroupObject(r.Tag)) : g.GroupObjects.Remove(new GroupObject(r.Tag)))
+                            pushChange(g, ChangeAction.ItemChanged);
+                return new AddUpdateTagResponse { TagId = r.Tag.ID };
+            });
+            on<DeleteTagRequest>((s, r) => { remove(r.Tag); return new EmptyResponse(); });
+            on<AddTagDetectingTaskRequest>((s, r) =>
+            {
+                var tag = find<Tag>(t => t.ID == r.TagId && !(t is UnregisteredTag)) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such tag");
+                tag.IsDetecting = true;
+                pushChange(tag, ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<GetAllUnregisteredTagsRequest>((s, r) => new GetAllUnregisteredTagsResponse { Tags = m_objects.OfType<UnregisteredTag>().ToList<Tag>() });
+            on<DeleteUnregisteredTagRequest>((s, r) => { remove(find<UnregisteredTag>(t => t.ID == r.Tag.ID)); return new EmptyResponse(); });
+            on<DeleteAllUnregisteredTagsRequest>((s, r) => { m_objects.OfType<UnregisteredTag>().ToList().ForEach(remove); return new EmptyResponse(); });
+            on<GetAllTagSupervisorsRequest>((s, r) => new GetAllTagSupervisorsResponse { TagSupervisors = m_objects.OfType<TagSupervisor>().ToList() });
+            on<AddUpdateTagSupervisorRequest>((s, r) => { upsert(r.TagSupervisor); return new AddUpdateTagSupervisorResponse { SupervisorId = r.TagSupervisor.ID }; });
+            on<DeleteTagSupervisorRequest>((s, r) => { remove(r.TagSupervisor); return new EmptyResponse(); });
+            on<GetAllRfReadersRequest>((s, r) => new GetAllRfReadersResponse { RfReaders = m_objects.OfType<RfReader>().ToList() });
+            on<AddUpdateRfReaderRequest>((s, r) => { upsert(r.RfReader); return new EmptyResponse(); });
+            on<DeleteRfReaderRequest>((s, r) => { remove(r.RfReader); return new EmptyResponse(); });
         }
 
         private Beacon beaconOf(int id) => find<Beacon>(b => b.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such beacon");

@@ -249,6 +249,9 @@ namespace CylaVan.StandInServer
 
         private object same(object obj) => m_objects.FirstOrDefault(o => o.GetType() == obj.GetType() && idOf(o).Equals(idOf(obj)));
 
+        /// <summary>The place of the object itself (009 takes any two objects of one object type and id as equal).</summary>
+        private int indexOf(object obj) => m_objects.FindIndex(o => ReferenceEquals(o, obj));
+
         /// <summary>Adds (a new id when it has none) or replaces the object and pushes the change.</summary>
         private void upsert(object obj)
         {
@@ -260,7 +263,7 @@ namespace CylaVan.StandInServer
                 notify.NotifyID = notify.ID;
             var old = same(obj);
             if (old != null)
-                m_objects[m_objects.IndexOf(old)] = obj;
+                m_objects[indexOf(old)] = obj;
             else
                 m_objects.Add(obj);
             pushChange(obj, old == null ? ChangeAction.Add : ChangeAction.ItemChanged);
@@ -271,7 +274,7 @@ namespace CylaVan.StandInServer
             var old = obj == null ? null : same(obj);
             if (old == null)
                 throw new NSException(ExceptionCodes.InvalidParameters, "No such object");
-            m_objects.Remove(old);
+            m_objects.RemoveAt(indexOf(old));
             pushChange(old, ChangeAction.Remove);
         }
 
@@ -331,6 +334,10 @@ namespace CylaVan.StandInServer
                 case Objects.Beacons.ObjectLocation _: return CommandEnum.OBJECT_LOCATION_COMMAND;
                 case CustomImage _: return CommandEnum.CUSTOM_IMAGE_COMMAND;
                 case IndoorLayerContainer _: return CommandEnum.INDOOR_LAYER_CONTAINER_COMMAND;
+                case Objects.Tags.UnregisteredTag _: return CommandEnum.UNREGISTERED_TAGS_COMMAND;
+                case Objects.Tags.Tag _: return CommandEnum.TAGS_COMMAND;
+                case Objects.Tags.TagSupervisor _: return CommandEnum.TAGS_SUPERVISORS_COMMAND;
+                case Objects.Tags.RfReader _: return CommandEnum.RF_READERS_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;
@@ -765,7 +772,7 @@ namespace CylaVan.StandInServer
             objects<Objects.Commands.MapObjects.GetIndoorLayersRequest, IndoorLayer>();
 
             // tags, SCADA, job tickets, routes, public announcement
-            on<Objects.Commands.Tags.GetAllTagsRequest>((s, r) => new Objects.Commands.Tags.GetAllTagsResponse { Tags = m_objects.OfType<Objects.Tags.Tag>().ToList() });
+            on<Objects.Commands.Tags.GetAllTagsRequest>((s, r) => new Objects.Commands.Tags.GetAllTagsResponse { Tags = m_objects.OfType<Objects.Tags.Tag>().Where(t => !(t is Objects.Tags.UnregisteredTag)).ToList() });
             objects<Objects.Commands.Modbus.GetModbusConfigsRequest, Objects.Modbus.ModbusConfig>();
             on<GetJobTicketingVisualInfoRequest>((s, r) =>
             {

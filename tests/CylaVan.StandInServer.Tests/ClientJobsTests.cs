@@ -279,10 +279,11 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void TagsAndScada_EmptyTags_ModbusConfigsKept()
+        public void TagsAndScada_NewTagGetsItsId_ModbusConfigsKept()
         {
             var client = connect();
-            Assert.Empty(client.LoadTagsFromServer());
+            int tag = client.AddOrUpdateTag(new CylaVan.Objects.Tags.Tag { DisplayName = "Visitor 7", Address = "", Phone = "", Email = "", EmergencyEmail = "", EmergencyPhone = "" });
+            Assert.Equal(tag, client.LoadTagsFromServer().Single().ID);
             client.AddUpdateModbusConfig(new CylaVan.Objects.Modbus.ModbusConfig { Name = "Pump station" });
             Assert.Equal("Pump station", client.LoadModbusConfigs().Single().Name);
         }
