@@ -51,6 +51,7 @@ namespace CylaVan.StandInServer
         public List<ObjectLocationData> ObjectLocations = new List<ObjectLocationData>();
         public List<BeaconAlarmData> BeaconAlarms = new List<BeaconAlarmData>();
         public List<UnregisteredTagData> UnregisteredTags = new List<UnregisteredTagData>();
+        public List<ScadaTagData> SystemScadaTags = new List<ScadaTagData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -132,6 +133,7 @@ namespace CylaVan.StandInServer
             objects.AddRange(ObjectLocations.Select(l => new Objects.Beacons.ObjectLocation(l.Object, l.Type, l.Map, l.X, l.Y, l.Z) { ID = l.Id }));
             objects.AddRange(BeaconAlarms.Select(a => new Objects.Beacons.BeaconAlarmInfo(a.DeviceId, a.Beacons[0], a.Beacons[1], a.Beacons[2], a.Lat, a.Lon, a.Speed, a.Heading, a.Type)));
             objects.AddRange(UnregisteredTags.Select(t => new Objects.Tags.UnregisteredTag(t.TagId) { ID = t.Id, DetectedRadio = t.Radio, DetectionTime = new DateTimeEx(t.Time) }));
+            objects.AddRange(SystemScadaTags.Select(t => new Objects.SCADA.SystemScadaTag { ID = t.Id, ScadaGuid = t.Guid, Name = t.Name, ModbusType = t.Type }));
             return objects;
         }
     }
@@ -265,4 +267,6 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A tag (its tag id) that the radio named heard at the time, not registered.</summary>
     public class UnregisteredTagData { public int Id; public int TagId; public string Radio; public DateTime Time; }
+    /// <summary>A SCADA tag of the server's own values: its guid, name and value type.</summary>
+    public class ScadaTagData { public int Id; public Guid Guid; public string Name; public Objects.Modbus.ModbusDataType Type; }
 }

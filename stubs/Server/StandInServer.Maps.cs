@@ -1,7 +1,8 @@
 // Part of the stand-in for the dispatch server (StandInServer.cs): the requests of beacons and beacon
 // maps (upload, download, delete, object locations, beacon path and history, alarms, Firebird import),
 // map objects deleted at once, custom map object images and indoor layer containers, tags (registered
-// and unregistered), tag supervisors and RF readers.
+// and unregistered), tag supervisors and RF readers, SCADA tags (of devices, custom, system) and their
+// values written, virtual Modbus devices.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,10 +17,15 @@ using CylaVan.Objects.Commands.BeaconFirebird;
 using CylaVan.Objects.Commands.Beacons;
 using CylaVan.Objects.Commands.Beacons.BeaconMaps;
 using CylaVan.Objects.Commands.MapObjects;
+using CylaVan.Objects.Commands.Modbus;
+using CylaVan.Objects.Commands.Modbus.SCADA;
+using CylaVan.Objects.Commands.SCADA;
 using CylaVan.Objects.Commands.Tags;
 using CylaVan.Objects.Devices;
 using CylaVan.Objects.LogicalGroups;
 using CylaVan.Objects.Map;
+using CylaVan.Objects.Modbus;
+using CylaVan.Objects.SCADA;
 using CylaVan.Objects.Tags;
 using GALVETIX.Time;
 
@@ -167,6 +173,31 @@ namespace CylaVan.StandInServer
             on<GetAllRfReadersRequest>((s, r) => new GetAllRfReadersResponse { RfReaders = m_objects.OfType<RfReader>().ToList() });
             on<AddUpdateRfReaderRequest>((s, r) => { upsert(r.RfReader); return new EmptyResponse(); });
             on<DeleteRfReaderRequest>((s, r) => { remove(r.RfReader); return new EmptyResponse(); });
+
+            // SCADA tags of devices (queries), custom tags (formulas), system tags (from the data); virtual Modbus devices
+            on<AddUpdateScadaDeviceRequest>((s, r) => { r.quieries.ForEach(upsert); return new EmptyResponse(); });
+            on<GetScadaQueriesRequest>((s, r) => fill(new GetScadaQueriesResponse()));
+            load<GetRequestedScadaTagsRequest, BaseObjectResponse<RequestedScadaTag>>();
+            on<AddUpdateCustomTagRequest>((s, r) => { r.quieries.ForEach(upsert); return new EmptyResponse(); });
+            on<GetCustomTagsRequest>((s, r) => fill(new GetCustomTagsResponse()));
+            load<GetCustomScadaTagsRequest, BaseObjectResponse<CustomScadaTag>>();
+            on<DeleteScadaQueryRequest>((s, r) => { remove(r.IsQueryOrTag ? (object)r.ScadaDevice : r.CustomTag); return new EmptyResponse(); });
+            on<CheckCustomTagRequest>((s, r) => throw new NSException(ExceptionCodes.OperationNotSupported, "The stand-in server has no compiler for custom tag formulas"));
+            load<GetSystemScadaTagsRequest, BaseObjectResponse<SystemScadaTag>>();
+            on<SendCommandScadaDeviceRequest>((s, r) =>
+            {
+                var tags = r.Commands.Select(c => find<RequestedScadaTag>(t => t.ScadaGuid == c.TagGuid) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such SCADA device tag")).ToList();
+                for (int i = 0; i < tags.Count; i++)
+                {
+                    r.Commands[i].Status = true;
+                    r.Commands[i].LastUpdateTime = DateTime.Now;
+                    tags[i].Update(r.Commands[i]);
+                    tags[i].LastUpdateTime = DateTimeEx.Now;
+                }
+                push(CommandEnum.SCADA_TAG_VALUE_INFO_COMMAND, w => { w.Write((ushort)tags.Count); tags.ForEach(t => t.ValueInfo.Serialize(w)); });
+                return new EmptyResponse();
+            });
+            objects<VirtualModbusDeviceRequest, VirtualModbusDevice>();
         }
 
         private Beacon beaconOf(int id) => find<Beacon>(b => b.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such beacon");

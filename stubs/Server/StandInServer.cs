@@ -338,6 +338,9 @@ namespace CylaVan.StandInServer
                 case Objects.Tags.Tag _: return CommandEnum.TAGS_COMMAND;
                 case Objects.Tags.TagSupervisor _: return CommandEnum.TAGS_SUPERVISORS_COMMAND;
                 case Objects.Tags.RfReader _: return CommandEnum.RF_READERS_COMMAND;
+                case Objects.SCADA.RequestedScadaTag _: return CommandEnum.REQUESTED_SCADA_TAG_COMMAND;
+                case Objects.SCADA.CustomScadaTag _: return CommandEnum.CUSTOM_SCADA_TAG_COMMAND;
+                case Objects.Modbus.VirtualModbusDevice _: return CommandEnum.VIRTUAL_MODBUS_DEVICE_COMMAND;
                 case Objects.IpCameras.IpCameraConfig _: return CommandEnum.IP_CAMERA_COMMAND;
                 case Objects.Sip.SipContact _: return CommandEnum.SIP_PHONE_USER_CHANGED_COMMAND;
                 case Objects.Modbus.ModbusConfig _: return CommandEnum.MODBUS_CONFIG_COMMAND;

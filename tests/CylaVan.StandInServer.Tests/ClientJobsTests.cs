@@ -279,13 +279,20 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void TagsAndScada_NewTagGetsItsId_ModbusConfigsKept()
+        public void TagsAndScada_NewTagGetsItsId_ScadaDeviceTagWrittenAndPushed()
         {
             var client = connect();
             int tag = client.AddOrUpdateTag(new CylaVan.Objects.Tags.Tag { DisplayName = "Visitor 7", Address = "", Phone = "", Email = "", EmergencyEmail = "", EmergencyPhone = "" });
             Assert.Equal(tag, client.LoadTagsFromServer().Single().ID);
-            client.AddUpdateModbusConfig(new CylaVan.Objects.Modbus.ModbusConfig { Name = "Pump station" });
-            Assert.Equal("Pump station", client.LoadModbusConfigs().Single().Name);
+
+            var pump = new CylaVan.Objects.SCADA.RequestedScadaTag { Name = "Pump pressure" };
+            client.AddUpdateScadaDeviceRequest(new List<CylaVan.Objects.SCADA.RequestedScadaTag> { pump });
+            var values = events<ScadaTagValueInfoChangedEventArgs>(h => client.ScadaTagValueInfoChanged += h);
+            var write = new CylaVan.Objects.SCADA.ScadaTagValueInfo(pump.ScadaGuid);
+            write.SetValue((ushort)7);
+            client.SendCommandScadaDevice(new List<CylaVan.Objects.SCADA.ScadaTagValueInfo> { write });
+            Assert.Equal((ushort)7, next(values, e => true).ScadaValues.Single().Value);
+            Assert.Equal((ushort)7, client.LoadScadaQueries().Single().ValueInfo.Value);
         }
 
         [Fact]
