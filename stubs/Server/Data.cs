@@ -60,6 +60,11 @@ namespace CylaVan.StandInServer
         public List<SosCallBoxData> SosCallBoxes = new List<SosCallBoxData>();
         public List<RequestToTalkData> RequestsToTalk = new List<RequestToTalkData>();
         public Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile RequestToTalk = new Objects.Profiles.RequestToTalkProfiles.RequestToTalkProfile();
+        public List<BeaconMapData> BeaconMaps = new List<BeaconMapData>();
+        public List<ObjectLocationData> ObjectLocations = new List<ObjectLocationData>();
+        public List<BeaconAlarmData> BeaconAlarms = new List<BeaconAlarmData>();
+        public List<UnregisteredTagData> UnregisteredTags = new List<UnregisteredTagData>();
+        public List<ScadaTagData> SystemScadaTags = new List<ScadaTagData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -151,6 +156,12 @@ namespace CylaVan.StandInServer
             objects.AddRange(RequestsToTalk.Select(r => new Objects.RequestToTalk.RequestToTalkInfo { ID = r.Id, RttType = r.Type, RttTypeLast = r.Type, RttCount = 1,
                 InitiateDate = new DateTimeEx(r.Time), LastInitDate = new DateTimeEx(r.Time),
                 SourceContact = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, r.Device, Devices.FirstOrDefault(d => d.Id == r.Device)?.Name ?? string.Empty) }));
+            objects.AddRange(objects.OfType<Device>().Where(d => d.BeaconID != 0).Select(d => new Objects.Beacons.BeaconInfo(d.BeaconID, d.ID, d.LastBeaconDetection, Objects.Beacons.DeviceBeaconState.Detected)).ToList());
+            objects.AddRange(BeaconMaps.Select(m => new Objects.Beacons.BeaconMap(m.Id, m.Name, m.Guid, m.Type)));
+            objects.AddRange(ObjectLocations.Select(l => new Objects.Beacons.ObjectLocation(l.Object, l.Type, l.Map, l.X, l.Y, l.Z) { ID = l.Id }));
+            objects.AddRange(BeaconAlarms.Select(a => new Objects.Beacons.BeaconAlarmInfo(a.DeviceId, a.Beacons[0], a.Beacons[1], a.Beacons[2], a.Lat, a.Lon, a.Speed, a.Heading, a.Type)));
+            objects.AddRange(UnregisteredTags.Select(t => new Objects.Tags.UnregisteredTag(t.TagId) { ID = t.Id, DetectedRadio = t.Radio, DetectionTime = new DateTimeEx(t.Time) }));
+            objects.AddRange(SystemScadaTags.Select(t => new Objects.SCADA.SystemScadaTag { ID = t.Id, ScadaGuid = t.Guid, Name = t.Name, ModbusType = t.Type }));
             return objects;
         }
     }
@@ -292,4 +303,18 @@ namespace CylaVan.StandInServer
     public class SosCallBoxData { public string Box; public List<string> Messages = new List<string>(); }
     /// <summary>A radio's (Device) request to talk, made at Time.</summary>
     public class RequestToTalkData { public int Id; public int Device; public Objects.RequestToTalk.RequestToTalkTypes Type; public DateTime Time; }
+    /// <summary>A beacon map (an indoor plan, Type its kind); the data holds no file of it, an uploaded map has one.</summary>
+    public class BeaconMapData { public int Id; public string Name; public Guid Guid; public int Type = 1024; }
+    /// <summary>Where an object (a radio, beacon or map object of the Type, its id) is on the beacon map of the Map guid.</summary>
+    public class ObjectLocationData { public int Id; public ObjectType Type; public int Object; public Guid Map; public double X; public double Y; public double Z; }
+    /// <summary>An alarm a radio raised at (up to three) beacons, with its GPS position.</summary>
+    public class BeaconAlarmData
+    {
+        public int DeviceId; public int[] Beacons = new int[3]; public double Lat; public double Lon; public float Speed; public ushort Heading;
+        public BelneLin.ServerEvents.EmergencyEvents Type;
+    }
+    /// <summary>A tag (its tag id) that the radio named heard at the time, not registered.</summary>
+    public class UnregisteredTagData { public int Id; public int TagId; public string Radio; public DateTime Time; }
+    /// <summary>A SCADA tag of the server's own values: its guid, name and value type.</summary>
+    public class ScadaTagData { public int Id; public Guid Guid; public string Name; public Objects.Modbus.ModbusDataType Type; }
 }

@@ -258,13 +258,19 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(50.0910, at.Single(g => g.DeviceID == 1).Latitude);
         }
 
+        private sealed class NoProgress : CylaVan.Objects.Beacons.ILoading
+        {
+            public int MaxValue { get; set; }
+            public bool IsAbort { get; set; }
+            public void Progress() { }
+            public void Close() { }
+        }
+
         [Fact]
-        public void BeaconsAndMaps_RadioAtItsBeacon_NewObjectsNumberedAcrossKinds()
+        public void BeaconsAndMaps_RadioAtItsBeacon_ObjectsNumberedAcrossKindsAndDeletedAtOnce_UploadedMapDownloadsAsSent()
         {
             var client = connect();
             Assert.Equal(1, client.LoadDevicesBeaconLocations().GetBeaconId(1));
-            Assert.Empty(client.LoadBeaconMapsFromServer());
-            Assert.Empty(client.LoadIndoorLayers());
 
             var beacons = events<BindableCollectionEventArgs2<CylaVan.Objects.Beacons.Beacon>>(h => client.BeaconChanged += h);
             client.AddOrUpdateBeacon(new CylaVan.Objects.Beacons.Beacon { Name = "Yard gate" });
@@ -273,15 +279,36 @@ namespace CylaVan.StandInServer.Tests
             client.AddOrUpdateMapObject(new MapCircle(0) { Name = "Pump", Center = new MapPoint(50.08, 14.42), Radius = 50 });
             var circle = next(objects, e => e.ChangedObject?.Name == "Pump").ChangedObject;
             Assert.Single(client.LoadMapObjectsFromServer(), o => o.ID == circle.ID);
+            Assert.True(client.DeleteManyMapObjects(new BaseMapObject[] { circle, new MapCircle(1) }).Result.Success);
+            Assert.DoesNotContain(client.LoadMapObjectsFromServer(), o => o.ID == circle.ID || o.ID == 1);
+
+            string zip = Path.GetTempFileName();
+            using (var archive = new System.IO.Compression.ZipArchive(File.Create(zip), System.IO.Compression.ZipArchiveMode.Create))
+                archive.CreateEntry("floor.png");
+            byte[] sent = File.ReadAllBytes(zip);
+            var map = Guid.NewGuid();
+            Assert.True(client.UploadMap(zip, map, 1024, new NoProgress(), out _));
+            var received = new BlockingCollection<byte[]>();
+            client.BeaconMapDownloaded += (s, e) => received.Add(File.ReadAllBytes(client.MapTasks[e.RequestID].TempFileName));
+            Assert.True(client.StartDownloadMap(map, out _, out _, out _));
+            Assert.Equal(sent, next(received, b => true));
         }
 
         [Fact]
-        public void TagsAndScada_EmptyTags_ModbusConfigsKept()
+        public void TagsAndScada_NewTagGetsItsId_ScadaDeviceTagWrittenAndPushed()
         {
             var client = connect();
-            Assert.Empty(client.LoadTagsFromServer());
-            client.AddUpdateModbusConfig(new CylaVan.Objects.Modbus.ModbusConfig { Name = "Pump station" });
-            Assert.Equal("Pump station", client.LoadModbusConfigs().Single().Name);
+            int tag = client.AddOrUpdateTag(new CylaVan.Objects.Tags.Tag { DisplayName = "Visitor 7", Address = "", Phone = "", Email = "", EmergencyEmail = "", EmergencyPhone = "" });
+            Assert.Equal(tag, client.LoadTagsFromServer().Single().ID);
+
+            var pump = new CylaVan.Objects.SCADA.RequestedScadaTag { Name = "Pump pressure" };
+            client.AddUpdateScadaDeviceRequest(new List<CylaVan.Objects.SCADA.RequestedScadaTag> { pump });
+            var values = events<ScadaTagValueInfoChangedEventArgs>(h => client.ScadaTagValueInfoChanged += h);
+            var write = new CylaVan.Objects.SCADA.ScadaTagValueInfo(pump.ScadaGuid);
+            write.SetValue((ushort)7);
+            client.SendCommandScadaDevice(new List<CylaVan.Objects.SCADA.ScadaTagValueInfo> { write });
+            Assert.Equal((ushort)7, next(values, e => true).ScadaValues.Single().Value);
+            Assert.Equal((ushort)7, client.LoadScadaQueries().Single().ValueInfo.Value);
         }
 
         [Fact]
