@@ -164,8 +164,8 @@ namespace CylaVan.StandInServer
             catch (Exception ex)
             {
                 Log($"{cmd.Command}: {ex.Message}");
-                if (cmd.RequestID != 0)
-                    send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
+                // with no request id (a request sent without waiting) the client raises it as its ServerError event
+                send(bytes(w => { w.Write((ushort)((ex as NSException)?.ErrorCode ?? ExceptionCodes.CommandFailed)); w.Write(ex.Message); }), cmd.RequestID, CommandEnum.ServerError, session.ClientId);
             }
         }
 
