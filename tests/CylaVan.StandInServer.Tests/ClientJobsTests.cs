@@ -48,7 +48,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Devices_AddRenameDelete_AndTheirImage()
+        public void Devices_AddRenameDelete_GpsEnabled_AndTheirImage()
         {
             var client = connect();
             var changes = events<BindableCollectionEventArgs2<Device>>(h => client.DevicesChanged += h);
@@ -58,6 +58,9 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal("Patrol 3a", device(client, added.ID).Name);
             client.DeleteDevicesSync(new[] { added });
             Assert.DoesNotContain(client.LoadRegisteredDevicesFromServer(), d => d.ID == added.ID);
+            var states = events<DeviceStateChangedEventArgs>(h => client.DeviceStateChanged += h);
+            client.SetGpsEnabled(null, device(client, 1), TimeSpan.FromMinutes(1), true, false);
+            Assert.True((next(states, e => true).Infos.Single().State & DeviceState.GpsActive) != 0);
 
             string file = Path.GetTempFileName(), copy = file + ".copy";
             try
