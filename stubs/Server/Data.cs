@@ -47,6 +47,8 @@ namespace CylaVan.StandInServer
         public List<CallData> Calls = new List<CallData>();
         public List<MasterData> Masters = new List<MasterData>();
         public List<ChatData> Chats = new List<ChatData>();
+        /// <summary>The dispatchers' device active lists (014 only loads them).</summary>
+        public List<ActiveListData> ActiveLists = new List<ActiveListData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -123,6 +125,12 @@ namespace CylaVan.StandInServer
                 foreach (int u in c.Users) objects.Add(new ChatUserLinkDTO { ID = objects.OfType<ChatUserLinkDTO>().Count() + 1, ID_Chat = c.Id, ID_ChatUser = u });
             }
             objects.AddRange(Users.Select(u => new ChatUserDTO { ID = u.Id, ContactInfo = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, u.Id, u.Name) }));
+            foreach (var l in ActiveLists)
+            {
+                var list = new DeviceActiveList { ID = l.Id, Name = l.Name };
+                list.Items.AddRange(l.Devices);
+                objects.Add(list);
+            }
             return objects;
         }
     }
@@ -244,4 +252,6 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
+    /// <summary>A dispatcher's device active list and the radios in it.</summary>
+    public class ActiveListData { public int Id; public string Name; public List<int> Devices = new List<int>(); }
 }

@@ -338,6 +338,7 @@ namespace CylaVan.StandInServer
                 case NotifyMessage _: return CommandEnum.NOTIFY_MESSAGE_COMMAND;
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
+                case DeviceList _: return CommandEnum.DEVICE_LISTS_COMMAND;
                 default: return 0;
             }
         }

@@ -78,12 +78,13 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Groups_NewGroupGetsItsId_RadiosBoundToIt()
+        public void Groups_NewGroupAndDeviceListGetTheirIds_RadiosBoundToIt()
         {
             var client = connect();
             int id = client.AddOrUpdateGroup(new DeviceGroup(0) { Name = "Night shift", RadioID = 300 });
             Assert.Equal("Night shift", client.LoadGroupsFromServer().Single(g => g.ID == id).Name);
-            Assert.Empty(client.LoadDeviceListsFromServer());
+            int list = client.AddOrUpdateDeviceList(new DeviceList { Name = "Night shift", DevicesIdList = { 2 } });
+            Assert.Equal(new[] { 2 }, client.LoadDeviceListsFromServer().Single(l => l.ID == list).DevicesIdList);
 
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             var group = client.LoadGroupsFromServer().Single(g => g.ID == id);
