@@ -619,7 +619,7 @@ namespace CylaVan.StandInServer
                     remove(d);
                 return new EmptyResponse();
             });
-            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => upsert(d.Item1)); return new EmptyResponse(); });
+            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => { upsert(d.Item1); if (d.Item2 != null) logicalGroups(d.Item1.ID, ObjectType.Device, d.Item2); }); return new EmptyResponse(); });
             on<RenameObjectRequest>((s, r) =>
             {
                 var obj = m_objects.OfType<ObjectBase>().FirstOrDefault(o => o.ObjectType == r.ObjectType && o.ID == r.ObjectId) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such object");

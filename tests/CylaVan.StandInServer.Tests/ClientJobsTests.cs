@@ -48,12 +48,13 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Devices_AddRenameDelete_GpsEnabled_AndTheirImage()
+        public void Devices_AddIntoALogicalGroupRenameDelete_GpsEnabled_AndTheirImage()
         {
             var client = connect();
             var changes = events<BindableCollectionEventArgs2<Device>>(h => client.DevicesChanged += h);
-            client.AddDevicesRange(new List<Device> { new Device(DeviceTypes.Mototrbo) { Name = "Patrol 3", RadioID = 1003 } });
+            client.AddDevicesRange(new List<Device> { new Device(DeviceTypes.Mototrbo) { Name = "Patrol 3", RadioID = 1003 } }, new List<int> { 1 });
             var added = next(changes, e => e.Action == ChangeAction.Add).ChangedObject;
+            Assert.True(client.LoadLogicalGroupsFromServer().Single(g => g.ID == 1).Contains(ObjectType.Device, added.ID));
             client.RenameObject(added, "Patrol 3a");
             Assert.Equal("Patrol 3a", device(client, added.ID).Name);
             client.DeleteDevicesSync(new[] { added });
