@@ -170,6 +170,8 @@ namespace CylaVan.StandInServer
         public int Beacon; public int RadioUser;
         /// <summary>The master station (Masters) the server reaches the radio through.</summary>
         public Guid Master;
+        /// <summary>The option board the radio is equipped with.</summary>
+        public DeviceOptionboardTypes Optionboard;
     }
     public class PositionData
     {
@@ -244,11 +246,26 @@ namespace CylaVan.StandInServer
             RecipientContact = Group != 0 ? new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.DeviceGroup, Group) : new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, To)
         };
     }
-    /// <summary>A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system).</summary>
+    /// <summary>
+    /// A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system),
+    /// its radio's zones with their channels and the zone and channel it is set to.
+    /// </summary>
     public class MasterData
     {
         public Guid Id; public Guid System;
         public BelneLin.Status.VolumeInfo Volume = new BelneLin.Status.VolumeInfo(); public BelneLin.Status.VolumeInfo SystemVolume = new BelneLin.Status.VolumeInfo();
+        public List<ZoneData> Zones = new List<ZoneData>(); public short Zone; public short Channel;
+    }
+    /// <summary>A zone of a master station's radio and its channels (number: name).</summary>
+    public class ZoneData
+    {
+        public int Id; public string Name; public Dictionary<int, string> Channels = new Dictionary<int, string>();
+        public BelneLin.Status.RadioZone ToZone()
+        {
+            var zone = new BelneLin.Status.RadioZone(Id, Name);
+            zone.Channels.AddRange(Channels.Select(c => new BelneLin.Status.RadioChannel(c.Key, c.Value)));
+            return zone;
+        }
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }

@@ -107,7 +107,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void DeviceCommands_KillQueryBeaconRssiAndRoute()
+        public void DeviceCommands_KillQueryBeaconRssiAndMasterRadio()
         {
             var client = connect();
             Assert.True(client.GetAllWorkflowCommands().Single(c => c.Name == "SetBusy").OnlyForActive);
@@ -125,8 +125,11 @@ namespace CylaVan.StandInServer.Tests
             int request = client.GetRssiData(Morning, DateTimeEx.Now, new[] { 1 });
             Assert.Equal(new[] { -71.5f, -88f }, next(rssi, e => e.RequestId == request).GpsData.Select(p => p.AvgRSSI));
 
-            Assert.Equal(new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01"), client.GetRadioRouteInfo(device(client, 1)).ServiceId);
+            var master = new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01");
+            Assert.Equal(master, client.GetRadioRouteInfo(device(client, 1)).ServiceId);
             Assert.Null(client.GetRadioRouteInfo(device(client, 3)));
+            client.SetDeviceMasterRadioID(device(client, 3), master);
+            Assert.Equal(master, client.GetRadioRouteInfo(device(client, 3)).ServiceId);
         }
 
         [Fact]
