@@ -1,6 +1,7 @@
-// Part of the stand-in for the dispatch server: the requests of radios and groups (014's jobs 9, 10, 12): GPS enabled and trigger, group ranges, device
-// lists and active lists, objects in logical groups, unbinding, a task's command, option boards and their raw
-// data, channel zones, master radio, workflow statuses.
+// Part of the stand-in for the dispatch server: the requests of radios, groups and calls (014's jobs 9, 10, 12, 13): GPS enabled and trigger, group ranges,
+// device lists and active lists, objects in logical groups, unbinding, a task's command, option boards and
+// their raw data, channel zones, master radio, workflow statuses, group/dispatcher/remote-control calls, audio
+// sent to a radio or a call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +130,29 @@ namespace CylaVan.StandInServer
                 push(CommandEnum.WORKFLOW_CHANGED_COMMAND, w => { });
                 return new EmptyResponse();
             });
+
+            // calls (a group's or dispatcher's id stands in the target)
+            on<CallGroupRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: true, many: true, action: _ =>
+            {
+                var group = find<DeviceGroup>(g => g.ID == r.TargetID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such group");
+                call(s, CallTypes.Group, new ContactInfo(ContactTypes.DeviceGroup, group.ID, group.Name));
+            }));
+            on<CallDispatcherRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: true, many: true, action: _ => call(s, CallTypes.Private, me(console(r.TargetID)))));
+            on<CallDispatcherGroupRequest>((s, r) => radio(s, r, r.TargetID, allowOffline: true, many: true, action: _ =>
+            {
+                var group = find<UserGroup>(g => g.ID == r.TargetID) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such user group");
+                call(s, CallTypes.Group, new ContactInfo(ContactTypes.UserGroup, group.ID, group.Name));
+            }));
+            on<CallDeviceRemoteControlRequest>((s, r) => radio(s, r, r.TargetID, action: d => call(s, CallTypes.RemoteMonitor, new ContactInfo(ContactTypes.Device, d.ID, d.Name))));
+            on<SendAudioRequest>((s, r) =>
+            {
+                // to a radio: a call made for the audio; else onto the calls the transmits name by their session
+                if (r.Transmits == null)
+                    return radio(s, r, r.TargetID, allowOffline: r.Passive, action: d => play(s, call(s, CallTypes.Private, new ContactInfo(ContactTypes.Device, d.ID, d.Name)), r.Data, true));
+                foreach (var call in r.Transmits.Select(t => callOf(t.MasterId)).ToList())
+                    play(s, call, r.Data, false);
+                return new EmptyResponse();
+            });
         }
 
         private MasterData master(Guid id) => m_data.Masters.FirstOrDefault(m => m.Id == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such master station");
@@ -174,6 +198,57 @@ namespace CylaVan.StandInServer
                 default:
                     throw new NSException(ExceptionCodes.OperationNotSupported, $"{command?.CommandType} commands are not run by the stand-in server");
             }
+        }
+
+        /// <summary>The console of the session as a call contact.</summary>
+        private static ContactInfo me(Session session)
+        {
+            var me = contact(session.User);
+            me.ClientId = session.ClientId;
+            return me;
+        }
+
+        private CallInfo call(Session session, CallTypes type, ContactInfo target)
+        {
+            var call = new CallInfo(type, CallPriority.Normal, me(session), target, null) { State = CallStates.Calling };
+            m_objects.Add(call);
+            pushCall(call, ChangeAction.Add);
+            return call;
+        }
+
+        private void end(CallInfo call)
+        {
+            call.Clear();
+            m_objects.Remove(call);
+            pushCall(call, ChangeAction.Remove);
+        }
+
+        private void transmit(Session session, CallInfo call, uint ssrc)
+        {
+            call.Transmits.Add(new CallTransmitInfo(call.SystemId, Guid.Empty, call.ID, ssrc, 0, null, me(session)));
+            call.State = CallStates.Transmit;
+            pushCall(call, ChangeAction.ItemChanged);
+        }
+
+        /// <summary>Ends the console's transmission on the call (forced: every one); the call holds (Hangtime) when none is left.</summary>
+        private void endTransmit(Session session, CallInfo call, bool force)
+        {
+            if (call.Transmits.RemoveAll(t => force || t.TransmitClientID == session.ClientId) == 0)
+                throw new NSException(ExceptionCodes.InvalidParameters, "The console does not transmit on the call");
+            call.State = call.Transmits.Count > 0 ? CallStates.Transmit : CallStates.Hangtime;
+            pushCall(call, ChangeAction.ItemChanged);
+        }
+
+        /// <summary>The console's audio goes out on the call for its length; then the transmission ends (close: the call too).</summary>
+        private void play(Session session, CallInfo call, AudioDataInfo audio, bool close)
+        {
+            transmit(session, call, 0);
+            Task.Delay(audio.Time).ContinueWith(t =>
+            {
+                lock (m_objects)
+                    if (m_objects.Contains(call))
+                        if (close) end(call); else endTransmit(session, call, false);
+            });
         }
     }
 }

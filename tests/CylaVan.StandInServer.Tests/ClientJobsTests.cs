@@ -133,7 +133,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Calls_CallingARadioPushesTheCall_EmergencyCancelClearsTheAlarm()
+        public void Calls_CallingARadioOrGroupPushesTheCall_EmergencyCancelClearsTheAlarm()
         {
             var client = connect();
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
@@ -143,6 +143,8 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(ChangeAction.Add, call.Action);
             Assert.Equal(2, call.Object.Target.ContactId);
             Assert.Single(client.LoadVoiceCallStateFromServer().Calls);
+            Assert.True(finish(finished, client.CallGroup(client.LoadGroupsFromServer().Single(g => g.ID == 1), "Call", out _)).Result.Success);
+            Assert.Equal(BelneLin.Objects.ContactTypes.RadioGroup, next(calls, e => e.Calls.Single().Object.Target.ContactId == 1).Calls.Single().Object.Target.ContactType);
 
             Assert.True(finish(finished, client.EmergencyCancel(device(client, 1), "Cancel", out _)).Result.Success);
             Assert.False(device(client, 1).IsAlarm);
