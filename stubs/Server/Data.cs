@@ -248,13 +248,13 @@ namespace CylaVan.StandInServer
     }
     /// <summary>
     /// A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system),
-    /// its radio's zones with their channels and the zone and channel it is set to.
+    /// its radio's zones with their channels, the zone and channel it is set to and whether it scans them.
     /// </summary>
     public class MasterData
     {
         public Guid Id; public Guid System;
         public BelneLin.Status.VolumeInfo Volume = new BelneLin.Status.VolumeInfo(); public BelneLin.Status.VolumeInfo SystemVolume = new BelneLin.Status.VolumeInfo();
-        public List<ZoneData> Zones = new List<ZoneData>(); public short Zone; public short Channel;
+        public List<ZoneData> Zones = new List<ZoneData>(); public short Zone; public short Channel; public bool Scan;
     }
     /// <summary>A zone of a master station's radio and its channels (number: name).</summary>
     public class ZoneData

@@ -1,7 +1,9 @@
-// Part of the stand-in for the dispatch server: the requests of radios, groups and calls (014's jobs 9, 10, 12, 13): GPS enabled and trigger, group ranges,
-// device lists and active lists, objects in logical groups, unbinding, a task's command, option boards and
-// their raw data, channel zones, master radio, workflow statuses, group/dispatcher/remote-control calls, audio
-// sent to a radio or a call.
+// Part of the stand-in for the dispatch server: the requests of radios, groups and voice (014's jobs 9, 10, 12,
+// 13, 14): GPS enabled and trigger, group ranges, device lists and active lists, objects in logical groups,
+// unbinding, a task's command, option boards and their raw data, channel zones, master radio, workflow
+// statuses, group/dispatcher/remote-control calls, audio sent to a radio or a call, transmitting on a call
+// and its signals, voice options, volume, server audio, call tone, channel monitor/scan/reset, dispatcher
+// state, call priorities.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +35,9 @@ namespace CylaVan.StandInServer
 {
     public sealed partial class StandInServer
     {
+        private readonly PriorityConfig m_priorities = new PriorityConfig();
+        private AudioDataInfo m_callTone;
+
         partial void registerRadios()
         {
             // devices, groups, lists, logical groups
@@ -153,6 +158,71 @@ namespace CylaVan.StandInServer
                     play(s, call, r.Data, false);
                 return new EmptyResponse();
             });
+
+            // voice channel control (the inits of a transmission name the call by its session)
+            on<BeginTransmitRequest>((s, r) =>
+            {
+                foreach (var init in r.Inits.Select(i => new { call = callOf(i.Init.MasterId), i.SSRC }).ToList())
+                    transmit(s, init.call, init.SSRC);
+                return new EmptyResponse();
+            });
+            on<EndTransmitRequest>((s, r) =>
+            {
+                foreach (var call in r.Inits.Select(i => callOf(i.MasterId)).ToList())
+                    endTransmit(s, call, r.Force);
+                return new EmptyResponse();
+            });
+            on<TransmitSendSignalRequest>((s, r) =>
+            {
+                // the signal goes out with the console's transmission on the call
+                if (!callOf(r.SessionID).Transmits.Any(t => t.TransmitClientID == s.ClientId)) throw new NSException(ExceptionCodes.InvalidParameters, "The console does not transmit on the call");
+                return new EmptyResponse();
+            });
+            on<SetVoiceOptionsRequest>((s, r) => { r.SrtChannels?.ForEach(c => master(c)); return new EmptyResponse(); }); // the stand-in sends no voice to the consoles
+            on<SetVolumeRequest>((s, r) =>
+            {
+                var m = master(r.MasterID);
+                if (r.System) m.SystemVolume = r.Volume; else m.Volume = r.Volume;
+                return new EmptyResponse();
+            });
+            on<GetServerAudioRequest>((s, r) => new GetServerAudioResponse
+            {
+                // the audio of a voice message policy ("policy:<id>") or scheduled task ("scheduler:<id>")
+                AudioData = find<Objects.Policies.PolicyDescriptorVoiceMessage>(p => p.AudioFileUrl == r.AudioUrl)?.AudioData
+                    ?? (find<TaskInfo>(t => "scheduler:" + t.ID == r.AudioUrl)?.Command as CommandSendVoiceMessage)?.AudioData
+                    ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such audio")
+            });
+            on<SetCallToneRequest>((s, r) => { m_callTone = r.CallTone; return new EmptyResponse(); });
+            on<MonitorChannelRequest>((s, r) =>
+            {
+                // the console hears the channel while it monitors it
+                var e = new ManageChannelEvent { ChannelId = master(r.MasterId).Id, Action = r.Active ? ManageChannelEvent.Actions.Unmute : ManageChannelEvent.Actions.Mute };
+                push(CommandEnum.MANAGE_CHANNEL_COMMAND, e.Serialize, s);
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.Station.ResetMasterStationRequest>((s, r) =>
+            {
+                // its link restarts: the calls of the radios reached through it end
+                var id = master(r.MasterStationID).Id;
+                foreach (var call in m_objects.OfType<CallInfo>().Where(c => new[] { c.Initializer, c.Target }.Any(x => x.ContactType == ContactTypes.Device
+                    && m_data.Devices.Any(d => d.Id == x.ContactId && d.Master == id))).ToList())
+                    end(call);
+                return new EmptyResponse();
+            });
+            on<ScanChannelsRequest>((s, r) =>
+            {
+                var m = master(r.MasterId);
+                if (r.Active && m.Zones.Sum(z => z.Channels.Count) < 2) throw new NSException(ExceptionCodes.OperationNotSupported, "The master station has no channels to scan");
+                m.Scan = r.Active;
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.Users.SetDispatcherStateRequest>((s, r) =>
+            {
+                s.State = r.State;
+                pushChange(dispatcher(s), ChangeAction.ItemChanged);
+                return new EmptyResponse();
+            });
+            on<Objects.Commands.ServerConfig.SetPriorityConfigRequest>((s, r) => { m_priorities.Update(r.Config); return new EmptyResponse(); });
         }
 
         private MasterData master(Guid id) => m_data.Masters.FirstOrDefault(m => m.Id == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such master station");

@@ -67,6 +67,7 @@ namespace CylaVan.StandInServer
             public Guid ClientGuid;
             public string HostName = string.Empty;
             public ushort RequestId;
+            public DispatcherStates State;
             public Task Tail = Task.FromResult(0);
         }
 
@@ -300,6 +301,10 @@ namespace CylaVan.StandInServer
                 return m_sessions.Values.FirstOrDefault(x => x.ClientId == clientId && x.User != null) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such dispatcher");
         }
 
+        /// <summary>The logged-on console of the session as the dispatchers list shows it.</summary>
+        private static RegisteredClient dispatcher(Session x) => new RegisteredClient { ID = x.ClientId, UserId = x.User.ID, Caption = x.User.Caption,
+            ClientGuid = x.ClientGuid, HostName = x.HostName, UserName = x.User.Name, State = x.State };
+
         private static BelneLin.Objects.ContactInfo contact(UserInfo user) => new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, user.ID, user.Caption);
 
         private CallInfo callOf(Guid id) => find<CallInfo>(c => c.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such call");
@@ -339,6 +344,7 @@ namespace CylaVan.StandInServer
                 case UserInfo _: return CommandEnum.USER_COMMAND;
                 case Objects.Authorization.RadioUser _: return CommandEnum.RADIO_USERS_COMMAND;
                 case DeviceList _: return CommandEnum.DEVICE_LISTS_COMMAND;
+                case RegisteredClient _: return CommandEnum.REGISTERED_CLIENT_COMMAND;
                 default: return 0;
             }
         }
@@ -421,8 +427,7 @@ namespace CylaVan.StandInServer
             {
                 var response = new GetDispatchersResponse();
                 lock (m_sessions)
-                    response.Clients.AddRange(m_sessions.Values.Where(x => x.User != null).Select(x => new RegisteredClient { ID = x.ClientId, UserId = x.User.ID, Caption = x.User.Caption,
-                        ClientGuid = x.ClientGuid, HostName = x.HostName, UserName = x.User.Name }));
+                    response.Clients.AddRange(m_sessions.Values.Where(x => x.User != null).Select(dispatcher));
                 return response;
             });
 

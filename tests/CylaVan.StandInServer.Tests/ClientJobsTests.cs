@@ -151,7 +151,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Voice_VolumeOfAMasterStation_TerminateEndsTheCall()
+        public void Voice_VolumeOfAMasterStation_TransmitOnTheCall_TerminateEndsIt()
         {
             var client = connect();
             var master = new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01");
@@ -162,6 +162,11 @@ namespace CylaVan.StandInServer.Tests
             var calls = events<VoiceCallStateInfoEventArgs>(h => client.VoiceCallStateChanged += h);
             client.CallDevice(device(client, 2), "Call", out _);
             var call = next(calls, e => true).Calls.Single().Object;
+            var session = BelneLin.Status.InitTransmitInfo.CreateForActiveCallPtt(call.ID);
+            client.BeginTransmit(session, 0, null, 7);
+            Assert.Equal(7u, next(calls, e => e.Calls.Single().Object.State == CallStates.Transmit).Calls.Single().Object.Transmits.Single().AudioSsrc);
+            client.EndTransmit(new List<BelneLin.Status.InitTransmitInfo> { session }, false);
+            Assert.Empty(next(calls, e => e.Calls.Single().Object.State == CallStates.Hangtime).Calls.Single().Object.Transmits);
             client.TerminateTransmit(call.ID);
             var ended = next(calls, e => e.Calls.Single().Action == ChangeAction.Remove).Calls.Single().Object;
             Assert.Equal(call.ID, ended.ID);
