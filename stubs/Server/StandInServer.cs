@@ -414,7 +414,8 @@ namespace CylaVan.StandInServer
             on<LogonTestRequest>(logonTest, true);
             on<LogoffClientRequest>((s, r) => { s.User = null; return new EmptyResponse(); });
             on<LogonEndRequest>((s, r) => new EmptyResponse());
-            on<AuthRequest>((s, r) => new EmptyResponse());
+            on<AuthRequest>((s, r) => m_data.Users.First(u => u.Id == s.User.ID).Password == r.AuthData ? new EmptyResponse()
+                : throw new NSException(ExceptionCodes.LogOnDatabaseFailed, "Invalid user name or password"));
             on<RegisterVoiceRequest>((s, r) => new RegisterVoiceResponse { Port = r.Protocol == ProtocolType.Udp ? ((IPEndPoint)m_rtp.Client.LocalEndPoint).Port : 0, Ssrc = r.Ssrc });
             on<UnregisterVoiceRequest>((s, r) => new EmptyResponse());
             on<InstallerRequest>(installer, true);

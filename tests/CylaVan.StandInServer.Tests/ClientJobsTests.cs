@@ -37,6 +37,8 @@ namespace CylaVan.StandInServer.Tests
             Assert.False(client.ChangePassword("north-8", "south-3"));
             Assert.True(client.ChangePassword("north-7", "south-3"));
             Assert.True(connect("dispatcher", "south-3").IsStarted);
+            Assert.ThrowsAny<Exception>(() => client.SetCredentials(AuthMethods.Repeated, "north-7"));
+            Assert.True(client.SetCredentials(AuthMethods.Repeated, "south-3"));
 
             var admin = connect();
             Assert.False(admin.GetMFA(out string uri).Used);
