@@ -65,6 +65,8 @@ namespace CylaVan.StandInServer
         public List<BeaconAlarmData> BeaconAlarms = new List<BeaconAlarmData>();
         public List<UnregisteredTagData> UnregisteredTags = new List<UnregisteredTagData>();
         public List<ScadaTagData> SystemScadaTags = new List<ScadaTagData>();
+        /// <summary>The dispatchers' device active lists (014 only loads them).</summary>
+        public List<ActiveListData> ActiveLists = new List<ActiveListData>();
         /// <summary>Folder of the call recordings (Calls' Record), beside the data file.</summary>
         [JsonIgnore] public string Records = string.Empty;
 
@@ -162,6 +164,12 @@ namespace CylaVan.StandInServer
             objects.AddRange(BeaconAlarms.Select(a => new Objects.Beacons.BeaconAlarmInfo(a.DeviceId, a.Beacons[0], a.Beacons[1], a.Beacons[2], a.Lat, a.Lon, a.Speed, a.Heading, a.Type)));
             objects.AddRange(UnregisteredTags.Select(t => new Objects.Tags.UnregisteredTag(t.TagId) { ID = t.Id, DetectedRadio = t.Radio, DetectionTime = new DateTimeEx(t.Time) }));
             objects.AddRange(SystemScadaTags.Select(t => new Objects.SCADA.SystemScadaTag { ID = t.Id, ScadaGuid = t.Guid, Name = t.Name, ModbusType = t.Type }));
+            foreach (var l in ActiveLists)
+            {
+                var list = new DeviceActiveList { ID = l.Id, Name = l.Name };
+                list.Items.AddRange(l.Devices);
+                objects.Add(list);
+            }
             return objects;
         }
     }
@@ -203,6 +211,8 @@ namespace CylaVan.StandInServer
         public int Beacon; public int RadioUser;
         /// <summary>The master station (Masters) the server reaches the radio through.</summary>
         public Guid Master;
+        /// <summary>The option board the radio is equipped with.</summary>
+        public DeviceOptionboardTypes Optionboard;
     }
     public class PositionData
     {
@@ -277,11 +287,26 @@ namespace CylaVan.StandInServer
             RecipientContact = Group != 0 ? new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.DeviceGroup, Group) : new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Device, To)
         };
     }
-    /// <summary>A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system).</summary>
+    /// <summary>
+    /// A master station (a radio channel): its id, the radio system it is on, its volumes (channel and system),
+    /// its radio's zones with their channels, the zone and channel it is set to and whether it scans them.
+    /// </summary>
     public class MasterData
     {
         public Guid Id; public Guid System;
         public BelneLin.Status.VolumeInfo Volume = new BelneLin.Status.VolumeInfo(); public BelneLin.Status.VolumeInfo SystemVolume = new BelneLin.Status.VolumeInfo();
+        public List<ZoneData> Zones = new List<ZoneData>(); public short Zone; public short Channel; public bool Scan;
+    }
+    /// <summary>A zone of a master station's radio and its channels (number: name).</summary>
+    public class ZoneData
+    {
+        public int Id; public string Name; public Dictionary<int, string> Channels = new Dictionary<int, string>();
+        public BelneLin.Status.RadioZone ToZone()
+        {
+            var zone = new BelneLin.Status.RadioZone(Id, Name);
+            zone.Channels.AddRange(Channels.Select(c => new BelneLin.Status.RadioChannel(c.Key, c.Value)));
+            return zone;
+        }
     }
     /// <summary>A chat and the users (console users' ids) in it.</summary>
     public class ChatData { public int Id; public string Name; public List<int> Users = new List<int>(); }
@@ -317,4 +342,6 @@ namespace CylaVan.StandInServer
     public class UnregisteredTagData { public int Id; public int TagId; public string Radio; public DateTime Time; }
     /// <summary>A SCADA tag of the server's own values: its guid, name and value type.</summary>
     public class ScadaTagData { public int Id; public Guid Guid; public string Name; public Objects.Modbus.ModbusDataType Type; }
+    /// <summary>A dispatcher's device active list and the radios in it.</summary>
+    public class ActiveListData { public int Id; public string Name; public List<int> Devices = new List<int>(); }
 }

@@ -67,6 +67,7 @@ namespace CylaVan.StandInServer
             public Guid ClientGuid;
             public string HostName = string.Empty;
             public ushort RequestId;
+            public DispatcherStates State;
             public Task Tail = Task.FromResult(0);
         }
 
@@ -310,6 +311,10 @@ namespace CylaVan.StandInServer
                 return m_sessions.Values.FirstOrDefault(x => x.ClientId == clientId && x.User != null) ?? throw new NSException(ExceptionCodes.AbonentNotFound, "No such dispatcher");
         }
 
+        /// <summary>The logged-on console of the session as the dispatchers list shows it.</summary>
+        private static RegisteredClient dispatcher(Session x) => new RegisteredClient { ID = x.ClientId, UserId = x.User.ID, Caption = x.User.Caption,
+            ClientGuid = x.ClientGuid, HostName = x.HostName, UserName = x.User.Name, State = x.State };
+
         private static BelneLin.Objects.ContactInfo contact(UserInfo user) => new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.User, user.ID, user.Caption);
 
         private CallInfo callOf(Guid id) => find<CallInfo>(c => c.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such call");
@@ -385,6 +390,8 @@ namespace CylaVan.StandInServer
                 case Objects.Profiles.MobileClientProfiles.MobileClientProfile _: return CommandEnum.MOBILE_CLIENT_PROFILE_COMMAND;
                 case Objects.Swift.SwiftConfiguration _: return CommandEnum.SWIFT_CONFIGURATION_COMMAND;
                 case Objects.Swift.SwiftEventProfile _: return CommandEnum.SWIFT_EVENT_PROFILE_COMMAND;
+                case DeviceList _: return CommandEnum.DEVICE_LISTS_COMMAND;
+                case RegisteredClient _: return CommandEnum.REGISTERED_CLIENT_COMMAND;
                 default: return 0;
             }
         }
@@ -454,7 +461,8 @@ namespace CylaVan.StandInServer
             on<LogonTestRequest>(logonTest, true);
             on<LogoffClientRequest>((s, r) => { s.User = null; return new EmptyResponse(); });
             on<LogonEndRequest>((s, r) => new EmptyResponse());
-            on<AuthRequest>((s, r) => new EmptyResponse());
+            on<AuthRequest>((s, r) => m_data.Users.First(u => u.Id == s.User.ID).Password == r.AuthData ? new EmptyResponse()
+                : throw new NSException(ExceptionCodes.LogOnDatabaseFailed, "Invalid user name or password"));
             on<RegisterVoiceRequest>((s, r) => new RegisterVoiceResponse { Port = r.Protocol == ProtocolType.Udp ? ((IPEndPoint)m_rtp.Client.LocalEndPoint).Port : 0, Ssrc = r.Ssrc });
             on<UnregisterVoiceRequest>((s, r) => new EmptyResponse());
             on<InstallerRequest>(installer, true);
@@ -467,8 +475,7 @@ namespace CylaVan.StandInServer
             {
                 var response = new GetDispatchersResponse();
                 lock (m_sessions)
-                    response.Clients.AddRange(m_sessions.Values.Where(x => x.User != null).Select(x => new RegisteredClient { ID = x.ClientId, UserId = x.User.ID, Caption = x.User.Caption,
-                        ClientGuid = x.ClientGuid, HostName = x.HostName, UserName = x.User.Name }));
+                    response.Clients.AddRange(m_sessions.Values.Where(x => x.User != null).Select(dispatcher));
                 return response;
             });
 
@@ -666,7 +673,7 @@ namespace CylaVan.StandInServer
                     remove(d);
                 return new EmptyResponse();
             });
-            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => upsert(d.Item1)); return new EmptyResponse(); });
+            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => { upsert(d.Item1); if (d.Item2 != null) logicalGroups(d.Item1.ID, ObjectType.Device, d.Item2); }); return new EmptyResponse(); });
             on<RenameObjectRequest>((s, r) =>
             {
                 var obj = m_objects.OfType<ObjectBase>().FirstOrDefault(o => o.ObjectType == r.ObjectType && o.ID == r.ObjectId) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such object");

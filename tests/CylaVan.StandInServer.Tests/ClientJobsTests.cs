@@ -37,6 +37,8 @@ namespace CylaVan.StandInServer.Tests
             Assert.False(client.ChangePassword("north-8", "south-3"));
             Assert.True(client.ChangePassword("north-7", "south-3"));
             Assert.True(connect("dispatcher", "south-3").IsStarted);
+            Assert.ThrowsAny<Exception>(() => client.SetCredentials(AuthMethods.Repeated, "north-7"));
+            Assert.True(client.SetCredentials(AuthMethods.Repeated, "south-3"));
 
             var admin = connect();
             Assert.False(admin.GetMFA(out string uri).Used);
@@ -48,16 +50,20 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Devices_AddRenameDelete_AndTheirImage()
+        public void Devices_AddIntoALogicalGroupRenameDelete_GpsEnabled_AndTheirImage()
         {
             var client = connect();
             var changes = events<BindableCollectionEventArgs2<Device>>(h => client.DevicesChanged += h);
-            client.AddDevicesRange(new List<Device> { new Device(DeviceTypes.Mototrbo) { Name = "Patrol 3", RadioID = 1003 } });
+            client.AddDevicesRange(new List<Device> { new Device(DeviceTypes.Mototrbo) { Name = "Patrol 3", RadioID = 1003 } }, new List<int> { 1 });
             var added = next(changes, e => e.Action == ChangeAction.Add).ChangedObject;
+            Assert.True(client.LoadLogicalGroupsFromServer().Single(g => g.ID == 1).Contains(ObjectType.Device, added.ID));
             client.RenameObject(added, "Patrol 3a");
             Assert.Equal("Patrol 3a", device(client, added.ID).Name);
             client.DeleteDevicesSync(new[] { added });
             Assert.DoesNotContain(client.LoadRegisteredDevicesFromServer(), d => d.ID == added.ID);
+            var states = events<DeviceStateChangedEventArgs>(h => client.DeviceStateChanged += h);
+            client.SetGpsEnabled(null, device(client, 1), TimeSpan.FromMinutes(1), true, false);
+            Assert.True((next(states, e => true).Infos.Single().State & DeviceState.GpsActive) != 0);
 
             string file = Path.GetTempFileName(), copy = file + ".copy";
             try
@@ -75,12 +81,13 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Groups_NewGroupGetsItsId_RadiosBoundToIt()
+        public void Groups_NewGroupAndDeviceListGetTheirIds_RadiosBoundToIt()
         {
             var client = connect();
             int id = client.AddOrUpdateGroup(new DeviceGroup(0) { Name = "Night shift", RadioID = 300 });
             Assert.Equal("Night shift", client.LoadGroupsFromServer().Single(g => g.ID == id).Name);
-            Assert.Empty(client.LoadDeviceListsFromServer());
+            int list = client.AddOrUpdateDeviceList(new DeviceList { Name = "Night shift", DevicesIdList = { 2 } });
+            Assert.Equal(new[] { 2 }, client.LoadDeviceListsFromServer().Single(l => l.ID == list).DevicesIdList);
 
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             var group = client.LoadGroupsFromServer().Single(g => g.ID == id);
@@ -102,7 +109,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void DeviceCommands_KillQueryBeaconRssiAndRoute()
+        public void DeviceCommands_KillQueryBeaconRssiAndMasterRadio()
         {
             var client = connect();
             Assert.True(client.GetAllWorkflowCommands().Single(c => c.Name == "SetBusy").OnlyForActive);
@@ -120,12 +127,15 @@ namespace CylaVan.StandInServer.Tests
             int request = client.GetRssiData(Morning, DateTimeEx.Now, new[] { 1 });
             Assert.Equal(new[] { -71.5f, -88f }, next(rssi, e => e.RequestId == request).GpsData.Select(p => p.AvgRSSI));
 
-            Assert.Equal(new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01"), client.GetRadioRouteInfo(device(client, 1)).ServiceId);
+            var master = new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01");
+            Assert.Equal(master, client.GetRadioRouteInfo(device(client, 1)).ServiceId);
             Assert.Null(client.GetRadioRouteInfo(device(client, 3)));
+            client.SetDeviceMasterRadioID(device(client, 3), master);
+            Assert.Equal(master, client.GetRadioRouteInfo(device(client, 3)).ServiceId);
         }
 
         [Fact]
-        public void Calls_CallingARadioPushesTheCall_EmergencyCancelClearsTheAlarm()
+        public void Calls_CallingARadioOrGroupPushesTheCall_EmergencyCancelClearsTheAlarm()
         {
             var client = connect();
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
@@ -135,13 +145,15 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal(ChangeAction.Add, call.Action);
             Assert.Equal(2, call.Object.Target.ContactId);
             Assert.Single(client.LoadVoiceCallStateFromServer().Calls);
+            Assert.True(finish(finished, client.CallGroup(client.LoadGroupsFromServer().Single(g => g.ID == 1), "Call", out _)).Result.Success);
+            Assert.Equal(BelneLin.Objects.ContactTypes.RadioGroup, next(calls, e => e.Calls.Single().Object.Target.ContactId == 1).Calls.Single().Object.Target.ContactType);
 
             Assert.True(finish(finished, client.EmergencyCancel(device(client, 1), "Cancel", out _)).Result.Success);
             Assert.False(device(client, 1).IsAlarm);
         }
 
         [Fact]
-        public void Voice_VolumeOfAMasterStation_TerminateEndsTheCall()
+        public void Voice_VolumeOfAMasterStation_TransmitOnTheCall_TerminateEndsIt()
         {
             var client = connect();
             var master = new Guid("7d1e0c52-3b8a-4f0e-9c61-0a4b2e6f1d01");
@@ -152,6 +164,11 @@ namespace CylaVan.StandInServer.Tests
             var calls = events<VoiceCallStateInfoEventArgs>(h => client.VoiceCallStateChanged += h);
             client.CallDevice(device(client, 2), "Call", out _);
             var call = next(calls, e => true).Calls.Single().Object;
+            var session = BelneLin.Status.InitTransmitInfo.CreateForActiveCallPtt(call.ID);
+            client.BeginTransmit(session, 0, null, 7);
+            Assert.Equal(7u, next(calls, e => e.Calls.Single().Object.State == CallStates.Transmit).Calls.Single().Object.Transmits.Single().AudioSsrc);
+            client.EndTransmit(new List<BelneLin.Status.InitTransmitInfo> { session }, false);
+            Assert.Empty(next(calls, e => e.Calls.Single().Object.State == CallStates.Hangtime).Calls.Single().Object.Transmits);
             client.TerminateTransmit(call.ID);
             var ended = next(calls, e => e.Calls.Single().Action == ChangeAction.Remove).Calls.Single().Object;
             Assert.Equal(call.ID, ended.ID);
