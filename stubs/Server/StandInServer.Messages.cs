@@ -86,6 +86,24 @@ namespace CylaVan.StandInServer
             objects<SipPhoneContactRequest, PhoneContact>();
             objects<SipPhoneRedirectRequest, SipRedirect>();
             load<SipGetProfilesRequest, SipGetProfilesResponse>();
+            on<SipModifyProfileRequest>((s, r) =>
+            {
+                // pushed in its own layout (SipProfileChangedEvent), not as a collection change
+                if (r.Action == ChangeAction.Delete)
+                    remove<SipProfile>(r.Profile.ID);
+                else if (r.Profile.ID != 0 && find<SipProfile>(p => p.ID == r.Profile.ID) == null)
+                    throw new NSException(ExceptionCodes.InvalidParameters, "No such profile");
+                else
+                    upsert(r.Profile);
+                push(CommandEnum.SIP_PROFILE_CHANGED_COMMAND, w => w.Write(new SipProfileChangedEvent(r.Action, r.Profile).Render()));
+                return new AddUpdateResponse { ObjectId = r.Profile.ID };
+            });
+            on<SipSetConfigRequest>((s, r) =>
+            {
+                m_data.Server.Sip = r.Config;
+                push(CommandEnum.SIP_CONFIG_CHANGED_COMMAND, w => w.Write(new SipConfigChangedEvent(r.Config).Render()));
+                return new EmptyResponse();
+            });
             on<SipGetRegistrationRequest>((s, r) =>
             {
                 // the phone users' accounts; the stand-in takes no SIP registrations, so none is registered

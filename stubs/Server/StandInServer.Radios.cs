@@ -51,6 +51,8 @@ namespace CylaVan.StandInServer
             on<AddDeviceGroupsRangeRequest>((s, r) => { r.DeviceGroups.ForEach(upsert); return new ResultResponse(); });
             on<AddUpdateDeviceListRequest>((s, r) => { r.List.DevicesIdList.ForEach(id => deviceOf(id)); return added(r.List); });
             load<GetDeviceActiveListsRequest, GetDeviceActiveListsResponse>();
+            on<DeleteDeviceListRequest>((s, r) => { remove(r.List); return new EmptyResponse(); });
+            on<DeleteDeviceActiveListRequest>((s, r) => { remove<DeviceActiveList>(r.ListId); return new EmptyResponse(); });
             on<AddUpdateObjectsInLogicalGroupsRequest>((s, r) =>
             {
                 foreach (var p in r.Params)

@@ -391,6 +391,7 @@ namespace CylaVan.StandInServer
                 case Objects.Swift.SwiftConfiguration _: return CommandEnum.SWIFT_CONFIGURATION_COMMAND;
                 case Objects.Swift.SwiftEventProfile _: return CommandEnum.SWIFT_EVENT_PROFILE_COMMAND;
                 case DeviceList _: return CommandEnum.DEVICE_LISTS_COMMAND;
+                case DeviceActiveList _: return CommandEnum.DEVICES_ACTIVE_LIST_COMMAND;
                 case RegisteredClient _: return CommandEnum.REGISTERED_CLIENT_COMMAND;
                 default: return 0;
             }
