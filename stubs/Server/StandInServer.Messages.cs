@@ -65,10 +65,8 @@ namespace CylaVan.StandInServer
                 sessionOf(into);
                 session.CallId = into.ID;
                 into.Channels.Add(new CallChannelId(session));
-                from.Clear();
-                m_objects.Remove(from);
                 push(CommandEnum.VOICE_CALL_MERGE_COMMAND, new CallMergeEventArgs(from.ID, into.ID).Serialize);
-                pushCall(from, ChangeAction.Remove);
+                end(from);
                 pushSip(into, ChangeAction.ItemChanged);
                 return new EmptyResponse();
             });
@@ -302,12 +300,7 @@ namespace CylaVan.StandInServer
         }
 
         /// <summary>The active radios of a group (its home radios and those bound to it).</summary>
-        private Device[] members(int group)
-        {
-            if (find<DeviceGroup>(g => g.ID == group) == null)
-                throw new NSException(ExceptionCodes.AbonentNotFound, "No such group");
-            return m_objects.OfType<Device>().Where(d => d.IsActive && (d.HomeGroupId == group || d.RadioGroups.Contains(group))).ToArray();
-        }
+        private Device[] members(int group) => devicesOf(group, 0).Where(d => d.IsActive).ToArray();
 
         private void pushTelemetry(Device device) => push(CommandEnum.DEVICE_TELEMETRY_CHANGED, w => { w.Write(device.ID); device.TLMInfo.Serialize(w); });
 

@@ -110,24 +110,6 @@ namespace CylaVan.StandInServer
             });
         }
 
-        /// <summary>Replaces a known object (same kind and id) and pushes the change; an unknown one is refused.</summary>
-        private ResponseBase update(ObjectBase obj)
-        {
-            if (same(obj) == null)
-                throw new NSException(ExceptionCodes.InvalidParameters, "No such object");
-            upsert(obj);
-            return new EmptyResponse();
-        }
-
-        /// <summary>Changes the object of the id and pushes the change; an unknown id is refused.</summary>
-        private ResponseBase change<T>(int id, string what, Action<T> action) where T : ObjectBase
-        {
-            var obj = find<T>(o => o.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such " + what);
-            action(obj);
-            pushChange(obj, ChangeAction.ItemChanged);
-            return new EmptyResponse();
-        }
-
         /// <summary>The route's point at the index (the client sends -1 for a point not in the route).</summary>
         private static RoutePoint point(Route route, int index) =>
             index >= 0 && index < route.Points.Count ? route.Points[index] : throw new NSException(ExceptionCodes.InvalidParameters, "No such route point");

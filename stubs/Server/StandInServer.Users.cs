@@ -77,28 +77,19 @@ namespace CylaVan.StandInServer
             on<Objects.Commands.Devices.AddUpdateGpsProfileRequest>((s, r) => added(r.Profile));
             on<Objects.Commands.Devices.DeleteGpsProfileRequest>((s, r) => { remove<Objects.Location.GPSProfile>(r.ProfileId); return new EmptyResponse(); });
             on<Objects.Commands.Telemetry.CreateTelemetryProfileRequest>((s, r) => added(r.Profile));
-            on<Objects.Commands.Telemetry.UpdateTelemetryProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.Telemetry.UpdateTelemetryProfileRequest>((s, r) => update(r.Profile, "profile"));
             on<Objects.Commands.Telemetry.DeleteTelemetryProfileRequest>((s, r) => { remove<Objects.Telemetry.TLMProfile>(r.ProfileId); return new EmptyResponse(); });
             load<Objects.Commands.TextMessages.GetTextMessageProfilesRequest, Objects.Commands.TextMessages.GetTextMessageProfilesResponse>();
             on<Objects.Commands.TextMessages.CreateTextMessageProfileRequest>((s, r) => added(r.Profile));
-            on<Objects.Commands.TextMessages.UpdateTextMessageProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.TextMessages.UpdateTextMessageProfileRequest>((s, r) => update(r.Profile, "profile"));
             on<Objects.Commands.TextMessages.DeleteTextMessageProfileRequest>((s, r) => { remove<Objects.TextMessages.TMSProfile>(r.ProfileId); return new EmptyResponse(); });
             load<Objects.Commands.RadioStatus.GetRadioStatusConfigRequest, Objects.Commands.RadioStatus.GetRadioStatusConfigResponse>();
             on<Objects.Commands.RadioStatus.CreateRadioStatusProfileRequest>((s, r) => added(r.Profile));
-            on<Objects.Commands.RadioStatus.UpdateRadioStatusProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.RadioStatus.UpdateRadioStatusProfileRequest>((s, r) => update(r.Profile, "profile"));
             on<Objects.Commands.RadioStatus.DeleteRadioStatusProfileRequest>((s, r) => { remove<Objects.RadioStatus.RadioStatusProfile>(r.ProfileId); return new EmptyResponse(); });
             on<Objects.Commands.MobileClient.CreateMobileClientProfileRequest>((s, r) => added(r.Profile));
-            on<Objects.Commands.MobileClient.UpdateMobileClientProfileRequest>((s, r) => updated(r.Profile));
+            on<Objects.Commands.MobileClient.UpdateMobileClientProfileRequest>((s, r) => update(r.Profile, "profile"));
             on<Objects.Commands.MobileClient.DeleteMobileClientProfileRequest>((s, r) => { remove<Objects.Profiles.MobileClientProfiles.MobileClientProfile>(r.ProfileId); return new EmptyResponse(); });
-        }
-
-        /// <summary>Replaces a profile the state holds and pushes the change; an unknown one is refused.</summary>
-        private ResponseBase updated(ObjectBase profile)
-        {
-            if (same(profile) == null)
-                throw new NSException(ExceptionCodes.InvalidParameters, "No such profile");
-            upsert(profile);
-            return new EmptyResponse();
         }
 
         /// <summary>Whether the user of the logon data is disabled (locked).</summary>

@@ -94,7 +94,15 @@ namespace CylaVan.StandInServer
         }
 
         public int Port { get; private set; }
-        public Action<string> Log { get => text => { lock (m_log) m_log.Add($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {text}"); m_logTo(text); }; set => m_logTo = value; }
+        /// <summary>Where the server's log lines go besides its own server log.</summary>
+        public Action<string> Log { get => log; set => m_logTo = value; }
+
+        private void log(string text)
+        {
+            lock (m_log)
+                m_log.Add($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {text}");
+            m_logTo(text);
+        }
 
         public void Start(IPEndPoint endPoint)
         {
@@ -292,6 +300,15 @@ namespace CylaVan.StandInServer
         {
             upsert(obj);
             return new AddUpdateResponse { ObjectId = obj.ID };
+        }
+
+        /// <summary>Replaces a known object (same kind and id) and pushes the change; an unknown one is refused.</summary>
+        private ResponseBase update(ObjectBase obj, string what = "object")
+        {
+            if (same(obj) == null)
+                throw new NSException(ExceptionCodes.InvalidParameters, "No such " + what);
+            upsert(obj);
+            return new EmptyResponse();
         }
 
         /// <summary>The radios' positions in the period, in time order.</summary>
@@ -737,10 +754,7 @@ namespace CylaVan.StandInServer
             }));
             on<TerminateTransmitRequest>((s, r) =>
             {
-                var call = callOf(r.SessionID);
-                call.Clear();
-                m_objects.Remove(call);
-                pushCall(call, ChangeAction.Remove);
+                end(callOf(r.SessionID));
                 return new EmptyResponse();
             });
             on<MuteVoiceRequest>((s, r) => new EmptyResponse()); // the stand-in sends no voice to the consoles
@@ -1171,19 +1185,16 @@ namespace CylaVan.StandInServer
             return response;
         }
 
-        private ResponseBase ticket(int id, Action<JobTicket> change)
-        {
-            var ticket = find<JobTicket>(t => t.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such job ticket");
-            change(ticket);
-            pushChange(ticket, ChangeAction.ItemChanged);
-            return new EmptyResponse();
-        }
+        private ResponseBase ticket(int id, Action<JobTicket> action) => change(id, "job ticket", action);
 
-        private ResponseBase route(int id, Action<Route> change)
+        private ResponseBase route(int id, Action<Route> action) => change(id, "route", action);
+
+        /// <summary>Changes the object of the id and pushes the change; an unknown id is refused.</summary>
+        private ResponseBase change<T>(int id, string what, Action<T> action) where T : ObjectBase
         {
-            var route = find<Route>(t => t.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such route");
-            change(route);
-            pushChange(route, ChangeAction.ItemChanged);
+            var obj = find<T>(o => o.ID == id) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such " + what);
+            action(obj);
+            pushChange(obj, ChangeAction.ItemChanged);
             return new EmptyResponse();
         }
 
