@@ -85,7 +85,7 @@ namespace TranscriptionService
             try
             {
                 File.WriteAllBytes(name, file);
-                run("sox", $"-V1 {name} -r 16000 -c 1 -b 16 -e signed-integer {name}.wav");
+                run("sox", $"-V1 -D {name} -r 16000 -c 1 -b 16 -e signed-integer {name}.wav");
                 var words = run("pocketsphinx_continuous", $"-infile {name}.wav -hmm {Model}en-us -lm {Model}en-us.lm.bin -dict {Model}cmudict-en-us.dict -logfn /dev/null");
                 return string.Join(" ", words.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             }

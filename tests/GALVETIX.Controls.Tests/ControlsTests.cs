@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -238,6 +239,19 @@ namespace GALVETIX.Controls.Tests
                 for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until;) Application.DoEvents();
                 Assert.False(menu.Visible);
             }
+            // A form closed from code while its menu is open disposes the menu (held in the form's components) unclosed: the timer stops with it.
+            var components = new Container();
+            var holder = new Form();
+            holder.Disposed += (s, e) => components.Dispose();
+            var held = new MouseHoverContextMenuStrip(components);
+            var button = new Button();
+            holder.Controls.Add(button);
+            holder.Show();
+            held.Items.Add("Item");
+            held.Control_MouseEnter(button, EventArgs.Empty);
+            holder.Close();
+            for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until;) Application.DoEvents();
+            Assert.True(held.IsDisposed);
             UserSetting.LayoutScaleFactor = 1f;
         }
 

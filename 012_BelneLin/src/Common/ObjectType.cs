@@ -42,7 +42,7 @@ namespace BelneLin.Common
         CustomTag = CustomScadaTag,
         CustomScadaTagBase = 23,
         Device = 24,
-        Subscriber = Device,
+        Subscriber = 110,
         Radio = Device,
         DeviceActiveList = 25,
         DeviceCommand = 26,

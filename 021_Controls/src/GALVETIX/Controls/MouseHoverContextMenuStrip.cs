@@ -356,6 +356,8 @@ namespace Galvetix.Controls
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            // A menu disposed while open (its form closed from code) never gets OnClosed: the timer stops here.
+            if (disposing) _mouseCheckTimer.Dispose();
             if (disposing && (components != null))
             {
                 components.Dispose();
