@@ -31,6 +31,8 @@ namespace CylaVan.StandInServer
         public List<GroupData> Groups = new List<GroupData>();
         public List<LogicalGroupData> LogicalGroups = new List<LogicalGroupData>();
         public List<DeviceData> Devices = new List<DeviceData>();
+        /// <summary>Radios heard that are not registered (Id, Name, RadioId and Type are read).</summary>
+        public List<DeviceData> UnregisteredDevices = new List<DeviceData>();
         public List<PositionData> Positions = new List<PositionData>();
         public List<StatusData> Statuses = new List<StatusData>();
         public List<CommandData> Commands = new List<CommandData>();
@@ -111,7 +113,7 @@ namespace CylaVan.StandInServer
             objects.AddRange(MapObjects.Select(m => m.ToMapObject()));
             objects.AddRange(Routes.Select(r => new Route { ID = r.Id, Name = r.Name, RadioId = r.RadioId, IsTemplate = r.State == RouteStates.None, RouteState = r.State,
                 StartTime = r.Start.HasValue ? new DateTimeEx(r.Start.Value) : DateTimeEx.MinValue }));
-            objects.AddRange(JobTickets.Select(t => new JobTicket(t.Id) { RawText = t.Text, Priority = t.Priority, Status = t.Status, DeviceID = t.DeviceId,
+            objects.AddRange(JobTickets.Select(t => new JobTicket(t.Id) { Name = t.Name, RawText = t.Text, Priority = t.Priority, Status = t.Status, DeviceID = t.DeviceId,
                 EndTimePlanned = t.Deadline.HasValue ? new DateTimeEx(t.Deadline.Value) : DateTimeEx.MinValue, CreationTime = DateTimeEx.Now }));
             foreach (var f in JobTicketFields)
             {
@@ -255,7 +257,7 @@ namespace CylaVan.StandInServer
     }
     /// <summary>A route: a template (State None), or one run by the radio of RadioId (the device's id) from Start.</summary>
     public class RouteData { public int Id; public string Name; public int RadioId; public RouteStates State; public DateTime? Start; }
-    public class JobTicketData { public int Id; public string Text; public JobPriority Priority; public JobStatus Status; public int DeviceId; public DateTime? Deadline; }
+    public class JobTicketData { public int Id; public string Name; public string Text; public JobPriority Priority; public JobStatus Status; public int DeviceId; public DateTime? Deadline; }
     /// <summary>A custom field of job tickets: its name and the values offered for it.</summary>
     public class JobTicketFieldData { public int Id; public string Name; public List<string> Templates = new List<string>(); }
     /// <summary>A policy (a timer, or user activity with its default lists) and the radios it runs for.</summary>

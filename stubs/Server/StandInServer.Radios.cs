@@ -241,11 +241,16 @@ namespace CylaVan.StandInServer
             return m_objects.OfType<Device>().Where(d => group == 0 || d.HomeGroupId == group || d.RadioGroups.Contains(group)).ToList();
         }
 
-        /// <summary>Puts the object into exactly the logical groups given (out of the others), pushing each group changed.</summary>
-        private void logicalGroups(int id, ObjectType type, List<int> groups)
+        private void knownLogicalGroups(IEnumerable<int> groups)
         {
             if (groups.Any(g => find<LogicalGroup>(x => x.ID == g) == null))
                 throw new NSException(ExceptionCodes.InvalidParameters, "No such logical group");
+        }
+
+        /// <summary>Puts the object into exactly the logical groups given (out of the others), pushing each group changed.</summary>
+        private void logicalGroups(int id, ObjectType type, List<int> groups)
+        {
+            knownLogicalGroups(groups);
             foreach (var group in m_objects.OfType<LogicalGroup>().ToList())
                 if (groups.Contains(group.ID) ? group.GroupObjects.Add(new GroupObject(id, type)) : group.GroupObjects.Remove(new GroupObject(id, type)))
                     pushChange(group, ChangeAction.ItemChanged);

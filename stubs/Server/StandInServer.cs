@@ -73,6 +73,8 @@ namespace CylaVan.StandInServer
 
         private readonly DataFile m_data;
         private readonly List<object> m_objects;
+        /// <summary>The radios heard that are not registered (a list of their own).</summary>
+        private readonly List<Device> m_unregistered;
         private readonly Dictionary<int, Session> m_sessions = new Dictionary<int, Session>();
         private readonly Dictionary<CommandEnum, Func<Session, NetworkCommand, ResponseBase>> m_handlers = new Dictionary<CommandEnum, Func<Session, NetworkCommand, ResponseBase>>();
         private readonly HashSet<CommandEnum> m_anonymous = new HashSet<CommandEnum>();
@@ -90,6 +92,7 @@ namespace CylaVan.StandInServer
         {
             m_data = data;
             m_objects = data.ToObjects();
+            m_unregistered = data.UnregisteredDevices.Select(d => new Device(d.Type) { ID = d.Id, Name = d.Name, RadioID = d.RadioId }).ToList();
             registerHandlers();
         }
 
@@ -245,6 +248,10 @@ namespace CylaVan.StandInServer
                     case RequestEnum.AddUpdateMultiple:
                         foreach (var obj in r.Objects) upsert(obj);
                         break;
+                    case RequestEnum.Detach when r.Object is Device slave:
+                        slave.MasterDeviceId = 0;
+                        upsert(slave);
+                        break;
                     default:
                         upsert(r.Object);
                         break;
@@ -355,6 +362,7 @@ namespace CylaVan.StandInServer
             {
                 case Device _: return CommandEnum.DEVICES_COMMAND;
                 case DeviceGroup _: return CommandEnum.DEVICE_GROUPS_COMMAND;
+                case Objects.SCADA.PLCConfig _: return CommandEnum.GET_PLC_COMMAND;
                 case LogicalGroup _: return CommandEnum.LOGICAL_GROUPS_COMMAND;
                 case Objects.Beacons.Beacon _: return CommandEnum.BEACON_COMMAND;
                 case BaseMapObject _: return CommandEnum.MAP_OBJECT_COMMAND;
@@ -418,9 +426,9 @@ namespace CylaVan.StandInServer
         /// The layout of 009's BindableCollectionEventArgs2 with one changed object; an added
         /// beacon goes as a list of one change (014 takes new beacons from the list only).
         /// </summary>
-        private void pushChange(object obj, ChangeAction action)
+        private void pushChange(object obj, ChangeAction action, CommandEnum command = 0)
         {
-            CommandEnum command = changeCommand(obj);
+            command = command != 0 ? command : changeCommand(obj);
             bool list = action == ChangeAction.Add && obj is Objects.Beacons.Beacon;
             if (command != 0)
                 push(command, w =>
@@ -514,7 +522,7 @@ namespace CylaVan.StandInServer
             load<GetCustomJobTicketFieldsRequest, GetCustomJobTicketFieldsResponse>();
             on<GetCustomMapObjectsIconSetRequest>((s, r) => fill(new GetCustomMapObjectsIconSetResponse(), o => ((CustomImage)o).CustomImageType == r.CustomImageType));
             load<Objects.Commands.Beacons.GetBeaconsRequest, Objects.Commands.Beacons.GetBeaconsResponse>();
-            load<Objects.Commands.SCADA.GetPLCConfigsRequest, BaseObjectResponse<Objects.SCADA.PLCConfig>>();
+            objects<Objects.Commands.SCADA.GetPLCConfigsRequest, Objects.SCADA.PLCConfig>();
             load<Objects.Commands.Policies.GetPoliciesRequest, Objects.Commands.Policies.GetPoliciesResponse>();
             load<Objects.Commands.Policies.GetActivePoliciesRequest, Objects.Commands.Policies.GetActivePoliciesResponse>();
             load<GetUserGroupsRequest, GetUserGroupsResponse>();
@@ -524,7 +532,7 @@ namespace CylaVan.StandInServer
             load<Objects.Commands.MobileClient.GetMobileClientConfigRequest, Objects.Commands.MobileClient.GetMobileClientConfigResponse>();
             load<LoadVoiceCallStateRequest, LoadVoiceCallStateResponse>();
             load<Objects.Commands.EscalationAlarms.GetEscalationAlarmRequest, BaseObjectResponse<Guid, Objects.Alarms.EscalationAlarm>>();
-            on<GetUnregisteredDevicesRequest>((s, r) => new GetDevicesResponse());
+            on<GetUnregisteredDevicesRequest>((s, r) => new GetDevicesResponse { Devices = m_unregistered.ToList() });
             on<Objects.Commands.Beacons.GetDevicesBeaconLocationsRequest>((s, r) =>
             {
                 var collection = new Objects.Beacons.DevicesBeaconLocationsCollection();
@@ -567,7 +575,11 @@ namespace CylaVan.StandInServer
             // job tickets
             on<AddUpdateJobTicketRequest>((s, r) =>
             {
-                if (r.Ticket.ID == 0) r.Ticket.CreationTime = DateTimeEx.Now;
+                if (r.Ticket.ID == 0)
+                {
+                    r.Ticket.CreationTime = DateTimeEx.Now;
+                    r.Ticket.Name = JobTicket.GenerateJobID(m_objects.OfType<JobTicket>().OrderBy(t => t.ID).LastOrDefault()?.Name ?? string.Empty);
+                }
                 upsert(r.Ticket);
                 return new EmptyResponse();
             });
@@ -686,12 +698,16 @@ namespace CylaVan.StandInServer
             // devices, groups
             on<DeleteDeviceRequest>((s, r) =>
             {
-                // the stand-in keeps no unregistered radios
+                foreach (var d in m_unregistered.Where(d => r.Mode == DeleteDeviceRequest.DeleteMode.AllUnregistered).ToList())
+                {
+                    m_unregistered.Remove(d);
+                    pushChange(d, ChangeAction.Remove, CommandEnum.UNREGISTERED_DEVICES_COMMAND);
+                }
                 foreach (var d in r.Devices ?? m_objects.OfType<Device>().Where(d => r.Mode == DeleteDeviceRequest.DeleteMode.AllRegistered).ToList())
                     remove(d);
                 return new EmptyResponse();
             });
-            on<AddDevicesRangeRequest>((s, r) => { r.Devices.ForEach(d => { upsert(d.Item1); if (d.Item2 != null) logicalGroups(d.Item1.ID, ObjectType.Device, d.Item2); }); return new EmptyResponse(); });
+            on<AddDevicesRangeRequest>((s, r) => { knownLogicalGroups(r.Devices.Where(d => d.Item2 != null).SelectMany(d => d.Item2)); r.Devices.ForEach(d => { upsert(d.Item1); if (d.Item2 != null) logicalGroups(d.Item1.ID, ObjectType.Device, d.Item2); }); return new EmptyResponse(); });
             on<RenameObjectRequest>((s, r) =>
             {
                 var obj = m_objects.OfType<ObjectBase>().FirstOrDefault(o => o.ObjectType == r.ObjectType && o.ID == r.ObjectId) ?? throw new NSException(ExceptionCodes.InvalidParameters, "No such object");

@@ -50,7 +50,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Devices_AddIntoALogicalGroupRenameDelete_GpsEnabled_AndTheirImage()
+        public void Devices_AddIntoALogicalGroupRenameDelete_SlaveDetached_UnregisteredCleared_GpsEnabled_AndTheirImage()
         {
             var client = connect();
             var changes = events<BindableCollectionEventArgs2<Device>>(h => client.DevicesChanged += h);
@@ -61,6 +61,18 @@ namespace CylaVan.StandInServer.Tests
             Assert.Equal("Patrol 3a", device(client, added.ID).Name);
             client.DeleteDevicesSync(new[] { added });
             Assert.DoesNotContain(client.LoadRegisteredDevicesFromServer(), d => d.ID == added.ID);
+            Assert.ThrowsAny<Exception>(() => client.AddDevicesRange(new List<Device> { new Device(DeviceTypes.Mototrbo) { Name = "Patrol 4" } }, new List<int> { 99 }));
+            Assert.DoesNotContain(client.LoadRegisteredDevicesFromServer(), d => d.Name == "Patrol 4");
+            var slave = device(client, 3);
+            slave.MasterDeviceId = 1;
+            client.EditSlaveDevice(slave);
+            client.DetachSlaveDevice(next(changes, e => e.ChangedObject?.MasterDeviceId == 1).ChangedObject);
+            next(changes, e => e.ChangedObject?.ID == 3 && e.ChangedObject.MasterDeviceId == 0);
+            Assert.Equal(new[] { 3001, 3002 }, client.LoadUnregisteredDevicesFromServer().Select(d => d.RadioID));
+            var unregistered = events<BindableCollectionEventArgs2<Device>>(h => client.UnregisteredDevicesChanged += h);
+            client.DeleteUnregisteredDevices();
+            next(unregistered, e => e.Action == ChangeAction.Remove);
+            Assert.Empty(client.LoadUnregisteredDevicesFromServer());
             var states = events<DeviceStateChangedEventArgs>(h => client.DeviceStateChanged += h);
             client.SetGpsEnabled(null, device(client, 1), TimeSpan.FromMinutes(1), true, false);
             Assert.True((next(states, e => true).Infos.Single().State & DeviceState.GpsActive) != 0);
@@ -312,7 +324,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void TagsAndScada_NewTagGetsItsId_ScadaDeviceTagWrittenAndPushed()
+        public void TagsAndScada_NewTagGetsItsId_ScadaDeviceTagWrittenAndPushed_PlcConfigKept()
         {
             var client = connect();
             int tag = client.AddOrUpdateTag(new CylaVan.Objects.Tags.Tag { DisplayName = "Visitor 7", Address = "", Phone = "", Email = "", EmergencyEmail = "", EmergencyPhone = "" });
@@ -326,10 +338,14 @@ namespace CylaVan.StandInServer.Tests
             client.SendCommandScadaDevice(new List<CylaVan.Objects.SCADA.ScadaTagValueInfo> { write });
             Assert.Equal((ushort)7, next(values, e => true).ScadaValues.Single().Value);
             Assert.Equal((ushort)7, client.LoadScadaQueries().Single().ValueInfo.Value);
+            var plcs = events<BindableCollectionEventArgs2<CylaVan.Objects.SCADA.PLCConfig>>(h => client.PLCConfigChanged += h);
+            client.AddUpdatePLCConfig(new CylaVan.Objects.SCADA.PLCConfig { Name = "PLC A" });
+            next(plcs, e => e.Action == ChangeAction.Add);
+            Assert.Equal("PLC A", client.LoadPLCConfigs().Single().Name);
         }
 
         [Fact]
-        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket_TemplateMadeDefault()
+        public void JobTickets_VisualInfoAtATime_RadioAnswersForItsTicket_NewTicketNumbered_TemplateMadeDefault()
         {
             var client = connect();
             var table = client.GetJobTicketingVisualInfo(new DateTimeEx(new DateTime(2024, 5, 6, 8, 6, 0, DateTimeKind.Utc))).Tables[0];
@@ -339,6 +355,9 @@ namespace CylaVan.StandInServer.Tests
             var finished = events<WorkflowCommandFinishedEventArgs>(h => client.WorkflowCommandFinished += h);
             Assert.True(finish(finished, client.QueryJobTicketInfoFromRadio(1, 4, "Ticket", out _)).Result.Success);
             Assert.False(finish(finished, client.QueryJobTicketInfoFromRadio(1, 2, "Ticket", out _)).Result.Success);
+            var tickets = events<BindableCollectionEventArgs2<CylaVan.Objects.JobTickets.JobTicket>>(h => client.JobTicketChanged += h);
+            client.AddUpdateJobTicket(new CylaVan.Objects.JobTickets.JobTicket(0) { RawText = "Lock the gate" });
+            Assert.Equal("#A00004", next(tickets, e => e.Action == ChangeAction.Add).ChangedObject.Name);
 
             var templates = events<BindableCollectionEventArgs2<CylaVan.Objects.JobTickets.JobTicketTemplate>>(h => client.JobTicketTemplateChanged += h);
             client.AddUpdateJobTicketTemplate(new CylaVan.Objects.JobTickets.JobTicketTemplate { Name = "Gate check" });
@@ -369,7 +388,7 @@ namespace CylaVan.StandInServer.Tests
         }
 
         [Fact]
-        public void Policies_ActivationPushed_TaskNumbered_CrossPatchActivated_SessionsFromTheData()
+        public void Policies_ActivationPushed_TaskNumbered_ItsLocationQueryOfTwoRadiosRun_CrossPatchActivated_SessionsFromTheData()
         {
             var client = connect();
             var policies = events<BindableCollectionEventArgs2<CylaVan.Objects.Policies.PolicyDescriptorBase>>(h => client.PoliciesChanged += h);
@@ -377,8 +396,17 @@ namespace CylaVan.StandInServer.Tests
             Assert.False(next(policies, e => true).ChangedObject.Active);
 
             var tasks = events<BindableCollectionEventArgs2<CylaVan.Objects.SheduledTasks.ScheduledTaskInfo>>(h => client.ScheduledTasksChanged += h);
-            client.CreateScheduledTask(new CylaVan.Objects.SheduledTasks.ScheduledTaskInfo { Name = "Nightly export" });
-            Assert.Equal(1, next(tasks, e => true).ChangedObject.ID);
+            var task = new CylaVan.Objects.SheduledTasks.ScheduledTaskInfo { Name = "Nightly positions" };
+            var query = new CylaVan.Objects.SheduledTasks.CommandRequestLocation(task);
+            query.Recipients.AddRange(new[] { 1, 2 }.Select(id => new CylaVan.Objects.SheduledTasks.RecipientInfo { Id = id }));
+            task.Command = query;
+            client.CreateScheduledTask(task);
+            var created = next(tasks, e => true).ChangedObject;
+            Assert.Equal(1, created.ID);
+            Assert.Equal(new[] { 1, 2 }, ((CylaVan.Objects.SheduledTasks.CommandRequestLocation)created.Command).Recipients.Select(r => r.Id));
+            var locations = events<DeviceLocationChangedEventArgs>(h => client.DeviceLocationChanged += h);
+            client.ExecuteCommand(task.TaskId, query);
+            Assert.Equal(new[] { 1, 2 }, new[] { next(locations, e => true), next(locations, e => true) }.Select(e => e.GPSData.Single().DeviceID));
 
             client.CreateCrossPatchDescriptor(new CylaVan.Objects.CrossPatch.CrossPatchDescriptor { Name = "North to maintenance" });
             client.ActivateCrossPatch(client.LoadCrossPatchDescriptorsFromServer().Single(), true);

@@ -145,6 +145,8 @@ public class ConsoleJobsTests
         Assert.Equal("2036-02-01T10:00:00Z", created["endTimePlanned"]);
         var reopened = m_admin.Get("Forms/AddEditJobTicket.aspx?id=" + (int)created["id"]);
         Assert.Contains("<option value=\"River\" selected=\"selected\">", reopened);
+        // The server numbered the new ticket.
+        Assert.Matches("value=\"#A\\d{5}\" readonly=\"ReadOnly\" name=\"m_tbTicketId\"", reopened);
         // The text area holds exactly the text (a browser drops the line break after the tag).
         Assert.Contains("id=\"m_tbText\">\r\nOpen the east gate</textarea>", reopened);
         fields["m_tbText"] = "Inspect both gauges";

@@ -12,8 +12,8 @@ namespace GALVETIX.Tests
 {
     public class SpeechTests : IDisposable
     {
-        // Words pocketsphinx finds in part in espeak-ng's 8 kHz speech ("when old are you are").
-        private const string Words = "hello world, are you there?";
+        // Words pocketsphinx finds in part in espeak-ng's 8 kHz speech ("what do you"); dithered, they changed from one request to the next.
+        private const string Words = "Inspect the river gauge";
         private readonly TranscriptionServer m_server = new TranscriptionServer();
 
         public SpeechTests()
@@ -40,9 +40,13 @@ namespace GALVETIX.Tests
         }
 
         [Fact]
-        public void SpeechIsTranscribedThroughTheServiceAndSilenceIsNot()
+        public void SpeechIsTranscribedThroughTheServiceAlikeEachTime_AndSilenceIsNot()
         {
-            Assert.NotEmpty(Transcriptor.TranscriptAsync(AudioSynthesizer.GenerateSpeech(Words, 200, 200)).Result);
+            var speech = AudioSynthesizer.GenerateSpeech(Words, 200, 200);
+            string words = Transcriptor.TranscriptAsync(speech).Result;
+            Assert.NotEmpty(words);
+            // One file always gets the same words.
+            for (int i = 0; i < 2; i++) Assert.Equal(words, Transcriptor.TranscriptAsync(speech).Result);
             Assert.Equal("whisper-1", m_server.LastFields["model"]);
             Assert.Equal("en", m_server.LastFields["language"]);
             Assert.Equal("", Transcriptor.TranscriptAsync(new AudioDataInfo(AudioCodecInfo.PCM8k, new byte[16000])).Result);
