@@ -78,6 +78,13 @@ namespace CylaVan.Vault.Properties {
                     {
                         if (!(control is System.Windows.Forms.UserControl))
                         {
+                            if (control is System.Windows.Forms.ToolStrip)
+                            {
+                                foreach (System.Windows.Forms.ToolStripItem item in ((System.Windows.Forms.ToolStrip)control).AllItems().ToList())
+                                {
+                                    WFrm.ApplyResources(item, item.Name, value);
+                                }
+                            }
                             WFrm.ApplyResources(control, control.Name, value);
                         }
 
@@ -326,7 +333,7 @@ namespace CylaVan.Vault.Properties {
                 if (Reader == null) return base.GetObject(name, culture);
                 string value = Reader.GetLocalizationString("CylaVan.Vault.Properties.Resources." + name);
                 if (value == null)
-                    value = base.GetString(name, culture);
+                    return base.GetObject(name, culture);
                 return value;
             }
             public override string GetString(string name, System.Globalization.CultureInfo culture)
@@ -392,6 +399,10 @@ namespace CylaVan.Vault.Properties {
                 if (c is UserControl)
                 {
                     yield return c;
+                }
+                foreach (Control nested in c.AllUserControls())
+                {
+                    yield return nested;
                 }
             }
         }
