@@ -624,7 +624,7 @@ namespace CylaVan.Vault.Images
             }
             else if (alwaysActive)
             {
-                imageInfo = DeviceImageInfo.Radio;
+                imageInfo = DeviceImageInfo.Active;
             }
 
             // Активен
@@ -638,6 +638,7 @@ namespace CylaVan.Vault.Images
             // Сортируем статусы по опасности для того чтобы первым было присвоен символ, которому соответвует более сильная опасность
             statuses.Sort(deviceStatusSorterByImageAndSeverity);
 
+            bool statusReplaced = false;
             for (int i = 0; i < statuses.Count; i++)
             {
                 // Statuses with no image do not change the icon.
@@ -646,13 +647,14 @@ namespace CylaVan.Vault.Images
 
                 // A status flag from the Statuses group replaces the whole base state, along with
                 // any flags gathered so far. A Critical severity keeps Emergency in place. Because
-                // the list is sorted strongest first, a later, weaker status in this group
-                // overwrites an earlier one. Other status images are ORed in instead of replacing.
+                // the list is sorted strongest first, only the first status in this group is
+                // applied. Other status images are ORed in instead of replacing.
                 if ((statuses[i].StatusImage & DeviceImageInfo.Statuses) != 0)
                 {
-                    if (device.StatusSeverity != SeverityLevel.Critical)
+                    if (device.StatusSeverity != SeverityLevel.Critical && !statusReplaced)
                     {
                         imageInfo = statuses[i].StatusImage;
+                        statusReplaced = true;
                     }
                 }
                 else

@@ -55,6 +55,11 @@ namespace CylaVan.Vault.Images.Tests
             Assert.Equal(DeviceImageInfo.StateOnline | DeviceImageInfo.Locked, images.CalcDeviceImageInfo(locked));
             Assert.Equal(DeviceImageInfo.StateAlarm, images.CalcDeviceImageInfo(alarm));
             Assert.Equal(DeviceImageInfo.StateOnline | DeviceImageInfo.Killed, images.CalcDeviceImageInfo(NewDevice(DeviceState.Active | DeviceState.Killed)));
+            // Of two statuses that replace the main icon, the stronger one decides.
+            var coloured = NewDevice(DeviceState.Active);
+            coloured.Statuses.Add(new DeviceStatus("busy", "Busy", "", SeverityLevel.Warning, DeviceImageInfo.Orange));
+            coloured.Statuses.Add(new DeviceStatus("break", "Break", "", SeverityLevel.Info, DeviceImageInfo.Purple));
+            Assert.Equal(DeviceImageInfo.Orange, images.CalcDeviceImageInfo(coloured));
             // A key names size, set, state and colour and comes back through Parse.
             var key = images.GetDeviceImageKey(locked, Colors, ImageSize.Images_24);
             Assert.Equal(key.ToString(), DeviceImageKey.Parse(key.ToString()).ToString());
