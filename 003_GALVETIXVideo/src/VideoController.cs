@@ -293,7 +293,7 @@ namespace GALVETIX.Video
             mediaItem.Parameters = parameters;
             mediaItem.Player.PlayMedia(uri, media);
             Logger.Settings.Logger.WriteLog(LogSeverity.Info, "DISPLAY " + uri + " " +
-                parameters.ListToString(s => s, " "));
+                parameters.ListToString(s => s.StartsWith(":rtsp-pwd=") ? ":rtsp-pwd=***" : s, " "));
         }
         /// <summary>
         /// Record the video from URI to the output file
@@ -420,7 +420,7 @@ namespace GALVETIX.Video
             mediaItem.Parameters = parameters;
             mediaItem.Player.PlayMedia(uri, media);
             Logger.Settings.Logger.WriteLog(LogSeverity.Info, "RECORD " + uri + " " +
-                parameters.ListToString(s => s, " "));
+                parameters.ListToString(s => s.StartsWith(":rtsp-pwd=") ? ":rtsp-pwd=***" : s, " "));
         }
 
         /// <summary>

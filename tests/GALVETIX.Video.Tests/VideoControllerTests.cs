@@ -39,6 +39,14 @@ namespace GALVETIX.Video.Tests
             return condition();
         }
 
+        class LogRecorder : GALVETIX.Logger.ILogger
+        {
+            public readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+            public GALVETIX.Logger.LogSeverity LoggingLevel { get; set; }
+            public void WriteLog(Exception ex) { }
+            public void WriteLog(GALVETIX.Logger.LogSeverity severity, string message) { lock (Messages) Messages.Add(message); }
+        }
+
         [Fact]
         public void InitializeCreatesPlayersAndUninitializeDisposesThem()
         {
@@ -97,10 +105,16 @@ namespace GALVETIX.Video.Tests
             var config = new VideoRecordConfig { UseTranscode = true, RecordAudio = false, Marquee = "Camera 1, gate" };
 
             var uri = MakeImage();
-            VideoController.Record(player, uri, null, null, Protocol.Udp, config, file);
+            var log = new LogRecorder();
+            GALVETIX.Logger.Settings.RegisterExtendedLogger(log);
+            VideoController.Record(player, uri, "user", "secret", Protocol.Udp, config, file);
+            GALVETIX.Logger.Settings.UnregisterExtendedLogger(log);
             Assert.True(WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 1000));
             VideoController.Stop(player);
             VideoController.DeleteMediaPlayer(player);
+            // The record is logged, but not the stream password.
+            Assert.Contains(log.Messages, m => m.StartsWith("RECORD ") && m.Contains(":rtsp-user=user"));
+            Assert.DoesNotContain(log.Messages, m => m.Contains("secret"));
 
             var text = Encoding.ASCII.GetString(File.ReadAllBytes(file));
             File.Delete(file);
