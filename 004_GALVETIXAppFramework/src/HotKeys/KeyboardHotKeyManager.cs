@@ -427,7 +427,8 @@ namespace GALVETIX.AppFramework.HotKeys
 
                     if (modifiersMatching)
                     {
-                        m_activatedHotkeys.Add(hotkey);
+                        if (!m_activatedHotkeys.Contains(hotkey))
+                            m_activatedHotkeys.Add(hotkey);
 
                         // When inactive the hotkey is still tracked as down, but no event is
                         // raised and the key is not swallowed.
