@@ -146,7 +146,7 @@ namespace GALVETIX.Common.WPF.AttachedProperties
                 
                 // Reset to false right away so the next true is a real change and fires this
                 // callback again. The change to false is ignored above.
-                uie.SetValue(IsFocusedProperty, false);
+                uie.SetCurrentValue(IsFocusedProperty, false);
             }
         }
 
