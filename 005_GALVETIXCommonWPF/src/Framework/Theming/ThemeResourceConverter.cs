@@ -40,10 +40,10 @@ namespace GALVETIX.Common.WPF.Framework.Theming
          // values[0] must be non-null; its ToString, such as an enum name, is the resource key.
          var resource = theme.GetResource(values[0].ToString());
 
-         if (parameter != null)
+         if (parameter != null && resource != null)
          {
             // parameter names a public property of the resource, for example "Color" on a
-            // SolidColorBrush. The resource must be non-null here.
+            // SolidColorBrush. A missing resource skips this and is returned as null.
             var prop = GetCachedProperty(resource.GetType(), parameter.ToString());
             // Null if the resource type has no such property.
             return prop?.GetValue(resource);
