@@ -70,10 +70,10 @@ namespace GALVETIX.Common.WPF.Helpers
 
         private static void element_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            // This goes ahead for any left button release or any double click, and a disabled
+            // This goes ahead only for a left button double click, and a disabled
             // maximize button blocks it. A double-click message on the caption makes the system
             // maximize or restore the window.
-            if (e.ChangedButton != MouseButton.Left && e.ClickCount != 2) return;
+            if (e.ChangedButton != MouseButton.Left || e.ClickCount != 2) return;
             var win = Window.GetWindow(sender as DependencyObject);
             if (win == null || GetDisableMaximizeButton(win)) return;
             e.Handled = true;
@@ -424,9 +424,12 @@ namespace GALVETIX.Common.WPF.Helpers
             if (this.window != window) return;
             if (restoreState)
                 RestoreWindowStyle();
-            // This expects SourceInitialized to have already run. Disposing the shared HwndSource
-            // affects the window's own source as well.
-            hwndSource.Dispose();
+            // The HwndSource belongs to the window, so only the hook is taken off it.
+            if (hwndSource != null && isHooked)
+            {
+                hwndSource.RemoveHook(WndProc);
+                isHooked = false;
+            }
             window.StateChanged -= window_StateChanged;
             window.SourceInitialized -= window_SourceInitialized;
         }
