@@ -467,9 +467,9 @@ namespace GALVETIX.Common.WPF.HotKeys
 					return;
 
 				m_keyboardHandlers.Remove(proc);
-				// The hook is removed only when no hotkeys and no raw handlers remain. Dispose
-				// removes both the keyboard and the mouse hook.
-				if (!m_hotkeys.Any() && !m_keyboardHandlers.Any())
+				// The hooks are removed only when no hotkeys and no keyboard or mouse handlers
+				// remain, because Dispose removes both the keyboard and the mouse hook.
+				if (!m_hotkeys.Any() && !m_keyboardHandlers.Any() && !m_mouseHooks.Any() && !m_mouseHandlers.Any())
 				{
 					m_instance.Dispose();
 					m_instance = null;
@@ -500,7 +500,7 @@ namespace GALVETIX.Common.WPF.HotKeys
 						// it.
 						m_activatedHotkeys.Remove(hotkey);
 
-						if (m_instance != null && !m_hotkeys.Any() && !m_keyboardHandlers.Any())
+						if (m_instance != null && !m_hotkeys.Any() && !m_keyboardHandlers.Any() && !m_mouseHooks.Any() && !m_mouseHandlers.Any())
 						{
 							m_instance.Dispose();
 							m_instance = null;
@@ -574,7 +574,7 @@ namespace GALVETIX.Common.WPF.HotKeys
 			{
 				m_mouseHooks.Remove(control);
 
-				if (m_mouseHooks.Count == 0)
+				if (m_mouseHooks.Count == 0 && !m_mouseHandlers.Any())
 				{
 					if (m_instance != null && m_instance.m_mouseHookRegistered == true)
 					{
@@ -595,7 +595,7 @@ namespace GALVETIX.Common.WPF.HotKeys
 			{
 				m_hotkeys.Clear();
 				m_activatedHotkeys.Clear();
-				if (m_instance != null)
+				if (m_instance != null && !m_keyboardHandlers.Any() && !m_mouseHooks.Any() && !m_mouseHandlers.Any())
 				{
 					m_instance.Dispose();
 					m_instance = null;
@@ -744,8 +744,8 @@ namespace GALVETIX.Common.WPF.HotKeys
 					lock (m_syncObject)
 					{
 						m_scanMode = false;
-						// The hook is removed after a scan only when no hotkeys are registered.
-						if (m_hotkeys.Count == 0)
+						// The hooks are removed after a scan only when no hotkeys and no handlers are registered.
+						if (m_hotkeys.Count == 0 && !m_keyboardHandlers.Any() && !m_mouseHooks.Any() && !m_mouseHandlers.Any())
 						{
 							m_instance.Dispose();
 							m_instance = null;
@@ -796,7 +796,7 @@ namespace GALVETIX.Common.WPF.HotKeys
 			lock (m_syncObject)
 			{
 				m_scanMode = false;
-				if (m_hotkeys.Count == 0)
+				if (m_hotkeys.Count == 0 && !m_keyboardHandlers.Any() && !m_mouseHooks.Any() && !m_mouseHandlers.Any())
 				{
 					m_instance.Dispose();
 					m_instance = null;
