@@ -109,6 +109,8 @@ namespace GALVETIX.Tests
             Assert.Same(AudioCodecInfo.PCMU, copy.Codec);
             Assert.Equal(AudioDataInfo.AudioTypes.Tone, copy.AudioType);
             Assert.Equal(new byte[] { 3 }, copy.DataRight);
+            // A copy keeps the type too.
+            Assert.Equal(AudioDataInfo.AudioTypes.Tone, new AudioDataInfo(clip).AudioType);
 
             // No version: a first byte of 8 or more is the codec (type Voice), a smaller one the type.
             var old1 = new AudioDataInfo(new BinaryReader(new MemoryStream(new byte[] { 8, 0, 2, 0, 0, 0, 7, 7 })));

@@ -100,6 +100,7 @@ namespace GALVETIX.Audio
       {
          m_codec = source.m_codec;
          m_stereo = source.m_stereo;
+         AudioType = source.AudioType;
          if (source.m_data1 != null)
          {
             // The copy constructor gives the new clip its own buffers, so changes to one clip do
