@@ -159,6 +159,15 @@ namespace GALVETIX.Tests
                 Assert.Equal(3200, w.Data.DataLeft.Length);
                 Assert.Equal(3200, w.Data.DataRight.Length);
             }
+            // With voice detection, the padding is kept although the left channel ended in a long pause.
+            using (var w = new AudioDataWriter(true, AudioCodecInfo.PCM8k) { DetectVoice = true })
+            {
+                for (int i = 0; i < 1000; i += 20) w.WriteLeft(AudioCodecInfo.PCM8k, Sound.Voice(20));
+                w.WriteRight(AudioCodecInfo.PCM8k, Sound.Voice(100));
+                for (int i = 0; i < 2000; i += 20) w.WriteLeft(AudioCodecInfo.PCM8k, new byte[320]);
+                w.Close();
+                Assert.Equal(w.Data.DataLeft.Length, w.Data.DataRight.Length);
+            }
         }
 
         [Fact]

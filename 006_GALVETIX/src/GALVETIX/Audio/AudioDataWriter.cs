@@ -151,6 +151,8 @@ namespace GALVETIX.Audio
                     // Pads the shorter channel with silence of the same duration. For example, if
                     // the right stream is 400 ms longer, 400 ms of zeroed 8 kHz PCM is recoded
                     // into the left.
+                    bool detectVoice = m_detectVoice;
+                    m_detectVoice = false;
                     if (m_streamLeft.Length < m_streamRight.Length)
                     {
                         writeChannel(AudioCodecInfo.PCM8k, new byte[AudioCodecInfo.PCM8k.GetFrameSize((int)m_codec.GetFrameTime((int)(m_streamRight.Length - m_streamLeft.Length)).TotalMilliseconds)], 0);
@@ -159,6 +161,8 @@ namespace GALVETIX.Audio
                     {
                         writeChannel(AudioCodecInfo.PCM8k, new byte[AudioCodecInfo.PCM8k.GetFrameSize((int)m_codec.GetFrameTime((int)(m_streamLeft.Length - m_streamRight.Length)).TotalMilliseconds)], 1);
                     }
+
+                    m_detectVoice = detectVoice;
 
                     m_data = new AudioDataInfo(m_codec, m_streamLeft.ToArray(), m_streamRight.ToArray());
                 }
