@@ -39,15 +39,15 @@ namespace GALVETIX.Audio.Utils
             lock (m_syncRoot)
             {
                 // A gap of more than 6 frames means the stream has jumped, so everything buffered
-                // is dropped and timing restarts at zero.
+                // is dropped and timing restarts at the new timestamp.
                 if ((int)((duration - m_durationCurr).TotalMilliseconds) > AudioConfig.FrameSizeMs * 6)
                 {
                     m_queue.Clear();
                     m_lastData = null;
                     m_lastOffset = 0;
                     m_length = 0;
-                    m_durationCurr = TimeSpan.Zero;
-                    m_durationFirst = TimeSpan.Zero;
+                    m_durationCurr = duration;
+                    m_durationFirst = duration;
                 }
                 else if ((int)((duration - m_durationCurr).TotalMilliseconds) > AudioConfig.FrameSizeMs * 2)
                 {
