@@ -50,6 +50,17 @@ namespace GALVETIX.Tests
             var ran = new ManualResetEventSlim();
             ThreadManager.QueueUserWorkItem("pool", ran.Set);
             Assert.True(ran.Wait(2000));
+
+            // A traced thread that dumps the threads gets its own current stack and goes on.
+            ThreadManager.TraceMode = true;
+            var dump = new System.Text.StringBuilder();
+            var dumped = ThreadManager.StartTask("dump", () => ThreadManager.DumpThreads(dump));
+            bool finished = dumped.Wait(2000);
+            if (finished)
+                ThreadManager.TraceMode = false;    // a thread stuck in the dump keeps the trace lock
+            Assert.True(finished);
+            Assert.Contains("(Thread): dump", dump.ToString());
+            Assert.Contains("ThreadManager.DumpThreads", dump.ToString());
         }
 
         [Fact]

@@ -108,6 +108,8 @@ namespace GALVETIX.Audio.Utils
                     {
                         // Suspend and Resume are obsolete and can deadlock if the target holds a
                         // lock. Any failure, including a thread that has ended, returns null.
+                        if (m_thread == Thread.CurrentThread)
+                            return new System.Diagnostics.StackTrace(false);
                         m_thread.Suspend();
                         try
                         {
