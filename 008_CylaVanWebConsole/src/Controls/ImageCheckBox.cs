@@ -124,6 +124,7 @@ namespace CylaVan.WebConsole.Controls
 
         public ImageCheckBox()
         {
+            Enabled = true;
             Init += new EventHandler(imageCheckBox_Init);
         }
 
