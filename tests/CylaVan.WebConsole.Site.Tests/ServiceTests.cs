@@ -97,6 +97,17 @@ public class ServiceTests
         var messages = soap("AVLPosition.asmx", "GetAVLMessages", $"<GetAVLMessages xmlns=\"{Ms41}\"><numRequested>0</numRequested><startDate>2024-05-06T07:00:00Z</startDate>" +
             "<endDate>2024-05-06T09:00:00Z</endDate></GetAVLMessages>", header).body;
         Assert.Equal(5, XDocument.Parse(messages).Descendants(XName.Get("AVLState", Ms41)).Count());
+        Assert.Matches("<speed units=\"[^\"]+\">", last);
+        // One radio a page: the header tells what remains, and the next page starts after the last one sent.
+        Func<string, XElement> page = lastReceived => XDocument.Parse(soap("AVLPosition.asmx", "GetAVLMessages", $"<GetAVLMessages xmlns=\"{Ms41}\"><numRequested>1</numRequested>" +
+            $"<startDate>2024-05-06T07:00:00Z</startDate><endDate>2024-05-06T09:00:00Z</endDate><lastReceived>{lastReceived}</lastReceived></GetAVLMessages>", header).body).Root;
+        Func<XElement, string, string> attribute = (answer, name) => answer.Descendants(XName.Get("MultiSpeakMsgHeader", Ms41)).Single().Attributes().Single(a => a.Name.LocalName == name).Value;
+        var first = page("");
+        Assert.Single(first.Descendants(XName.Get("AVLMessage", Ms41)));
+        Assert.Equal("1", attribute(first, "ObjectsRemaining"));
+        var second = page(attribute(first, "LastSent"));
+        Assert.Equal("0", attribute(second, "ObjectsRemaining"));
+        Assert.Equal(5, first.Descendants(XName.Get("AVLState", Ms41)).Concat(second.Descendants(XName.Get("AVLState", Ms41))).Count());
         Assert.Contains("<string>GetAVLMessages</string>", soap("AVLPosition.asmx", "GetMethods", $"<GetMethods xmlns=\"{Ms41}\"/>", header).body);
         Assert.Equal(HttpStatusCode.InternalServerError, soap("AVLPosition.asmx", "GetLastAVLPositionByAVLID", $"<GetLastAVLPositionByAVLID xmlns=\"{Ms41}\"><AVLID>1001</AVLID></GetLastAVLPositionByAVLID>").status);
     }

@@ -104,6 +104,7 @@ namespace CylaVan.WebConsole.CustomData.MultiSpeak4
             {
                 Value = (float)UnitConverter.Speed_MetricToCurrent(radio.GPSInfo.Speed),
                 units = UnitConverter.CurrentUnit == UnitTypes.Nautical ? speedUnits.nmph : UnitConverter.CurrentUnit == UnitTypes.Metric ? speedUnits.kmperhour : speedUnits.mph,
+                unitsSpecified = true,
             };
 
 
@@ -170,16 +171,28 @@ namespace CylaVan.WebConsole.CustomData.MultiSpeak4
             var numResponceRadios = Math.Min(numRequested, serverManager.Devices.Count);
 
             string lastSent = string.Empty;
+            var skipping = !string.IsNullOrEmpty(lastReceived);
+            var remaining = 0;
 
             foreach (var device in serverManager.Devices)
             {
-                if (numResponceRadios == 0)
-                    break;
-
                 var lst = serverManager.Client.GetDevicePath(device, start, end, false, false, new GPSCorrectParams(), false, false, 30);
 
                 if (lst.Count == 0)
                     continue;
+
+                if (skipping)
+                {
+                    if (lst.Any(g => g.ID.ToString() == lastReceived))
+                        skipping = false;
+                    continue;
+                }
+
+                if (numResponceRadios == 0)
+                {
+                    remaining++;
+                    continue;
+                }
 
                 numResponceRadios--;
 
@@ -218,6 +231,7 @@ namespace CylaVan.WebConsole.CustomData.MultiSpeak4
             }
 
             Header.LastSent = lastSent;
+            Header.ObjectsRemaining = remaining.ToString();
             return res.ToArray();
         }
 
