@@ -190,13 +190,13 @@ namespace CylaVan.WebConsole.CustomData
             // report's RequestId arrives, since other reports on the same client raise the same
             // event.
             var reportFinished = new AutoResetEvent(false);
-            manager.Client.ExecuteReport(report);
             EventHandler<CylaVan.Objects.Event_args.ReportEndEventArgs> callback = (s, e) =>
             {
                 if (e.RequestID == report.RequestId)
                     reportFinished.Set();
             };
             manager.Client.ReportEnd += callback;
+            manager.Client.ExecuteReport(report);
 
             // Waits up to five minutes; the handler is removed whether or not the report finished.
             var reportSuccess = reportFinished.WaitOne(TimeSpan.FromMinutes(5));
@@ -465,17 +465,28 @@ namespace CylaVan.WebConsole.CustomData
             // SendSmsToDevice returns a request ID at once; the outcome comes later through
             // WorkflowCommandFinished.
             DeviceCommand command;
-            var requestId = clientManager.Client.SendSmsToDevice(device, text, false, out command);
             var success = false;
             var description = string.Empty;
             
             var ev = new AutoResetEvent(false);
+            // Finish events that arrive before the request ID is known are kept here and
+            // checked once it is known.
+            var pending = new List<CylaVan.Objects.Event_args.WorkflowCommandFinishedEventArgs>();
+            Func<CylaVan.Objects.Event_args.WorkflowCommandFinishedEventArgs, bool> isMatch = null;
             EventHandler<CylaVan.Objects.Event_args.WorkflowCommandFinishedEventArgs> callback =
                 (sender, e) =>
                 {
+                    lock (pending)
+                    {
+                        if (isMatch == null)
+                        {
+                            pending.Add(e);
+                            return;
+                        }
+                    }
                     // Only the finish event with this request's ID sets the result; events for
                     // other commands on the same client are ignored.
-                    if (requestId == e.RequestId)
+                    if (isMatch(e))
                     {
                         success = e.Result.Success;
                         description = e.Result.Message;
@@ -485,6 +496,19 @@ namespace CylaVan.WebConsole.CustomData
             clientManager.Client.WorkflowCommandFinished += callback;
             try
             {
+                var requestId = clientManager.Client.SendSmsToDevice(device, text, false, out command);
+                CylaVan.Objects.Event_args.WorkflowCommandFinishedEventArgs early;
+                lock (pending)
+                {
+                    isMatch = a => requestId == a.RequestId;
+                    early = pending.FirstOrDefault(isMatch);
+                }
+                if (early != null)
+                {
+                    success = early.Result.Success;
+                    description = early.Result.Message;
+                    ev.Set();
+                }
                 // After two minutes without a finish event the result is Success = false with
                 // "Request timeout".
                 if (!ev.WaitOne(new TimeSpan(0, 2, 0)))
