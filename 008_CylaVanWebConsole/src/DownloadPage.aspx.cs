@@ -38,6 +38,7 @@ namespace CylaVan.WebConsole
                     // value, e.g. "rec\a.wav" gives "a.wav".
                     Response.AddHeader("Content-Disposition", $"attachment; filename={filename.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).Last()}");
                     Response.WriteFile(path);
+                    Response.End();
                 }
             }
         }
