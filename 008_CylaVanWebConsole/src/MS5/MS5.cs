@@ -1086,7 +1086,7 @@ namespace CylaVan.WebConsole.MS5
 
         private string previousDataSetIDField;
 
-        [XmlElement(Order = 0)]
+        [XmlElement("dataSetID", Order = 0)]
         public string DataSetID
         {
             get
@@ -1100,7 +1100,7 @@ namespace CylaVan.WebConsole.MS5
             }
         }
 
-        [XmlElement(Order = 1)]
+        [XmlElement("previousDataSetID", Order = 1)]
         public string PreviousDataSetID
         {
             get
