@@ -306,7 +306,7 @@ namespace CylaVan.WebConsole.MS5 {
       }
     }
     
-    [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+    [System.Xml.Serialization.XmlElementAttribute("identifiedObject", Order=6)]
     public identifiedObject IdentifiedObject {
       get {
         return this.identifiedObjectField;
