@@ -20,6 +20,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		private int m_idleSpeed = 1;
 		private AutoResetEvent m_set = new AutoResetEvent(false);
 		private int m_requestId;
+		private CylaVan.Objects.Reporting.DevicesIdleTimeReport m_report;
 
 		protected HtmlHead Head1;
 		protected HtmlForm form1;
@@ -108,13 +109,20 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 
             var rep = new DevicesIdleTimeDetailPrint { ClientManager = manager };
 			m_template.ReportViewer.Report = rep;
-			manager.ExecuteReport(report, rep);
-			m_requestId = report.RequestId;
-			// Subscribed after ExecuteReport, so a completion raised before this line is missed
-			// and the page waits for the timeout.
+			m_report = report;
+			// Subscribed before ExecuteReport so an early completion still signals.
 			manager.ReportFinished += Manager_ReportFinished;
-			bool wait = m_set.WaitOne(TimeSpan.FromMinutes(300));
-            manager.ReportFinished -= Manager_ReportFinished;
+			bool wait;
+			try
+			{
+				manager.ExecuteReport(report, rep);
+				m_requestId = report.RequestId;
+				wait = m_set.WaitOne(TimeSpan.FromMinutes(300));
+			}
+			finally
+			{
+				manager.ReportFinished -= Manager_ReportFinished;
+			}
 			if (!wait)
 			{
                 throw new Exceptions.TimeoutException();
@@ -129,7 +137,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
 		{
 			// Other reports on the same manager also raise this event; only this request id
 			// signals.
-			if (m_requestId == e.Report.RequestId)
+			if (m_report != null && m_report.RequestId == e.Report.RequestId)
 			{
 				m_set.Set();
 			}
