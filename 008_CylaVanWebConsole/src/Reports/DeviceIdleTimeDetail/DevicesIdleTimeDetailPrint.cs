@@ -387,7 +387,7 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
             this.m_colSpeedTitle.Multiline = true;
             this.m_colSpeedTitle.Name = "m_colSpeedTitle";
             this.m_colSpeedTitle.Padding = new DevExpress.XtraPrinting.PaddingInfo(2, 2, 0, 0, 100F);
-            this.m_colSpeedTitle.Text = "Speed(km/h)";
+            this.m_colSpeedTitle.Text = "Speed({0})";
             this.m_colSpeedTitle.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
             this.m_colSpeedTitle.Weight = 0.092857142857142861D;
             // 
@@ -636,9 +636,9 @@ namespace CylaVan.WebConsole.Reports.DeviceIdleTimeDetail
             m_fldIdleTime.Text          = rec.PrintableIdleTime;
             m_fldMoveTime.Text          = rec.PrintableMoveTime;
 
-			// Only rows with a latitude above zero get a map link. The cell text and the link are
+			// Only rows with a non-zero latitude get a map link. The cell text and the link are
 			// both cleared otherwise, so no link is left over from an earlier row.
-			if( rec.latitude > 0 )
+			if( rec.latitude != 0 )
 			{
 				m_fldOpen.Text					= "map";
 				try
