@@ -594,7 +594,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 			{
 				double lat = (double)args.Record["latitude"];
 				double lon = (double)args.Record["longitude"];
-				var alt = (double)args.Record["altitude"];
+				var alt = args.Record["altitude"] as double?;
 
 				if (args.ColumnName == "link")
 				{
@@ -622,7 +622,8 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 				else if (args.ColumnName == "alt")
 				{
 					// Altitude is formatted through UnitConverter.
-					args.Value = UnitConverter.FormatAltitude(alt);
+					if (alt.HasValue)
+						args.Value = UnitConverter.FormatAltitude(alt.Value);
 				}
 			}
 
