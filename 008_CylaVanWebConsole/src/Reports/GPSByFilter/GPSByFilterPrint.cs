@@ -572,11 +572,11 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
             if ((args.Record["latitude"] != null) &&
                 (args.Record["longitude"] != null))
             {
-                // These casts unbox, so latitude, longitude and altitude must each hold a boxed
-                // double here; a value of any other type throws.
+                // These casts unbox, so latitude and longitude must each hold a boxed double here;
+                // altitude is printed only when it holds one (a missing value is null or DBNull).
                 double latitude = (double)args.Record["latitude"];
                 double longitude = (double)args.Record["longitude"];
-                double altitude = (double) args.Record["altitude"];
+                object altitude = args.Record["altitude"];
 
                 if (args.ColumnName == "link")
                 {
@@ -599,9 +599,9 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
                 {
                     args.Value = UnitConverter.GetFullGPSFormatWithNewLines(latitude, longitude);
                 }
-                else if (args.ColumnName == "alt")
+                else if (args.ColumnName == "alt" && altitude is double)
                 {
-                    args.Value = UnitConverter.FormatAltitude(altitude);
+                    args.Value = UnitConverter.FormatAltitude((double) altitude);
                 }
             }
         }
