@@ -26,6 +26,9 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 	    /// </summary>
 	    private AutoResetEvent m_set = new AutoResetEvent(false);
 		private int m_requestId;
+		private readonly object m_finishLock = new object();
+		private readonly HashSet<int> m_finishedIds = new HashSet<int>();
+		private bool m_requestIdKnown;
 
 		protected HtmlHead Head1;
 		protected HtmlForm form1;
@@ -126,11 +129,25 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
             rep = new GPSByFilterPrint {ClientManager = manager};
 		    m_template.ReportViewer.Report = rep;
 
-			manager.ExecuteReport(report, rep);
-            m_requestId = report.RequestId;
-            // The handler is attached only after ExecuteReport; a finish event raised before this
-            // line is not seen and the wait runs to timeout.
+            // The handler is attached before ExecuteReport; finish events raised before the request id
+            // is known are remembered and checked once it is.
             manager.ReportFinished += Manager_ReportFinished;
+            try
+            {
+                manager.ExecuteReport(report, rep);
+            }
+            catch
+            {
+                manager.ReportFinished -= Manager_ReportFinished;
+                throw;
+            }
+            lock (m_finishLock)
+            {
+                m_requestId = report.RequestId;
+                m_requestIdKnown = true;
+                if (m_finishedIds.Contains(m_requestId))
+                    m_set.Set();
+            }
             bool wait = m_set.WaitOne(TimeSpan.FromMinutes(300));
             // Detached before checking the result so a timed-out page no longer receives events.
             manager.ReportFinished -= Manager_ReportFinished;
@@ -150,9 +167,17 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 		{
 			// The manager raises this for every report, so only the matching request id releases
 			// the wait.
-			if (m_requestId == e.Report.RequestId)
+			lock (m_finishLock)
 			{
-				m_set.Set();
+				if (!m_requestIdKnown)
+				{
+					m_finishedIds.Add(e.Report.RequestId);
+					return;
+				}
+				if (m_requestId == e.Report.RequestId)
+				{
+					m_set.Set();
+				}
 			}
 		}
 	}
