@@ -131,21 +131,25 @@ namespace CylaVan.WebConsole.Reports.GPSRegions
             GPSRegionExportPrint printer = new GPSRegionExportPrint { ClientManager = clientManager };
             m_template.ReportViewer.Report = printer;
 
-            clientManager.ExecuteReport(report, printer);
-            // The request ID is captured before subscribing so the handler can match events from
-            // this request.
-            m_requestId = report.RequestId;
-            
-            // The handler is attached only after ExecuteReport returns, so an earlier finish event
-            // would not reach it.
+            // The handler is attached before ExecuteReport and matches the report's own request
+            // ID, which ExecuteReport sets before sending, so an early finish event still reaches it.
+            m_report = report;
             clientManager.ReportFinished += Manager_ReportFinished;
 
-            //wait...
-            bool result = m_set.WaitOne(TimeSpan.FromMinutes(300));
+            bool result;
+            try
+            {
+                clientManager.ExecuteReport(report, printer);
 
-            // Detached before the result is checked so a timed-out request leaves no handler
-            // behind.
-            clientManager.ReportFinished -= Manager_ReportFinished;
+                //wait...
+                result = m_set.WaitOne(TimeSpan.FromMinutes(300));
+            }
+            finally
+            {
+                // Detached before the result is checked so a timed-out or failed request leaves no
+                // handler behind.
+                clientManager.ReportFinished -= Manager_ReportFinished;
+            }
             if (!result)
             {
                 // timeout
@@ -159,16 +163,16 @@ namespace CylaVan.WebConsole.Reports.GPSRegions
         }
 
         /// <summary>
-        /// Signalled by Manager_ReportFinished only for the event whose RequestId equals
-        /// m_requestId.
+        /// Signalled by Manager_ReportFinished only for the event whose RequestId equals that of
+        /// m_report.
         /// </summary>
         private AutoResetEvent m_set = new AutoResetEvent(false);
 
-        private int m_requestId;        
+        private GPSRegionReport m_report;
 
         private void Manager_ReportFinished(object sender, ReportStateChangedEventArgs e)
         {
-            if (m_requestId == e.Report.RequestId)
+            if (m_report != null && m_report.RequestId == e.Report.RequestId)
             {
                 m_set.Set();
             }
