@@ -600,9 +600,10 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             }
 
             ReportDataRecord record = (ReportDataRecord) this.GetCurrentRow();
-            // Overwrites the date_end binding on this cell with the begin timestamp in general
-            // ("G") format, so the cell's Text is set per row here rather than by the binding.
-            m_fldEndDate.Text = ((DateTimeEx) record["date_beg"]).ToString("G");
+            // Overwrites the date_end binding on this cell with the end timestamp in general
+            // ("G") format for DATA rows and blanks it for other rows, so the cell's Text is set
+            // per row here rather than by the binding.
+            m_fldEndDate.Text = record.Recordset.Name == "DATA" ? new DateTimeEx(record["date_end"]).ToString("G") : string.Empty;
             double lat = (double) record["latitude"];
             double lon = (double) record["longitude"];
 
