@@ -18,6 +18,8 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
         private Int32 m_stopBorders = 10;
         private Int32 m_requestId = 0;
         private AutoResetEvent m_set = new AutoResetEvent(false);
+        private readonly Object m_requestLock = new Object();
+        private List<Int32> m_finishedIds = new List<Int32>();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -87,9 +89,16 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
         {
             // The manager raises this for every finished report, so only the event carrying this
             // page's own request ID releases the wait.
-            if (m_requestId == e.Report.RequestId)
+            lock (m_requestLock)
             {
-                m_set.Set();
+                if (m_requestId == e.Report.RequestId)
+                {
+                    m_set.Set();
+                }
+                else if (m_requestId == 0)
+                {
+                    m_finishedIds.Add(e.Report.RequestId);
+                }
             }
         }
 
@@ -128,17 +137,31 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             print.ClientManager = manager;
             m_template.ReportViewer.Report = print;
 
-            manager.ExecuteReport(report, print);
-
-            // The request ID is recorded only after ExecuteReport returns, and the handler is
-            // attached afterward, so a finish event that fires before these steps is not matched.
-            m_requestId = report.RequestId;
-
             manager.ReportFinished += new EventHandler<ReportStateChangedEventArgs>(Manager_ReportFinished);
-            // Blocks this request thread until the handler releases the event for this request ID,
-            // or until the wait runs out; the limit is 300 minutes (five hours).
-            Boolean waitOneResult = m_set.WaitOne(TimeSpan.FromMinutes(300));
-            manager.ReportFinished -= new EventHandler<ReportStateChangedEventArgs>(Manager_ReportFinished);
+            Boolean waitOneResult;
+            try
+            {
+                manager.ExecuteReport(report, print);
+
+                // The request ID is recorded after ExecuteReport returns; finish events that arrive
+                // earlier are remembered and matched here.
+                lock (m_requestLock)
+                {
+                    m_requestId = report.RequestId;
+                    if (m_finishedIds.Contains(m_requestId))
+                    {
+                        m_set.Set();
+                    }
+                }
+
+                // Blocks this request thread until the handler releases the event for this request ID,
+                // or until the wait runs out; the limit is 300 minutes (five hours).
+                waitOneResult = m_set.WaitOne(TimeSpan.FromMinutes(300));
+            }
+            finally
+            {
+                manager.ReportFinished -= new EventHandler<ReportStateChangedEventArgs>(Manager_ReportFinished);
+            }
 
             if (!waitOneResult)
             {
