@@ -174,11 +174,22 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
 
         private int m_requestId;
 
+        private readonly object m_requestSync = new object();
+
+        private readonly HashSet<int> m_finishedRequestIds = new HashSet<int>();
+
         private void Manager_ReportFinished(object sender, ReportStateChangedEventArgs e)
         {
-            if (m_requestId == e.Report.RequestId)
+            lock (m_requestSync)
             {
-                m_set.Set();
+                if (m_requestId == e.Report.RequestId)
+                {
+                    m_set.Set();
+                }
+                else
+                {
+                    m_finishedRequestIds.Add(e.Report.RequestId);
+                }
             }
         }
 
@@ -224,14 +235,28 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             m_updatePanel.Update();
             GPSTraceDetailPrint printer = new GPSTraceDetailPrint { ClientManager = clientManager };
             m_template.ReportViewer.Report = printer;
-            // The request ID is read after ExecuteReport, and the handler is attached after that.
-            clientManager.ExecuteReport(report, printer);
-
-
-            m_requestId = report.RequestId;
-            // A finish event for this request raised before this subscription would not reach the
-            // handler.
+            // The handler is attached before ExecuteReport; finish events seen before the request ID
+            // is known are remembered and checked once it is read.
             clientManager.ReportFinished += Manager_ReportFinished;
+            try
+            {
+                clientManager.ExecuteReport(report, printer);
+            }
+            catch
+            {
+                clientManager.ReportFinished -= Manager_ReportFinished;
+                throw;
+            }
+
+
+            lock (m_requestSync)
+            {
+                m_requestId = report.RequestId;
+                if (m_finishedRequestIds.Contains(m_requestId))
+                {
+                    m_set.Set();
+                }
+            }
 
             //wait...
             bool result = m_set.WaitOne(TimeSpan.FromMinutes(300));
