@@ -61,18 +61,20 @@ namespace CylaVan.WebConsole.Reports
 
         /// <summary>
         /// Unauthenticated users are signed out and redirected; RedirectToLoginPage does not end
-        /// the request by itself, so the rest of the page lifecycle can still run.
+        /// the request by itself, so the request is ended explicitly after it, before the page's
+        /// Load handlers run the report.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            base.OnLoad(e);
-
             // Всех не авторизованых пользователей перенаправляем на страницу входа
             if (!Settings.IsUserAuthenticated)
             {
                 FormsAuthentication.SignOut();
                 FormsAuthentication.RedirectToLoginPage();
+                Response.End();
             }
+
+            base.OnLoad(e);
         }
 
         #endregion
