@@ -79,7 +79,7 @@ namespace CylaVan.WebConsole
         var dict = new Dictionary<string, IEnumerable<IUpdateObject>>(m_dict.Count);
         foreach (var command in m_dict)
         {
-          var data = command.Value.GetAll();
+          var data = command.Value.GetAll().ToList();
           if (data.Any())
             dict[command.Value.Name] = data;
         }

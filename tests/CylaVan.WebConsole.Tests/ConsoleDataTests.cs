@@ -43,6 +43,12 @@ namespace CylaVan.WebConsole.Tests
             Assert.Equal("North 2", obj["name"]);
             Assert.Equal((int)ObjectType.DeviceGroup, obj["type"]);
             Assert.Empty(updates.GetAllAndClear());
+
+            // The server went away: the notice is taken once, like any change.
+            updates.DisconnectCommand();
+            var disconnected = parse(new JavaScriptSerializerMax().Serialize(updates.GetAllAndClear()));
+            Assert.Single((object[])disconnected["Disconnected"]);
+            Assert.Empty(updates.GetAllAndClear());
         }
 
         [Fact]
