@@ -136,16 +136,18 @@ namespace CylaVan.WebConsole
         }
 
         /// <summary>
-        /// Comparison for sorting devices: an alarmed d1 always ranks greater, even when d2 is also
+        /// Comparison for sorting devices: an alarmed device ranks greater than one that is not
         /// alarmed. Otherwise state order is reversed.
         /// </summary>
         public static int CompareDevicesByStatus(Device d1, Device d2)
         {
-            if (d1.StatusSeverity > UISeverity.Clear)
+            bool d1Alarm = d1.StatusSeverity > UISeverity.Clear;
+            bool d2Alarm = d2.StatusSeverity > UISeverity.Clear;
+            if (d1Alarm && !d2Alarm)
             {
                 return 1;
             }
-            else if (d2.StatusSeverity > UISeverity.Clear)
+            else if (d2Alarm && !d1Alarm)
             {
                 return -1;
             }
