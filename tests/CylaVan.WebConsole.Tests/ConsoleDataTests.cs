@@ -114,6 +114,8 @@ namespace CylaVan.WebConsole.Tests
                 var point = new RoutePoint(gps);
                 Assert.Equal("54.0 " + UnitConverter.Speed_UnitName, point.Speed);
                 Assert.Equal("1:05:07", point.StopTime);
+                gps.StopTime = new TimeSpan(1, 1, 5, 7);
+                Assert.Equal("25:05:07", new RoutePoint(gps).StopTime);
                 gps.StopTime = TimeSpan.Zero;
                 Assert.Equal("None", new RoutePoint(gps).StopTime);
             }

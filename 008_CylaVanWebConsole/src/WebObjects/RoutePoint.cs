@@ -35,9 +35,9 @@ namespace CylaVan.WebConsole.WebObjects
             // A zero or negative stop time is shown as "None".
             if (gps.StopTime.TotalSeconds > 0)
             {
-                // Hours are not wrapped at 24, because the days part is dropped. For example, 1 h
+                // Hours are not wrapped at 24, because whole days are counted into the hours. For example, 1 h
                 // 5 min 7 s gives "1:05:07".
-                this.StopTime = gps.StopTime.Hours.ToString() + ":" + gps.StopTime.Minutes.ToString("00")
+                this.StopTime = ((int)gps.StopTime.TotalHours).ToString() + ":" + gps.StopTime.Minutes.ToString("00")
                                                                 + ":" + gps.StopTime.Seconds.ToString("00");
             }
             else
