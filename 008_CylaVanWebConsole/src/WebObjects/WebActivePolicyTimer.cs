@@ -50,7 +50,7 @@ namespace CylaVan.WebConsole.WebObjects
             // the field is never null.
             if (timerInfo.Paused != DateTimeEx.MinValue)
             {
-                this.pausedTimeUtc = manager.ServerTimeToWebClientTime(timerInfo.Paused).ToString(C_DT_FORMAT);
+                this.pausedTimeUtc = manager.ServerTimeToWebClientTime(timerInfo.Paused).ToString(C_DT_FORMAT, DateTimeKind.Utc);
             }
             else
             {
