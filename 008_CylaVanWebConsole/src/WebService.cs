@@ -220,12 +220,12 @@ namespace CylaVan.WebConsole
 			if (device == null)
 				throw new RadioNotFoundException();
 
-			if (!manager.Client.User.TestPermission(Permission.AllowAlarmCancel))
-				throw new AccessDeniedException();
-
 			var command = manager.GetCommand(commandId);
 			if (command != null)
 			{
+				if (command.ClearAlarmCommand && !manager.Client.User.TestPermission(Permission.AllowAlarmCancel))
+					throw new AccessDeniedException();
+
 				if (string.IsNullOrEmpty(note) && command.MandatoryNote && !manager.Client.User.TestPermission(Permission.AllowAlarmCancelWithoutReason))
 					throw new Exception("Comment field is mandatory");
 				
