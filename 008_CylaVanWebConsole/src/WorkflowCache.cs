@@ -24,7 +24,10 @@ namespace CylaVan.WebConsole
 
         public void Clear()
         {
-            m_cache.Clear();
+            using (LockManager.Lock(m_cache))
+            {
+                m_cache.Clear();
+            }
         }
 
         public List<DeviceCommand> GetDeviceCommands(Device device)
