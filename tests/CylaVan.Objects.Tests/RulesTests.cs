@@ -6,6 +6,7 @@ using System.Net;
 using BelneLin.Common;
 using BelneLin.Network;
 using BelneLin.TimeInterval;
+using CylaVan.Objects.Beacons;
 using CylaVan.Objects.Commands;
 using CylaVan.Objects.Commands.Users;
 using CylaVan.Objects.Devices;
@@ -75,6 +76,20 @@ namespace CylaVan.Objects.Tests
             // A dispatcher is in the group when its access role is.
             Assert.True(group.Contains(new UserInfo(8) { RoleAccessId = 3 }));
             Assert.False(group.Contains(new UserInfo(8) { RoleAccessId = -1 }));
+        }
+
+        [Fact]
+        public void UnregisteredBeacon_IsKnownByANegativeIdFromItsHardwareId()
+        {
+            Beacon heard(ushort major, ushort minor)
+            {
+                var beacon = new Beacon(Beacon.JoinMajorMinor(major, minor));
+                // As the server sends a beacon heard on air but not in the database.
+                typeof(Beacon).GetProperty(nameof(Beacon.IsRegistered)).SetValue(beacon, false);
+                return beacon;
+            }
+            Assert.Equal(-0x30007, heard(3, 7).ID);
+            Assert.Equal(int.MinValue, heard(0x8000, 0).ID);
         }
 
         [Fact]

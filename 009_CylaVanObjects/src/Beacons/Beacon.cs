@@ -72,7 +72,7 @@ namespace CylaVan.Objects.Beacons
 				// 32 bits of the hardware ID and forced negative to keep it apart from stored IDs.
 				// For example, 0x10002 gives -65538.
 				if (!IsRegistered)
-					return -Math.Abs((int)(HardwareBeaconId & 0xFFFFFFFF));
+					return (int)(HardwareBeaconId & 0xFFFFFFFF) == int.MinValue ? int.MinValue : -Math.Abs((int)(HardwareBeaconId & 0xFFFFFFFF));
 				return base.ID;
 			}
 			set
