@@ -48,10 +48,10 @@ namespace CylaVan.Objects
 			{
 				if (Changes != null)
 				{
-					// The cast throws if any entry is not a BindableCollectionEventArgs2<T>,
-					// unlike the OfType filtering used by the other ChangesEx properties.
+					// Entries of another type are rewrapped as BindableCollectionEventArgs2<T>
+					// from their changed object and action.
 					foreach (var c in Changes)
-						yield return (BindableCollectionEventArgs2<T>)c;
+						yield return c as BindableCollectionEventArgs2<T> ?? new BindableCollectionEventArgs2<T>(c.ChangedObject, c.Action);
 				}
 			}
 		}
@@ -94,9 +94,9 @@ namespace CylaVan.Objects
 			get
 			{
 				var ch = Changes;
-				// Entries of any other type are skipped silently; a null Changes gives null, not
-				// an empty sequence.
-				return ch == null ? null : ch.OfType<BindableCollectionEventArgsGuid2<T>>();
+				// Entries of any other type are rewrapped from their changed object and action; a
+				// null Changes gives null, not an empty sequence.
+				return ch == null ? null : ch.Select(c => c as BindableCollectionEventArgsGuid2<T> ?? new BindableCollectionEventArgsGuid2<T>(c.ChangedObject, c.Action));
 			}
 		}
 	}

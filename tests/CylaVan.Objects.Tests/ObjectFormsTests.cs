@@ -8,6 +8,7 @@ using BelneLin.Objects;
 using CylaVan.Objects;
 using CylaVan.Objects.CustomFields;
 using CylaVan.Objects.Devices;
+using CylaVan.Objects.ExternalConnections;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Messages;
 using CylaVan.Objects.Policies;
@@ -126,6 +127,29 @@ namespace CylaVan.Objects.Tests
             }).Where(f => f != null).ToList();
             Assert.NotEmpty(kinds);
             Assert.True(failures.Count == 0, string.Join("\n", failures));
+        }
+
+        [Fact]
+        public void ChangeEvent_ABatchReadsBackEachOfItsChanges()
+        {
+            // A batch of device changes as the server pushes it, read as the client reads it.
+            Device device(int id)
+            {
+                var d = (Device)filled(typeof(Device));
+                d.ID = id;
+                return d;
+            }
+            var batch = new BindableCollectionEventArgs2<Device>(new[] { new BindableCollectionEventArgs2<Device>(device(1), ChangeAction.Update), new BindableCollectionEventArgs2<Device>(device(2), ChangeAction.Remove) });
+            var read = new BindableCollectionEventArgs2<Device>(new BinaryReader(new MemoryStream(batch.Render())), ObjectDeserializer.Instance);
+            Assert.Equal(ChangeAction.BeginMuchChanges, read.Action);
+            Assert.Equal(new[] { 1, 2 }, read.ChangesEx.Select(c => c.ChangedObject.ID));
+            Assert.Equal(new[] { ChangeAction.Update, ChangeAction.Remove }, read.ChangesEx.Select(c => c.Action).ToArray());
+
+            // The same for objects known by a Guid.
+            var connection = (ExternalConnectionConfig)filled(typeof(ExternalConnectionConfig));
+            var guidBatch = new BindableCollectionEventArgsGuid2<ExternalConnectionConfig>(new[] { new BindableCollectionEventArgs2<Guid, ExternalConnectionConfig>(connection, ChangeAction.Add) });
+            var guidRead = new BindableCollectionEventArgsGuid2<ExternalConnectionConfig>(new BinaryReader(new MemoryStream(guidBatch.Render())), ObjectDeserializer.Instance);
+            Assert.Equal(new[] { connection.ID }, guidRead.ChangesEx.Select(c => c.ChangedObject.ID));
         }
     }
 }
