@@ -139,8 +139,8 @@ namespace CylaVan.Objects
             {
                 // The factory returns the incoming object itself, so server objects of derived
                 // types stay as they are instead of being copied into a base-type instance from
-                // CreateObject. No filter is applied on load.
-                ClientManager.loadObjectsFromServerPattern(Collection, loadFunc, obj => (T)obj, null, null);
+                // CreateObject. The processor's filter is applied on load.
+                ClientManager.loadObjectsFromServerPattern(Collection, loadFunc, obj => (T)obj, AllowAdd, null);
             }
 
             protected override void changed(object sender, IBindableCollectionEventArgs<IDENT, T> e)
@@ -148,7 +148,7 @@ namespace CylaVan.Objects
                 // A lambda returning T cannot become a Predicate<T>, so this call binds to the
                 // overload that takes an object factory. Derived instances are kept as they are on
                 // add.
-                ClientManager.objectChangedPattern(Collection, e, Load, obj => (T)obj);
+                ClientManager.objectChangedPattern(Collection, e, Load, obj => (T)obj, AllowAdd);
             }
         }
 
@@ -446,7 +446,7 @@ namespace CylaVan.Objects
                     {
                         ClientManager.ResetDeviceDisplayText?.Invoke(this, new ResetDeviceDisplayTextEventArgs(e.ChangedObject.Target.ID));
                     }
-                    else if (e.Action == ChangeAction.ReloadAll)
+                    else if (e.Action == ChangeAction.ReloadAllEx)
                     {
                         // Only device targets are kept, and grouping by target ID gives each
                         // device once. For example, three changes on device 4 and one on device 9
@@ -1156,10 +1156,6 @@ namespace CylaVan.Objects
 
             if (loadingObjects.LoadCustomJobTicketFields)
                 m_processors.Add(new ObjectBaseProcessor<CustomJobTicketField>(this, CollectionProvider.CustomJobTicketFields, Client.LoadCustomJobTicketFields, type.GetEvent("CustomJobTicketFieldChanged")));
-
-            if (loadingObjects.LoadRoutes)
-                m_processors.Add(new ObjectBaseProcessor<Route>(this, CollectionProvider.Routes, Client.LoadRoutesFromServer, type.GetEvent("RouteChanged"),
-                    obj => TestObjectAvailableForClient(obj)));
             
             if (loadingObjects.LoadSwiftEventProfiles)
                 m_processors.Add(new ObjectBaseProcessor<SwiftEventProfile>(this, CollectionProvider.SwiftEventProfiles, Client.LoadSwiftEventProfilesFromServer, type.GetEvent("SwiftEventProfileChanged")));
@@ -1250,6 +1246,10 @@ namespace CylaVan.Objects
 
             if (loadingObjects.LoadLogicalGroups)
                 m_processors.Add(new ObjectBaseProcessor<LogicalGroup>(this, CollectionProvider.LogicalGroups, Client.LoadLogicalGroupsFromServer, type.GetEvent("LogicGroupsChanged")));
+
+            if (loadingObjects.LoadRoutes)
+                m_processors.Add(new ObjectBaseProcessor<Route>(this, CollectionProvider.Routes, Client.LoadRoutesFromServer, type.GetEvent("RouteChanged"),
+                    obj => TestObjectAvailableForClient(obj)));
 
             if (loadingObjects.LoadDeviceGroups)
                 m_processors.Add(new ObjectBaseProcessor<Devices.DeviceGroup>(this, CollectionProvider.DeviceGroups, Client.LoadGroupsFromServer, type.GetEvent("GroupsChanged")));
