@@ -39,8 +39,8 @@ namespace CylaVan.Objects.Commands.Modbus.SCADA {
         protected override void OnSerialize(BinaryWriter writer) {
 
             writer.Write(IsSuccess);
-            writer.Write(result);
-            writer.Write(errors);
+            writer.Write(result ?? string.Empty);
+            writer.Write(errors ?? string.Empty);
         }
 
         /// <summary>
