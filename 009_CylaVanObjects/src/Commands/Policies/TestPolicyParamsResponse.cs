@@ -65,10 +65,11 @@ namespace CylaVan.Objects.Commands.Policies
             m_success = reader.ReadBoolean();
             m_message = reader.ReadString();
 
-            // This byte holds the data type, and it is tested only for zero here.
+            // This byte holds the data type; zero means no data follows.
             var data = reader.ReadByte();
             if (data != 0)
             {
+                m_type = (ObjectType)data;
                 // The length prefix says how many bytes follow; with a zero byte nothing more is
                 // read.
                 var length = reader.ReadInt32();
