@@ -112,8 +112,8 @@ namespace CylaVan.Objects.CrossPatch
 		#endregion
 
 		/// <summary>
-		/// Filters are stored as one XML string in the configuration column. Active is not sent
-		/// here, though Deserialize reads it from the reader.
+		/// Filters are stored as one XML string in the configuration column. Active is sent
+		/// here as well, matching what Deserialize reads from the reader.
 		/// </summary>
 		public void Serialize(TrboCommand command)
 		{
@@ -126,6 +126,7 @@ namespace CylaVan.Objects.CrossPatch
 			command.AddParameter("name", Name);
 			command.AddParameter("description", Description);
 			command.AddParameter("configuration", configuration);
+			command.AddParameter("active", Active);
 		}
 
 		public void Deserialize(DbDataReader reader)
