@@ -54,10 +54,10 @@ namespace CylaVan.Objects.Custom
                 ? string.Format("{0} ({1})", systemName, string.Format(Resources.Name_SiteN, siteId))
                 : systemName;
 
-            // Derived rather than stored, and it may collide. For example, the same system with
-            // group 1 and site 2, and with group 2 and site 1, gives the same sum. Large values
+            // Derived rather than stored, and it may collide. Group and site are weighted
+            // differently so that swapping them gives a different value. Large values
             // can also overflow and wrap.
-            ID = systemId.GetHashCode() + deviceGroupId + siteId;
+            ID = unchecked((systemId.GetHashCode() * 31 + deviceGroupId) * 31 + siteId);
         }
     }
 }
