@@ -106,16 +106,16 @@ namespace CylaVan.DeviceWorkflow
 
     /// <summary>
     /// Field order is the binary format shared with Deserialize; both must change together. String
-    /// fields left null make writing fail, since a parameterless instance never assigns them.
+    /// fields left null are written as empty strings, since a parameterless instance never assigns them.
     /// </summary>
     public void Serialize(BinaryWriter writer)
     {
       writer.Write(m_id);
-      writer.Write(m_name);
+      writer.Write(m_name ?? string.Empty);
       writer.Write(m_playSound);
       writer.Write(m_showSpecialBox);
-      writer.Write(m_specialBoxCaption);
-      writer.Write(m_specialBoxText);
+      writer.Write(m_specialBoxCaption ?? string.Empty);
+      writer.Write(m_specialBoxText ?? string.Empty);
     }
 
     public void Deserialize(BinaryReader reader)
@@ -137,6 +137,11 @@ namespace CylaVan.DeviceWorkflow
     {
       // Unlike DeviceStatus, a null argument is not checked and throws.
       return m_id.Equals(other.m_id);
+    }
+
+    public override int GetHashCode()
+    {
+      return m_id.GetHashCode();
     }
   }
 }
