@@ -158,9 +158,9 @@ namespace CylaVan.Objects.Devices
 				// Deserialize applies the same test to decide whether to read it.
 				if (!string.IsNullOrWhiteSpace(CallToneFile))
 				{
-					writer.Write(CallToneSerialize);
-					// If the flag is true but CallTone is null, no tone data is written after the
-					// flag. Deserialize would then read the next fields as tone data.
+					// The flag is written as true only when tone data follows it, so Deserialize
+					// reads tone data only when it is present.
+					writer.Write(CallToneSerialize && CallTone != null);
 					if (CallToneSerialize && CallTone != null)
 					{
 						CallTone.Serialize(writer);
@@ -322,7 +322,8 @@ namespace CylaVan.Objects.Devices
 			using (LockManager.Lock(this))
 			{
 				// These assignments go through base, which skips the overrides that clear the
-				// contact cache. m_contact stays as it is.
+				// contact cache, so m_contact is cleared here.
+				m_contact = null;
 				base.ID = reader.GetInt32(reader.GetOrdinal("id"));
 				RadioID = reader.GetInt32(reader.GetOrdinal("radio_id"));
 				MdcID = reader.GetInt32(reader.GetOrdinal("mdc_id"));
