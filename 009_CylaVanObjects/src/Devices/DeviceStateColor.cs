@@ -88,9 +88,8 @@ namespace CylaVan.Objects.Devices
         {
             unchecked
             {
-                // This hashes the Color struct, while Equals compares ARGB values. Keep the two
-                // consistent before relying on this type as a dictionary key.
-                var hashCode = CustomColor.GetHashCode();
+                // The colour is hashed by its ARGB value, the same value that Equals compares.
+                var hashCode = CustomColor.ToArgb();
                 hashCode = (hashCode * 397) ^ ImageInfo.GetHashCode();
                 hashCode = (hashCode * 397) ^ UseCustomColor.GetHashCode();
                 return hashCode;
