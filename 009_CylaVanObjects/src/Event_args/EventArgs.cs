@@ -339,9 +339,6 @@ namespace CylaVan.Objects.Event_args
             {
                 Completed = reader.ReadBoolean();
                 TaskId = new Guid(reader.ReadBytes(16));
-                // On success an extra Int32 is read, but Serialize writes none, so the read and
-                // write layouts differ here.
-                var length = reader.ReadInt32();
 
 
             }
