@@ -14,11 +14,13 @@ namespace CylaVan.Objects.Event_args {
         }
 
         /// <summary>
-        /// A null factory is passed through, so the reading overload calls a null delegate and
-        /// throws; use the one-argument Deserialize to get the default factory.
+        /// A null factory selects the default factory of the one-argument Deserialize.
         /// </summary>
         public ObjectChangedActionEventArgs(BinaryReader reader, Func<BinaryReader, T> factory = null) {
-            Deserialize(reader, factory);
+            if (factory == null)
+                Deserialize(reader);
+            else
+                Deserialize(reader, factory);
         }
 
         public ChangeAction Action { get; private set; }
