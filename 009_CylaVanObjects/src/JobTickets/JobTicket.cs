@@ -443,15 +443,17 @@ namespace CylaVan.Objects.JobTickets
                         s = s.Replace(@"%TIMEZONE%", Resources.No);
                     }
                     // Custom field names match placeholders without regard to case, so both %Addr%
-                    // and %ADDR% are replaced. Every occurrence is replaced, and the search starts
-                    // again from the beginning after each one. If a value contains its own
-                    // placeholder, this loop does not end.
+                    // and %ADDR% are replaced. Every occurrence is replaced, and the search resumes
+                    // after the inserted value, so placeholders inside a value stay as they are.
                     foreach (var customField in CustomFields)
                     {
                         string name = @"%" + customField.Value.Key + @"%";
-                        int index;
-                        while ((index = s.IndexOf(name, StringComparison.InvariantCultureIgnoreCase)) >= 0)
+                        int index = 0;
+                        while ((index = s.IndexOf(name, index, StringComparison.InvariantCultureIgnoreCase)) >= 0)
+                        {
                             s = s.Remove(index, name.Length).Insert(index, customField.Value.Value);
+                            index += customField.Value.Value.Length;
+                        }
                     }
                     return s;
                 }
