@@ -131,8 +131,8 @@ namespace CylaVan.Objects.JobTickets
                 cmd.RemoveParameters();
 
                 cmd.AddParameter("id", ID);
-                // The parameter name here must match the column name read back in
-                // Deserialize(DbDataReader); both use the same "@jobTicketId" spelling.
+                // The parameter name here, without its "@" prefix, matches the column name read
+                // back in Deserialize(DbDataReader).
                 cmd.AddParameter("@jobTicketId", JobId);
                 cmd.AddParameter("changeTime", ChangeTime.ServerDateTime);
                 cmd.AddParameter("jobStatus", (byte)m_jobStatus);
@@ -153,7 +153,7 @@ namespace CylaVan.Objects.JobTickets
             using (LockManager.Lock(this))
             {
                 ID = reader.GetInt32(reader.GetOrdinal("id"));
-                JobId = reader.GetInt32(reader.GetOrdinal("@jobTicketId"));
+                JobId = reader.GetInt32(reader.GetOrdinal("jobTicketId"));
                 ChangeTime = DateTimeEx.Deserialize(reader, "changeTime");
                 m_jobStatus = (JobStatus)reader.GetByte(reader.GetOrdinal("jobStatus"));
                 m_deviceId = reader.GetInt32(reader.GetOrdinal("deviceId"));
