@@ -23,17 +23,17 @@ namespace CylaVan.Objects.JobTickets
             // planned time it looks like "[High] Fix mast [5 Mar. 14:30]". Without one, the
             // brackets are removed along with the content, and the result is trimmed.
             StringBuilder sb = new StringBuilder(@"[priority] text [date time]");
-            string priority = GetPriority(jobTicket.Priority);
+            string priority = showPriority ? GetPriority(jobTicket.Priority) : string.Empty;
             sb.Replace(@"[priority]", priority);
             if (jobTicket.EndTimePlanned != DateTimeEx.MinValue)
             {
                 DateTimeEx dt = jobTicket.EndTimePlanned;
-                string date = GetDate(dt, cultureInfo);
+                string date = showDate ? GetDate(dt, cultureInfo) : string.Empty;
                 // The plain words "date" and "time" are replaced everywhere in the builder. This
                 // runs before "text" is replaced by the description, so words inside the
                 // description are not touched.
                 sb.Replace(@"date", date);
-                string time = GetTime(dt);
+                string time = showTime ? GetTime(dt) : string.Empty;
                 sb.Replace(@"time", time);
                 // These replacements tidy the spaces and brackets when the date or time comes out
                 // empty.
