@@ -410,6 +410,7 @@ namespace CylaVan.Objects.Location
                 && (m_manualMode == other.m_manualMode)
                 && (m_resetOnNostartTimeout == other.m_resetOnNostartTimeout)
                 && (m_gpsChannel == other.m_gpsChannel)
+                && (m_connectPlusFastGps == other.m_connectPlusFastGps)
                 && (m_gpsPriority == other.m_gpsPriority)
                 && (m_gpsProtocol == other.m_gpsProtocol)
                 && (m_gpsChannelPriority == other.m_gpsChannelPriority)
