@@ -124,11 +124,11 @@ namespace CylaVan.Objects.LogicalGroups
 				var oldGroupObjects = new HashSet<GroupObject>(GroupObjects);
 
 				foreach (var added in newGroupObjects.Except(oldGroupObjects)) {
-					OnGroupObjectAdded(added);
+					GroupObjects.Add(added);
 				}
 
 				foreach (var removed in oldGroupObjects.Except(newGroupObjects)) {
-					OnGroupObjectRemoved(removed);
+					GroupObjects.Remove(removed);
 				}
 			}
 
