@@ -73,11 +73,14 @@ namespace CylaVan.Objects.Map
 
 		private Bitmap byteArrayToImage(byte[] byteArrayIn)
 		{
-			// GDI+ needs the stream to stay open for the life of an image loaded from it, and this
-			// stream is disposed on return.
+			// GDI+ needs the stream to stay open for the life of an image loaded from it, so the
+			// decoded image is copied into a bitmap that does not depend on the stream.
 			using (var ms = new MemoryStream(byteArrayIn))
 			{
-				return (Bitmap)Image.FromStream(ms);
+				using (var img = Image.FromStream(ms))
+				{
+					return new Bitmap(img);
+				}
 			}
 		}
 
