@@ -49,8 +49,9 @@ namespace CylaVan.Objects.Map
 
 		private Bitmap byteArrayToImage(byte[] byteArrayIn)
 		{
-			using (MemoryStream imageStream = new MemoryStream(byteArrayIn)) {
-				return (Bitmap)Bitmap.FromStream(imageStream);
+			using (MemoryStream imageStream = new MemoryStream(byteArrayIn))
+			using (Image image = Bitmap.FromStream(imageStream)) {
+				return new Bitmap(image);
 			}
 		}
 
