@@ -121,10 +121,12 @@ namespace CylaVan.Objects.Map
         {
             using (var ms = new MemoryStream(byteArrayIn))
             {
-                // The stream is disposed on return while the bitmap is still used; GDI+ expects
-                // the source stream of a bitmap to stay open for its lifetime, so use of the
-                // result may fail.
-                return (Bitmap) Image.FromStream(ms);
+                // GDI+ expects the source stream of a bitmap to stay open for its lifetime, so the
+                // decoded image is copied into a bitmap that does not depend on the stream.
+                using (var img = Image.FromStream(ms))
+                {
+                    return new Bitmap(img);
+                }
             }
         }
     
