@@ -842,6 +842,23 @@ namespace CylaVan.Objects.Map.SosCallBox
             return string.Format("{0},{1}", string.Join(",", m_parms),
                 DateTimeParser.CreateString(m_date));
         }
+
+        public override void Serialize(BinaryWriter writer)
+        {
+            base.Serialize(writer);
+            writer.Write(m_parms.Length);
+            foreach (string parm in m_parms)
+                writer.Write(parm);
+        }
+
+        public override void Deserialize(BinaryReader reader)
+        {
+            base.Deserialize(reader);
+            int count = reader.ReadInt32();
+            m_parms = new string[count];
+            for (int i = 0; i < count; i++)
+                m_parms[i] = reader.ReadString();
+        }
     }
 
     /// <summary>
