@@ -92,6 +92,25 @@ namespace CylaVan.Objects.Tests
         }
 
         [Fact]
+        public void MessageTemplate_KeepsTheWholeTemplateItIsGivenWhereverTheStreamStands()
+        {
+            // A template as its editor writes it: version, guid, filling flag, then the body; the
+            // stream is handed over where the writing left it, at its end.
+            var guid = Guid.NewGuid();
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write(2);
+            writer.Write(guid.ToByteArray());
+            writer.Write((byte)1);
+            writer.Write(new byte[] { 1, 2, 3, 4, 5 });
+            var template = new MessageTemplate("Shift report", stream);
+            Assert.Equal(2, template.Version);
+            Assert.Equal(guid, template.TemplateGuid);
+            Assert.True(template.FillingTemplate);
+            Assert.Equal(stream.ToArray(), template.TemplateStream.ToArray());
+        }
+
+        [Fact]
         public void EveryObjectKindWithXmlForm_ReadsBackItsXml()
         {
             var kinds = objectKinds().Where(t => t.GetMethod("Serialize", new[] { typeof(XmlElement) }) != null

@@ -113,14 +113,13 @@ namespace CylaVan.Objects.Messages
         {
             var reader = new BinaryReader(stream);
             Guid guid;
-            var position = stream.Position;
 
             this.Version = GetTemplateHeaderInfo(reader, out guid, out m_fillingTemplate);
 
             m_templateGuid = guid;
-            // Restores the caller's position before copying. The buffer is sized to the full
-            // length, so the copy is complete only when that position was 0.
-            stream.Position = position;
+            // Rewinds to the start before copying, so the full-length buffer holds the whole
+            // stream whatever the caller's position was.
+            stream.Position = 0;
             var tempBuff = new byte[stream.Length];
             stream.Read(tempBuff, 0, tempBuff.Length);
             m_stream = new MemoryStream(tempBuff);
