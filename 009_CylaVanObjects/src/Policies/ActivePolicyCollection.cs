@@ -52,13 +52,13 @@ namespace CylaVan.Objects.Policies
         }
 
         /// <summary>
-        /// Live entries are checked first. The deleted list is searched whenever nothing live
-        /// matches; the includeDeleted argument is not used.
+        /// Live entries are checked first. The deleted list is searched only when nothing live
+        /// matches and includeDeleted is true.
         /// </summary>
         public ActivePolicyInfo Find(Predicate<ActivePolicyInfo> predicate, bool includeDeleted)
         {
             ActivePolicyInfo policy = Find(predicate);
-            return policy ?? m_deletedActivePolicies.FirstOrDefault(p_ => predicate(p_));
+            return policy ?? (includeDeleted ? m_deletedActivePolicies.FirstOrDefault(p_ => predicate(p_)) : null);
         }
     }
 }
