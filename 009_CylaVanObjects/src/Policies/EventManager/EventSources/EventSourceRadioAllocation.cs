@@ -55,9 +55,10 @@ namespace CylaVan.Objects.Policies.EventManager.EventSources
     /// </summary>
     public bool TestUser(int radioUserId, SignKind kind)
     {
-      // A non-empty Users list restricts the rule to those users; any other id is rejected here
+      // A non-empty Users list restricts the rule to those users; any other non-zero id is rejected here
       // before the event kind is checked.
       if (Users.Count > 0
+        && radioUserId != 0
         && !Users.Contains(radioUserId))
         return false;
 
