@@ -29,8 +29,8 @@ namespace CylaVan.Objects.Policies.Geofencing
         #region Fields
 
         /// <summary>
-        /// Process-wide counter; ids handed out here can collide with ids loaded from a stream,
-        /// because loading never moves the counter forward.
+        /// Process-wide counter; loading a rule moves it past the loaded id, so ids handed out
+        /// here stay clear of ids loaded from a stream.
         /// </summary>
         protected static int s_nextListId;
 
@@ -67,7 +67,7 @@ namespace CylaVan.Objects.Policies.Geofencing
         }
 
         /// <summary>
-        /// Leaves s_nextListId unchanged; the id comes from the stream.
+        /// The id comes from the stream; s_nextListId is moved past it when needed.
         /// </summary>
         protected GeofencingRuleBase( BinaryReader reader )
         {
@@ -353,6 +353,10 @@ namespace CylaVan.Objects.Policies.Geofencing
                 }
 
                 m_id = reader.ReadInt32();
+                if (m_id > s_nextListId)
+                {
+                    s_nextListId = m_id;
+                }
                 m_name = reader.ReadString();
                 m_description = reader.ReadString();
                 m_enabled = reader.ReadBoolean();
