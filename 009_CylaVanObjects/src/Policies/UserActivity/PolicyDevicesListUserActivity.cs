@@ -56,7 +56,7 @@ namespace CylaVan.Objects.Policies.UserActivity
     public PolicyDevicesListUserActivity()
     {
       // IDs come from a process-wide counter, so they are unique only within this process. The
-      // counter is not reset by Deserialize.
+      // counter is advanced past loaded IDs by Deserialize.
       ID = ++s_nextListId;
       m_conditions.AllowRegistration = false;
       m_conditions.AllowOperatorCommand = true;
@@ -122,6 +122,8 @@ namespace CylaVan.Objects.Policies.UserActivity
       byte version = reader.ReadByte();
 
       ID = reader.ReadInt32();
+      if (ID > s_nextListId)
+        s_nextListId = ID;
       m_default = reader.ReadBoolean();
       m_caption = reader.ReadString();
       Description = reader.ReadString();
