@@ -31,7 +31,7 @@ namespace CylaVan.Objects.Policy.Geofencing
 
 		bool m_speedEnabled;
 		bool m_speedSendAlarm = true;
-		SpeedControlMode m_speedMode = SpeedControlMode.Always;
+		SpeedControlMode m_speedMode = SpeedControlMode.Everywhere;
 		bool m_controlMaxSpeed;
 		int m_speedMaxSpeed = 60;
 		bool m_controlIdleTime;
