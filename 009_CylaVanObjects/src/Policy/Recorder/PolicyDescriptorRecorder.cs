@@ -200,10 +200,11 @@ namespace CylaVan.Objects.Policy.Recorder
             if (reader.PeekChar() != 'U')
             {
                 m_recorderIp = reader.ReadString();
-                m_recorderPort = reader.ReadInt32();
+                var oldPort = reader.ReadInt32();
                 // Setting the type here creates NetCRRParameters, which the cast below relies on.
-                // It also overwrites the port just read with 9094.
+                // It can also reset the port, so the saved port is put back after it.
                 RecorderType = RecorderTypes.NetCRR;
+                m_recorderPort = oldPort;
 
                 var channelCount = reader.ReadInt32();
                 var parameters = (NetCRRParameters)Parameters;
