@@ -120,7 +120,7 @@ namespace CylaVan.Objects.Profiles.SmsProfiles
             // The entries are appended to data without clearing it first.
             foreach (var el in elements.DescendantNodes().Select(node => node).Where(e => !(e is XElement)))
             {
-                data.Add(el.ToString());
+                data.Add(el is XText ? ((XText)el).Value : el.ToString());
             }
         }
 
