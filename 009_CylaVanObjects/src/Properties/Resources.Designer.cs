@@ -43,8 +43,8 @@ namespace CylaVan.Objects.Properties {
                 }
                 localizationReader.ChangeLocalizationSourceFile(string.Format(localizationFileTemplate, resourceCulture.TwoLetterISOLanguageName ));
 
-                global::System.Threading.Thread.CurrentThread.CurrentCulture = value;
-                global::System.Threading.Thread.CurrentThread.CurrentUICulture = value;
+                global::System.Threading.Thread.CurrentThread.CurrentCulture = resourceCulture;
+                global::System.Threading.Thread.CurrentThread.CurrentUICulture = resourceCulture;
 
                 foreach (var form in global::System.Windows.Forms.Application.OpenForms.OfType<global::System.Windows.Forms.Form>())
                 {
