@@ -82,7 +82,8 @@ namespace CylaVan.Objects.PublicAnnouncement
             HashSet<PublicAnnouncementZone> zones;
             // A unit that appears in no zone yields an empty list, not null.
             if (m_dict.TryGetValue(obj.ID, out zones))
-                comZones.AddRange(zones);
+                lock (zones)
+                    comZones.AddRange(zones);
             return comZones;
         }
 
@@ -131,10 +132,12 @@ namespace CylaVan.Objects.PublicAnnouncement
         internal void OnSubscriberAdded(int obj, PublicAnnouncementZone PublicAnnouncementZone)
         {
             // The update delegate mutates a shared HashSet. ConcurrentDictionary may run it more
-            // than once under contention, and HashSet itself is not thread-safe.
+            // than once under contention, and HashSet itself is not thread-safe, so every access
+            // to the set takes a lock on it.
             m_dict.AddOrUpdate(obj, o => new HashSet<PublicAnnouncementZone> { PublicAnnouncementZone }, (o, set) =>
             {
-                set.Add(PublicAnnouncementZone);
+                lock (set)
+                    set.Add(PublicAnnouncementZone);
                 return set;
             });
         }
@@ -145,7 +148,8 @@ namespace CylaVan.Objects.PublicAnnouncement
             // skipping it.
             m_dict.AddOrUpdate(obj, o => new HashSet<PublicAnnouncementZone>(), (o, set) =>
             {
-                set.Remove(PublicAnnouncementZone);
+                lock (set)
+                    set.Remove(PublicAnnouncementZone);
                 return set;
             });
         }
