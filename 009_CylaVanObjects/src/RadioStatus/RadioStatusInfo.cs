@@ -97,7 +97,7 @@ namespace CylaVan.Objects.RadioStatus
 		{
 			writer.Write(m_isOut);
 			writer.Write(m_statusCode);
-			writer.Write(m_name);
+			writer.Write(m_name ?? String.Empty);
 			writer.Write((byte)m_severity);
 			writer.Write(m_setStatus);
 		}
