@@ -30,10 +30,10 @@ namespace CylaVan.Objects.Reporting
         public int StatusDescriptor1 { get; set; }
         public int StatusDescriptor2 { get; set; }
         /// <summary>
-        /// The names have no default, and BinaryWriter.Write throws when either is still null.
+        /// The names default to empty, and BinaryWriter.Write throws when either is set to null.
         /// </summary>
-        public string StatusDescriptorName1 { get; set; }
-        public string StatusDescriptorName2 { get; set; }
+        public string StatusDescriptorName1 { get; set; } = string.Empty;
+        public string StatusDescriptorName2 { get; set; } = string.Empty;
 
         public override void WriteParams(BinaryWriter writer)
         {
