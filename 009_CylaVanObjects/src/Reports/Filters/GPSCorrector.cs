@@ -187,9 +187,8 @@ namespace CylaVan.Objects.Reports.Filters
                         double lon3 = Convert.ToDouble(records[z]["longitude"]);
 
                         double dis2 = GPSUtils.CalcDelta(lat2, lon2, lat3, lon3);
-                        // This speed uses the y-to-z distance divided by the time from x to z, not
-                        // from y to z.
-                        double vel2 = dis2 / (date3 - date1).TotalHours;
+                        // This speed uses the y-to-z distance divided by the time from y to z.
+                        double vel2 = dis2 / (date3 - date2).TotalHours;
 
                         if (vel2 < config.AvailableSpeed)
                         {
