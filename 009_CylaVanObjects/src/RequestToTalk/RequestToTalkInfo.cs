@@ -174,7 +174,7 @@ namespace CylaVan.Objects.RequestToTalk
 				writer.Write(SourceClientId);
 			if (TargetContact.ContactType == ContactTypes.Device)
 				writer.Write(TargetClientId);
-			if (AcceptedContact.ContactType == ContactTypes.Device)
+			if (AcceptedDate != DateTimeEx.MinValue && AcceptedContact.ContactType == ContactTypes.Device)
 				writer.Write(AcceptedClientId);
 			// The finish fields are written only once the request is finished. On read they are
 			// reset to their empty values otherwise.
