@@ -42,6 +42,7 @@ namespace CylaVan.Objects.SCADA
         /// </summary>
         public void LoadFromXml(string fileName)
         {
+            BeginWrite();
             BeginMuchChanges();
             try
             {
@@ -73,6 +74,7 @@ namespace CylaVan.Objects.SCADA
             finally
             {
                 EndMuchChanges();
+                EndWrite();
             }
         }
 
