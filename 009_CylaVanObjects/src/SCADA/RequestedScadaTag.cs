@@ -331,12 +331,11 @@ namespace CylaVan.Objects.SCADA
             Xml_Helper.AddValue(propertiesNode, "ModbusType", (int)ModbusType);
             Xml_Helper.AddValue(propertiesNode, "RegisterIndex", m_RegisterIndex);
             Xml_Helper.AddValue(propertiesNode, "ModbusGuid", m_ModbusGuid);
-            // The interval is stored as its seconds, minutes and hours components only. For
-            // example, 1 day 2 h 3 min 4 s is written as 4, 3 and 2, so the whole-day part is not
-            // written.
+            // The interval is stored as its seconds, minutes and total hours. For example, 1 day
+            // 2 h 3 min 4 s is written as 4, 3 and 26, so the days are kept in the hours.
             Xml_Helper.AddValue(propertiesNode, "UpdateIntervalS", UpdateInterval.Seconds);
             Xml_Helper.AddValue(propertiesNode, "UpdateIntervalM", UpdateInterval.Minutes);
-            Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", UpdateInterval.Hours);
+            Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", (int)UpdateInterval.TotalHours);
             Xml_Helper.AddValue(propertiesNode, "InitialMin", m_InitialMin);
             Xml_Helper.AddValue(propertiesNode, "InitialMax", m_InitialMax);
             Xml_Helper.AddValue(propertiesNode, "FiniteMin", m_FiniteMin);
