@@ -380,8 +380,9 @@ public abstract class ScadaTagBase : ObjectBase, INotifyPropertyChanged
         Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", UpdateInterval.Hours);
         var tresholdsNode = propertiesNode.OwnerDocument.CreateElement("Thresholds");
         propertiesNode.AppendChild(tresholdsNode);
-        foreach (var th in Thresholds)
-            th.Serialize(tresholdsNode);
+        if (Thresholds is not null)
+            foreach (var th in Thresholds)
+                th.Serialize(tresholdsNode);
     }
 
     /// <summary>Десериализует свойства тэга из XML-узла</summary>
