@@ -103,6 +103,10 @@ namespace CylaVan.Objects.Tests
             trigger.Days.Add(new DayInterval(DayOfWeek.Monday));
             trigger.Days.Add(new DayInterval(DayOfWeek.Friday));
             Assert.Equal("0 15 8 ? * MON,FRI *", trigger.ToCronString());
+
+            // A time-list task with no times yet has no next run.
+            var task = new CylaVan.Objects.SheduledTasks.ScheduleInfo { Type = CylaVan.Objects.SheduledTasks.ScheduleInfo.SchedulerType.TimeList, TimeList = new List<DateTimeEx>() };
+            Assert.Equal(DateTimeEx.MinValue, task.CalcNextTime());
         }
 
         [Fact]

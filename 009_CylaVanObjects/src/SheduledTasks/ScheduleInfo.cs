@@ -474,11 +474,12 @@ namespace CylaVan.Objects.SheduledTasks
 				date = (DateTime)DateTimeEx.Today;
 			}
 			DateTime.SpecifyKind(date, DateTimeKind.Local);
-			// No stop date means searching without an upper bound; with no matching weekday and no
-			// future slot the loop runs until the date overflows.
+			// No stop date means searching without a stop-date bound; every weekday recurs within
+			// the following week, so a week with no future slot means none will ever come.
 			DateTime stopDate = m_stopDate == DateTimeEx.MinValue ? DateTime.MaxValue : m_stopDate.UtcDateTime.Date;
 			DateTime.SpecifyKind(stopDate, DateTimeKind.Local);
-			while (date <= stopDate)
+			DateTime lastDate = date.AddDays(7);
+			while (date <= stopDate && date <= lastDate)
 			{
 				// An empty weekday list means every day qualifies.
 				if (m_daysOfWeek.Count <= 0 || DayInterval.GetUtcDaysOfWeek(m_daysOfWeek).Contains(date.DayOfWeek))
