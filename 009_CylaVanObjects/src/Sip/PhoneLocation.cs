@@ -694,6 +694,7 @@ namespace CylaVan.Objects.Sip
         /// </summary>
         private void replaceParameter(ref string format, List<AddressParamInfo> parameters, AddressParamInfo param, string value)
         {
+            value = value ?? string.Empty;
             int diff = value.Length - param.Length;
             format = format.Remove(param.Start, param.Length);
             format = format.Insert(param.Start, value);
