@@ -155,10 +155,11 @@ namespace CylaVan.Objects.Sip
             // the low 8 bits, so 300 becomes 44.
             m_priority = (CallPriority) (byte) XmlHelper.TryGetAttributeInt(node, "Priority", (int) (byte) m_priority);
 
-            // The call and event are reset so that an item reused for several nodes does not carry
+            // The call, monitoring and event are reset so that an item reused for several nodes does not carry
             // an earlier action forward. Only the attribute found first, in the order Call,
             // Monitor, Event, is read.
             m_transmitInfo = null;
+            m_monitorInfo = null;
             m_eventInfo = null;
             if (node.HasAttribute("Call"))
             {
