@@ -677,8 +677,7 @@ namespace CylaVan.Objects.Users
                     var action = new EnableReceiveAlarmActionV2();
                     result.Add(action);
 
-                    if (result.Find((a) => a.Id == allowDeactivateId) != null)
-                        action.AllowDeactivateAlarmActionV2 = true;
+                    action.AllowDeactivateAlarmActionV2 = result.Find((a) => a.Id == allowDeactivateId) != null;
 
                     if (result.Find((a) => a.Id == mandatoryCommentId) != null)
                         action.MandatoryFillNoteOnCancelAlarmActionV2 = true;
