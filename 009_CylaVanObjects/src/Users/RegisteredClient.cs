@@ -168,7 +168,7 @@ namespace CylaVan.Objects.Users
                 m_isExtern = src.IsExtern;
                 m_clientConnectionType = src.clientConnectionType;
                 m_webAddress = src.WebAddress;
-                // ServerId is not copied here, so the target keeps its own server id.
+                m_serverId = src.ServerId;
                 m_state = src.m_state;
                 m_allowVideo = src.m_allowVideo;
             }
