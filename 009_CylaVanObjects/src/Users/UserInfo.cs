@@ -642,7 +642,7 @@ namespace CylaVan.Objects.Users
             if (DispatcherType != DispatcherType.Role)
             {
                 // Kept consistent with EqualsByFields, which compares non-role users by Name.
-                return string.IsNullOrEmpty(this.Name) ? this.Caption.GetHashCode() : this.Name.GetHashCode();
+                return this.Name?.GetHashCode() ?? 0;
             }
             return base.GetHashCode();
         }
