@@ -176,6 +176,11 @@ namespace CylaVan.Objects.Voice
                 // Contacts and list items are shared with the source, not copied.
                 m_initializer = callInfo.m_initializer;
                 m_target = callInfo.m_target;
+                m_targetCalled = callInfo.m_targetCalled;
+                m_targetUsersId = callInfo.m_targetUsersId;
+                Comment = callInfo.Comment;
+                m_hasTranscription = callInfo.m_hasTranscription;
+                m_transcription = callInfo.m_transcription;
                 m_systemId = callInfo.m_systemId;
                 m_systemName = callInfo.m_systemName;
                 m_notifyMessageId = callInfo.m_notifyMessageId;
