@@ -306,7 +306,10 @@ namespace CylaVan.Objects.Voice
             private void writeAudio(TransmitAudioSessionInfo info)
 			{
 				if (info.Writer == null)
+				{
+					info.LastWriteDuration += C_FRAME_DURATION;
 					return;
+				}
 
 				List<TransmitAudioChannelInfo> openChannels = new List<TransmitAudioChannelInfo>();
 				List<TransmitAudioChannelInfo> actualChannels = new List<TransmitAudioChannelInfo>();
@@ -849,14 +852,14 @@ namespace CylaVan.Objects.Voice
 		}
 		public void Open(string fileName, AudioCodecInfo codec, List<GALVETIX.Audio.Enterprise.Enginee.Info.Parameters.Session.SessionParameter> parameters)
 		{
-			// The stopwatch restarts before Close, so the Close below, which reads it before
-			// taking its lock, may stamp the previous session with a time near zero.
-			m_timer.Restart();
+			// The stopwatch restarts after Close, so the previous session is stamped with its
+			// own elapsed time.
 			// Создаём блокировку остального кода
 			using (LockManager.Lock(this))
 			{
 				// Закрываем предыдущую запись
 				Close();
+				m_timer.Restart();
 				try
 				{
 					// Создаём сессию записи
