@@ -22,8 +22,11 @@ namespace CylaVan.Objects
 
         public void Clear()
         {
-            // This runs outside the lock that GetDeviceCommands takes on the same dictionary.
-            m_cache.Clear();
+            // This takes the same lock that GetDeviceCommands takes on the same dictionary.
+            using (LockManager.Lock(m_cache))
+            {
+                m_cache.Clear();
+            }
         }
 
         public List<DeviceCommand> GetDeviceCommands(Device device)
