@@ -27,6 +27,7 @@ namespace GALVETIX.Common.Tests
             Assert.Equal("1234567", NsConvert.toPostNo("１２３－４５６７"));
             Assert.Equal("", NsConvert.toPostNo("99-99x"));
             Assert.Equal(DBNull.Value, NsConvert.ToDBDate(""));
+            Assert.Equal(new DateTime(2024, 4, 1), NsConvert.ToDBDate("20240401"));
             Assert.Equal(DBNull.Value, NsConvert.ToDBString(null));
             Assert.Equal(0, NsConvert.ToDBInteger(null));
         }

@@ -531,7 +531,7 @@ namespace Galvetix.Common
                 }
                 else
                 {
-                    return System.DBNull.Value;
+                    return NsConvert.toDateTime(target);
                 }
             }
         }
