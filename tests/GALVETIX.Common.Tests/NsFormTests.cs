@@ -94,6 +94,22 @@ namespace GALVETIX.Common.Tests
                 Assert.IsType<FarPoint.Win.Spread.CellType.TextCellType>(spread.ActiveSheet.ColumnHeader.Columns[0].CellType);
                 Assert.Equal(BorderStyle.FixedSingle, spread.BorderStyle);
             }
+
+            // A designed form's own shortcut component is found and used when none is passed.
+            using (var form = new DesignedForm())
+            {
+                var text = new GcTextBox();
+                form.Controls.Add(text);
+                NsSystem.InitializeForm(form);
+                Assert.Equal("NextControl", form.Shortcut.GetShortcuts(text).Single(s => s.Keys == Keys.Enter).Action);
+            }
+        }
+
+        class DesignedForm : Form
+        {
+            private System.ComponentModel.IContainer components = new System.ComponentModel.Container();
+            public readonly GcShortcut Shortcut;
+            public DesignedForm() { Shortcut = new GcShortcut(components); }
         }
     }
 }

@@ -603,7 +603,7 @@ namespace Galvetix.Common
                 ColorInfo._main = Color.FromArgb(240, 240, 240);
                 ColorInfo._border = Color.FromArgb(100, 100, 100);
                 ColorInfo._delete = Color.FromArgb(255, 0, 0);
-                ColorInfo._border = Color.FromArgb(255, 0, 255);
+                ColorInfo._taishoku = Color.FromArgb(255, 0, 255);
                 ColorInfo._input._backColor = Color.FromArgb(255, 255, 255);
                 ColorInfo._input._foreColor = Color.FromArgb(0, 0, 0);
                 ColorInfo._input._disabledBackColor = Color.FromArgb(240, 240, 240);
@@ -669,10 +669,10 @@ namespace Galvetix.Common
                 #region [Formのとき]
                 if (parent is Form)
                 {
-                    // Reflection is used to find a "components" field on the base Form type. If it
+                    // Reflection is used to find a "components" field on the form's own type. If it
                     // resolves, any GcShortcut found in the container replaces the shortcut
                     // argument, and the last one found wins.
-                    System.Reflection.FieldInfo? cFields = typeof(Form).GetField("components");
+                    System.Reflection.FieldInfo? cFields = parent.GetType().GetField("components", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     if (cFields != null)
                     {
                         ((Form)parent).BackColor = ColorInfo._main;
