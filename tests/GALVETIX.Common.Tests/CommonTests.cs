@@ -60,6 +60,12 @@ namespace GALVETIX.Common.Tests
             Assert.False(reader.Wait(200));
             LockManager.EndWrite(obj);
             Assert.True(reader.Wait(3000));
+            // A writer that gives up on a held read lock leaves it open to further readers.
+            var read = new object();
+            LockManager.BeginRead(read);
+            Assert.Throws<Exception>(() => Task.Run(() => LockManager.BeginWrite(read)).GetAwaiter().GetResult());
+            Assert.True(Task.Run(() => { LockManager.BeginRead(read); LockManager.EndRead(read); }).Wait(1000));
+            LockManager.EndRead(read);
             using (var held = LockManager.Lock(obj))
                 Assert.Throws<Exception>(() => Task.Run(() => LockManager.Lock(obj, TimeSpan.FromMilliseconds(50))).GetAwaiter().GetResult());
         }

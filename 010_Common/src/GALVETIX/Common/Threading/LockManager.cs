@@ -135,6 +135,18 @@ namespace GALVETIX.Common.Threading
                 }
                 if (DateTime.Now - dtStart > C_LOCK_WAIT_TIMEOUT)
                 {
+                    using (LockItem li = LockManager.Lock(m_locks))
+                    {
+                        LockInfo objLockInfo = getLockInfo(obj);
+                        if (objLockInfo.State == LockState.WaitWrite)
+                        {
+                            objLockInfo.State = LockState.Read;
+                        }
+                        else if (objLockInfo.State == LockState.AllowWrite)
+                        {
+                            objLockInfo.State = LockState.Empty;
+                        }
+                    }
                     throw new Exception("Deadlock detected on object " + obj.GetType().FullName);
                 }
                 System.Threading.Thread.Sleep(2);
