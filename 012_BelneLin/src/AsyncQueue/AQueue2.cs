@@ -159,8 +159,11 @@ namespace BelneLin.AsyncQueue
                     finally
                     {
                         m_started = false;
-                        m_innerQueue1 = null;
-                        m_innerQueue2 = null;
+                        lock (m_syncQueue)
+                        {
+                            m_innerQueue1 = null;
+                            m_innerQueue2 = null;
+                        }
                         m_workTask = null;
                     }
                 }
@@ -206,8 +209,11 @@ namespace BelneLin.AsyncQueue
                     finally
                     {
                         m_started = false;
-                        m_innerQueue1 = null;
-                        m_innerQueue2 = null;
+                        lock (m_syncQueue)
+                        {
+                            m_innerQueue1 = null;
+                            m_innerQueue2 = null;
+                        }
                         m_workTask = null;
                     }
                 }
@@ -234,10 +240,10 @@ namespace BelneLin.AsyncQueue
         /// </summary>
         public void EnqueueItem(T item)
         {
-            if (m_innerQueue1 == null)
-                return;
             lock (m_syncQueue)
             {
+                if (m_innerQueue1 == null)
+                    return;
                 m_innerQueue1.Add(item);
                 m_waitEvent.Set();
             }
@@ -250,10 +256,10 @@ namespace BelneLin.AsyncQueue
         /// </summary>
         public void EnqueueItemWithPriority(T item, Comparison<T> priorityComparer)
         {
-            if (m_innerQueue1 == null)
-                return;
             lock (m_syncQueue)
             {
+                if (m_innerQueue1 == null)
+                    return;
                 bool added = false;
                 for (int i = 0; i < m_innerQueue1.Count; i++)
                 {
@@ -278,10 +284,10 @@ namespace BelneLin.AsyncQueue
         /// </summary>
         public void EnqueueItemForce(T item)
         {
-            if (m_innerQueue2 == null)
-                return;
             lock (m_syncQueue)
             {
+                if (m_innerQueue2 == null)
+                    return;
                 m_innerQueue2.Add(item);
                 m_waitEvent.Set();
             }
@@ -289,10 +295,10 @@ namespace BelneLin.AsyncQueue
 
         public bool Contains(T item)
         {
-            if (m_innerQueue1 == null || m_innerQueue2 == null)
-                return false;
             lock (m_syncQueue)
             {
+                if (m_innerQueue1 == null || m_innerQueue2 == null)
+                    return false;
                 return m_innerQueue1.Contains(item) || m_innerQueue2.Contains(item);
             }
         }
