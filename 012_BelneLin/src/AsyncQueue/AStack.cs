@@ -78,6 +78,7 @@ namespace BelneLin.AsyncQueue
                 catch { }
                 finally
                 {
+                    m_started = false;
                     m_innerStack = null;
                     m_workTask = null;
                 }
