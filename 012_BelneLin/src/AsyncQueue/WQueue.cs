@@ -482,6 +482,8 @@ namespace BelneLin.AsyncQueue
         /// </summary>
         private void startProcessQueue()
         {
+            List<T> queue;
+
             using (LockManager.Lock(this.m_syncObject))
             {
                 if (this.m_threadCount >= this.m_threadMaxCount || this.m_innerQueue == null || this.m_innerQueue.Count == 0)
@@ -492,11 +494,12 @@ namespace BelneLin.AsyncQueue
                 // The slot is reserved under the lock before scheduling, so concurrent callers
                 // cannot start more than ThreadMaxCount workers.
                 this.m_threadCount++;
+                queue = this.m_innerQueue;
             }
 
             try
             {
-                ThreadManager.QueueUserWorkItem("WQueue: " + this.m_name, this.processQueue, null, (success, ex) =>
+                ThreadManager.QueueUserWorkItem("WQueue: " + this.m_name, () => this.processQueue(queue), null, (success, ex) =>
                 {
                     // A failed work item did not finish processQueue, so its reserved slot is
                     // released here.
@@ -505,7 +508,7 @@ namespace BelneLin.AsyncQueue
                         Logger.Settings.Logger.WriteLog(ex);
                         using (LockManager.Lock(this.m_syncObject))
                         {
-                            if (this.m_threadCount > 0)
+                            if (this.m_innerQueue == queue && this.m_threadCount > 0)
                             {
                                 this.m_threadCount--;
                             }
@@ -520,7 +523,7 @@ namespace BelneLin.AsyncQueue
 
                 using (LockManager.Lock(this.m_syncObject))
                 {
-                    if (this.m_threadCount > 0)
+                    if (this.m_innerQueue == queue && this.m_threadCount > 0)
                     {
                         this.m_threadCount--;
                     }
@@ -528,7 +531,7 @@ namespace BelneLin.AsyncQueue
             }
         }
 
-        private void processQueue()
+        private void processQueue(List<T> queue)
         {
             // Set to false on every path that has already released this worker's slot, so the
             // finally block releases it only when an unexpected exception skipped those paths.
@@ -542,11 +545,11 @@ namespace BelneLin.AsyncQueue
 
                     using (LockManager.Lock(this.m_syncObject))
                     {
-                        if (this.m_innerQueue == null || this.m_innerQueue.Count == 0)
+                        if (this.m_innerQueue != queue || this.m_innerQueue.Count == 0)
                         {
-                            // Guarded against going below zero because StopQueue and StopForce
-                            // reset the count to zero while workers may still be running.
-                            if (this.m_threadCount > 0)
+                            // Guarded because StopQueue and StopForce reset the count to zero while
+                            // workers may still be running; a worker whose list was replaced holds no slot.
+                            if (this.m_innerQueue == queue && this.m_threadCount > 0)
                             {
                                 this.m_threadCount--;
                             }
@@ -575,14 +578,9 @@ namespace BelneLin.AsyncQueue
                             using (LockManager.Lock(this.m_syncObject))
                             {
                                 // The queue was stopped while the item ran; the item is dropped
-                                // and the slot released.
-                                if (this.m_innerQueue == null)
+                                // and the slot was already released by the stop.
+                                if (this.m_innerQueue != queue)
                                 {
-                                    if (this.m_threadCount > 0)
-                                    {
-                                        this.m_threadCount--;
-                                    }
-
                                     normalFinish = false;
                                     return;
                                 }
@@ -607,7 +605,7 @@ namespace BelneLin.AsyncQueue
                 // or an enqueue with ResumeOnEnqueue, starts a worker again.
                 using (LockManager.Lock(this.m_syncObject))
                 {
-                    if (this.m_threadCount > 0)
+                    if (this.m_innerQueue == queue && this.m_threadCount > 0)
                     {
                         this.m_threadCount--;
                     }
@@ -625,7 +623,7 @@ namespace BelneLin.AsyncQueue
                 {
                     using (LockManager.Lock(this.m_syncObject))
                     {
-                        if (this.m_threadCount > 0)
+                        if (this.m_innerQueue == queue && this.m_threadCount > 0)
                         {
                             this.m_threadCount--;
                         }
