@@ -285,6 +285,18 @@ namespace BelneLin.AsyncQueue
                     return;
 
                 m_innerQueue.Clear();
+
+                // Sub-queues with an item in a worker keep a count of one for it; the rest are dropped.
+                var idle = new List<int>();
+                foreach (var kv in m_subQueues)
+                {
+                    if (kv.Value.InProcess)
+                        kv.Value.Count = 1;
+                    else
+                        idle.Add(kv.Key);
+                }
+                foreach (var id in idle)
+                    m_subQueues.Remove(id);
             }
         }
 
@@ -300,7 +312,15 @@ namespace BelneLin.AsyncQueue
 
                 // Removes only pending items of that sub-queue; an item already handed to a worker
                 // still finishes.
-                m_innerQueue.RemoveAll(v => v.Key == queueId);
+                var removed = m_innerQueue.RemoveAll(v => v.Key == queueId);
+
+                SubQueueInfo sqinfo;
+                if (removed > 0 && m_subQueues.TryGetValue(queueId, out sqinfo))
+                {
+                    sqinfo.Count -= removed;
+                    if (sqinfo.Count <= 0 && !sqinfo.InProcess)
+                        m_subQueues.Remove(queueId);
+                }
             }
         }
         #endregion
