@@ -336,11 +336,11 @@ namespace BelneLin.COM
                 }
                 // Cleared under the lock, so the next pin change can schedule a new check.
                 m_lockStatusEvent = false;
-            }
 
-            // Runs outside the lock; closeSerial itself takes no lock.
-            if (needCloseSerial)
-                closeSerial();
+                // Runs under the lock; closeSerial itself takes no lock.
+                if (needCloseSerial)
+                    closeSerial();
+            }
         }
 
         private void OnSerialPortStateChanged(SerialPortPTTEventArgs serialPortInfo)
@@ -371,40 +371,43 @@ namespace BelneLin.COM
         {
             try
             {
-                if (!IsOpen)
+                using (LockManager.LockItem li = LockManager.Lock(m_syncObject))
                 {
-                    // After closeSerial the port is null, so a port closed on purpose is never
-                    // reopened here.
-                    if (m_serialPort == null)
-                        return;
-
-                    openSerial(m_serialPort.PortName);
-                }
-                else
-                {
-                    try
+                    if (!IsOpen)
                     {
-                        // Used only as a probe: it throws if the port has gone away, which leads
-                        // to the reconnect below.
-                        m_serialPortInfo.HasChanges(m_serialPort);
+                        // After closeSerial the port is null, so a port closed on purpose is never
+                        // reopened here.
+                        if (m_serialPort == null)
+                            return;
 
-                        if (m_alwaysDtr && !IsTXActive)
+                        openSerial(m_serialPort.PortName);
+                    }
+                    else
+                    {
+                        try
                         {
-                            m_isInternalEvent = true;
-                            try
+                            // Used only as a probe: it throws if the port has gone away, which leads
+                            // to the reconnect below.
+                            m_serialPortInfo.HasChanges(m_serialPort);
+
+                            if (m_alwaysDtr && !IsTXActive)
                             {
-                                IsTXActive = true;
-                            }
-                            finally
-                            {
-                                m_isInternalEvent = false;
+                                m_isInternalEvent = true;
+                                try
+                                {
+                                    IsTXActive = true;
+                                }
+                                finally
+                                {
+                                    m_isInternalEvent = false;
+                                }
                             }
                         }
-                    }
-                    catch
-                    {
-                        closeSerial();
-                        openSerial(m_portName);
+                        catch
+                        {
+                            closeSerial();
+                            openSerial(m_portName);
+                        }
                     }
                 }
             }
