@@ -144,10 +144,17 @@ namespace BelneLin.Common
         /// <param name="stream">Поток, с которым производится операция.</param>
         public static IPAddress ReadIPAddress(Stream stream)
         {
-            // The stream overload ignores the count that Read returns. A short read leaves the
-            // remaining bytes of addr at zero.
+            // The stream overload keeps reading until 4 bytes arrive. If the stream ends early,
+            // the remaining bytes of addr stay zero.
             byte[] addr = new byte[4];           
-            stream.Read(addr, 0, 4);
+            int read = 0;
+            while (read < 4)
+            {
+                int n = stream.Read(addr, read, 4 - read);
+                if (n <= 0)
+                    break;
+                read += n;
+            }
             // A 4-byte array produces an IPv4 address. The bytes are kept in wire order, which is
             // already network byte order, so no swapping is needed.
             return new IPAddress(addr);
@@ -479,9 +486,16 @@ namespace BelneLin.Common
             Int16 c = ReadInt16(stream);
             byte[] d = new byte[8];
 
-            // The count returned by Read is ignored. If the stream ends early, the trailing bytes
-            // stay zero.
-            stream.Read(d, 0, 8);
+            // Reading continues until all 8 bytes arrive. If the stream ends early, the trailing
+            // bytes stay zero.
+            int read = 0;
+            while (read < 8)
+            {
+                int n = stream.Read(d, read, 8 - read);
+                if (n <= 0)
+                    break;
+                read += n;
+            }
 
             return new Guid(a, b, c, d);
         }
