@@ -26,8 +26,8 @@ namespace BelneLin.Common
 				return m_maxSize;
 			}
 
-			// Lowering MaxSize does not trim existing items, and Add only evicts on an exact
-			// match, so a list already larger than MaxSize keeps growing.
+			// Lowering MaxSize does not trim existing items; the next Add evicts the oldest items
+			// until the list fits again.
 			set
 			{
 				m_maxSize = value;
@@ -46,7 +46,7 @@ namespace BelneLin.Common
 		{
 			// Eviction removes index 0, the oldest item, which shifts every remaining element down
 			// by one.
-			if (m_innerList.Count == m_maxSize)
+			while (m_innerList.Count > 0 && m_innerList.Count >= m_maxSize)
 			{
 				m_innerList.RemoveAt(0);
 			}
