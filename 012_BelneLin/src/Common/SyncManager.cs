@@ -31,13 +31,12 @@ namespace BelneLin.Common
 			{
 				if (m_syncContext != null)
 				{
-					// processMethod swallows exceptions from the action itself, so the catch below
-					// only sees failures from Send.
-					m_syncContext.Send(s => processMethod(method), null);
+					// Exceptions from the action itself and from Send both reach the catch below.
+					m_syncContext.Send(s => method(), null);
 				}
 				else
 				{
-					processMethod(method);
+					method();
 				}
 			}
 			catch (Exception ex)
