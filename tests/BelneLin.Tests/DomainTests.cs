@@ -282,6 +282,11 @@ namespace BelneLin.Tests
             var loaded = new DbProperties(new BelneLin.Network.NetworkCrypter(), ServerType.MSSQL);
             loaded.Load(root);
             Assert.Equal(settings.ConnectionString, loaded.ConnectionString);
+
+            // A password with ';' and a quote survives the connection string and reads back whole.
+            settings.Password = "pa;ss'word";
+            Assert.Equal("pa;ss'word", new System.Data.SqlClient.SqlConnectionStringBuilder(settings.ConnectionString).Password);
+            Assert.Equal("pa;ss'word", new DbProperties(new BelneLin.Network.NetworkCrypter(), settings.ConnectionString).Password);
         }
 
         [Fact]

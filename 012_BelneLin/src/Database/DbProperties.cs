@@ -22,10 +22,10 @@ namespace BelneLin.Database
         private const string C_TRUE = "true";
 
         /// <summary>
-        /// Values are quoted with single quotes except the password, so getValue strips spaces, '='
-        /// and quotes from both ends when parsing.
+        /// Text values are quoted with single quotes, with embedded quotes doubled, so getValue reads
+        /// the quoted text back whole.
         /// </summary>
-        private const string MSSQL_CNT_STRING = "User ID='{0}';Password={1};Database='{2}';Server='{3}';Integrated Security={4};Connection Timeout={5};";
+        private const string MSSQL_CNT_STRING = "User ID='{0}';Password='{1}';Database='{2}';Server='{3}';Integrated Security={4};Connection Timeout={5};";
 
         #endregion
 
@@ -131,10 +131,10 @@ namespace BelneLin.Database
                 // Integrated Security is "false" only for SQL login, so a Windows login still
                 // writes the user and password fields, empty or not.
                 return string.Format(MSSQL_CNT_STRING,
-                    m_username,
-                    m_password,
-                    m_database,
-                    m_server,
+                    escapeValue(m_username),
+                    escapeValue(m_password),
+                    escapeValue(m_database),
+                    escapeValue(m_server),
                     m_loginType == LoginType.SQL?C_FALSE: C_TRUE,
                     m_connectionTimeout);
             }
@@ -148,6 +148,10 @@ namespace BelneLin.Database
 
         #region Methods
 
+        private static string escapeValue(string value)
+        {
+            return value == null ? string.Empty : value.Replace("'", "''");
+        }
 
         private void initFromConnectionString(string connectionString)
         {
@@ -178,8 +182,8 @@ namespace BelneLin.Database
         }
 
         /// <summary>
-        /// Returns the text between the key and the next ';', trimmed; a missing key or a value
-        /// with no trailing ';' yields an empty string.
+        /// Returns a single-quoted value unquoted, otherwise the text between the key and the next
+        /// ';', trimmed; a missing key or a value with no trailing ';' yields an empty string.
         /// </summary>
         private string getValue(string connectionString, string fieldName)
         {
@@ -189,6 +193,17 @@ namespace BelneLin.Database
             if (startInd != -1)
             {
                 startInd += fieldName.Length;
+                int valueInd = startInd;
+                while (valueInd < connectionString.Length && (connectionString[valueInd] == ' ' || connectionString[valueInd] == '='))
+                    valueInd++;
+                if (valueInd < connectionString.Length && connectionString[valueInd] == '\'')
+                {
+                    int closeInd = valueInd + 1;
+                    while ((closeInd = connectionString.IndexOf('\'', closeInd)) != -1 && closeInd + 1 < connectionString.Length && connectionString[closeInd + 1] == '\'')
+                        closeInd += 2;
+                    if (closeInd != -1)
+                        return connectionString.Substring(valueInd + 1, closeInd - valueInd - 1).Replace("''", "'");
+                }
                 int endInd = connectionString.IndexOf(";", startInd);
                 if (endInd != -1)
                 {
