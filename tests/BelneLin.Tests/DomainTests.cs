@@ -174,8 +174,8 @@ namespace BelneLin.Tests
             doc.Load(kml.FileName);
             var ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("k", "http://earth.google.com/kml/2.2");
-            // The placemarks are written without the KML namespace, under the template's "Base" folder.
-            Assert.Equal(2, doc.SelectNodes("//k:Folder[k:name='Base']/Placemark", ns).Count);
+            // The placemarks are written in the KML namespace, under the template's "Base" folder.
+            Assert.Equal(2, doc.SelectNodes("//k:Folder[k:name='Base']/k:Placemark", ns).Count);
 
             string nmea = Path.Combine(dir, "track.nmea");
             var time = new DateTimeEx(2021, 5, 1, 12, 30, 15, DateTimeExKind.Utc);

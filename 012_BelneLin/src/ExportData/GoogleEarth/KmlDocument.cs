@@ -205,7 +205,7 @@ namespace BelneLin.ExportData.GoogleEarth
         /// <param name="elementName">Name of elemenet which is appended.</param>
         private XmlElement AppendElement(XmlNode rootNode, string elementName)
         {
-            XmlElement e = Document.CreateElement(elementName);
+            XmlElement e = Document.CreateElement(elementName, rootNode.NamespaceURI);
             rootNode.AppendChild(e);
             return e;
         }
