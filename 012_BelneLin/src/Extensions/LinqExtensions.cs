@@ -16,7 +16,7 @@ namespace BelneLin.Extensions
         {
             // Returns default(TAccumulate) whenever the folded result equals the seed by Equals.
             var result = source.Aggregate<TSource, TAccumulate>(seed, func);
-            return result.Equals(seed) ? default(TAccumulate) : result;
+            return Equals(result, seed) ? default(TAccumulate) : result;
         }
         /// <summary>
         /// Depth-first pre-order walk: each item is yielded before its descendants, and a null
@@ -147,7 +147,9 @@ namespace BelneLin.Extensions
         {
             var seenKeys = new HashSet<TKey>();
             // Keeps the first element for each key, in source order.
-            return source.Where(element => seenKeys.Add(keySelector(element)));
+            foreach (var element in source)
+                if (seenKeys.Add(keySelector(element)))
+                    yield return element;
         }
         /// <summary>
         /// A new group starts whenever splitCondition(current, previous) is true. For example,
@@ -219,7 +221,7 @@ namespace BelneLin.Extensions
             ) => instance
             .GroupJoin(collection, left => firstSelector(left), rigth => secondSelector(rigth), (left, link) => new { left, link })
             .SelectMany(a => a.link.DefaultIfEmpty(), (a, rigth) => new { a, rigth })
-            .Where(a => Equals(a.rigth, default(TRight)))
+            .Where(a => !a.a.link.Any())
             .Select(a => a.a.left);
         /// <summary>
         /// left outer join that works on IEnumerable<TLeft,TRight> 
