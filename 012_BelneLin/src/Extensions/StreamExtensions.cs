@@ -14,7 +14,8 @@ namespace BelneLin.Extensions
             {
                 // Sized from Length, so the stream must report its length.
                 byte[] numArray = new byte[source.Length];
-                source.Read(numArray, 0, numArray.Length);
+                int offset = 0, read;
+                while (offset < numArray.Length && (read = source.Read(numArray, offset, numArray.Length - offset)) > 0) offset += read;
                 return numArray;
             }
         }
@@ -25,7 +26,8 @@ namespace BelneLin.Extensions
                 // A null stream from the factory returns null.
                 if (source == null) return null;
                 byte[] numArray = new byte[source.Length];
-                source.Read(numArray, 0, numArray.Length);
+                int offset = 0, read;
+                while (offset < numArray.Length && (read = source.Read(numArray, offset, numArray.Length - offset)) > 0) offset += read;
                 return numArray;
             }
         }
