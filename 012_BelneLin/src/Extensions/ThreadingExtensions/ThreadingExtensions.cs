@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 
@@ -173,7 +174,7 @@ namespace BelneLin.Extensions.ThreadingExtensions
             futures.ForEach(f => f.Start());
             // Failures are reported only after every future has completed, all of them collected
             // into one AggregateException.
-            if(WaitHandle.WaitAll(handles, timeout))
+            if(WaitAllHandles(handles, timeout))
             {
                 var exceptions = futures.Where(t => t.Exception != null).Select(t => t.Exception).ToList();
                 if(exceptions.Any())
@@ -186,6 +187,28 @@ namespace BelneLin.Extensions.ThreadingExtensions
                 var exceptions = futures.Where(t => t.Exception != null).Select(t => t.Exception).ToList();
                 throw new WaitTimeoutException("WaitAll timeout", exceptions.Any() ? new AggregateException(exceptions) : null);
             }
+        }
+
+        private static bool WaitAllHandles(WaitHandle[] handles, TimeSpan timeout)
+        {
+            if(handles.Length <= 64)
+            {
+                return WaitHandle.WaitAll(handles, timeout);
+            }
+            if(timeout == TimeSpan.FromMilliseconds(-1))
+            {
+                return handles.All(h => h.WaitOne());
+            }
+            Stopwatch watch = Stopwatch.StartNew();
+            foreach(var handle in handles)
+            {
+                TimeSpan remaining = timeout - watch.Elapsed;
+                if(!handle.WaitOne(remaining < TimeSpan.Zero ? TimeSpan.Zero : remaining))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         #endregion
@@ -218,7 +241,7 @@ namespace BelneLin.Extensions.ThreadingExtensions
             // decides the timeout.
             FunctionWaitFuture<int> anyDispatcher = new FunctionWaitFuture<int>(() => WaitHandle.WaitAny(futures.Select(f => f.SuccessCompleted).ToArray(), timeout.Add(TimeSpan.FromSeconds(10))));
             // This dispatcher finishes successfully only when every future has signalled failure.
-            FunctionWaitFuture<bool> allDispatcher = new FunctionWaitFuture<bool>(() => WaitHandle.WaitAll(futures.Select(f => f.ErrorCompleted).ToArray(), timeout.Add(TimeSpan.FromSeconds(10))));
+            FunctionWaitFuture<bool> allDispatcher = new FunctionWaitFuture<bool>(() => WaitAllHandles(futures.Select(f => f.ErrorCompleted).ToArray(), timeout.Add(TimeSpan.FromSeconds(10))));
 
             var handles = anyDispatcher.Yield().OfType<WaitFutureBase>().Concat(allDispatcher.Yield()).ToArray();
 
