@@ -33,11 +33,11 @@ public class Notification : IComparable<Notification>, IEquatable<Notification>,
   /// </summary>
   public void Serialize(BinaryWriter writer) {
     writer.Write(m_id);
-    writer.Write(m_name);
+    writer.Write(m_name ?? string.Empty);
     writer.Write(m_playSound);
     writer.Write(m_showSpecialBox);
-    writer.Write(m_specialBoxCaption);
-    writer.Write(m_specialBoxText);
+    writer.Write(m_specialBoxCaption ?? string.Empty);
+    writer.Write(m_specialBoxText ?? string.Empty);
   }
   public void Deserialize(BinaryReader reader) {
     m_id = reader.ReadInt32();
