@@ -88,6 +88,42 @@ namespace BelneLin.Tests
                 Assert.Equal((ushort)Exceptions.ExceptionCodes.ServiceNotFound, reader.ReadUInt16());
                 Assert.Equal("no service", reader.ReadString());
             }
+
+            // A message the server sends while the client is still connecting does not stop the
+            // client from reading the replies that follow.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var done = new ManualResetEventSlim();
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                using (var peer = listener.AcceptTcpClient())
+                {
+                    var stream = peer.GetStream();
+                    byte[] frame = new byte[11];
+                    ConverterBinaryLE.WriteUInt32(frame, 0, 1);
+                    ConverterBinaryLE.WriteUInt32(frame, 6, (uint)CommandEnum.ServerState);
+                    stream.Write(frame, 0, frame.Length);
+                    byte[] header = ReadExactly(stream, 10);
+                    byte[] body = ReadExactly(stream, (int)ConverterBinaryLE.ReadUInt32(header, 0));
+                    ConverterBinaryLE.WriteUInt32(header, 6, (uint)CommandEnum.Answer);
+                    stream.Write(header, 0, header.Length);
+                    stream.Write(body, 0, body.Length);
+                    done.Wait(Wait);
+                }
+            });
+            try
+            {
+                using (var client = new TcpNetworkClient(new NetworkCrypter()))
+                {
+                    client.Connect(new NetworkConnectionParam("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                    Assert.Equal(CommandEnum.Answer, client.SendMessageWithSyncAnswer(new byte[] { 5 }, CommandEnum.ServerConfig, Wait)?.Command);
+                }
+            }
+            finally
+            {
+                done.Set();
+                listener.Stop();
+            }
         }
 
         [Fact]

@@ -124,6 +124,8 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
       }
       Status = ClientStatus.Connected;
     } catch (Exception ex) {
+      try { m_scheduler.Stop(); } catch { }
+      try { m_dataQueue.StopForce(); } catch { }
       disconnectSocket();
       Status = ClientStatus.Disconnected;
       throw new NetworkException(ex.Message, ex);
@@ -390,7 +392,7 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
     if (packet != null) {
       int clientId = packet.ClientID;
       try {
-        if (Status == ClientStatus.Connected) {
+        if (Status == ClientStatus.Connected || Status == ClientStatus.Connecting) {
           m_lastActivity = DateTime.Now;
           var bytes = packet.TcpStream!.InnerStream.EndRead(data);
           if (bytes > 0) {
