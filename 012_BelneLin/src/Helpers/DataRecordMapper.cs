@@ -23,12 +23,16 @@ namespace BelneLin.Helpers
 		/// </summary>
 		readonly static Func<Type, Func<object>> m_memoFuncGetCreateEntityDelegate = ConcurrentMemoize<Type, Func<object>>(Internal.CreateEntityDelegate);
 		readonly static ConcurrentDictionary<Type, Action<IDataRecord, object>> m_cacheDelegate = new ConcurrentDictionary<Type, Action<IDataRecord, object>>();
+		readonly static ConcurrentDictionary<(Type, string), Action<IDataRecord, object>> m_cacheMapperBySchema = new ConcurrentDictionary<(Type, string), Action<IDataRecord, object>>();
+
+		static string GetSchemaKey(IDataRecord dataRecord)
+			=> string.Join(";", Enumerable.Range(0, dataRecord.FieldCount).Select(i => dataRecord.GetName(i) + ":" + dataRecord.GetFieldType(i).FullName));
 
 		static Func<object> GetCreateEntityDelegate(Type entityType) => m_memoFuncGetCreateEntityDelegate(entityType);
 		static Func<TEntity> GetCreateEntityDelegate<TEntity>() => () => (TEntity)GetCreateEntityDelegate(typeof(TEntity))();
 
 		static Action<IDataRecord, object> GetMapperDelegate(Type entityType, IDataRecord dataRecord)
-			=> m_cacheDelegate.GetOrAdd(entityType, (type) => Internal.CreateEntityMapper(entityType, dataRecord));
+			=> m_cacheMapperBySchema.GetOrAdd((entityType, GetSchemaKey(dataRecord)), (key) => Internal.CreateEntityMapper(entityType, dataRecord));
 		static Action<IDataRecord, object> GetMapperDelegate<TEntity>(IDataRecord dataRecord)
 			=> GetMapperDelegate(typeof(TEntity), dataRecord);
 
@@ -82,7 +86,7 @@ namespace BelneLin.Helpers
 			{
 				ReadOnlyCollection<FastPropertyInfo> fastTypeProperties = entityType.GetFastType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				var properties = fastTypeProperties
-					.Where(i => i.GetCustomAttribute<NotMappedAttribute>() == null);
+					.Where(i => i.GetCustomAttribute<NotMappedAttribute>() == null && i.SetMethod != null);
 
 				var links =
 					Enumerable.Range(0, dataRecord.FieldCount)
@@ -98,7 +102,7 @@ namespace BelneLin.Helpers
 							TargetType: dataRecord.GetFieldType(p.i).GetFastType()
 						));
 
-				var dm = new DynamicMethod("GeneratedMapperMethod", null, new Type[] { typeof(IDataRecord), typeof(object) });
+				var dm = new DynamicMethod("GeneratedMapperMethod", null, new Type[] { typeof(IDataRecord), typeof(object) }, true);
 				ILGenerator il = dm.GetILGenerator();
 
 				foreach ((var Source, var Target, var Name, var TargetType) in links)
@@ -266,6 +270,8 @@ namespace BelneLin.Helpers
 					if (targetType.SlowType == typeof(bool) && sourceType.SlowType == typeof(int))
 					{
 						ConvertType(il, targetType.SlowType, sourceType.SlowType);
+						if (propertyInfo.PropertyType.IsNullableValueType())
+							il.Emit(OpCodes.Newobj, propertyInfo.PropertyType.SlowType.GetConstructor(new Type[] { targetType.SlowType }));
 						return;
 					}
 					il.Emit(OpCodes.Unbox_Any, propertyInfo.PropertyType.SlowType);
@@ -280,7 +286,7 @@ namespace BelneLin.Helpers
 					return;
 				}
 
-				if (targetType != sourceType && !targetType.IsEnum)
+				if (targetType != sourceType && !targetType.IsEnum && targetType.SlowType != typeof(object))
 				{
 					ConvertType(il, targetType.SlowType, sourceType.SlowType);
 					return;
