@@ -318,7 +318,7 @@ namespace BelneLin.Helpers
                 if (comparer.Compare(list.Keys[mid], key) < 0)
                     lowerBound = mid + 1;
                 else
-                    upperBound = mid - 1;
+                    upperBound = mid;
             }
 
             // The search can stop one past the answer, so it steps back when the key there is
@@ -480,7 +480,7 @@ namespace BelneLin.Helpers
             StringBuilder sb = new StringBuilder();
 
             foreach (var item in en)
-                sb.Append($"'{item}'{separator}");
+                sb.Append($"'{item?.ToString().Replace("'", "''")}'{separator}");
 
             // Only the end is trimmed here, so the opening quote of the first item is kept.
             return sb.ToString().TrimEnd(separator.ToCharArray());
