@@ -30,12 +30,12 @@ namespace BelneLin.Helpers
             int yMin = Math.Min(p1.Y, p0.Y);
             int yMax = Math.Max(p1.Y, p0.Y);
 
-            // Points outside the bounding box of the segment are rejected before the distance
-            // test, so the line is treated as a finite segment.
-            if (pt.X > xMax || pt.X < xMin)
+            // Points outside the bounding box of the segment, widened by the snap distance, are
+            // rejected before the distance test, so the line is treated as a finite segment.
+            if (pt.X > xMax + epsilon || pt.X < xMin - epsilon)
                 return false;
 
-            if (pt.Y > yMax || pt.Y < yMin)
+            if (pt.Y > yMax + epsilon || pt.Y < yMin - epsilon)
                 return false;
 
             double A = p1.X - p0.X;
