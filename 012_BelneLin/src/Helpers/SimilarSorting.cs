@@ -19,7 +19,7 @@ namespace BelneLin.Helpers
                 T e = pattern[i];
 
                 int ii;
-                if ((ii = target.IndexOf(e)) >= 0)
+                if ((ii = target.IndexOf(e)) >= i0)
                 {
                     if (i0 != ii)
                     {
