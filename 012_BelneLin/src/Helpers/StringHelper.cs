@@ -210,15 +210,14 @@ namespace BelneLin.Helpers
                 return str.Split('~');
             }
 
-            // The split goes through '~'. When the input already contains '~', those characters
-            // are parked under a placeholder during the split and then restored.
+            // The split goes through '~'. When the input already contains '~', the split is done
+            // directly on the separator.
             if (!str.Contains('~'))
             {
                 return str.Replace(separator, "~").Split('~');
             }
 
-            string newseparator = "|New!Separator!|";
-            string [] arr = str.Replace("~", newseparator).Replace(separator, "~").Split('~');
+            string [] arr = str.Split(new[] { separator }, StringSplitOptions.None);
 
 
             if (arr == null)
@@ -229,7 +228,7 @@ namespace BelneLin.Helpers
             List<string> lst = new List<string>();
             foreach (string oneItem in arr)
             {
-                lst.Add(oneItem.Replace(newseparator, "~"));
+                lst.Add(oneItem);
             }
 
 
