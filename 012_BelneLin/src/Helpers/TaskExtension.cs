@@ -46,9 +46,19 @@ namespace BelneLin.Helpers
         {
             return task.ContinueWith(t =>
             {
-                // A cancelled task is not faulted, so reading t.Result here would throw inside the
-                // continuation.
-                if (!t.IsFaulted && successCondition.Invoke(t.Result))
+                // A cancelled task is not faulted, so only a task that ran to completion is read, and
+                // a successCondition that throws counts as not passed.
+                bool passed;
+                try
+                {
+                    passed = t.Status == TaskStatus.RanToCompletion && successCondition.Invoke(t.Result);
+                }
+                catch (Exception)
+                {
+                    passed = false;
+                }
+
+                if (passed)
                 {
                     taskCompletion.SetResult(t.Result);
                     return taskCompletion.Task;                  
@@ -61,7 +71,16 @@ namespace BelneLin.Helpers
                 }
                 else
                 {
-                    return list[idx].Invoke().ContinueIfNotSuccessed(taskCompletion, list, idx, successCondition, defaultValue);
+                    Task<T> next;
+                    try
+                    {
+                        next = list[idx].Invoke();
+                    }
+                    catch (Exception e)
+                    {
+                        next = Task.FromException<T>(e);
+                    }
+                    return next.ContinueIfNotSuccessed(taskCompletion, list, idx, successCondition, defaultValue);
                 }            
             },TaskContinuationOptions.ExecuteSynchronously).Unwrap();
         }
