@@ -37,8 +37,8 @@ namespace BelneLin.Helpers
             if( !Activated )
                 return true;
 
-            var nowDayOfWeek = dateTime.LocalDateTime.DayOfWeek;
-            var nowTimeOfDay = dateTime.LocalDateTime.TimeOfDay;
+            var nowDayOfWeek = dateTime.UtcDateTime.DayOfWeek;
+            var nowTimeOfDay = dateTime.UtcDateTime.TimeOfDay;
 
             foreach( var day in DayIntervals )
             {
