@@ -54,6 +54,13 @@ namespace BelneLin.Tests
             Assert.Equal(6378137, ecef.X, 3);
             LatLng back = new ECEFRef(4201000, 172460, 4780100).ToLatLng();
             Assert.Equal(48.8, back.Latitude, 0);
+
+            // SK-42 round trip in a two-digit zone (61.4°E is zone 11, x about 11 400 000).
+            CK42Convertion.ConvertToCK42(55.16, 61.4, out double skY, out double skX);
+            Assert.Equal(11, (int)(skX / 1000000));
+            CK42Convertion.ConvertToWgs84(skX, skY, out double skLon, out double skLat);
+            Assert.Equal(61.4, skLon, 4);
+            Assert.Equal(55.16, skLat, 4);
         }
 
         [Fact]

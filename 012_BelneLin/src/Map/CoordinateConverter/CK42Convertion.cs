@@ -81,7 +81,7 @@ namespace BelneLin.Map.CoordinateConverter;
         /// <param name="lat"></param>
         public static void ConvertToWgs84(double x, double y, out double lon, out double lat)
         {
-            // x must keep its zone prefix, because inverse reads the zone from its leading digit.
+            // x must keep its zone prefix, because inverse reads the zone from its leading digits.
             var point = new Point();
             point.X = x;
             point.Y = y;
@@ -432,10 +432,9 @@ namespace BelneLin.Map.CoordinateConverter;
 
         private static int getZoneByX(double x)
         {
-            // Truncates toward zero; since digitsCount(0) is 1, any x below 1 gives zone 0.
+            // Truncates toward zero; the zone is the millions part, so any x below 1 000 000 gives zone 0.
             var intX = (int)x;
-            var digitsCount1 = digitsCount(intX);
-            var zone = (int)(intX / Math.Pow(10, digitsCount1 - 1));
+            var zone = intX / 1000000;
 
             return zone;
         }
