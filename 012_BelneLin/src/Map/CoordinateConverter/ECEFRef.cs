@@ -66,7 +66,7 @@ public class ECEFRef : CoordinateSystem
         // Height above the ellipsoid, measured along the normal.
         var alt = p / Math.Cos(lat) - rn;
 
-        return new LatLng(Util.ToDegrees(lat), Util.ToDegrees(lon), alt, WGS84Datum.Instance);
+        return new LatLng(Util.ToDegrees(lat), Util.ToDegrees(lon), alt, Datum);
     }
 
     public override string ToString() => "(" + X + "," + Y + "," + Z + ")";
