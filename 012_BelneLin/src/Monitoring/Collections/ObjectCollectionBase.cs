@@ -83,8 +83,11 @@ namespace BelneLin.Monitoring.Collections
                     if (index == 0) i = Count - 1;
                     else i = 0;
 
-                    base[i].ObjectChanged -= item_ObjectChanged;
+                    T evicted = base[i];
+                    evicted.ObjectChanged -= item_ObjectChanged;
                     base.RemoveItem(i);
+                    m_index.Remove(evicted.ID);
+                    evicted.Collection = null;
                 }
 
                 if (m_muchChangesCount <= 0)
