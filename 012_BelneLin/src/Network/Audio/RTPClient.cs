@@ -1177,6 +1177,8 @@ namespace BelneLin.Network.Audio {
                             if (packetOffset < packetSize) {
                                 while (packetOffset < packetSize) {
                                     this.m_receiveBufferOffset = this.receiveTcpDataSync(Math.Min(m_receiveBuffer.Length, packetSize - packetOffset));
+                                    if (this.m_receiveBufferOffset == 0)
+                                        throw new SocketException((int) SocketError.ConnectionReset);
 
                                     copySize = Math.Min(packetSize - packetOffset, this.m_receiveBufferOffset);
                                     Buffer.BlockCopy(this.m_receiveBuffer, 0, packet, packetOffset, copySize);
