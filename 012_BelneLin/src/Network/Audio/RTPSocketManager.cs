@@ -477,11 +477,13 @@ namespace BelneLin.Network.Audio
                                 if (ex.SocketErrorCode == SocketError.AddressAlreadyInUse)
                                 {
                                     m_usedPortsUdp[port + 1] = DateTimeEx.Now.AddDays(1); //na jakiś czas tabuizujemy port, bo jest zajęty
-                                    // If the odd port is in use, the loop moves on, but
-                                    // mySocketEven stays bound to the previous even port and its
-                                    // entry stays MinValue. The next Bind on that same client then
-                                    // fails with a socket error other than "address in use" and
-                                    // ends the call.
+                                    // If the odd port is in use, the even port is released and
+                                    // mySocketEven is replaced by a fresh, unbound client before
+                                    // the loop moves on.
+                                    m_usedPortsUdp[port] = DateTimeEx.Now;
+                                    mySocketEven.Close();
+                                    mySocketEven = new UdpClient(localAddress.AddressFamily);
+                                    IpHelper.ConfigureUdpSocket(mySocketEven.Client);
                                     continue; //sprawdź drugi ewentualnie
                                 }
                                 else
