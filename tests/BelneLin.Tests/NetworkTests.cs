@@ -190,7 +190,10 @@ namespace BelneLin.Tests
             using (var tcp = new TcpClient())
             {
                 Serve(server, cmd => cmd.Command == CommandEnum.ServerConfig ? new[] { (byte)(server.PingClient(cmd.ClientID) ? 1 : 0) } : null);
+                int statusChanges = 0;
+                server.StatusChanged += (s, e) => Interlocked.Increment(ref statusChanges);
                 server.Start(new IPEndPoint(IPAddress.Loopback, port));
+                Assert.True(statusChanges > 0);
                 udp.Connect(new NetworkConnectionParam("127.0.0.1", port));
                 Assert.Equal(1, udp.SendMessageWithSyncAnswer(new byte[] { 1 }, CommandEnum.ServerConfig, Wait).Data[0]);
 

@@ -26,6 +26,7 @@ namespace BelneLin.Network.Server
             // protocol separately, not to their sum.
             m_serverUdp = new UdpNetworkServer(maxClientConnections, crypter, true);
             m_serverTcp = new TcpNetworkServer(maxClientConnections, crypter);            
+            m_serverTcp.StatusChanged += new ServerEventHandler(server_StatusChanged);
         }
 
         private UdpNetworkServer m_serverUdp = null;
@@ -346,6 +347,11 @@ namespace BelneLin.Network.Server
         void server_CriticalError(object sender, CriticalErrorEventArgs args)
         {
             OnCriticalError(args);
+        }
+
+        void server_StatusChanged(object sender, ServerEventArgs args)
+        {
+            OnServerStatusChanged(args);
         }
 
         void server_ClientConnected(object sender, ConnectionEventArgs args)
