@@ -159,7 +159,7 @@ namespace BelneLin.Network.Server
                 {
                     m_client.SendAsync(buffer, buffer.Length, m_endPoint);
                 }
-                else
+                else lock (m_sendLock)
                 {
                     m_waitMessageId = messageId;
                     bool dumb;
