@@ -149,8 +149,8 @@ namespace BelneLin.Notifications
         }
 
         /// <summary>
-        /// Returns the error from TrySendMessage; EmailMessageSended is raised even when that error
-        /// is not null.
+        /// Returns the error from TrySendMessage; EmailMessageSended is raised only when that error
+        /// is null.
         /// </summary>
         public Exception SendEmailMessageForce(List<string> recipients, string messageText, byte[] attach, string attachName, string contentType, string contentSubtype, string subject = "Radio Server Notification")
         {
@@ -167,8 +167,9 @@ namespace BelneLin.Notifications
 
                 Exception ex= m_smtpClient.TrySendMessage(message.SmtpRecipients, message.Subject, message.MessageText, attach, attachName, contentType, contentSubtype);
 
-                // Raised before checking ex, so handlers may see a send that actually failed.
-                OnEmailMessageSended(new NotificationManagerMessageSendedEventArgs(message));
+                // Raised only when the send returned no error.
+                if (ex == null)
+                    OnEmailMessageSended(new NotificationManagerMessageSendedEventArgs(message));
                 return ex;
             }
             catch (Exception ex)
@@ -197,7 +198,8 @@ namespace BelneLin.Notifications
                 // TrySendMessage reach the catch.
                 Exception ex = m_smtpClient.TrySendMessage(message.SmtpRecipients, message.Subject, message.MessageText, null);
 
-                OnEmailMessageSended(new NotificationManagerMessageSendedEventArgs(message));
+                if (ex == null)
+                    OnEmailMessageSended(new NotificationManagerMessageSendedEventArgs(message));
                 return ex;
             }
             catch (Exception ex)
