@@ -235,6 +235,25 @@ namespace BelneLin.Tests
         }
 
         [Fact]
+        public void ContactInfo_ConfigStringParsesBack_EqualContactsHashAlike()
+        {
+            var mail = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Email, "dispatch@example.com", "Dispatch");
+            var mailCopy = BelneLin.Objects.ContactInfo.Parse(mail.SaveToString());
+            Assert.Equal(("dispatch@example.com", Guid.Empty, "Dispatch"), (mailCopy.ContactIdStr, mailCopy.SystemId, mailCopy.Caption));
+
+            Guid system = Guid.NewGuid();
+            var sited = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Email, "dispatch@example.com", system, 3, "Dispatch");
+            var sitedCopy = BelneLin.Objects.ContactInfo.Parse(sited.SaveToString());
+            Assert.Equal(("dispatch@example.com", system, 3), (sitedCopy.ContactIdStr, sitedCopy.SystemId, sitedCopy.SiteId));
+
+            // Radio contacts are equal whatever their system, so they must hash alike.
+            var radio = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Radio, 5, Guid.NewGuid(), 1, "R5");
+            var sameRadio = new BelneLin.Objects.ContactInfo(BelneLin.Objects.ContactTypes.Radio, 5, Guid.NewGuid(), 2, "R5");
+            Assert.True(radio.Equals(sameRadio));
+            Assert.Contains(sameRadio, new HashSet<BelneLin.Objects.ContactInfo> { radio });
+        }
+
+        [Fact]
         public void SmallObjects_ZebraReplyAndPatchFilter()
         {
             var zebra = new ZebraConfig(Encoding.ASCII.GetBytes("030,1,0,1245,000,1,1,0\r\n001,0,0,1,1,2,6,0\r\n"));

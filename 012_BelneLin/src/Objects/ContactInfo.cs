@@ -197,8 +197,8 @@ namespace BelneLin.Objects
                     // the older format.
                     if (vv.Contains("\\") && !vv.Contains(":"))     // Для совместимости со старыми версиями
                         vv = vv.Replace("\\", ":");
-                    int pos = vv.IndexOf('@');
-                    if (pos >= 0)
+                    int pos = vv.LastIndexOf('@');
+                    if ((pos >= 0) && (!vv.StartsWith("!") || IsSystemSuffix(vv.Substring(pos + 1))))
                     {
                         string tmp = vv.Substring(pos + 1);
                         vv = vv.Substring(0, pos);
@@ -235,6 +235,13 @@ namespace BelneLin.Objects
             if ((id == 0) && (!string.IsNullOrWhiteSpace(idStr)))
                 return new ContactInfo((ContactTypes)type, idStr, systemId, siteId, caption);
             return new ContactInfo((ContactTypes)type, id, systemId, siteId, caption);
+        }
+
+        private static bool IsSystemSuffix(string tail)
+        {
+            int dot = tail.IndexOf('.');
+            Guid g;
+            return Guid.TryParse(dot > 0 ? tail.Substring(0, dot) : tail, out g);
         }
 
         /// <summary>
@@ -389,14 +396,14 @@ namespace BelneLin.Objects
             if (m_hash == null)
             {
                 string copy;
-                // Always includes system and site, even for types whose Equals ignores them, so
-                // equal objects can get different hashes when those fields differ.
+                // Includes system and site only for the types whose Equals compares them.
+                string suffix = ((m_contactType == ContactTypes.RadioGroup) || (m_contactType == ContactTypes.System)) ? "@" + m_systemId.ToString() + "." + m_siteId.ToString() : string.Empty;
                 if (m_contactId != 0)
-                    copy = ((int)m_contactType).ToString() + ":" + m_contactId.ToString() + "@" + m_systemId.ToString() + "." + m_siteId.ToString();
+                    copy = ((int)m_contactType).ToString() + ":" + m_contactId.ToString() + suffix;
                 else if (m_contactIdStr != string.Empty)
-                    copy = ((int)m_contactType).ToString() + ":!" + m_contactIdStr + "@" + m_systemId.ToString() + "." + m_siteId.ToString();
+                    copy = ((int)m_contactType).ToString() + ":!" + m_contactIdStr + suffix;
                 else
-                    copy = ((int)m_contactType).ToString() + ":" + m_contactId.ToString() + "@" + m_systemId.ToString() + "." + m_siteId.ToString();
+                    copy = ((int)m_contactType).ToString() + ":" + m_contactId.ToString() + suffix;
                 m_hash = copy.GetHashCode();
             }
             return m_hash.Value;
