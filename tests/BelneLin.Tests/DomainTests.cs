@@ -313,6 +313,15 @@ namespace BelneLin.Tests
             settings.Password = "pa;ss'word";
             Assert.Equal("pa;ss'word", new System.Data.SqlClient.SqlConnectionStringBuilder(settings.ConnectionString).Password);
             Assert.Equal("pa;ss'word", new DbProperties(new BelneLin.Network.NetworkCrypter(), settings.ConnectionString).Password);
+
+            // The backup schedule (days and start time) is saved and read back.
+            var backup = new BelneLin.Objects.Database.BackupDatabaseInfo { BackupEnabled = true, DaysOfWeekAsByte = 34, StartTime = new TimeSpan(2, 30, 0) };
+            XmlElement backupNode = root.AppendChild(doc.CreateElement("Backup")) as XmlElement;
+            backup.Serialize(backupNode);
+            var backupCopy = new BelneLin.Objects.Database.BackupDatabaseInfo();
+            backupCopy.Deserialize(backupNode);
+            Assert.Equal(new[] { DayOfWeek.Monday, DayOfWeek.Friday }, backupCopy.DaysOfWeek.ToArray());
+            Assert.Equal(new TimeSpan(2, 30, 0), backupCopy.StartTime);
         }
 
         [Fact]

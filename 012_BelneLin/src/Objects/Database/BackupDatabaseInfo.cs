@@ -217,9 +217,11 @@ namespace BelneLin.Objects.Database
 
             using (LockManager.Lock(this))
             {
-                // The XML writer leaves out BackupDaysOfWeek and BackupStartTime, although
-                // Deserialize reads both.
+                // BackupDaysOfWeek and BackupStartTime are written here and read back by
+                // Deserialize.
                 XmlHelper.AppendElement(document, node, "BackupEnabled", m_backupEnabled);
+                XmlHelper.AppendElement(document, node, "BackupDaysOfWeek", this.DaysOfWeekAsByte);
+                XmlHelper.AppendElement(document, node, "BackupStartTime", m_startTime);
                 XmlHelper.AppendElement(document, node, "BackupCleanBeforeDays", m_cleanBeforeDays);
                 XmlHelper.AppendElement(document, node, "BackupLastArchivingDate", m_lastArchivingDate);
                 XmlHelper.AppendElement(document, node, "BackupAudio", m_backupAudio);
