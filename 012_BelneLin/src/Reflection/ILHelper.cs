@@ -38,9 +38,9 @@ namespace BelneLin.Reflection
 		public static Action<TInstance, TInput> CreateDynamicAction<TInstance, TInput>(MemberInfo memberInfo, Action<ILGenerator> generateILAction)
 		{
 			var returnType = memberInfo.GetRealType();
-			// Declared with one parameter and the member type as return, the same as the function
-			// form; this must match Action<TInstance, TInput> or CreateDelegate throws.
-			var setterMethod = new DynamicMethod($"{memberInfo.ReflectedType.FullName}.dynamic_action_{memberInfo.Name}", returnType, new Type[] { memberInfo.ReflectedType }, true);
+			// Declared with the reflected type and the member type as parameters and no return;
+			// this must match Action<TInstance, TInput> or CreateDelegate throws.
+			var setterMethod = new DynamicMethod($"{memberInfo.ReflectedType.FullName}.dynamic_action_{memberInfo.Name}", null, new Type[] { memberInfo.ReflectedType, returnType }, true);
 			var il = setterMethod.GetILGenerator();
 			generateILAction(il);
 
