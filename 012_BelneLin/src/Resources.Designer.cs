@@ -116,6 +116,7 @@ namespace BelneLin
                     resourceCulture = value;
                     if (resourceCulture is null)
                         resourceCulture = System.Globalization.CultureInfo.InvariantCulture;
+                    value = resourceCulture;
 
                     localizationReader.ChangeLocalizationSourceFile(
                         string.Format(localizationFileTemplate, resourceCulture.TwoLetterISOLanguageName));
