@@ -42,18 +42,18 @@ public class MmsVianetClient : BaseHttpMmsClient
     }
 
     /// <summary>
-    /// Values are HTML-encoded rather than URL-encoded, so characters such as '&amp;' or '+' can
-    /// still reach the query string unescaped. mmsData is inserted as given.
+    /// Text values are URL-encoded, so characters such as '&amp;' or '+' are escaped in the
+    /// query string. mmsData is inserted as given.
     /// </summary>
     protected override string requestParameters(SmsParams parameters,
                                                 long      recipient,
                                                 string    text,
                                                 string    mmsData) =>
-        $"username={HttpUtility.HtmlEncode(parameters.UserName)}&"+
-        $"password={HttpUtility.HtmlEncode(parameters.Password)}&"+
-        $"message={HttpUtility.HtmlEncode(text)}&"+
+        $"username={HttpUtility.UrlEncode(parameters.UserName)}&"+
+        $"password={HttpUtility.UrlEncode(parameters.Password)}&"+
+        $"message={HttpUtility.UrlEncode(text)}&"+
         $"refno={1}&"+
-        $"sourceaddr={HttpUtility.HtmlEncode(parameters.Sender)}&"+
+        $"sourceaddr={HttpUtility.UrlEncode(parameters.Sender)}&"+
         $"destinationaddr={HttpUtility.HtmlEncode(recipient)}&"+
         $"mmsdata={mmsData}";
 }
