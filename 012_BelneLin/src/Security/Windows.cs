@@ -702,12 +702,14 @@ namespace BelneLin.Security
                         },
                         SearchScope.Subtree))
                     {
+                        searcher.PageSize = 1000;
                         var start = BelneLin.Common.ThreadManager.SyncTime;
                         int cnt = 0;
 
                         try
                         {
-                            foreach (SearchResult result in searcher.FindAll())
+                            using (var results = searcher.FindAll())
+                            foreach (SearchResult result in results)
                             {
                                 cnt++;
                                 string sid = string.Empty;
@@ -845,12 +847,14 @@ namespace BelneLin.Security
                         },
                         SearchScope.Subtree))
                     {
+                        searcher.PageSize = 1000;
                         var start = BelneLin.Common.ThreadManager.SyncTime;
                         int cnt = 0;
 
                         try
                         {
-                            foreach (SearchResult result in searcher.FindAll())
+                            using (var results = searcher.FindAll())
+                            foreach (SearchResult result in results)
                             {
                                 cnt++;
                                 string sid = string.Empty;
@@ -929,7 +933,8 @@ namespace BelneLin.Security
                             int cnt = 0;
                             try
                             {
-                                foreach (SearchResult result in searcher.FindAll())
+                                using (var results = searcher.FindAll())
+                                foreach (SearchResult result in results)
                                 {
                                     cnt++;
                                     var gpSid = new SecurityIdentifier((byte[])result.Properties["objectSid"][0], 0).Value;
