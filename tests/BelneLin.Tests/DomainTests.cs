@@ -220,6 +220,15 @@ namespace BelneLin.Tests
             pathNode.SelectSingleNode("Privacy/KeyIdByRadioId").Attributes.RemoveNamedItem("KeyId");
             Assert.Throws<ArgumentNullException>(() => new AudioPathInfo().Deserialize(pathNode));
 
+            // A target above int.MaxValue is written as a negative int and must load back.
+            var cloud = new StationInfoCloud { Name = "Cloud" };
+            cloud.AudioPaths.Add(new AudioPathInfo { PathType = AudioPathType.GroupCall, TargetId = 3000000000u });
+            XmlElement cloudNode = doc.CreateElement("Cloud");
+            cloud.Serialize(cloudNode);
+            var cloudCopy = new StationInfoCloud();
+            cloudCopy.Deserialize(cloudNode);
+            Assert.Equal(3000000000u, cloudCopy.AudioPaths.Single().TargetId);
+
             var status = new ServerStatus();
             var system = new SystemInfo();
             system.Channels.Add(new ServiceInfo { Type = ServiceTypes.Repeater, StationType = StationTypes.MobileRepeater });

@@ -178,9 +178,9 @@ namespace BelneLin.Status
           audioPathInfo.Id = Guid.Parse(XmlHelper.GetAttributeValue(nodeAudioPath, "PathId", audioPathInfo.Id.ToString()));
           audioPathInfo.Used = bool.Parse(XmlHelper.GetAttributeValue(nodeAudioPath, "Used", audioPathInfo.Used.ToString()));
           audioPathInfo.PathType = (AudioPathType)int.Parse(XmlHelper.GetAttributeValue(nodeAudioPath, "AudioPathType", ((int)audioPathInfo.PathType).ToString()));
-          // Targets are written as int but read as uint, so a target above int.MaxValue is saved
-          // as a negative number and uint.Parse fails on it when loaded again.
-          audioPathInfo.TargetId = uint.Parse(XmlHelper.GetAttributeValue(nodeAudioPath, "AudioPathTarget", ((int)audioPathInfo.TargetId).ToString()));
+          // Targets are written as int but read back as uint, so a target above int.MaxValue is saved
+          // as a negative number and is restored to its unsigned value when loaded again.
+          audioPathInfo.TargetId = unchecked((uint)long.Parse(XmlHelper.GetAttributeValue(nodeAudioPath, "AudioPathTarget", ((int)audioPathInfo.TargetId).ToString())));
           m_audioPaths.Add(audioPathInfo);
         }
       }
