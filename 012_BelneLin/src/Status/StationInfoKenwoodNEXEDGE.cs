@@ -104,10 +104,10 @@ namespace BelneLin.Status {
                 return 0 >= this.UserId ? EnumSiteType.Pstn : EnumSiteType.Console;
             }
             // Switching type moves the ID between the two fields, so only one of them is non-zero.
-            // For example, Console with UserId 60000 switched to Pstn keeps UserId at 60000 and
-            // clears UserIdPstn. Switching back copies 60000 into UserIdPstn and sets UserId to 0.
+            // For example, Console with UserId 60000 switched to Pstn copies 60000 into UserIdPstn
+            // and sets UserId to 0. Switching back copies 60000 into UserId and clears UserIdPstn.
             set {
-                if (EnumSiteType.Pstn == value) {
+                if (EnumSiteType.Console == value) {
                     if (0 >= this.UserId) {
                         this.UserId = this.UserIdPstn;
                     }
