@@ -557,8 +557,9 @@ namespace BelneLin.Status
           }
         }
 
-        // Reserves are appended to the existing list, not replaced. Deserializing twice into the
-        // same instance doubles them.
+        // Reserves replace the existing list, so deserializing twice into the same instance does
+        // not double them.
+        m_reserves.Clear();
         var xeReserves = node.SelectSingleNode("Reserves") as XmlElement;
         if (xeReserves != null)
         {
