@@ -571,6 +571,7 @@ namespace BelneLin.Status
                 }
 
                 {
+                    m_reserves.Clear();
                     XmlElement reservesNode = node.SelectSingleNode("Reserves") as XmlElement;
                     if (reservesNode != null)
                     {
