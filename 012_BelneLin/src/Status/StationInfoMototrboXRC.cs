@@ -149,8 +149,9 @@ namespace BelneLin.Status
                     }
                 }
 
-                // Unlike ExternalSites, m_reserves is not cleared before loading, so a second
-                // Deserialize on the same instance appends duplicate reserves.
+                // Like ExternalSites, m_reserves is cleared before loading so that loading twice
+                // does not duplicate them.
+                m_reserves.Clear();
                 var reservesNode = node.SelectSingleNode("Reserves") as XmlElement;
                 if (reservesNode != null)
                 {
