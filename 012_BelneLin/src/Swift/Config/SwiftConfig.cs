@@ -145,7 +145,7 @@ namespace BelneLin.Swift.Config
 				byte[] bytes = blocks[i].ToArray();
 
 				//not possible to add this slot to any message?
-				if (bytes.Length > nMaxMsgSize - 2) 
+				if (bytes.Length > nMaxMsgSize - 4) 
 				{
 					return null;
 				}
@@ -291,7 +291,7 @@ namespace BelneLin.Swift.Config
 
 		public SwiftHandler(int id)
 		{ 
-			m_ID = id;
+			ID = id;
 		}
 
 		/// <summary>
