@@ -300,8 +300,8 @@ namespace BelneLin.Swift.Forms
         /// <param name="filename">name of file where parameters should be stored</param>
         public static void SetWizard(TWizard wizard, string filename)
         {
-            // FileMode.Create replaces any existing file. A failed serialize is swallowed, so the
-            // file may be left empty or partly written.
+            // FileMode.Create replaces any existing file. A failed serialize is passed on to the
+            // caller, and the file may be left empty or partly written.
             FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write);
             try
             {
@@ -310,6 +310,8 @@ namespace BelneLin.Swift.Forms
             }
             catch (Exception)
             {
+                fs.Dispose();
+                throw;
             }
             fs.Dispose();
         }
