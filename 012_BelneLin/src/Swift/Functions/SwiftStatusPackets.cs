@@ -703,8 +703,9 @@ namespace BelneLin.Swift.Functions
         {
             stream.WriteByte((byte) (FunID | (((byte) Control) << 5)));
             stream.WriteByte((byte) Event);
-            // Only Param1 is written; Param2 does not reach the stream.
+            // Param1 is written first, then the variable number of Param2.
             Formatter.PackU32var(stream, Param1);
+            Formatter.PackU32var(stream, (byte)Param2);
         }
     }
 
