@@ -20,8 +20,8 @@ namespace BelneLin.SwiftV1.Device.Properties
         #region Fields
 
         /// <summary>
-        /// Slots stay null until the byte-array constructor fills them, so rendering, printing or
-        /// resetting a default-built instance touches null entries.
+        /// Slots stay null until the byte-array constructor or SetDefault fills them, so rendering
+        /// or printing a default-built instance touches null entries.
         /// </summary>
         public GsmSms[] GsmSms = new GsmSms[c_SmsCntr];
 
@@ -83,8 +83,11 @@ namespace BelneLin.SwiftV1.Device.Properties
 
         public void SetDefault(Enum mask = null)
         {
-            foreach(var cfg in GsmSms)
+            for (var i = 0; i < c_SmsCntr; i++)
             {
+                if (GsmSms[i] == null)
+                    GsmSms[i] = new GsmSms();
+                var cfg = GsmSms[i];
                 cfg.Pin = SwiftInputPins.Unknown;
                 cfg.On = false;
                 cfg.Sms = string.Empty;
