@@ -142,6 +142,8 @@ namespace BelneLin.SwiftV2.Audio
                 root.Add( new XAttribute( "callDateTime", CallDateTime.Value.SerializeXml() ) );
             }
 
+            toXml( root );
+
             return root.ToString();
         }
 
@@ -158,6 +160,8 @@ namespace BelneLin.SwiftV2.Audio
 
             var dateTimeValue = root.Attribute( "callDateTime" )?.Value;
             CallDateTime = dateTimeValue == null ? (DateTimeEx?) null : DateTimeEx.DeserializeXml( dateTimeValue );
+
+            fromXml( root );
         }
 
         public override int GetHashCode()
