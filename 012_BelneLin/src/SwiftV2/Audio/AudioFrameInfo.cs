@@ -88,7 +88,10 @@ namespace BelneLin.SwiftV2.Audio
             byte b;
             do
             {
-                b = (byte)stream.ReadByte();
+                int read = stream.ReadByte();
+                if (read < 0)
+                    throw new EndOfStreamException("Stream ended inside a variable-length integer.");
+                b = (byte)read;
                 value |= (uint)((b & 0x7F) << shift);
                 shift += 7;
             } while((b & 0x80) != 0);
