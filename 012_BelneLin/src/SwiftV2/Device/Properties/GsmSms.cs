@@ -74,7 +74,7 @@ namespace BelneLin.SwiftV2.Device.Properties
 
         /// <summary>
         /// Reads up to eight entries and stops at the end of the data; unread slots stay null,
-        /// which makes RenderParameters, ToString and SetDefault throw.
+        /// which makes RenderParameters and ToString throw.
         /// </summary>
         public GsmSmsConfig(byte[] data, ref int offset)
         {
@@ -104,8 +104,11 @@ namespace BelneLin.SwiftV2.Device.Properties
 
         public void SetDefault(Enum mask = null)
         {
-            foreach (var node in GsmSms)
+            for (int i = 0; i < c_SmsCntr; ++i)
             {
+                if (GsmSms[i] == null)
+                    GsmSms[i] = new GsmSms();
+                var node = GsmSms[i];
                 node.Pin = 0;
 
                 node.On = false;
