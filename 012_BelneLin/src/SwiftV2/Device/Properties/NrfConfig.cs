@@ -61,6 +61,11 @@ namespace BelneLin.SwiftV2.Device.Properties
                     0x3D, 0x06, 0x50, 0x73,// payload length, features, prim tx retr tmout, sec tx retr tmout 
                     0x20, 0x0A // CONFIG : PWR_UP 1, PRIM_RX 0
                   };
+
+            Channel = m_pBuf[7];
+            AirDataRate = (NrfConfig.NrfAirDataRate)(m_pBuf[9] & 0x08);
+            TxPower = (NrfConfig.NrfTxPower)(m_pBuf[9] & 0x06);
+            ALnaGain = (NrfConfig.NrfALnaGain)(m_pBuf[9] & 0x01);
         }
 
         public NrfConfig(byte[] data, ref int offset)
