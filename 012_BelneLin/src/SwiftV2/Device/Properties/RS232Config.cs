@@ -158,7 +158,8 @@ namespace BelneLin.SwiftV2.Device.Properties
             sBuilder.AppendLine("  CharacterLength: " + CharacterLength.ToString());
             sBuilder.AppendLine("  TimeOut: " + TimeOut.ToString());
             sBuilder.AppendLine("  TimeGuard: " + TimeGuard.ToString());
-            sBuilder.AppendLine(string.Format("  DataDestination CaiId: {0} RadioId: {1}", DataDestinationAddress.CAI, DataDestinationAddress.ID));
+            if (DataDestinationAddress != null)
+                sBuilder.AppendLine(string.Format("  DataDestination CaiId: {0} RadioId: {1}", DataDestinationAddress.CAI, DataDestinationAddress.ID));
             sBuilder.AppendLine("  MaxPduSize: " + MaxPduSize.ToString());
 
             return sBuilder.ToString();
