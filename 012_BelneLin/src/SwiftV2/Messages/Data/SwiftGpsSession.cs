@@ -39,8 +39,8 @@ namespace BelneLin.SwiftV2.Messages.Data
 		public static void FindTicksRange( List<SwiftGpsSession> gpsSessions, DateTimeEx startDate, DateTimeEx endDate, out uint startTick, out uint endTick )
 		{
 			startTick = 0;
-			// Runs down to index 1 only, so session 0 never sets startTick and it stays 0.
-			for (int i = gpsSessions.Count - 1; i > 0; i--)
+			// Runs down to index 0, so every session may set startTick.
+			for (int i = gpsSessions.Count - 1; i >= 0; i--)
 			{
 				if (gpsSessions [i].DateTimeValue != null && gpsSessions[i].DateTimeValue.Value <= startDate)
 				{
