@@ -50,9 +50,9 @@ namespace BelneLin.TimeInterval
       this.m_cacheLock.EnterReadLock();
       try
       {
-        // The read lock is released as soon as this returns, so the iteration itself runs without
-        // the lock.
-        return this.m_innerSet.GetEnumerator();
+        // The read lock is released as soon as this returns, so the iteration runs over a copy
+        // taken under the lock.
+        return new List<TimeInterval>(this.m_innerSet).GetEnumerator();
       }
       finally
       {
@@ -96,14 +96,13 @@ namespace BelneLin.TimeInterval
 
         bool added = false;
         // The set is ordered by End, then Start. The first mergeable stored interval that overlaps
-        // item is widened in place, and item then refers to that stored interval.
-        foreach (TimeInterval interval in this.m_innerSet)
+        // item is taken out of the set, widened, and item then refers to that interval.
+        foreach (TimeInterval interval in new List<TimeInterval>(this.m_innerSet))
         {
           if (interval.AllowMerge)
           {
-            // After the first merge, only the next mergeable interval is examined. If it overlaps,
-            // it absorbs the merged one, which is then removed, and the loop ends. At most two
-            // stored intervals are joined per call.
+            // After the first merge, each following mergeable interval that overlaps is taken out
+            // and absorbs the merged one. The loop ends at the first one that does not overlap.
             if (added)
             {
               // When merge intervals into the specific interval, all following intervals can be checked whether to merge or not.
@@ -114,15 +113,16 @@ namespace BelneLin.TimeInterval
               }
               else /* if (interval.IntersectsWith(value)) */
               {
+                this.m_innerSet.Remove(interval);
                 interval.CombineIntervals(item);
-                this.m_innerSet.Remove(item);
-                break;
+                item = interval;
               }
             }
             else
             {
               if (interval.IntersectsWith(item))
               {
+                this.m_innerSet.Remove(interval);
                 interval.CombineIntervals(item);
                 // From here on, comparisons use the widened bounds of the stored interval.
                 item = interval; // After merge, use it instead of the input item.
@@ -132,9 +132,9 @@ namespace BelneLin.TimeInterval
           }
         }
 
-        // After a merge, item is already in the set. True is returned even though Count did not
-        // grow.
-        return added ? true : this.m_innerSet.Add(item);
+        // After a merge, item is the widened interval and is put back into the set. True is
+        // returned even though Count did not grow.
+        return this.m_innerSet.Add(item) || added;
       }
       finally
       {
