@@ -53,11 +53,14 @@ namespace BelneLin.Weak
 
             using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
             {
-                // IsAlive can change right after the check, so Target may become null before
-                // Equals is called.
+                // IsAlive can change right after the check, so Target is read once and tested
+                // for null before Equals is called.
                 foreach (WeakReference wr in innerDict.Keys)
-                    if (wr.IsAlive && wr.Target.Equals(key))
+                {
+                    object target = wr.Target;
+                    if (target != null && target.Equals(key))
                         return true;
+                }
             }
             return false;
         }
@@ -74,8 +77,8 @@ namespace BelneLin.Weak
                 using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
                 {
                     foreach (WeakReference wr in innerDict.Keys)
-                        if (wr.IsAlive)
-                            keys.Add((TKey)wr.Target);
+                        if (wr.Target is TKey target)
+                            keys.Add(target);
                 }
 
                 return keys;
@@ -98,7 +101,7 @@ namespace BelneLin.Weak
             {
                 WeakReference wrKey = null;
                 foreach (WeakReference wr in innerDict.Keys)
-                    if (wr.IsAlive && wr.Target.Equals(key))
+                    if (wr.Target?.Equals(key) == true)
                     {
                         wrKey = wr;
                         break;
@@ -122,7 +125,7 @@ namespace BelneLin.Weak
             using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
             {
                 foreach (KeyValuePair<WeakReference, TValue> kvp in innerDict)
-                    if (kvp.Key.IsAlive && kvp.Key.Target.Equals(key))
+                    if (kvp.Key.Target?.Equals(key) == true)
                     {
                         value = kvp.Value;
                         return true;
@@ -181,7 +184,7 @@ namespace BelneLin.Weak
                 using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
                 {
                     foreach (WeakReference wr in innerDict.Keys)
-                        if (wr.IsAlive && wr.Target.Equals(key))
+                        if (wr.Target?.Equals(key) == true)
                         {
                             wrKey = wr;
                             break;
@@ -221,10 +224,10 @@ namespace BelneLin.Weak
             using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
             {
                 foreach (KeyValuePair<WeakReference, TValue> kvp in innerDict)
-                    if (kvp.Key.IsAlive && kvp.Key.Target.Equals(item.Key))
+                    if (kvp.Key.Target?.Equals(item.Key) == true)
                     {
-                        // Throws if a stored value is null, because Equals is called on it.
-                        if (kvp.Value.Equals(item.Value))
+                        // Values are compared with the default comparer, which accepts null.
+                        if (EqualityComparer<TValue>.Default.Equals(kvp.Value, item.Value))
                             return true;
                     }
             }
@@ -241,8 +244,8 @@ namespace BelneLin.Weak
                 // The caller must size the array by a Count taken under the same conditions. A key
                 // collected between the two calls leaves a slot unfilled.
                 foreach (KeyValuePair<WeakReference, TValue> kvp in innerDict)
-                    if (kvp.Key.IsAlive)
-                        array[arrayIndex++] = new KeyValuePair<TKey, TValue>((TKey)kvp.Key.Target, kvp.Value);
+                    if (kvp.Key.Target is TKey target)
+                        array[arrayIndex++] = new KeyValuePair<TKey, TValue>(target, kvp.Value);
             }
         }
 
@@ -275,7 +278,12 @@ namespace BelneLin.Weak
 
         public bool Remove(KeyValuePair<TKey, TValue> item)
         {
-            return this.Remove(item.Key);
+            using (LockManager.LockItem li = LockManager.Lock(innerDictLock))
+            {
+                if (!Contains(item))
+                    return false;
+                return this.Remove(item.Key);
+            }
         }
 
         /// <summary>
@@ -353,9 +361,12 @@ namespace BelneLin.Weak
                     if (!MoveNext())
                         return false;
 
-                // The target is read again here and may already have been collected, giving a null
-                // key.
-                current = new KeyValuePair<TKey, TValue>((TKey)innerEnumerator.Current.Key.Target, innerEnumerator.Current.Value);
+                // The target is read once here; if it has been collected since, the entry is
+                // skipped as well.
+                object target = innerEnumerator.Current.Key.Target;
+                if (target == null)
+                    return MoveNext();
+                current = new KeyValuePair<TKey, TValue>((TKey)target, innerEnumerator.Current.Value);
 
                 return true;
             }
