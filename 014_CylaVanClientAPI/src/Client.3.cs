@@ -104,18 +104,17 @@ namespace CylaVan.ClientAPI
                         {
                             int length  =   1024;
                             BinaryWriter bw =   new BinaryWriter(stream);
-                            // The loop bound adds one extra chunk of slack beyond the file length.
-                            // For a 2500-byte file, msgTotalLength is 3524 and i takes 0, 1024,
-                            // 2048, 3072, so four 1024-byte packages are sent, the last ones
-                            // padded with zeros past end of file.
-                            int msgTotalLength  =   (int)reader.Length + length;
+                            // The loop covers the file length exactly. For a 2500-byte file, i
+                            // takes 0, 1024, 2048, so three packages are sent, the last one
+                            // holding the remaining 452 bytes.
+                            int msgTotalLength  =   (int)reader.Length;
 
-                            // Sized to match the loop count: for 2500 bytes this is 3524/1024 + 1
-                            // = 4, the same as the number of iterations, so each Progress() call
-                            // advances one step.
-                            formProgress.MaxValue   =   msgTotalLength/length + 1;
+                            // Sized to match the loop count: for 2500 bytes this is
+                            // (2500 + 1023)/1024 = 3, the same as the number of iterations, so
+                            // each Progress() call advances one step.
+                            formProgress.MaxValue   =   (msgTotalLength + length - 1)/length;
 
-                            for (int i = 0; i <= msgTotalLength; i += length)
+                            for (int i = 0; i < msgTotalLength; i += length)
                             {
                                 // Abort is checked before each package, so a cancel sends
                                 // AbortMapUploadingRequest with the session ID and stops without
@@ -129,11 +128,13 @@ namespace CylaVan.ClientAPI
                                     break;
                                 }
 
-                                // Every package is always exactly 1024 bytes; Read may fill fewer,
-                                // and the remainder stays zero. The server receives whole blocks,
-                                // not the exact file length.
+                                // Each package holds up to 1024 bytes; when Read fills fewer, the
+                                // package is trimmed to the bytes actually read, so the server
+                                // receives the exact file content.
                                 byte[] data =   new byte[length];
-                                reader.Read(data, 0, length);
+                                int read    =   reader.Read(data, 0, length);
+                                if (read < length)
+                                    Array.Resize(ref data, read);
 
 
                                 // The BinaryWriter buffer is built and then cleared without being
