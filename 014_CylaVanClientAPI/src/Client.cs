@@ -345,7 +345,7 @@ namespace CylaVan.ClientAPI
 
 								// Other non-network errors from the main server, such as a failed
 								// login, end both passes. Retrying elsewhere would not help.
-								if (!(e is SocketException) && !(e is NetworkException))
+								if (!(e is SocketException) && !(e is NetworkException) && !(e is InvalidServerVersionException))
 								{
 									isExit = true;
 									break;
@@ -618,7 +618,7 @@ namespace CylaVan.ClientAPI
 		/// <summary>
 		/// Makes a one-off logon test without starting a session. errorCode stays NetworkError
 		/// unless the server answered with a failure. The shared network client is always
-		/// disconnected and disposed afterwards, whatever the result.
+		/// disconnected and disposed afterwards, and a new one takes its place, whatever the result.
 		/// </summary>
 		private bool testConnectionEx(NetworkConnectionParam serverParams, bool isMainServer, UserInfo user, ClientConnectionType connectionType, out string error, out LogonTestResponse.ErrorCodes errorCode, IntPtr? parentWindowHandle = null)
 		{
@@ -742,6 +742,8 @@ namespace CylaVan.ClientAPI
 					{
 						// we dont need to know any exceptions occured
 					}
+
+					m_tcpClient = new TcpNetworkClient(new NetworkCrypter());
 				}
 			}
 			catch (InvalidServerVersionException)

@@ -211,6 +211,19 @@ namespace CylaVan.StandInServer.Tests
             start(d => d.Server.Version = "1.0.0.0");
             var version = Assert.Throws<InvalidServerVersionException>(() => connect()).ServerVersion;
             Assert.Equal(new Version(1, 0, 0, 0), version);
+            // A reserve of the client's version takes the logon instead.
+            using (var reserve = new StandInServer(DataFile.Load(Path.Combine(Path.GetDirectoryName(typeof(ServerTests).Assembly.Location), "data.json"))))
+            {
+                int port = freePort();
+                reserve.Start(new IPEndPoint(IPAddress.Loopback, port));
+                var both = parameters("admin", "admin");
+                both.ServersList[0].Order = 0;
+                both.ServersList.Add(new ServerParameters("127.0.0.1", port) { Used = true, Order = 1 });
+                var client = new Client(new ClientManager());
+                client.Connect(both, ClientInitFlags.AllowCustomLanguage | ClientInitFlags.AllowConfig | ClientInitFlags.AllowLocationFormat, ClientConnectionType.Control);
+                Assert.True(client.IsStarted && client.ServerInfo.IsConnectionReserve);
+                client.Disconnect();
+            }
             var connection = parameters("admin", "admin");
             var upgrade = new UpgradeManager(connection, ConsoleApplicationType.RalreNex) { UpgradeInfo = UpgradeManager.TestUpgrade(ConsoleApplicationType.RalreNex, version) };
             string folder = Path.Combine(Path.GetTempPath(), "Upgrade_" + version);
