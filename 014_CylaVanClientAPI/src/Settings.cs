@@ -43,7 +43,15 @@ namespace CylaVan.ClientAPI
         {
             ConnectionParametersList = new List<UpgradeClient.ConnectionParameters>();
             CommonSettings = new UpgradeClient.CommonSettings();
-            LoadConnectionParameters();
+            try
+            {
+                LoadConnectionParameters();
+            }
+            catch (Exception)
+            {
+                // An unreadable file, or one with a value that does not parse, leaves the default
+                // parameters in place.
+            }
         }
         #endregion
 
@@ -283,8 +291,7 @@ namespace CylaVan.ClientAPI
                     doc.Load(filePath);
 
                     XmlNode root = null;
-                    // If no ConnectionConfig element exists, root stays null and the next
-                    // SelectSingleNode throws.
+                    // If no ConnectionConfig element exists, root stays null and nothing is read.
                     foreach (XmlNode node in doc.ChildNodes)
                     {
                         if (node.Name == "ConnectionConfig")
@@ -293,6 +300,9 @@ namespace CylaVan.ClientAPI
                             break;
                         }
                     }
+
+                    if (root == null)
+                        return;
 
                     // Параметры сети
                     XmlElement networkConfigNode = (XmlElement)root.SelectSingleNode("NetworkConfig");

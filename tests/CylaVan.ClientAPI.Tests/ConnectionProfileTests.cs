@@ -62,5 +62,10 @@ public class ConnectionProfileTests : IDisposable
         Assert.Equal(("u2", "pw2", AuthMethods.RalreNexIdentity), (v2.Login, v2.Password, v2.LoginType));
         var v3 = s.FindConnectionParameters(g3);
         Assert.Equal((IdentityType.Azure, AuthMethods.AzureIdentity, ""), (v3.TypeIdentity, v3.LoginType, v3.Login));
+
+        // A file without the ConnectionConfig element gives no connections.
+        File.WriteAllText(path, @"<?xml version=""1.0"" encoding=""utf-8""?><Other />");
+        s.LoadConnectionParameters(path);
+        Assert.Empty(s.ConnectionParametersList);
     }
 }
