@@ -366,8 +366,8 @@ public abstract class ScadaTagBase : ObjectBase, INotifyPropertyChanged
     /// <summary>Сериализует свойства тэга в XML-узел</summary>
     public virtual void SerializeProperties(XmlNode propertiesNode)
     {
-        // The XML interval keeps only the hours, minutes and seconds components, the same as the
-        // binary format.
+        // The XML interval keeps the seconds, minutes and total hours, so days are kept in the
+        // hours; the binary format keeps only the hours component.
         var doc = propertiesNode.OwnerDocument;
         Xml_Helper.AddValue(propertiesNode, "ID", ID);
         Xml_Helper.AddValue(propertiesNode, "Name", Name);
@@ -377,7 +377,7 @@ public abstract class ScadaTagBase : ObjectBase, INotifyPropertyChanged
         Xml_Helper.AddValue(propertiesNode, "ModbusType", (int)ModbusType);
         Xml_Helper.AddValue(propertiesNode, "UpdateIntervalS", UpdateInterval.Seconds);
         Xml_Helper.AddValue(propertiesNode, "UpdateIntervalM", UpdateInterval.Minutes);
-        Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", UpdateInterval.Hours);
+        Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", (int)UpdateInterval.TotalHours);
         var tresholdsNode = propertiesNode.OwnerDocument.CreateElement("Thresholds");
         propertiesNode.AppendChild(tresholdsNode);
         if (Thresholds is not null)
