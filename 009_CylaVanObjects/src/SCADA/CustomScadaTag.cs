@@ -189,11 +189,11 @@ public class CustomScadaTag : ScadaTagBase
         Xml_Helper.AddValue(propertiesNode, "error", LastError);
         Xml_Helper.AddValue(propertiesNode, "Status", Status);
         Xml_Helper.AddValue(propertiesNode, "ModbusType", (int)ModbusType);
-        // Only the Seconds, Minutes and Hours components are written, so days and milliseconds are
-        // lost: 1 day 2 h 3 min 4 s is stored as 4, 3, 2 and read back as 02:03:04.
+        // Seconds, Minutes and total hours are written, so days are kept in the hours: 1 day 2 h
+        // 3 min 4 s is stored as 4, 3, 26 and read back as 1.02:03:04.
         Xml_Helper.AddValue(propertiesNode, "UpdateIntervalS", UpdateInterval.Seconds);
         Xml_Helper.AddValue(propertiesNode, "UpdateIntervalM", UpdateInterval.Minutes);
-        Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", UpdateInterval.Hours);
+        Xml_Helper.AddValue(propertiesNode, "UpdateIntervalH", (int)UpdateInterval.TotalHours);
         // Same layout as the base method, plus Type and Formula; keep the two methods in step if
         // fields are added.
         Xml_Helper.AddValue(propertiesNode, "Type", (int)m_type);
