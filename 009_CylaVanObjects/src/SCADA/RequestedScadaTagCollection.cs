@@ -88,6 +88,7 @@ namespace CylaVan.Objects.SCADA
         /// </summary>
         public void LoadFromXML(string fileName)
         {
+            BeginWrite();
             BeginMuchChanges();
             try
             {
@@ -119,6 +120,7 @@ namespace CylaVan.Objects.SCADA
             finally
             {
                 EndMuchChanges();
+                EndWrite();
             }
         }
 
