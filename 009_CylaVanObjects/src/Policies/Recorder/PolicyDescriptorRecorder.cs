@@ -137,10 +137,12 @@ namespace CylaVan.Objects.Policies.Recorder
             else
             {
                 m_recorderIp = reader.ReadString();
-                m_recorderPort = reader.ReadInt32();
+                var oldPort = reader.ReadInt32();
                 // The older layout implies NetCRR. Assigning the type creates the NetCRRParameters
-                // instance that the casts below rely on.
+                // instance that the casts below rely on; it can also reset the port, so the stored
+                // port is restored afterwards.
                 RecorderType = RecorderTypes.NetCRR;
+                m_recorderPort = oldPort;
                 // The older layout stores Int32 counts and has no channel block from the base
                 // class.
                 var count = reader.ReadInt32();
