@@ -113,7 +113,10 @@ namespace CylaVan.Objects.LogicalGroups
 			BeginRead();
 			try {
 				var g = new GroupObject(obj.ID, obj.ObjectType);
-				return m_dict.TryGetValue(g, out HashSet<LogicalGroup> ids) && ids.Contains(logicalGroup);
+				if (!m_dict.TryGetValue(g, out HashSet<LogicalGroup> ids))
+					return false;
+				lock (ids)
+					return ids.Contains(logicalGroup);
 			}
 			finally {
 				EndRead();
@@ -164,7 +167,8 @@ namespace CylaVan.Objects.LogicalGroups
 
 				if (ids != null)
 				{
-					ret.AddRange(ids);
+					lock (ids)
+						ret.AddRange(ids);
 				}
 
 				return ret;
@@ -244,13 +248,14 @@ namespace CylaVan.Objects.LogicalGroups
 		internal void OnGroupObjectAdded(GroupObject obj, LogicalGroup logicalGroup)
 		{
 			// The shared HashSet is changed inside the update delegate, which ConcurrentDictionary
-			// does not lock, so callers have to serialize writes themselves.
+			// does not lock, so every access to the set takes a lock on it.
 			m_dict.AddOrUpdate(
 				obj,
 				(o) => new HashSet<LogicalGroup> { logicalGroup },
 				(o, set) =>
 				{
-					set.Add(logicalGroup);
+					lock (set)
+						set.Add(logicalGroup);
 					return set;
 				});
 
@@ -264,7 +269,8 @@ namespace CylaVan.Objects.LogicalGroups
 				(o) => new HashSet<LogicalGroup>(),
 				(o, set) =>
 				{
-					set.Remove(logicalGroup);
+					lock (set)
+						set.Remove(logicalGroup);
 					return set;
 				});
 
