@@ -59,8 +59,8 @@ namespace CylaVan.Objects.Policy.Geofencing
 		public GeofencingRule()
 		{
 			// Each new rule takes the next value of a shared counter, so ids are unique only
-			// within this process; deserialized rules keep their stored id and do not advance the
-			// counter.
+			// within this process; deserialized rules keep their stored id and move the counter
+			// past it.
 			m_id = s_nextListId = ++s_nextListId;
 		}
 
@@ -409,6 +409,8 @@ namespace CylaVan.Objects.Policy.Geofencing
 			{
 				var version = reader.ReadByte();
 				m_id = reader.ReadInt32();
+				if (m_id > s_nextListId)
+					s_nextListId = m_id;
 				m_name = reader.ReadString();
 				m_description = reader.ReadString();
 				m_enabled = reader.ReadBoolean();
