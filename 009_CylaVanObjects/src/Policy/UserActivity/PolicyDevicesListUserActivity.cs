@@ -19,8 +19,8 @@ namespace CylaVan.Objects.Policy.UserActivity
 
         public PolicyDevicesListUserActivity()
         {
-            // Counter is per process and starts at zero, so IDs from new lists can repeat stored
-            // ones; the policy's NewID is the other source of IDs.
+            // Counter is per process and is moved past loaded IDs by Deserialize; the policy's
+            // NewID is the other source of IDs.
             ID = ++s_nextListId;
 
             m_conditions.AllowRegistration = false;
@@ -81,6 +81,8 @@ namespace CylaVan.Objects.Policy.UserActivity
             var version = reader.ReadByte();
 
             ID = reader.ReadInt32();            
+            if (ID > s_nextListId)
+                s_nextListId = ID;
             m_default = reader.ReadBoolean();
             m_caption = reader.ReadString();
             Description = reader.ReadString();
