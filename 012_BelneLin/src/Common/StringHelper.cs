@@ -180,19 +180,8 @@ namespace BelneLin.Common
 			if (!str.Contains('~'))
 				return str.Replace(separator, "~").Split(new [] { '~' });
 
-			// Each '~' is swapped for this marker before separator becomes '~', then swapped back
-			// in every element, so original tildes never act as split points.
-			string help = "|New!Separator!|";
-            string[] res = str.Replace("~", help).Replace(separator, "~").Split(new [] { '~' });
-			if (res == null)
-				return new[] { str };
-
-			var temp = new List<string>();
-			foreach (string r in res)
-			{
-				temp.Add(r.Replace(help, "~"));
-			}
-			return temp.ToArray();
+			// Otherwise the split is done directly on separator, so tildes in str stay inside the elements.
+			return str.Split(new [] { separator }, StringSplitOptions.None);
 		}
 
         /// <summary>
