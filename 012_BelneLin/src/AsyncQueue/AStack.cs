@@ -120,19 +120,22 @@ namespace BelneLin.AsyncQueue
 
         public void ClearPendingData()
         {
-            if (m_innerStack == null)
+            // The stack is read once, because a stop can null m_innerStack at any moment.
+            var stack = m_innerStack;
+            if (stack == null)
                 return;
-            using (LockManager.Lock(m_innerStack.SyncRoot))
+            using (LockManager.Lock(stack.SyncRoot))
             {
-                m_innerStack.Clear();
+                stack.Clear();
             }
         }
 
         public void EnqueueItem(T item)
         {
-            if (m_innerStack == null)
+            var stack = m_innerStack;
+            if (stack == null)
                 return;
-            m_innerStack.Push(item);
+            stack.Push(item);
         }
 
         /// <summary>
@@ -140,23 +143,26 @@ namespace BelneLin.AsyncQueue
         /// </summary>
         public void MoveTop(T item)
         {
-            if (m_innerStack == null)
+            var stack = m_innerStack;
+            if (stack == null)
                 return;
-            m_innerStack.MoveTop(item);
+            stack.MoveTop(item);
         }
 
         public bool Contains(T item)
         {
-            if (m_innerStack == null)
+            var stack = m_innerStack;
+            if (stack == null)
                 return false;
-            return m_innerStack.Contains(item);
+            return stack.Contains(item);
         }
 
         public void Remove(T item)
         {
-            if (m_innerStack == null)
+            var stack = m_innerStack;
+            if (stack == null)
                 return;
-            m_innerStack.Remove(item);
+            stack.Remove(item);
         }
 
 
