@@ -423,18 +423,8 @@ namespace BelneLin.COM
 
         public void Dispose()
         {
-            if (m_serialPort != null)
-            {
-                Close();
-
-                try
-                {
-                    m_serialPort.Dispose();
-                }
-                catch { }
-            }
-
-            m_serialPort = null;
+            // Close stops the watchdog, then closes, disposes and clears the port under the lock.
+            Close();
         }
     }
 }
