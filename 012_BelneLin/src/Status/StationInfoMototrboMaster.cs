@@ -639,10 +639,10 @@ namespace BelneLin.Status
                             pathInfo.Id = Guid.Parse(XmlHelper.GetAttributeValue(p, "PathId", pathInfo.Id.ToString()));
                             pathInfo.Used = bool.Parse(XmlHelper.GetAttributeValue(p, "Used", pathInfo.Used.ToString()));
                             pathInfo.PathType = (AudioPathType)(int.Parse(XmlHelper.GetAttributeValue(p, "AudioPathType", ((int)pathInfo.PathType).ToString())));
-                            // The default is produced by casting through int. It is then parsed as
-                            // uint, so a missing attribute keeps the current TargetId of a new
-                            // AudioPathInfo.
-                            pathInfo.TargetId = uint.Parse(XmlHelper.GetAttributeValue(p, "AudioPathTarget", ((int)pathInfo.TargetId).ToString()));
+                            // Written as int, so a target above int.MaxValue is stored negative; it
+                            // is read back through long and restored to its unsigned value. A
+                            // missing attribute keeps the current TargetId of a new AudioPathInfo.
+                            pathInfo.TargetId = unchecked((uint)long.Parse(XmlHelper.GetAttributeValue(p, "AudioPathTarget", ((int)pathInfo.TargetId).ToString())));
 
                             if (m_systemType == SystemTypes.LinkedCapacityPlus && pathInfo.PathType == AudioPathType.GroupCall)
                             {
