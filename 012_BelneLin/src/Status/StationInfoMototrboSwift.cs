@@ -553,7 +553,7 @@ namespace BelneLin.Status
                                 info.Id = Guid.Parse(XmlHelper.GetAttributeValue(audioPathNode, "PathId", info.Id.ToString()));
                                 info.Used = bool.Parse(XmlHelper.GetAttributeValue(audioPathNode, "Used", info.Used.ToString()));
                                 info.PathType = (AudioPathType)int.Parse(XmlHelper.GetAttributeValue(audioPathNode, "AudioPathType", ((int)info.PathType).ToString()));
-                                info.TargetId = uint.Parse(XmlHelper.GetAttributeValue(audioPathNode, "AudioPathTarget", ((int)info.TargetId).ToString()));
+                                info.TargetId = unchecked((uint)long.Parse(XmlHelper.GetAttributeValue(audioPathNode, "AudioPathTarget", ((int)info.TargetId).ToString())));
 
                                 if (m_systemType == SystemTypes.LinkedCapacityPlus && info.PathType == AudioPathType.GroupCall)
                                     info.IsLocal = bool.Parse(XmlHelper.GetAttributeValue(audioPathNode, "IsLocal", info.IsLocal.ToString()));
