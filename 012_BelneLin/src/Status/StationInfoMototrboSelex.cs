@@ -197,9 +197,9 @@ namespace BelneLin.Status
 					path.Id = System.Guid.Parse(XmlHelper.GetAttributeValue(pathNode, "PathId", path.Id.ToString()));
 					path.Used = bool.Parse(XmlHelper.GetAttributeValue(pathNode, "Used", path.Used.ToString()));
 					path.PathType = (AudioPathType)int.Parse(XmlHelper.GetAttributeValue(pathNode, "AudioPathType", ((int)path.PathType).ToString()));
-					// The fallback casts TargetId to int before ToString, so a default above
-					// int.MaxValue would become negative and uint.Parse would throw.
-					path.TargetId = uint.Parse(XmlHelper.GetAttributeValue(pathNode, "AudioPathTarget", ((int)path.TargetId).ToString()));
+					// Written as int, so a target above int.MaxValue is stored negative; it is read
+					// back through long and restored to its unsigned value.
+					path.TargetId = unchecked((uint)long.Parse(XmlHelper.GetAttributeValue(pathNode, "AudioPathTarget", ((int)path.TargetId).ToString())));
 
 					var volumeNode = pathNode.SelectSingleNode("Volume") as System.Xml.XmlElement;
 					if (volumeNode != null)
