@@ -539,8 +539,9 @@ namespace BelneLin.Status
                 audioPath.Id = Guid.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "PathId", audioPath.Id.ToString()));
                 audioPath.Used = bool.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "Used", audioPath.Used.ToString()));
                 audioPath.PathType = (AudioPathType)int.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "AudioPathType", ((int)audioPath.PathType).ToString()));
-                // Parsed as unsigned, so a negative stored target makes uint.Parse throw.
-                audioPath.TargetId = uint.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "AudioPathTarget", ((int)audioPath.TargetId).ToString()));
+                // Written as int, so a target above int.MaxValue is stored negative; it is read
+                // back through long and restored to its unsigned value.
+                audioPath.TargetId = unchecked((uint)long.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "AudioPathTarget", ((int)audioPath.TargetId).ToString())));
                 if (m_systemType == SystemTypes.LinkedCapacityPlus && audioPath.PathType == AudioPathType.GroupCall)
                 {
                   audioPath.IsLocal = bool.Parse(XmlHelper.GetAttributeValue(xeAudioPath, "IsLocal", audioPath.IsLocal.ToString()));
