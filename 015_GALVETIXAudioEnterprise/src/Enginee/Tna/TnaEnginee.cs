@@ -58,7 +58,12 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Tna
 
       do
       {
-        val = (byte)stream.ReadByte();
+        int read = stream.ReadByte();
+        if (read < 0)
+        {
+          throw new EndOfStreamException("Stream ended inside a variable-length integer.");
+        }
+        val = (byte)read;
         result |= (uint)(val & 0x7F) << pos;
         pos += 7;
       } while ((val & 0x80) != 0);
