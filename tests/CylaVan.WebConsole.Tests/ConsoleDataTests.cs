@@ -101,6 +101,22 @@ namespace CylaVan.WebConsole.Tests
         }
 
         [Fact]
+        public void Radios_in_alarm_rank_above_the_others_and_among_themselves_by_state()
+        {
+            var online = new Device { DeviceState = DeviceState.Active };
+            online.Statuses.Add(new CylaVan.DeviceWorkflow.DeviceStatus("Alarm", "Emergency", SeverityLevel.Alarm));
+            var offline = new Device();
+            offline.Statuses.Add(new CylaVan.DeviceWorkflow.DeviceStatus("Alarm", "Emergency", SeverityLevel.Alarm));
+            var quiet = new Device { DeviceState = DeviceState.Active };
+
+            Assert.True(WebDevice.CompareDevicesByStatus(online, quiet) > 0);
+            Assert.True(WebDevice.CompareDevicesByStatus(quiet, offline) < 0);
+            Assert.Equal(0, WebDevice.CompareDevicesByStatus(online, online));
+            Assert.Equal(-WebDevice.CompareDevicesByStatus(online, offline), WebDevice.CompareDevicesByStatus(offline, online));
+            Assert.True(WebDevice.CompareDevicesByStatus(online, offline) > 0);
+        }
+
+        [Fact]
         public void Route_points_show_speed_in_the_chosen_unit_and_the_stop_time()
         {
             var gps = new GPSInfo(4, DateTimeEx.Now, 52.5, 13.4) { Speed = 100, StopTime = new TimeSpan(1, 5, 7) };

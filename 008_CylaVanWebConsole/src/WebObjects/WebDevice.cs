@@ -117,14 +117,16 @@ namespace CylaVan.WebConsole.WebObjects
         }
 
         /// <summary>
-        /// Devices above medium severity sort as greater, and d1 is checked first. Otherwise
+        /// A device above medium severity sorts as greater than one that is not. Otherwise
         /// devices are ordered by State in descending order.
         /// </summary>
         public static int CompareDevicesByStatus(Device d1, Device d2)
         {
-            if (d1.StatusSeverity > BelneLin.Common.SeverityLevel.Medium)
+            bool d1Alarm = d1.StatusSeverity > BelneLin.Common.SeverityLevel.Medium;
+            bool d2Alarm = d2.StatusSeverity > BelneLin.Common.SeverityLevel.Medium;
+            if (d1Alarm && !d2Alarm)
                 return 1;
-            if (d2.StatusSeverity > BelneLin.Common.SeverityLevel.Medium)
+            if (d2Alarm && !d1Alarm)
                 return -1;
             return -d1.State.CompareTo(d2.State);
         }
