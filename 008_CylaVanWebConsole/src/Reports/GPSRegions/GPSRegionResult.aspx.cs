@@ -127,15 +127,12 @@ namespace CylaVan.WebConsole.Reports.GPSRegions
             GPSRegionPrint printer = new GPSRegionPrint { ClientManager = clientManager };
             m_template.ReportViewer.Report = printer;
 
-            clientManager.ExecuteReport(report, printer);
-            // The request ID is stored before subscribing so the handler matches events from this
-            // request.
-            m_requestId = report.RequestId;
-
-            
-            // Attached after ExecuteReport returns, so a finish event raised earlier would not
-            // reach the handler.
+            // Attached before ExecuteReport and matched on the report's own request ID, which
+            // ExecuteReport sets before sending, so an early finish event still reaches the handler.
+            m_report = report;
             clientManager.ReportFinished += Manager_ReportFinished;
+
+            clientManager.ExecuteReport(report, printer);
 
             //wait...
             bool result = m_set.WaitOne(TimeSpan.FromMinutes(300));
@@ -155,15 +152,15 @@ namespace CylaVan.WebConsole.Reports.GPSRegions
         }
 
         /// <summary>
-        /// Released only by a ReportFinished event whose RequestId equals m_requestId.
+        /// Released only by a ReportFinished event whose RequestId equals that of m_report.
         /// </summary>
         private AutoResetEvent m_set = new AutoResetEvent(false);
 
-        private int m_requestId;
+        private GPSRegionReport m_report;
 
         private void Manager_ReportFinished(object sender, ReportStateChangedEventArgs e)
         {
-            if (m_requestId == e.Report.RequestId)
+            if (m_report != null && m_report.RequestId == e.Report.RequestId)
             {
                 m_set.Set();
             }
