@@ -19,7 +19,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 
         private bool m_showStreetNames;        
 
-        private int m_requestId;
+        private GPSByFilterReport m_report;
 
         #region Обработчик события OnLoad
 
@@ -143,16 +143,16 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
                           };
             
             m_template.ReportViewer.Report = rep;
-            cm.ExecuteReport(report, rep);
 
-            m_requestId = report.RequestId;
-
+            // Subscribed before ExecuteReport and matched on the report's own request ID, which
+            // ExecuteReport sets before sending, so a finish raised at once is still seen; an
+            // AutoResetEvent stays signalled until consumed, so a finish raised before WaitOne is
+            // not lost.
+            m_report = report;
             cm.ReportFinished += Manager_ReportFinished;
 
-            // The wait starts only after ExecuteReport and the handler subscription; an
-            // AutoResetEvent stays signalled until consumed, so a finish raised between Set and
-            // WaitOne is not lost, but a finish raised before the subscription on the line above
-            // is never seen.
+            cm.ExecuteReport(report, rep);
+
             var res = m_set.WaitOne(System.TimeSpan.FromMinutes(300));
 
             cm.ReportFinished -= Manager_ReportFinished;
@@ -173,7 +173,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
         {
             // ReportFinished fires for every report run through this manager, so only the request
             // started by this page may release the wait.
-            if (m_requestId == e.Report.RequestId)
+            if (m_report != null && m_report.RequestId == e.Report.RequestId)
             {
                 m_set.Set();
             }
