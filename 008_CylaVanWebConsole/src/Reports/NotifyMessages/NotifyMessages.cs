@@ -57,7 +57,7 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
         private NotifyClass m_type;
         private string m_text = string.Empty;
         private readonly AutoResetEvent m_set = new AutoResetEvent(false);
-        private int m_requestId = 0;
+        private NotifyMessagesByFilterReport m_report = null;
         private IndividualServerManager m_serverManager = null;
 
         #endregion
@@ -140,16 +140,15 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
                 Filter = m_text.Trim()
             };
 
-            // Set before ExecuteReport, because the ReportEnd event may arrive before the next
-            // line stores RequestId.
             m_updatePanel.Update();
 
-            // Subscribed before sending so a fast ReportEnd is not missed. Until m_requestId is
-            // set it is still 0, which a reply with RequestID 0 would match.
+            // Subscribed before sending so a fast ReportEnd is not missed. The handler matches the
+            // report's own RequestId, which ExecuteReport sets before sending, so a ReportEnd that
+            // arrives before ExecuteReport returns is matched too.
+            m_report = report;
             manager.Client.ReportEnd += Client_ReportEnd;
 
             manager.Client.ExecuteReport(report);
-            m_requestId = report.RequestId;
 
             // Страховка для случая, если сервер навернется и не пришлет команду окончания выполнения
             // ReSharper disable once AccessToModifiedClosure
@@ -197,7 +196,7 @@ namespace CylaVan.WebConsole.Reports.NotifyMessages
         /// </summary>
         private void Client_ReportEnd(object sender, ReportEndEventArgs e)
         {
-            if (m_requestId == e.RequestID)
+            if (m_report != null && m_report.RequestId == e.RequestID)
             {
                 m_set.Set();
             }
