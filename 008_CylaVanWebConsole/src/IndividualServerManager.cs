@@ -39,7 +39,7 @@ namespace CylaVan.WebConsole
     {
         public string ConnectionErrorText { get; set; } = string.Empty;
 
-        private readonly Dictionary<Int32, IReportCustomSource> m_prints = new Dictionary<int, IReportCustomSource>();
+        private readonly Dictionary<ReportBase, IReportCustomSource> m_prints = new Dictionary<ReportBase, IReportCustomSource>();
         private DownloadManager m_downloadManager;
         private ObjectCollectionBase<RegisteredClient> m_registeredClients = new ObjectCollectionBase<RegisteredClient>();
         private BelneLin.Common.ThreadManager.Timer m_timer;
@@ -345,12 +345,12 @@ namespace CylaVan.WebConsole
 
         public void ExecuteReport(ReportBase report, IReportCustomSource print)
         {
-            this.m_client.ExecuteReport(report);
-            // The print target is keyed by RequestId, so a second report with the same id replaces
-            // the earlier target.
-            this.m_prints[report.RequestId] = print;
+            // The print target is keyed by the report and the handler is attached before the report
+            // is sent, so a report that finishes at once is still handed over.
+            this.m_prints[report] = print;
 
             report.ReportStateChanged += this.report_ReportStateChanged;
+            this.m_client.ExecuteReport(report);
         }
 
         public DownloadResult GetFile(DownloadFileTypes fileType, string remotePath, string localPath)
@@ -455,10 +455,10 @@ namespace CylaVan.WebConsole
             // A print target is handed its data and forgotten only when the report reaches Done.
             // Reports in other states keep their entry, and reports not started through
             // ExecuteReport are ignored.
-            if (e.Report.ReportState == ReportState.Done && m_prints.ContainsKey(e.Report.RequestId))
+            if (e.Report.ReportState == ReportState.Done && m_prints.ContainsKey(e.Report))
             {
-                m_prints[e.Report.RequestId].SetReportDataSource(e.Report);
-                m_prints.Remove(e.Report.RequestId);
+                m_prints[e.Report].SetReportDataSource(e.Report);
+                m_prints.Remove(e.Report);
 
                 this.ReportFinished?.Invoke(this, e);
             }
