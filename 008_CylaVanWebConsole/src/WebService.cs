@@ -159,10 +159,7 @@ namespace CylaVan.WebConsole
                     if (!device.HasTMS)
                         throw new Exception("The radio has no screen");
 
-                    int requestId = manager.Client.SendSmsToDevice(device, "Send Text Message", text, allowPassive, out var devCommand);
-
-                    m_tasks[requestId] = manager;
-                    manager.Client.WorkflowCommandFinished += Client_WorkflowCommandFinished;
+                    int requestId = startTask(manager, () => manager.Client.SendSmsToDevice(device, "Send Text Message", text, allowPassive, out var devCommand));
 
                     m_set.WaitOne(new TimeSpan(0, 0, 60));
 
@@ -253,17 +250,14 @@ namespace CylaVan.WebConsole
 			{
 				if (device.IsLocked)
 					throw new Exception("Radio already disabled");
-				requestId = manager.Client.LockDevice(device, "Disable Radio", reason, DateTimeEx.MinValue, out devCommand);
+				requestId = startTask(manager, () => manager.Client.LockDevice(device, "Disable Radio", reason, DateTimeEx.MinValue, out devCommand));
 			}
 			else
 			{
 				if (!device.IsLocked)
 					throw new Exception("Radio already enabled");
-				requestId = manager.Client.UnlockDevice(device, "Enable Radio", reason, out devCommand);
+				requestId = startTask(manager, () => manager.Client.UnlockDevice(device, "Enable Radio", reason, out devCommand));
 			}
-
-			m_tasks[requestId] = manager;
-			manager.Client.WorkflowCommandFinished += Client_WorkflowCommandFinished;
 
 			m_set.WaitOne(new TimeSpan(0, 0, 60));
 
@@ -295,10 +289,7 @@ namespace CylaVan.WebConsole
 
 			if (device.IsActive)
 			{
-				var requestId = manager.Client.QueryDeviceLocation(device, "Request Location", out var devCommand);
-
-				m_tasks[requestId] = manager;
-				manager.Client.WorkflowCommandFinished += Client_WorkflowCommandFinished;
+				var requestId = startTask(manager, () => manager.Client.QueryDeviceLocation(device, "Request Location", out var devCommand));
 
 				m_set.WaitOne(new TimeSpan(0, 2, 0));
 
@@ -473,9 +464,48 @@ namespace CylaVan.WebConsole
 
 		private Dictionary<int, IndividualServerManager> m_tasks = new Dictionary<int, IndividualServerManager>();
 		private Dictionary<int, Information> m_workflowResults = new Dictionary<int, Information>();
+		private List<WorkflowCommandFinishedEventArgs> m_early = new List<WorkflowCommandFinishedEventArgs>();
+
+		/// <summary>
+		/// Attaches the finish handler before the command is sent, so a finish event that arrives
+		/// before the request ID is known is kept and handled once it is.
+		/// </summary>
+		private int startTask(IndividualServerManager manager, Func<int> send)
+		{
+			manager.Client.WorkflowCommandFinished += Client_WorkflowCommandFinished;
+			int requestId;
+			try
+			{
+				requestId = send();
+			}
+			catch
+			{
+				manager.Client.WorkflowCommandFinished -= Client_WorkflowCommandFinished;
+				throw;
+			}
+
+			WorkflowCommandFinishedEventArgs early;
+			lock (m_early)
+			{
+				m_tasks[requestId] = manager;
+				early = m_early.Find(a => a.RequestId == requestId);
+			}
+			if (early != null)
+				Client_WorkflowCommandFinished(manager.Client, early);
+			return requestId;
+		}
 
 		void Client_WorkflowCommandFinished(object sender, WorkflowCommandFinishedEventArgs e)
 		{
+			lock (m_early)
+			{
+				if (!m_tasks.ContainsKey(e.RequestId))
+				{
+					m_early.Add(e);
+					return;
+				}
+			}
+
 			if (m_tasks.ContainsKey(e.RequestId))
 			{
 				try
