@@ -47,6 +47,9 @@ namespace CylaVan.WebConsole
             {
                 Settings.Logout();
                 FormsAuthentication.RedirectToLoginPage();
+                // RedirectToLoginPage does not end the request; ended here so no postback or
+                // callback handler runs without a server manager.
+                Response.End();
                 return;
             }
 
