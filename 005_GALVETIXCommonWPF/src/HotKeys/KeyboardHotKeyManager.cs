@@ -680,9 +680,10 @@ namespace GALVETIX.Common.WPF.HotKeys
 
 					if (modifiersOK)
 					{
-						// Auto-repeat key-downs add the hotkey again. Key-up later removes every
-						// matching entry.
-						m_activatedHotkeys.Add(hotkey);
+						// Auto-repeat key-downs do not add the hotkey again, so key-up raises one
+						// release.
+						if (!m_activatedHotkeys.Contains(hotkey))
+							m_activatedHotkeys.Add(hotkey);
 						if (m_active)
 						{
 							if (e_hotkeyActivated != null)
