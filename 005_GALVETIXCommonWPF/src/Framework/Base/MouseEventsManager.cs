@@ -221,7 +221,8 @@ namespace GALVETIX.Common.WPF.Framework.Base
                     string[] props = propertypath.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
                     object v = parameter;
                     foreach (string prop in props) {
-                        v = v.GetType().GetProperty(prop).GetValue(v, null);
+                        System.Reflection.PropertyInfo pi = v?.GetType().GetProperty(prop);
+                        v = pi?.GetValue(v, null);
                     }
                     p = v;
                 }
