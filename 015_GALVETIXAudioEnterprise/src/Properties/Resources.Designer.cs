@@ -48,7 +48,7 @@ namespace GALVETIX.Audio.Enterprise.Properties
 
                 string locString = Reader.GetLocalizationString(typeof(Resources).Namespace + "." + typeof(Resources).Name + "." + name);
                 if (locString == null)
-                    locString = base.GetString(name, culture);
+                    return base.GetObject(name, culture);
                 return locString;
             }
 
@@ -92,8 +92,16 @@ namespace GALVETIX.Audio.Enterprise.Properties
                         formsManager.ApplyResources(form, "$this", value);
                         foreach (Control ctl in form.Controls)
                         {
-                            if (!(ctl is UserControl))
-                                formsManager.ApplyResources(ctl, ctl.Name, value);
+                            if (ctl is UserControl)
+                                continue;
+                            else if (ctl is ToolStrip)
+                            {
+                                foreach (ToolStripItem tsItem in ((ToolStrip)ctl).AllItems().ToList())
+                                {
+                                    formsManager.ApplyResources(tsItem, tsItem.Name, value);
+                                }
+                            }
+                            formsManager.ApplyResources(ctl, ctl.Name, value);
                         }
                         foreach (Control ctl in form.AllUserControls())
                         {
@@ -172,6 +180,8 @@ namespace GALVETIX.Audio.Enterprise.Properties
             {
                 if (childControl is UserControl)
                     yield return childControl;
+                foreach (Control nested in childControl.AllUserControls())
+                    yield return nested;
             }
         }
 
