@@ -6,8 +6,8 @@ namespace CylaVan.Objects.Properties
 	public static class ControlExtensions
 	{
 		/// <summary>
-		/// Only direct children are checked; user controls nested inside panels or other containers
-		/// are not returned.
+		/// User controls at any depth are returned, also those nested inside panels, other containers
+		/// or other user controls.
 		/// </summary>
 		public static IEnumerable<Control> AllUserControls(this Control control)
 		{
@@ -16,6 +16,10 @@ namespace CylaVan.Objects.Properties
 				if (item is UserControl)
 				{
 					yield return item;
+				}
+				foreach (Control nested in item.AllUserControls())
+				{
+					yield return nested;
 				}
 			}
 		}
