@@ -6,8 +6,8 @@ namespace BelneLin.Properties
     public static class ControlExtensions
     {
         /// <summary>
-        /// Only direct children are checked; UserControls nested inside panels or other containers
-        /// are not returned.
+        /// UserControls at any depth are returned, also those nested inside panels, other containers
+        /// or other UserControls.
         /// </summary>
         public static IEnumerable<Control> AllUserControls(this Control control)
         {
@@ -16,6 +16,10 @@ namespace BelneLin.Properties
                 if (child is UserControl)
                 {
                     yield return child;
+                }
+                foreach (Control nested in child.AllUserControls())
+                {
+                    yield return nested;
                 }
             }
         }
