@@ -25,10 +25,7 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 	    /// the wait blocks until then.
 	    /// </summary>
 	    private AutoResetEvent m_set = new AutoResetEvent(false);
-		private int m_requestId;
-		private readonly object m_finishLock = new object();
-		private readonly HashSet<int> m_finishedIds = new HashSet<int>();
-		private bool m_requestIdKnown;
+		private CylaVan.Objects.Reporting.GPSByFilterReport m_report;
 
 		protected HtmlHead Head1;
 		protected HtmlForm form1;
@@ -129,8 +126,9 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
             rep = new GPSByFilterPrint {ClientManager = manager};
 		    m_template.ReportViewer.Report = rep;
 
-            // The handler is attached before ExecuteReport; finish events raised before the request id
-            // is known are remembered and checked once it is.
+            // The handler is attached before ExecuteReport and matches the report's own request id,
+            // which ExecuteReport sets before sending, so a finish raised at once is still seen.
+            m_report = report;
             manager.ReportFinished += Manager_ReportFinished;
             try
             {
@@ -140,13 +138,6 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
             {
                 manager.ReportFinished -= Manager_ReportFinished;
                 throw;
-            }
-            lock (m_finishLock)
-            {
-                m_requestId = report.RequestId;
-                m_requestIdKnown = true;
-                if (m_finishedIds.Contains(m_requestId))
-                    m_set.Set();
             }
             bool wait = m_set.WaitOne(TimeSpan.FromMinutes(300));
             // Detached before checking the result so a timed-out page no longer receives events.
@@ -167,17 +158,9 @@ namespace CylaVan.WebConsole.Reports.GPSByFilter
 		{
 			// The manager raises this for every report, so only the matching request id releases
 			// the wait.
-			lock (m_finishLock)
+			if (m_report != null && m_report.RequestId == e.Report.RequestId)
 			{
-				if (!m_requestIdKnown)
-				{
-					m_finishedIds.Add(e.Report.RequestId);
-					return;
-				}
-				if (m_requestId == e.Report.RequestId)
-				{
-					m_set.Set();
-				}
+				m_set.Set();
 			}
 		}
 	}

@@ -16,10 +16,8 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
         private Int32 m_unit = 1;
         private Boolean m_showAllStates = false;
         private Int32 m_stopBorders = 10;
-        private Int32 m_requestId = 0;
+        private GPSTraceDetailReport m_report;
         private AutoResetEvent m_set = new AutoResetEvent(false);
-        private readonly Object m_requestLock = new Object();
-        private List<Int32> m_finishedIds = new List<Int32>();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -89,16 +87,9 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
         {
             // The manager raises this for every finished report, so only the event carrying this
             // page's own request ID releases the wait.
-            lock (m_requestLock)
+            if (m_report != null && m_report.RequestId == e.Report.RequestId)
             {
-                if (m_requestId == e.Report.RequestId)
-                {
-                    m_set.Set();
-                }
-                else if (m_requestId == 0)
-                {
-                    m_finishedIds.Add(e.Report.RequestId);
-                }
+                m_set.Set();
             }
         }
 
@@ -137,22 +128,14 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             print.ClientManager = manager;
             m_template.ReportViewer.Report = print;
 
+            // The handler is attached before ExecuteReport and matches the report's own request ID,
+            // which ExecuteReport sets before sending, so a finish raised at once is still seen.
+            m_report = report;
             manager.ReportFinished += new EventHandler<ReportStateChangedEventArgs>(Manager_ReportFinished);
             Boolean waitOneResult;
             try
             {
                 manager.ExecuteReport(report, print);
-
-                // The request ID is recorded after ExecuteReport returns; finish events that arrive
-                // earlier are remembered and matched here.
-                lock (m_requestLock)
-                {
-                    m_requestId = report.RequestId;
-                    if (m_finishedIds.Contains(m_requestId))
-                    {
-                        m_set.Set();
-                    }
-                }
 
                 // Blocks this request thread until the handler releases the event for this request ID,
                 // or until the wait runs out; the limit is 300 minutes (five hours).

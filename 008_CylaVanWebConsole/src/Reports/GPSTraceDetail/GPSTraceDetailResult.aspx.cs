@@ -172,24 +172,13 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
 
         private AutoResetEvent m_set = new AutoResetEvent(false);
 
-        private int m_requestId;
-
-        private readonly object m_requestSync = new object();
-
-        private readonly HashSet<int> m_finishedRequestIds = new HashSet<int>();
+        private GPSTraceDetailReport m_report;
 
         private void Manager_ReportFinished(object sender, ReportStateChangedEventArgs e)
         {
-            lock (m_requestSync)
+            if (m_report != null && m_report.RequestId == e.Report.RequestId)
             {
-                if (m_requestId == e.Report.RequestId)
-                {
-                    m_set.Set();
-                }
-                else
-                {
-                    m_finishedRequestIds.Add(e.Report.RequestId);
-                }
+                m_set.Set();
             }
         }
 
@@ -235,8 +224,9 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             m_updatePanel.Update();
             GPSTraceDetailPrint printer = new GPSTraceDetailPrint { ClientManager = clientManager };
             m_template.ReportViewer.Report = printer;
-            // The handler is attached before ExecuteReport; finish events seen before the request ID
-            // is known are remembered and checked once it is read.
+            // The handler is attached before ExecuteReport and matches the report's own request ID,
+            // which ExecuteReport sets before sending, so a finish raised at once is still seen.
+            m_report = report;
             clientManager.ReportFinished += Manager_ReportFinished;
             try
             {
@@ -246,16 +236,6 @@ namespace CylaVan.WebConsole.Reports.GPSTraceDetail
             {
                 clientManager.ReportFinished -= Manager_ReportFinished;
                 throw;
-            }
-
-
-            lock (m_requestSync)
-            {
-                m_requestId = report.RequestId;
-                if (m_finishedRequestIds.Contains(m_requestId))
-                {
-                    m_set.Set();
-                }
             }
 
             //wait...
