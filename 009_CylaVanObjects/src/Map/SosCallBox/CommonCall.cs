@@ -846,18 +846,13 @@ namespace CylaVan.Objects.Map.SosCallBox
         public override void Serialize(BinaryWriter writer)
         {
             base.Serialize(writer);
-            writer.Write(m_parms.Length);
-            foreach (string parm in m_parms)
-                writer.Write(parm);
+            writer.Write(m_parms);
         }
 
         public override void Deserialize(BinaryReader reader)
         {
             base.Deserialize(reader);
-            int count = reader.ReadInt32();
-            m_parms = new string[count];
-            for (int i = 0; i < count; i++)
-                m_parms[i] = reader.ReadString();
+            m_parms = reader.ReadListOfString().ToArray();
         }
     }
 
