@@ -59,8 +59,7 @@ namespace GALVETIX.Audio.Enterprise
         private Dictionary<long, AudioFrameInfo> AllFrames = new Dictionary<long, AudioFrameInfo>();
         private AudioFileTypes m_fileType;
         /// <summary>
-        /// Read position of the playback loop, in milliseconds. It is always one of the AllFrames
-        /// keys.
+        /// Read position of the playback loop, in milliseconds.
         /// </summary>
         private long m_recordDuration;
         /// <summary>
@@ -354,7 +353,7 @@ namespace GALVETIX.Audio.Enterprise
                         // channel on one timeline across sessions. For example, a channel starting
                         // 5 s into the second of two 60 s sessions gets IntervalStart 65 s.
                         trackElement.DateStart = session.StartTime + channel.StartDuration + sesDuration;
-                        trackElement.DateEnd = trackElement.DateStart + channel.Duration + sesDuration;
+                        trackElement.DateEnd = trackElement.DateStart + channel.Duration;
                         trackElement.IntervalStart = sesDuration + channel.StartDuration;
                         trackElement.IntervalEnd = sesDuration + channel.StartDuration + channel.Duration;
                         trackElement.Duration = channel.Duration;
@@ -810,9 +809,20 @@ namespace GALVETIX.Audio.Enterprise
 
                         if (stopWatch.ElapsedMilliseconds >= ptime)
                         {
-                            // m_recordDuration must equal an AllFrames key here. The frame size
-                            // rounding and the Duration-based keys keep it on one.
-                            var frame = AllFrames[m_recordDuration];
+                            // When m_recordDuration is not an AllFrames key, playback moves on to
+                            // the next key after it.
+                            AudioFrameInfo frame;
+                            if (!AllFrames.TryGetValue(m_recordDuration, out frame))
+                            {
+                                long nextKey = AllFrames.Keys.Where(k => k >= m_recordDuration).DefaultIfEmpty(-1L).Min();
+                                if (nextKey < 0)
+                                {
+                                    continue;
+                                }
+
+                                m_recordDuration = nextKey;
+                                frame = AllFrames[nextKey];
+                            }
                             if (frame == null)
                             {
                                 break;

@@ -216,6 +216,39 @@ namespace GALVETIX.AudioEnterprise.Tests
         }
 
         [Fact]
+        public void PlayerCorePlaysFromASeekIntoASessionOfLongerFrames()
+        {
+            // 1 s of 20 ms frames, then a session of 60 ms frames at 1000, 1060, ... 1900 ms.
+            var file = Path.Combine(m_dir, "two-sessions.tna");
+            using (var writer = AudioFileHelper.OpenWriter(file))
+                foreach (var (size, count) in new[] { (20, 50), (60, 16) })
+                {
+                    var session = new AudioSessionInfo { FrameSizeMs = (ushort)size, StartTime = C_START };
+                    writer.OpenSession(session);
+                    var ch = new AudioChannelInfo(session, 1, AudioCodecInfo.PCM8k);
+                    writer.OpenChannel(ch);
+                    for (int i = 0; i < count; i++)
+                    {
+                        var frame = new AudioFrameInfo(session, TimeSpan.FromMilliseconds(i * size), TimeSpan.FromMilliseconds(size));
+                        frame.Data.Add(new AudioFrameDataInfo(ch, AudioCodecInfo.PCM8k, m_caller.Skip(i * size * 16).Take(size * 16).ToArray()));
+                        writer.WriteFrame(frame);
+                    }
+                    writer.CloseChannel(ch);
+                    writer.CloseSession(session);
+                }
+            var core = new AudioPlayerCore();
+            int frames = 0;
+            var done = new ManualResetEventSlim();
+            core.Data += (s, e) => Interlocked.Increment(ref frames);
+            core.Done += (s, e) => done.Set();
+            core.InitializeNewRecord(file);
+            core.CurrentPosition = TimeSpan.FromMilliseconds(1500);     // between the frames at 1480 and 1540 ms
+            core.Play();
+            Assert.True(done.Wait(3000));
+            Assert.Equal(7, frames);                                   // from 1540 to 1900 ms
+        }
+
+        [Fact]
         public void PlayerCorePlaysAnOggOf20MsPacketsToTheEnd()
         {
             var ogg = Path.Combine(m_dir, "b.ogg");
