@@ -389,7 +389,7 @@ namespace GALVETIX.Audio.Enterprise.Enginee
                         {
                             break;
                         }
-                        var sIndex = sessions.IndexOf(currentSession);
+                        var sIndex = sessions.IndexOf(m_reader.CurrentSession);
                         if (sIndex < 0)
                         {
                             break;
