@@ -185,8 +185,13 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Info {
       byte id = (byte)stream.ReadByte(); // 1
       ValueTypes byType = (ValueTypes)stream.ReadByte();  // 1
       int length = stream.ReadByte(); // 1
+      if (length < 0) throw new System.IO.EndOfStreamException();
       byte[] bytes = new byte[length]; // varying
-      stream.Read(bytes, 0, length);
+      for (int read = 0, n; read < length; read += n)
+      {
+        n = stream.Read(bytes, read, length - read);
+        if (n <= 0) throw new System.IO.EndOfStreamException();
+      }
       object value;
 
       switch (byType)
