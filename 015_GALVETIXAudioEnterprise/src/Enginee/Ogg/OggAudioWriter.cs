@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using GALVETIX.Audio.Enterprise.Enginee.Info;
 using GALVETIX.Audio.Enterprise.Enginee.Info.Parameters.Session;
 
@@ -49,9 +50,10 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Ogg
                 CloseSession(m_session);
             }
 
+            Exception closeError = null;
             if (m_writer != null)
             {
-                try { m_writer.Close(); } catch { }
+                try { m_writer.Close(); } catch (Exception ex) { closeError = ex; }
                 try { m_writer.Dispose(); } catch { }
                 m_writer = null;
             }
@@ -73,6 +75,11 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Ogg
             {
                 m_resampler.Dispose();
                 m_resampler = null;
+            }
+
+            if (closeError != null)
+            {
+                ExceptionDispatchInfo.Capture(closeError).Throw();
             }
         }
 
