@@ -104,7 +104,8 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Ogg {
         writePage( writer, stream );
         nextPage( stream );
         // записываем следующие страницы
-        stream.Page.Flags |= OggPageInfo.PageFlags.Continue;
+        if ( index> 0 )
+          stream.Page.Flags |= OggPageInfo.PageFlags.Continue;
         byte[] next_data = new byte[data.Length- index];
         Buffer.BlockCopy( data, index, next_data, 0, next_data.Length );
         // Each recursion level takes at most one page, so depth grows by one per 65025 bytes of
