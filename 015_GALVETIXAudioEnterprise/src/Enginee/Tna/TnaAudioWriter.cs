@@ -48,13 +48,15 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Tna
         {
           m_stream.Close();
         }
-        catch { }
-        try
+        finally
         {
-          m_stream.Dispose();
+          try
+          {
+            m_stream.Dispose();
+          }
+          catch { }
+          m_stream = null;
         }
-        catch { }
-        m_stream = null;
       }
     }
 
