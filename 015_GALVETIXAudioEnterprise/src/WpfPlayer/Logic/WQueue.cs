@@ -572,6 +572,10 @@ namespace GALVETIX.Audio.Enterprise.WpfPlayer.Logic
                     // worker thread count resolved here.
                     decreaseWorkerThreadCount = false;
                 }
+
+                // resumed meanwhile: restart the processing of pending items.
+                if (this.m_suspended == false)
+                    startProcessQueue();
             }
             finally
             {
