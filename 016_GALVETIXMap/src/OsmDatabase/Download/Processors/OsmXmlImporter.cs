@@ -121,6 +121,15 @@ namespace GALVETIX.Map.OsmDatabase.Download.Processors
                         string.Format(CultureInfo.InvariantCulture, 
                         "update Nodes set Latitude = {0}, Longitude = {1} where Id = {2}",
                         node.Lat, node.Lon, node.Id), connection);
+                    using (DbCommand cmd = connection.CreateCommand())
+                    {
+                        cmd.CommandText = "delete from NodeTags where NodeId = @NodeId";
+                        DbParameter nodeId = cmd.CreateParameter();
+                        nodeId.ParameterName = "@NodeId";
+                        nodeId.Value = node.Id;
+                        cmd.Parameters.Add(nodeId);
+                        cmd.ExecuteNonQuery();
+                    }
                 }
                 else
                 {
@@ -251,8 +260,8 @@ namespace GALVETIX.Map.OsmDatabase.Download.Processors
                 {
                     OsmRelationMember member = createOsmRelationMembers(tagItem, way.Id);
                     OsmDataEngine.ExecuteNonQuery(
-                        string.Format("insert into RelationMembers (RelationId, MemberType, MemberId, MemberRole, NodeOrder) values ({0}, {1}, {2}, {3}, {4})",
-                          way.Id, member.MemberType, member.MemberId, member.MemberRole, index++), connection);
+                        string.Format("insert into RelationMembers (RelationId, MemberType, MemberId, MemberRole, NodeOrder) values ({0}, {1}, {2}, N'{3}', {4})",
+                          way.Id, member.MemberType, member.MemberId, adjustString(member.MemberRole ?? string.Empty), index++), connection);
                 }
             }
         }
@@ -359,6 +368,13 @@ namespace GALVETIX.Map.OsmDatabase.Download.Processors
             {
                 relationMember.MemberId = Convert.ToInt64(attrNodeId.Value,
                                                           CultureInfo.InvariantCulture);
+            }
+
+            // ROLE
+            XAttribute attrRole = tagItem.Attribute("role");
+            if (attrRole != null)
+            {
+                relationMember.MemberRole = attrRole.Value;
             }
 
             return relationMember;

@@ -35,15 +35,15 @@ namespace GALVETIX.Map.OsmDatabase.Engine.Objects
     }
 
     /// <summary>
-    /// MemberType and MemberRole are numbers, as the import writes them unquoted into the
-    /// RelationMembers row; MemberTypeEn is MemberType as the enum.
+    /// MemberType is a number, as the import writes it unquoted into the RelationMembers row,
+    /// and MemberRole the member's role text; MemberTypeEn is MemberType as the enum.
     /// </summary>
     public class OsmRelationMember
     {
         public long RelationId { get; set; }
         public long MemberId { get; set; }
         public int MemberType { get; set; }
-        public int MemberRole { get; set; }
+        public string MemberRole { get; set; }
 
         public MemberTypeEnum MemberTypeEn
         {
