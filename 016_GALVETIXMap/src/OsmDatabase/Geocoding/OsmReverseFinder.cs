@@ -48,6 +48,7 @@ namespace GALVETIX.Map.OsmDatabase.Geocoding
                 {
                     ClearMapObjectsOnMap();
                     // Drop data in case of db recreation
+                    m_status = OsmFinderStatus.Ready;
                     return false;
                 }
 
