@@ -25,10 +25,19 @@ namespace GALVETIX.Controls.ClientTasks
 
         public ClientTasksControl()
         {
-            // The event is static, so the provider's event keeps this control referenced. Each
-            // constructed control adds its own handler and receives every finished task into its
-            // own lists.
-            ClientTasksProvider.AllTagsCollectionChanged += new ClientTasksProvider.AllTagsCollectionChangedDelegate(ClientTasksProvider_AllTagsCollectionChanged);
+            // The event is static, so its handler holds this control only weakly. Each live control
+            // receives every finished task into its own lists; once a control is collected, its
+            // handler removes itself on the next finished task.
+            var weakControl = new WeakReference<ClientTasksControl>(this);
+            ClientTasksProvider.AllTagsCollectionChangedDelegate handler = null;
+            handler = (task, isSuccess, isFailed, result) =>
+            {
+                if (weakControl.TryGetTarget(out var control))
+                    control.ClientTasksProvider_AllTagsCollectionChanged(task, isSuccess, isFailed, result);
+                else
+                    ClientTasksProvider.AllTagsCollectionChanged -= handler;
+            };
+            ClientTasksProvider.AllTagsCollectionChanged += handler;
         }
 
         private void ClientTasksProvider_AllTagsCollectionChanged(ClientTask task, bool isSuccess, bool isFailed, string result)
