@@ -63,10 +63,13 @@ namespace GALVETIX.Controls.ClientTasks
         {
             // A duplicate id is ignored. The first task with that id stays, and no second bubble
             // is shown.
-            if (m_dicAllTasks.ContainsKey(task.TaskId))
-                return;
+            lock (m_dicAllTasks)
+            {
+                if (m_dicAllTasks.ContainsKey(task.TaskId))
+                    return;
 
-            m_dicAllTasks.Add(task.TaskId, task);
+                m_dicAllTasks.Add(task.TaskId, task);
+            }
             // AllTasks is bound by the UI and TasksCount is a dependency property, so adds from
             // other threads are marshalled to the dispatcher at Send priority.
             if (Thread.CurrentThread != Application.Current.Dispatcher.Thread)
@@ -90,10 +93,13 @@ namespace GALVETIX.Controls.ClientTasks
 
             // Unknown or already finished ids are ignored. Because the id leaves the dictionary
             // before the event is raised, the event fires at most once per task.
-            if (!m_dicAllTasks.ContainsKey(task.TaskId))
-                return;
+            lock (m_dicAllTasks)
+            {
+                if (!m_dicAllTasks.ContainsKey(task.TaskId))
+                    return;
 
-            m_dicAllTasks.Remove(task.TaskId);
+                m_dicAllTasks.Remove(task.TaskId);
+            }
             // When Application.Current is null, the comparison is always unequal, so the work goes
             // through InvokeInDispatcherThread.
             if (Thread.CurrentThread != Application.Current?.Dispatcher.Thread)
@@ -134,7 +140,10 @@ namespace GALVETIX.Controls.ClientTasks
         /// </summary>
         public void ClearTasks()
         {
-            m_dicAllTasks.Clear();
+            lock (m_dicAllTasks)
+            {
+                m_dicAllTasks.Clear();
+            }
             AllTasks.Clear();
         }
 
@@ -145,10 +154,13 @@ namespace GALVETIX.Controls.ClientTasks
         /// <returns></returns>
         public ClientTask FindTaskById(int id)
         {
-            if (m_dicAllTasks.ContainsKey(id))
-                return m_dicAllTasks[id];
-            else
-                return null;
+            lock (m_dicAllTasks)
+            {
+                if (m_dicAllTasks.ContainsKey(id))
+                    return m_dicAllTasks[id];
+                else
+                    return null;
+            }
         }
 
         #region INotifyPropertyChanged
