@@ -27,9 +27,11 @@ namespace GALVETIX.Controls.ClientTasks
             TasksCollection = clientTasks;
             m_title = title;
             // The filter goes on the default view, which every binding to this same collection
-            // shares. Other views of that collection are filtered too.
+            // shares. Other views of that collection are filtered too while this control is loaded.
             var view = CollectionViewSource.GetDefaultView(TasksCollection) as CollectionView;
             view.Filter = CustomFilter;
+            Loaded += (s, e) => view.Filter = CustomFilter;
+            Unloaded += (s, e) => { if (view.Filter == (Predicate<object>)CustomFilter) view.Filter = null; };
             // Keeps the window title's count in step as tasks arrive in the shared collection.
             clientTasks.CollectionChanged += ClientTasks_CollectionChanged;
         }
