@@ -13,6 +13,7 @@ using Galvetix.Common.Interface;
 using Galvetix.Common.Interface.Model;
 using Galvetix.Common.User;
 using Galvetix.Controls;
+using Galvetix.Controls.Components.ContextMenu;
 using Galvetix.Controls.UI;
 using GrapeCity.Win.Buttons;
 using GrapeCity.Win.Editors;
@@ -253,6 +254,27 @@ namespace GALVETIX.Controls.Tests
             for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until;) Application.DoEvents();
             Assert.True(held.IsDisposed);
             UserSetting.LayoutScaleFactor = 1f;
+        }
+
+        [Fact]
+        public void ScrollableHoverMenu_ScrollsToRowsPastItsHeightLimit()
+        {
+            using (var form = new Form())
+            using (var menu = new MouseHoverScrollableContextMenu { MaxMenuHeight = 100 })
+            {
+                var target = new Button();
+                form.Controls.Add(target);
+                form.Show();
+                menu.TargetControl = target;
+                for (int i = 0; i < 20; i++) menu.AddItem(new CustomContextMenuItem("Row " + i));
+                menu.ShowMenu();
+                var panel = (ScrollableControl)((ToolStripControlHost)menu.Items[0]).Control;
+                var last = panel.Controls[0].Controls[19];
+                Assert.Equal(100, panel.Height);
+                // The panel keeps the limit and scrolls far enough to reach the last row.
+                Assert.True(panel.DisplayRectangle.Height >= last.Bottom);
+                menu.Close();
+            }
         }
 
         /// <summary>Message definitions in place of the application's: each id shown as is with an OK button.</summary>

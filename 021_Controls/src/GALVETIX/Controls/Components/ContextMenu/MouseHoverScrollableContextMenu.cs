@@ -131,7 +131,7 @@ namespace Galvetix.Controls.Components.ContextMenu
                 FlowDirection = FlowDirection.TopDown,
                 WrapContents = false,
                 AutoSize = true,
-                Dock = DockStyle.Fill
+                Dock = DockStyle.None
             };
 
             // The flow grows to its preferred size inside the panel; the panel's fixed height is
