@@ -84,6 +84,10 @@ namespace GALVETIX.Controls.Controls.AdornedControl
         /// </summary>
         private Point? m_lastMousePoint;
         private bool m_mouseLeaveSubscribed;
+        /// <summary>
+        /// Window that received the wheel handler when the popup opened.
+        /// </summary>
+        private Window m_wheelWindow;
 
         #endregion
 
@@ -137,13 +141,17 @@ namespace GALVETIX.Controls.Controls.AdornedControl
                 // The wheel handler is attached to the window, not the popup, so it must be
                 // removed from the same window when the popup closes.
                 if (window != null)
+                {
+                    adornedWindowTitleControl.m_wheelWindow = window;
                     Mouse.AddPreviewMouseWheelHandler(window, adornedWindowTitleControl.MouseWheelEventHandler);
+                }
                 adornedWindowTitleControl.RaisePopupOpen();
             }
             else
             {
                 Mouse.Capture(null);
-                Window window = Window.GetWindow(adornedWindowTitleControl);
+                Window window = adornedWindowTitleControl.m_wheelWindow ?? Window.GetWindow(adornedWindowTitleControl);
+                adornedWindowTitleControl.m_wheelWindow = null;
                 if (window != null)
                     Mouse.RemovePreviewMouseWheelHandler(window, adornedWindowTitleControl.MouseWheelEventHandler);
                 adornedWindowTitleControl.RaisePopupClose();
@@ -290,6 +298,9 @@ namespace GALVETIX.Controls.Controls.AdornedControl
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
+            if (IsPopupOpen)
+                IsPopupOpen = false;
+
             RemoveHandler(MouseUpEvent, m_lbuHandledCloser);
 
             UnsubscribeMouseLeftButtonDown();
@@ -686,7 +697,7 @@ namespace GALVETIX.Controls.Controls.AdornedControl
             // The pointer counts as gone only once it has left this control and each template part
             // that exists; a missing border or adorned control is treated as already left, so it
             // never holds the popup open.
-            if (m_mouseLeavedMain && (m_border == null || m_mouseLeavedBorder) && (m_adornedControl == null || m_mouseLeavedAdornedControl) && (m_popupChild != null || m_mouseLeavedPopupChild))
+            if (m_mouseLeavedMain && (m_border == null || m_mouseLeavedBorder) && (m_adornedControl == null || m_mouseLeavedAdornedControl) && (m_popupChild == null || m_mouseLeavedPopupChild))
             {
                 StopOpenTimer();
                 
