@@ -132,6 +132,7 @@ namespace Galvetix.Controls
         {
             BackColor = BackgroundColor; //背景色を更新
             panel1.BackColor = BackgroundColor; //背景色を更新
+            _suppressOwnerActivation = false;
 
             // Sizes are computed before the location is set and the form is shown.
             UpdateMenuSize();
@@ -172,6 +173,8 @@ namespace Galvetix.Controls
             {
                 //Controlの横幅を合わせる
                 control.Width = maxWidth + CornerRadius;
+                if (control.Controls.Count > 0)
+                    control.Height = control.Controls[0].Height;
                 //行間を埋める場合
                 int margin = (control != panel1.Controls[panel1.Controls.Count - 1]) ? RowSpace : 0;
                 // RowSpace becomes a bottom margin on every row except the last. For example,
