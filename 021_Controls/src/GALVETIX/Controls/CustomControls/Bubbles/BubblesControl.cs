@@ -58,6 +58,8 @@ namespace GALVETIX.Controls.CustomControls.Bubbles
         /// </summary>
         private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
+            Dispatcher?.Invoke(() =>
+            {
             m_removableBubbles.Clear();
             foreach (IBubble bubble in BubblesCollection)
             {
@@ -87,6 +89,7 @@ namespace GALVETIX.Controls.CustomControls.Bubbles
                     }
                 });
             }
+            });
         }
         
         private void AllBubbles_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
