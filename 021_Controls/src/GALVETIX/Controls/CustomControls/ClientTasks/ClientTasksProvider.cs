@@ -81,10 +81,13 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
         public void AddTask(ClientTask task)
         {
             // A repeated id is ignored: the first task stays and no second bubble is shown.
-            if (m_dicAllTasks.ContainsKey(task.TaskId))
-                return;
+            lock (m_managerLockObject)
+            {
+                if (m_dicAllTasks.ContainsKey(task.TaskId))
+                    return;
 
-            m_dicAllTasks.Add(task.TaskId, task);
+                m_dicAllTasks.Add(task.TaskId, task);
+            }
 
             // WPF collection views reject changes to a bound collection from other threads.
             // Dispatcher.Invoke is synchronous, so the task is already in AllTasks and TasksCount
@@ -109,12 +112,15 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
             if (task == null)
                 return;
 
-            if (!m_dicAllTasks.ContainsKey(task.TaskId))
-                return;
-
             // Removing the id first makes a repeated update of the same task return early, so the
             // finish event fires at most once per added task.
-            m_dicAllTasks.Remove(task.TaskId);
+            lock (m_managerLockObject)
+            {
+                if (!m_dicAllTasks.ContainsKey(task.TaskId))
+                    return;
+
+                m_dicAllTasks.Remove(task.TaskId);
+            }
 
             if (Thread.CurrentThread != Application.Current?.Dispatcher.Thread)
                 Application.Current?.Dispatcher.Invoke(() => updateTaskUnsafe(task, isSuccess, isFailed, result));
@@ -129,8 +135,16 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
         {
             // Unlike UpdateTask, clearing raises no AllTagsCollectionChanged, so finished-task
             // lists do not receive the cleared tasks.
-            m_dicAllTasks.Clear();
-            this.AllTasks.Clear();
+            lock (m_managerLockObject)
+            {
+                m_dicAllTasks.Clear();
+            }
+
+            var dispatcher = Application.Current?.Dispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+                dispatcher.Invoke(() => clearTasksUnsafe());
+            else
+                clearTasksUnsafe();
         }
 
         /// <summary> 
@@ -142,13 +156,25 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
         {
             // Finished tasks are removed from the dictionary, so only running tasks are found and
             // any other id gives null.
-            if (m_dicAllTasks.ContainsKey(id))
-                return m_dicAllTasks[id];
-            return null;
+            lock (m_managerLockObject)
+            {
+                if (m_dicAllTasks.ContainsKey(id))
+                    return m_dicAllTasks[id];
+                return null;
+            }
         }
         #endregion
 
         #region private methods
+
+        private void clearTasksUnsafe()
+        {
+            using (LockManager.LockItem lm = LockManager.Lock(this.m_managerLockObject))
+            {
+                this.AllTasks.Clear();
+                this.TasksCount = AllTasks.Count.ToString();
+            }
+        }
 
         private void addTaskUnsafe(ClientTask task)
         {
