@@ -139,9 +139,8 @@ new PropertyMetadata());
             Properties.Resources.txt_CountMessages,
                                  index + 1,
                                  instance.ErrorsCollection.Count);
-            // The shown time text is parsed under the new UI culture and written back. It must be
-            // readable in that culture.
-            instance.TimeMessageText = DateTime.Parse(instance.TimeMessageText, CultureInfo.CurrentUICulture).ToString();
+            // The displayed entry's time is formatted again under the new UI culture.
+            instance.TimeMessageText = instance.ErrorsCollection[index].TimeMessage.ToString(CultureInfo.CurrentUICulture.DateTimeFormat);
         }
 
         private static void InitilizeButtonsCommands()
@@ -266,11 +265,13 @@ new PropertyMetadata());
             // A new window always starts on the first entry.
             index = 0;
             MultipleMessageBoxWin moreMsgWindow = instance;
+            // The shared instance is taken out of the closed window that last held it.
+            if (instance.Parent is ContentControl closedWindow) closedWindow.Content = null;
             moreMsgWindow.MessageText = instance.ErrorsCollection[0].MessageText;
             moreMsgWindow.MessageDescription = instance.ErrorsCollection[0].MessageDescription;
             moreMsgWindow.MessageBoxIcon = instance.ErrorsCollection[0].MessageIcon;
-            // The time is formatted with the UI culture's date format, which is the same format
-            // the culture handler parses.
+            // The time is formatted with the UI culture's date format; the culture handler formats
+            // it again from the entry when the culture changes.
             moreMsgWindow.TimeMessageText = instance.ErrorsCollection[0].TimeMessage.ToString(CultureInfo.CurrentUICulture.DateTimeFormat);
 
             // The window has a fixed size of 500 by 260 and is centred on screen. Its content is
