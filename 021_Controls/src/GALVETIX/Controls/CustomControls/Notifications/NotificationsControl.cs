@@ -221,6 +221,8 @@ namespace GALVETIX.Controls.CustomControls.Notifications
                 // View is then set to null, and no view exists until NotificationsCollection is
                 // assigned again.
                 case NotifyCollectionChangedAction.Reset:
+                    if (View == null)
+                        break;
                     foreach (Notification item in View)
                     {
                         item.NotificationUpdated -= notification_Updated;
