@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using Telerik.Windows.DragDrop;
@@ -9,9 +10,9 @@ using GiveFeedbackEventArgs = Telerik.Windows.DragDrop.GiveFeedbackEventArgs;
 namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
 {
     /// <summary>
-    /// Keeps one instance per grid in a static dictionary, so the same object is reused for every
-    /// toggle of IsEnabled and its handlers can be removed again. The dictionary holds each grid
-    /// strongly and entries are never taken out.
+    /// Keeps one instance per grid in a static weak table, so the same object is reused for every
+    /// toggle of IsEnabled and its handlers can be removed again. The table does not keep a grid
+    /// alive; an entry goes away once its grid is collected.
     /// </summary>
     public class HighlightDropPanelBehavior
     {
@@ -25,7 +26,7 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
             }
         }
 
-        static readonly Dictionary<RadGridView, HighlightDropPanelBehavior> s_instances;
+        static readonly ConditionalWeakTable<RadGridView, HighlightDropPanelBehavior> s_instances;
         public static readonly DependencyProperty IsEnabledProperty =
              DependencyProperty.RegisterAttached(
                  "IsEnabled",
@@ -35,7 +36,7 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
 
         static HighlightDropPanelBehavior()
         {
-            s_instances = new Dictionary<RadGridView, HighlightDropPanelBehavior>();
+            s_instances = new ConditionalWeakTable<RadGridView, HighlightDropPanelBehavior>();
         }
         public static bool GetIsEnabled(DependencyObject obj)
         {
@@ -49,7 +50,7 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
         /// </summary>
         public static void SetIsEnabled(DependencyObject obj, bool value)
         {
-            // A non-grid DependencyObject reaches the dictionary as a null key, and Dictionary
+            // A non-grid DependencyObject reaches the table as a null key, and the table
             // throws on a null key.
             var behavior = GetAttachedBehavior(obj as RadGridView);
             behavior.AssociatedObject = obj as RadGridView;
@@ -77,12 +78,7 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
         /// </summary>
         static HighlightDropPanelBehavior GetAttachedBehavior(RadGridView grid)
         {
-            if (!s_instances.ContainsKey(grid))
-            {
-                s_instances[grid] = new HighlightDropPanelBehavior();
-                s_instances[grid].AssociatedObject = grid;
-            }
-            return s_instances[grid];
+            return s_instances.GetValue(grid, g => new HighlightDropPanelBehavior { AssociatedObject = g });
         }
 
         /// <summary>
