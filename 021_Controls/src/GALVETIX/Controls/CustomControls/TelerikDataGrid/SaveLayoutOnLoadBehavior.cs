@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Interactivity;
 
@@ -14,7 +15,8 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
         private Telerik.Windows.Controls.RadGridView m_associatedObject;
 
         // -------------------------------------------------
-        private static readonly Dictionary<RadGridView, SaveLayoutOnLoadBehavior> s_instances = new Dictionary<RadGridView, SaveLayoutOnLoadBehavior>();
+        // Weak keys: an entry does not keep its grid alive and goes away once the grid is collected.
+        private static readonly ConditionalWeakTable<RadGridView, SaveLayoutOnLoadBehavior> s_instances = new ConditionalWeakTable<RadGridView, SaveLayoutOnLoadBehavior>();
 
         #endregion Private Fields
 
@@ -111,14 +113,8 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
         {
             // A null grid, which happens when obj is not a RadGridView, makes the dictionary
             // lookup throw.
-            if (!s_instances.ContainsKey(grid))
-            {
-                s_instances[grid] = new SaveLayoutOnLoadBehavior();
-                // associate object with instance of behavior:
-                s_instances[grid].AssociatedObject = grid;
-            }
-
-            return s_instances[grid];
+            // associate object with instance of behavior:
+            return s_instances.GetValue(grid, g => new SaveLayoutOnLoadBehavior { AssociatedObject = g });
 
         } // private static SaveLayoutOnLoadBehavior GetAttachedBehavior(Telerik.Windows.Controls.RadGridView grid)
 
