@@ -25,14 +25,14 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
             obj.SetValue(IsNoteColumnVisibleProperty, value);
         }
         /// <summary>
-        /// Assigning null after a value has been set throws when the cast to bool runs.
+        /// Assigning null after a value has been set leaves the column visibility as it is.
         /// </summary>
         private static void OnNoteVisibilityChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // The column is looked up by its x:Name at change time. If it is not in Columns yet,
             // the change is lost.
             var column = FirstOrDefaultColumn("NoteColumn", d as Telerik.Windows.Controls.RadGridView);
-            if(column != null)
+            if(column != null && e.NewValue != null)
             {
                 column.IsVisible = (bool)e.NewValue;
             }
@@ -51,7 +51,7 @@ namespace GALVETIX.Controls.CustomControls.TelerikDataGrid
         private static void OnDetailsVisibilityChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var column = FirstOrDefaultColumn("DetailsColumn", d as Telerik.Windows.Controls.RadGridView);
-            if (column != null)
+            if (column != null && e.NewValue != null)
             {
                 column.IsVisible = (bool)e.NewValue;
             }
