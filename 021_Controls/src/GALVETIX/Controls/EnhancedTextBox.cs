@@ -331,7 +331,7 @@ namespace GALVETIX.Controls
                         string name = t.Name;
                         string data = t.Text;
                         double dd = 0;
-                        if (data == "")
+                        if (data == "" || data == ".")
                         {
                             return;
                         }
@@ -365,7 +365,7 @@ namespace GALVETIX.Controls
                         {
                             return;
                         }
-                        if (data != "-" || data != ".")
+                        if (data != "-" && data != ".")
                         {
                             if (!double.TryParse(data, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dd))
                                 if (data != "-") e.Handled = true;
