@@ -159,7 +159,7 @@ namespace GALVETIX.Controls.LocalizationEditor
         private IEnumerable<string> GetFormatItems(string s)
         {
             var regex1 = @"({\d+})+";
-            return Regex.Matches(s, regex1).Cast<Match>().Select(m => m.Value);
+            return Regex.Matches(s ?? string.Empty, regex1).Cast<Match>().Select(m => m.Value);
         }
 
         /// <summary>
