@@ -297,8 +297,8 @@ namespace Galvetix.Controls
                     btn1 = new ucButton() { ApplyStyle = ucButton.ButtonStyle.Normal, Title = "キャンセル", Size = size, Margin = btnMargin };
                     btn1.Click += btnCancel_Click;
                     btn1.Shortcut = Keys.Escape;
-                    btn2 = new ucButton() { ApplyStyle = ucButton.ButtonStyle.Blue, Title = "OK", Size = size, Margin = btnMargin };
-                    btn2.Click += btnOK_Click;
+                    btn2 = new ucButton() { ApplyStyle = ucButton.ButtonStyle.Blue, Title = "はい", Size = size, Margin = btnMargin };
+                    btn2.Click += btnYes_Click;
                     btn2.Shortcut = Keys.Enter | Keys.Control;
                     _defaultButton = 1;
                     break;
