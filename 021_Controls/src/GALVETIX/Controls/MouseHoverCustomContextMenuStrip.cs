@@ -221,6 +221,7 @@ namespace Galvetix.Controls
             // The menu only closes when the pointer is outside both the parent and the menu, so
             // moving from the parent onto the menu keeps it open. The method returns false when
             // Closing cancels.
+            if (menu != null && !menu.Visible) return true;
             bool hide = !IsInsideControl();
             if (hide)
             {
