@@ -52,7 +52,16 @@ namespace GALVETIX.Controls.Tests
         [Fact]
         public void MessageBox_ReturnsTheButtonPressed()
         {
-            Assert.Equal((int)NsDialogResult.OK, ShowAndPress(NsMessageButtons.OKCancel, "OK"));
+            // A box without an owner comes up alone: no blind window beside it.
+            var open = Application.OpenForms.Cast<Form>().Count(f => f.Visible);
+            var most = open;
+            using (var watch = new Timer { Interval = 10 })
+            {
+                watch.Tick += (s, e) => most = Math.Max(most, Application.OpenForms.Cast<Form>().Count(f => f.Visible));
+                watch.Start();
+                Assert.Equal((int)NsDialogResult.OK, ShowAndPress(NsMessageButtons.OKCancel, "OK"));
+            }
+            Assert.Equal(open + 1, most);
             Assert.Equal((int)NsDialogResult.Cancel, ShowAndPress(NsMessageButtons.OKCancel, "キャンセル"));
             Assert.Equal((int)NsDialogResult.No, ShowAndPress(NsMessageButtons.YesNo, "いいえ"));
         }

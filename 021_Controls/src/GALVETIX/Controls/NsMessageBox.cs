@@ -91,7 +91,11 @@ namespace Galvetix.Controls
                 parent.FormBorderStyle = FormBorderStyle.FixedSingle;               //Temporarily set to a fixed single border to match the size of the modal blind with the main form
             }
 
-            if (OSVersionHelper.IsWindows10())
+            if (parent == null)
+            {
+                ModalBlind = null;
+            }
+            else if (OSVersionHelper.IsWindows10())
             {
                 ModalBlind = new Form();
             }
