@@ -10,7 +10,23 @@ namespace GALVETIX.Controls.Resources.Enterprise.Helpers
     public static class ToolTipHelper
     {
         public static readonly DependencyProperty ShowToolTipProperty = DependencyProperty.RegisterAttached(
-            "ShowToolTip", typeof(bool), typeof(ToolTipHelper), new PropertyMetadata(false));
+            "ShowToolTip", typeof(bool), typeof(ToolTipHelper), new PropertyMetadata(false, OnShowToolTipChanged));
+
+        // Bound to the block's own Text, so a text change reaches UpdateToolTip without a
+        // static subscription that would keep the block alive.
+        private static readonly DependencyProperty WatchedTextProperty = DependencyProperty.RegisterAttached(
+            "WatchedText", typeof(string), typeof(ToolTipHelper), new PropertyMetadata(null, (d, e) => UpdateToolTip(d as TextBlock)));
+
+        private static void OnShowToolTipChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            TextBlock t = d as TextBlock;
+            if (t == null)
+                return;
+            if ((bool)e.NewValue)
+                BindingOperations.SetBinding(t, WatchedTextProperty, new Binding("Text") { Source = t, Mode = BindingMode.OneWay });
+            else
+                BindingOperations.ClearBinding(t, WatchedTextProperty);
+        }
 
         /// <summary>
         /// Keys are hash codes, not the TextBlock instances themselves. Two blocks with the same
@@ -147,13 +163,8 @@ namespace GALVETIX.Controls.Resources.Enterprise.Helpers
                 t.SetBinding(TextBlock.ToolTipProperty, toolTip as BindingBase);
             else
             {
-                Binding tooltipBinding = new Binding("Text")
-                {
-                    Source = t,
-                    UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
-                    Mode = BindingMode.OneWay
-                };
-                BindingOperations.SetBinding(t, TextBlock.ToolTipProperty, tooltipBinding);
+                BindingOperations.ClearBinding(t, TextBlock.ToolTipProperty);
+                t.ToolTip = toolTip;
             }
         }
     }
