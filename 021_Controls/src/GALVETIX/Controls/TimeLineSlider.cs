@@ -122,7 +122,7 @@ new PropertyMetadata(new PropertyChangedCallback(MaximumAvailableTimeValueChange
             if ((MinimumAvailableTimeValue != 0 || MaximumAvailableTimeValue != 0) && pixelsPerSliderValue!= double.PositiveInfinity)
             {
                 LeftNotusingZone.Width = (double)(MinimumAvailableTimeValue * pixelsPerSliderValue);
-                RightNotusingZone.Width = (double)(MaximumAvailableTimeValue * pixelsPerSliderValue);
+                RightNotusingZone.Width = (double)((Maximum - MaximumAvailableTimeValue) * pixelsPerSliderValue);
 
                 // A bound sitting exactly on the slider's own limit leaves nothing to shade on
                 // that side.
