@@ -359,21 +359,21 @@ namespace Galvetix.Controls.UI.MessageBox
                         btn1 = new ucButton()
                         {
                             ApplyStyle = ucButton.ButtonStyle.Normal,
-                            Title = "いいえ",
+                            Title = "キャンセル",
                             Size = btnSize,
                             Margin = btnMargin
                         };
-                        btn1.Click += new EventHandler(btnNo_Click);
+                        btn1.Click += new EventHandler(btnCancel_Click);
                         btn1.Shortcut = Keys.Escape;
 
                         btn2 = new ucButton()
                         {
                             ApplyStyle = ucButton.ButtonStyle.Green,
-                            Title = "はい",
+                            Title = "いいえ",
                             Size = btnSize,
                             Margin = btnMargin
                         };
-                        btn2.Click += new EventHandler(btnYes_Click);
+                        btn2.Click += new EventHandler(btnNo_Click);
                         btn2.Shortcut = Keys.Enter | Keys.Control;
                         _defaultButton = 0;
 
