@@ -560,7 +560,7 @@ namespace Galvetix.Controls.UI.Spread
                 return "";
             }
 
-            return input.Substring(closeBracketIndex + 1).Trim().TrimStart(',');
+            return input.Substring(closeBracketIndex + 1).Trim().TrimStart(',').Trim();
         }
 
         #endregion
