@@ -136,6 +136,24 @@ namespace GALVETIX.Controls.Tests
         }
 
         [Fact]
+        public async Task ColumnSettings_ApplyToAListWithoutCategories()
+        {
+            var db = new MemoryDb();
+            var grid = Grid();
+            var sheet = grid.ActiveSheet;
+            for (int c = 0; c < 3; c++) sheet.ColumnHeader.Cells[0, c].Tag = sheet.ColumnHeader.Columns[c].Tag = "F" + c;
+            sheet.Columns[1].Visible = false;
+            var ui = new SpreadItemSetting(db);
+            await ui.CreateDispItemSetBasic(grid, "PRG01", "P");
+            await ui.ShowSpreadItemSetting(grid, "PRG01");
+            await ui.SaveProcess(true);
+            Assert.Equal(new[] { "P0001", "P0002", "P0003" }, db.Sets.Single().dispItemSetDtlModelList.Select(d => d.表示項目ID));
+            ui.ReflectionProcess();
+            Assert.Equal(new[] { "Code", "Name", "Amount" }, Enumerable.Range(0, 3).Select(c => sheet.ColumnHeader.Cells[0, c].Text));
+            Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, 3).Select(c => sheet.Columns[c].Visible));
+        }
+
+        [Fact]
         public async Task ColumnSettings_SaveAsAnswerSavesTheRenamedSetAsANewOne()
         {
             var db = new MemoryDb();

@@ -269,6 +269,7 @@ namespace Galvetix.Controls.UI {
             if (dt_ == null) {
                 NsMessageBox.ShowDialog("SYSCOMMON_E000004");
                 ThisClose();
+                return;
             }
             // カラムIndex取得
             idxItemName = dt_.Columns.IndexOf("項目名称");
@@ -306,7 +307,7 @@ namespace Galvetix.Controls.UI {
             this.idxColDisp = activeSheet.GetColumnIndexFromColumnName("表示");
 
             // ヘッダー行の取得
-            headerColRow = activeSheet.ColumnHeader.Rows.Count - 1;
+            headerColRow = this.prmSheet.ColumnHeader.Rows.Count - 1;
 
             // カテゴリー行の情報を取得
             displayItemList = clsSpreadItemSetting.GetSpreadCategoryIndexMap(prmSheet);
@@ -356,7 +357,7 @@ namespace Galvetix.Controls.UI {
                     string dispItemBuf = NsConvert.toString(this.prmSheet.ColumnHeader.Columns[idxCol].Tag);
                     customSheet.RowCount++;
 
-                    customSheet.Rows[dataIdx].Tag = idxCol + 1; // スプレッド列インデックス
+                    customSheet.Rows[dataIdx].Tag = idxCol; // スプレッド列インデックス
                     customSheet.Cells[dataIdx, this.idxColItemName].Value = fldNamebuf; // 項目名
                     // This branch uses the whole header tag as the field name. It equals the name
                     // stored by CreateDispItemSetBasic only when the tag has no bracketed
