@@ -260,7 +260,7 @@ public class SpreadItemSetting_Old : UserControl {
         }
 
         //dicorderに追加
-        dicOrder[dicOrder.Count + 1 + NsSpread.startIndex] = Common.NsConvert.toString(selectedItem.SelectText);
+        dicOrder[dicOrder.Count + NsSpread.startIndex] = Common.NsConvert.toString(selectedItem.SelectText);
 
         tmpSelectSpreadItem.LblTitle = selectedItem.SelectText;
 
@@ -276,10 +276,10 @@ public class SpreadItemSetting_Old : UserControl {
             }
         };
         pnFlowItemList.Controls.Add(tmpSelectSpreadItem);
-        // Count has grown by one since the key was written, so Count + startIndex reads back the
-        // same key. With Count 3 and startIndex 2, the item is written at key 6 and read at 4 + 2
-        // = 6.
-        tmpSelectSpreadItem.DragBarShow(Common.NsConvert.toString(dicOrder[dicOrder.Count + NsSpread.startIndex]));
+        // Count has grown by one since the key was written, so Count - 1 + startIndex reads back
+        // the same key. With Count 3 and startIndex 2, the item is written at key 5 and read at
+        // 4 - 1 + 2 = 5.
+        tmpSelectSpreadItem.DragBarShow(Common.NsConvert.toString(dicOrder[dicOrder.Count - 1 + NsSpread.startIndex]));
         pnFlowItemList.ScrollControlIntoView(tmpSelectSpreadItem);
 
         //ddlItemのクリア
