@@ -66,11 +66,11 @@ namespace Galvetix.Controls.Util
                 //マウスがオーバーしているコントロールについて再帰的に探索
                 var flag = false;
                 // Only the target's direct child under the cursor is taken; the grid search then
-                // walks that child's descendants, not the child itself.
+                // checks that child itself and walks its descendants.
                 var hovered = target.GetChildAtPoint(target.PointToClient(cursorPos), GetChildAtPointSkip.Invisible);
                 if (hovered != null)
                 {
-                    flag = CheckFpSpreadRecursive(hovered, cursorPos);
+                    flag = hovered is FpSpread || CheckFpSpreadRecursive(hovered, cursorPos);
                 }
 
                 // 自身のウィンドウがアクティブでなければ処理しない
@@ -127,7 +127,7 @@ namespace Galvetix.Controls.Util
                             if (hasControl)
                             {
                                 // ctrlキーが押されていたら拡大縮小
-                                if (zDelta / WHEEL_DELTA > 0)
+                                if (zDelta > 0)
                                 {
                                     // Any upward turn adds exactly 10 and any other turn subtracts
                                     // 10, whatever the notch count; a delta of 0 shrinks.
