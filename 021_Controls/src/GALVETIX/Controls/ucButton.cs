@@ -428,7 +428,8 @@ namespace Galvetix.Controls
 			TitleColorSet.PropertyChanged += ucButton_ColorSetChanged;
 
 			// フォームのアイドルイベントをフック（常時ホバーチェックのため）
-			Application.Idle += (s, e) => CheckMouseHoverState();
+			Application.Idle += Application_Idle;
+			Disposed += (s, e) => Application.Idle -= Application_Idle;
 
 			// 自分のイベント
 			EnabledChanged += ucButton_EnabledChanged;
@@ -536,6 +537,10 @@ namespace Galvetix.Controls
 		}
 		#endregion
 		#region 外部からでも設定してマウス状態を更新
+		private void Application_Idle(object sender, EventArgs e)
+		{
+			CheckMouseHoverState();
+		}
 		private void CheckMouseHoverState()
 		{
 			if (!(_isDesignMode ? DebugDisable : Enabled))
