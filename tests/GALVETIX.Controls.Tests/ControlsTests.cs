@@ -50,6 +50,19 @@ namespace GALVETIX.Controls.Tests
         }
 
         [Fact]
+        public void ComboBox_SelectsTheValueSetBeforeItsListIsLoaded()
+        {
+            var list = new DataTable();
+            list.Columns.Add("Code");
+            list.Columns.Add("Name");
+            list.Rows.Add("1", "One");
+            list.Rows.Add("2", "Two");
+            var combo = new ucComboBox { SelectValue = "2" };
+            combo.ShowControl(list);
+            Assert.Equal("Two", combo.SelectText);
+        }
+
+        [Fact]
         public void MessageBox_ReturnsTheButtonPressed()
         {
             // A box without an owner comes up alone: no blind window beside it.

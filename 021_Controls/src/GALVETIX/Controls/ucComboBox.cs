@@ -506,7 +506,8 @@ namespace Galvetix.Controls
                 #endregion
 
                 /// 値がセットされた状態で開く場合「選択値」から連動する
-                if (this.SelectIndex != -1) { this.ddlSelectArea.SelectedIndex = this.SelectIndex; }
+                if (this.selectIndex != -1 && this.selectIndex < this.ddlSelectArea.Items.Count) { this.ddlSelectArea.SelectedIndex = this.selectIndex; }
+                this.setSelectedValue(this.selectValue);
 
                 // プレースホルダー
                 if (this.PlaceHolderShow)
@@ -978,7 +979,7 @@ namespace Galvetix.Controls
         /// <summary>
         /// インデックス値保持変数
         /// </summary>
-        private int selectIndex;
+        private int selectIndex = -1;
         /// <summary>
         /// 選択値取得変数
         /// </summary>
