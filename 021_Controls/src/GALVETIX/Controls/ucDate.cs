@@ -97,10 +97,13 @@ namespace Galvetix.Controls
 
             // Every instance follows the shared year display setting. The handler goes through the
             // YearDisplayType setter, so the format is rebuilt with ChangeWareki set.
-            YearDisplayTypeSetting.DisplayType_hanged += (s, e) =>
-            {
-                this.YearDisplayType = YearDisplayTypeSetting.DisplayType;
-            };
+            YearDisplayTypeSetting.DisplayType_hanged += YearDisplayTypeSetting_Changed;
+            this.Disposed += (s, e) => YearDisplayTypeSetting.DisplayType_hanged -= YearDisplayTypeSetting_Changed;
+        }
+
+        private void YearDisplayTypeSetting_Changed(object sender, EventArgs e)
+        {
+            this.YearDisplayType = YearDisplayTypeSetting.DisplayType;
         }
 
         /// <summary>
@@ -1308,9 +1311,10 @@ namespace Galvetix.Controls
                 {
                     int chkYearDisplayChangewidth = 0;
                     chkYearDisplayChangewidth += (chkYearDisplayChange.Visible ? 60 : 0);
+                    chkYearDisplayChangewidth += (picInfo.Visible ? 30 : 0);
 
-                    // The outer size is rebuilt from the input area only, plus 60 px when the
-                    // checkbox is visible, and uses the input's height.
+                    // The outer size is rebuilt from the input area, plus 60 px when the
+                    // checkbox is visible and 30 px when the help icon is visible, and uses the input's height.
                     this.Size = new System.Drawing.Size(this.datInputArea.Width + chkYearDisplayChangewidth, this.datInputArea.Height);
 
                     //エラーメッセージlabel削除
