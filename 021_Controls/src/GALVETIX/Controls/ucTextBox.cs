@@ -775,7 +775,7 @@ namespace Galvetix.Controls
                 // Path.Combine returns 内容 unchanged when it is already a rooted path; otherwise
                 // the file is looked up under the startup folder. The path is used only by case
                 // "3".
-                file = Path.Combine(Application.StartupPath, _helpModel.内容);
+                file = _helpModel.ヘルプ表示区分 == "3" ? Path.Combine(Application.StartupPath, _helpModel.内容) : "";
 
                 // "1" shows the text in a dialog, "2" opens 内容 as given in the browser, "3" opens
                 // the file by its extension. Any other value opens nothing, but HelpIcon_Click is
