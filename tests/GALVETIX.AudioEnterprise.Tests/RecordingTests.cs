@@ -100,6 +100,16 @@ namespace GALVETIX.AudioEnterprise.Tests
         }
 
         [Fact]
+        public void TnaWithTrailingZeroBytesOpens()
+        {
+            var file = record("a.tna");
+            using (var f = File.Open(file, FileMode.Append)) f.Write(new byte[16], 0, 16);
+            var open = System.Threading.Tasks.Task.Run(() => { using (var r = AudioFileHelper.OpenReader(file)) return r.GetSessions().Count; });
+            Assert.True(open.Wait(5000));                              // the zero-length padding blocks are skipped
+            Assert.Equal(1, open.Result);
+        }
+
+        [Fact]
         public void WavMixesChannelsIntoOne()
         {
             var pcm = readBack(record("a.wav"), out var session);

@@ -504,7 +504,7 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Tna
       readUInt32(0, stream);
       uint len = readUInt32(0, stream);
 
-      stream.Seek(pos + len, SeekOrigin.Begin);
+      stream.Seek(pos + Math.Max(len, 8u), SeekOrigin.Begin);
     }
 
     public static List<AudioSessionInfo> ReadSessions(Stream stream)
