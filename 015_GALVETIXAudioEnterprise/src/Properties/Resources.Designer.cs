@@ -90,41 +90,35 @@ namespace GALVETIX.Audio.Enterprise.Properties
                     {
                         WinFormsResourceManager formsManager = new WinFormsResourceManager(form.GetType());
                         formsManager.ApplyResources(form, "$this", value);
-                        foreach (Control ctl in form.Controls)
-                        {
-                            if (ctl is UserControl)
-                                continue;
-                            else if (ctl is ToolStrip)
-                            {
-                                foreach (ToolStripItem tsItem in ((ToolStrip)ctl).AllItems().ToList())
-                                {
-                                    formsManager.ApplyResources(tsItem, tsItem.Name, value);
-                                }
-                            }
-                            formsManager.ApplyResources(ctl, ctl.Name, value);
-                        }
+                        ApplyFormResources(formsManager, form, value);
                         foreach (Control ctl in form.AllUserControls())
                         {
                             UserControl uc = (UserControl)ctl;
                             WinFormsResourceManager userformsManager = new WinFormsResourceManager(uc.GetType());
-                            foreach (Control ctlInUsercontrol in uc.Controls)
-                            {
-                                if (ctlInUsercontrol is UserControl)
-                                    continue;
-                                else if (ctlInUsercontrol is ToolStrip)
-                                {
-                                    foreach (ToolStripItem tsItem in ((ToolStrip)ctlInUsercontrol).AllItems().ToList())
-                                    {
-                                        userformsManager.ApplyResources(tsItem, tsItem.Name, value);
-                                    }
-                                }
-                                userformsManager.ApplyResources(ctlInUsercontrol, ctlInUsercontrol.Name, value);
-                            }
+                            ApplyFormResources(userformsManager, uc, value);
                         }
                     }
                     if (LocalizationCultureChangedEvent != null)
                         LocalizationCultureChangedEvent(value);
                 }
+            }
+        }
+
+        private static void ApplyFormResources(WinFormsResourceManager manager, Control parent, CultureInfo culture)
+        {
+            foreach (Control ctl in parent.Controls)
+            {
+                if (ctl is UserControl)
+                    continue;
+                else if (ctl is ToolStrip)
+                {
+                    foreach (ToolStripItem tsItem in ((ToolStrip)ctl).AllItems().ToList())
+                    {
+                        manager.ApplyResources(tsItem, tsItem.Name, culture);
+                    }
+                }
+                manager.ApplyResources(ctl, ctl.Name, culture);
+                ApplyFormResources(manager, ctl, culture);
             }
         }
 
