@@ -232,13 +232,14 @@ public static class AudioFileHelper
         IAudioWriter writer = null;
 
         // The caller's streams go to the reader and writer. Both are closed even on failure, and
-        // Close errors are swallowed so the first exception surfaces.
+        // then Close errors are swallowed so the first exception surfaces.
         try
         {
             reader = OpenReader( srcStream );
             writer = CreateWriter( fileType );
             writer.Open( dstStream );
             MergeAudio( reader, writer );
+            writer.Close();
         }
         finally
         {
@@ -285,13 +286,14 @@ public static class AudioFileHelper
         IAudioReader reader = null;
         IAudioWriter writer = null;
 
-        // Both are closed even when conversion fails, and Close errors are swallowed so the
+        // Both are closed even when conversion fails, and then Close errors are swallowed so the
         // original exception is the one seen.
         try
         {
             reader = OpenReader( srcFile );
             writer = OpenWriter( dstFile );
             MergeAudio( reader, writer );
+            writer.Close();
         }
         finally
         {
@@ -441,6 +443,7 @@ public static class AudioFileHelper
                     }
                 }
             }
+            writer.Close();
         }
         finally
         {
