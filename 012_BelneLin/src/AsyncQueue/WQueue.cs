@@ -612,6 +612,12 @@ namespace BelneLin.AsyncQueue
 
                     normalFinish = false;
                 }
+
+                // Resumed meanwhile: ResumeQueue found this worker's slot still taken and started none.
+                if (!this.m_suspended)
+                {
+                    this.startProcessQueue();
+                }
             }
             catch (Exception ex)
             {
