@@ -74,7 +74,7 @@ namespace CylaVan.Vault.Properties {
                 {
                     var WFrm=new WinFormsResourceManager(form.GetType());
                     WFrm.ApplyResources(form, "$this", value );
-                    foreach (System.Windows.Forms.Control control in form.Controls)
+                    foreach (System.Windows.Forms.Control control in form.AllControls())
                     {
                         if (!(control is System.Windows.Forms.UserControl))
                         {
@@ -94,7 +94,7 @@ namespace CylaVan.Vault.Properties {
                     {
                         WinFormsResourceManager WFUC = new WinFormsResourceManager(userControl.GetType());
 
-                        foreach (System.Windows.Forms.Control control in userControl.Controls)
+                        foreach (System.Windows.Forms.Control control in userControl.AllControls())
                         {
                             if (!(control is System.Windows.Forms.UserControl))
                             {
@@ -392,6 +392,25 @@ namespace CylaVan.Vault.Properties {
 
     public static class ControlExtensions
     {
+        /// <summary>
+        /// Controls at any depth, also those inside panels and other containers; the controls inside a
+        /// UserControl are left to that UserControl.
+        /// </summary>
+        public static IEnumerable<Control> AllControls(this Control control)
+        {
+            foreach (Control c in control.Controls)
+            {
+                yield return c;
+                if (!(c is UserControl))
+                {
+                    foreach (Control nested in c.AllControls())
+                    {
+                        yield return nested;
+                    }
+                }
+            }
+        }
+
         public static IEnumerable<Control> AllUserControls(this Control control)
         {
             foreach (Control c in control.Controls)
