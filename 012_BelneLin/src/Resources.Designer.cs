@@ -128,7 +128,7 @@ namespace BelneLin
                     {
                         WinFormsResourceManager manager = new WinFormsResourceManager(form.GetType());
                         manager.ApplyResources(form, @"$this", value);
-                        foreach (System.Windows.Forms.Control control in form.Controls)
+                        foreach (System.Windows.Forms.Control control in form.AllControls())
                             if (!(control is System.Windows.Forms.UserControl))
                                 manager.ApplyResources(control, control.Name, value);
 
@@ -136,7 +136,7 @@ namespace BelneLin
                             in form.AllUserControls())
                         {
                             WinFormsResourceManager uManager = new WinFormsResourceManager(userControl.GetType());
-                            foreach (System.Windows.Forms.Control control in userControl.Controls)
+                            foreach (System.Windows.Forms.Control control in userControl.AllControls())
                             {
                                 if (!(control is System.Windows.Forms.UserControl))
                                 {
