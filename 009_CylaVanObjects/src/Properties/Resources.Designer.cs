@@ -50,7 +50,7 @@ namespace CylaVan.Objects.Properties {
                 {
                     global::GALVETIX.Localization.WinFormsResourceManager manager = new global::GALVETIX.Localization.WinFormsResourceManager(form.GetType());
                     manager.ApplyResources(form, "$this", value); 
-                    foreach (global::System.Windows.Forms.Control c in form.Controls)
+                    foreach (global::System.Windows.Forms.Control c in form.AllControls())
                     {
                         if (!(c is global::System.Windows.Forms.UserControl))
                         {
@@ -60,7 +60,7 @@ namespace CylaVan.Objects.Properties {
                     foreach (global::System.Windows.Forms.UserControl uc in form.AllUserControls())
                     {
                         global::GALVETIX.Localization.WinFormsResourceManager ucManager = new global::GALVETIX.Localization.WinFormsResourceManager(uc.GetType());
-                        foreach (global::System.Windows.Forms.Control c in uc.Controls)
+                        foreach (global::System.Windows.Forms.Control c in uc.AllControls())
                         {
                             if (!(c is global::System.Windows.Forms.UserControl))
                             {
