@@ -144,7 +144,15 @@ namespace GALVETIX.Controls.ClientTasks
             {
                 m_dicAllTasks.Clear();
             }
-            AllTasks.Clear();
+            // AllTasks is bound by the UI, so it is cleared on the dispatcher like the adds.
+            SyncContextExtensions.InvokeInDispatcherThread(() =>
+            {
+                using (LockManager.Lock(m_managerLockObject))
+                {
+                    AllTasks.Clear();
+                    TasksCount = AllTasks.Count.ToString();
+                }
+            }, DispatcherPriority.Send);
         }
 
         /// <summary>
