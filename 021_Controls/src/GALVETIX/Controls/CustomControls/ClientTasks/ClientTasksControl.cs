@@ -26,12 +26,21 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
         #region .ctor
 
         /// <summary>
-        /// The static event holds a reference to every instance created, so each one records every
-        /// finished task.
+        /// The static event holds each instance only weakly, so every live one records every
+        /// finished task and a collected one drops its handler on the next finished task.
         /// </summary>
         public ClientTasksControl()
         {
-            ClientTasksProvider.AllTagsCollectionChanged += ClientTasksProvider_AllTagsCollectionChanged;
+            var weakControl = new System.WeakReference<ClientTasksControl>(this);
+            ClientTasksProvider.AllTagsCollectionChangedDelegate handler = null;
+            handler = (task, isSuccess, isFailed, result) =>
+            {
+                if (weakControl.TryGetTarget(out var control))
+                    control.ClientTasksProvider_AllTagsCollectionChanged(task, isSuccess, isFailed, result);
+                else
+                    ClientTasksProvider.AllTagsCollectionChanged -= handler;
+            };
+            ClientTasksProvider.AllTagsCollectionChanged += handler;
         }
         #endregion
 
