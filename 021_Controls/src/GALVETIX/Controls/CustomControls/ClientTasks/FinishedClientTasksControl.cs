@@ -22,9 +22,11 @@ namespace GALVETIX.Controls.CustomControls.ClientTasks
             m_title = title;
             // GetDefaultView returns one view per collection. This filter therefore applies to
             // every control bound to that collection's default view, including other windows
-            // opened on it.
+            // opened on it, while this control is loaded.
             CollectionView view = CollectionViewSource.GetDefaultView(TasksCollection) as CollectionView;
             view.Filter = CustomFilter;
+            Loaded += (s, e) => view.Filter = CustomFilter;
+            Unloaded += (s, e) => { if (view.Filter == (Predicate<object>)CustomFilter) view.Filter = null; };
             // Keeps the window title in step as tasks reach the shared collection after the window
             // opens.
             clientTasks.CollectionChanged += ClientTasks_CollectionChanged;
