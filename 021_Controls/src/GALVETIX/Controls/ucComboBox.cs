@@ -854,7 +854,7 @@ namespace Galvetix.Controls
 
             // The path is relative to the startup folder and is used only for display type "3".
             // Type "2" passes 内容 to the browser unchanged.
-            filePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, _helpModel.内容);
+            filePath = _helpModel.ヘルプ表示区分 == "3" ? System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, _helpModel.内容) : "";
             switch (_helpModel.ヘルプ表示区分)
             {
                 case "1":
