@@ -1571,7 +1571,7 @@ namespace Galvetix.Controls
                 // The help icon is visible outside development mode only when _helpModel has
                 // content, so it is not null here. Path.Combine returns 内容 unchanged when it is
                 // already a rooted path.
-                path = System.IO.Path.Combine(Application.StartupPath, this._helpModel.内容);
+                path = this._helpModel.ヘルプ表示区分 == "3" ? System.IO.Path.Combine(Application.StartupPath, this._helpModel.内容) : "";
 
                 switch (this._helpModel.ヘルプ表示区分)
                 {
