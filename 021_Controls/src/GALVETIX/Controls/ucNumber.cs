@@ -1265,7 +1265,7 @@ namespace Galvetix.Controls
 
             // This path is only used for the file case. Path.Combine returns 内容 unchanged when it
             // is already an absolute path.
-            helpFile = Path.Combine(Application.StartupPath, _helpModel.内容);
+            helpFile = _helpModel.ヘルプ表示区分 == "3" ? Path.Combine(Application.StartupPath, _helpModel.内容) : "";
 
             switch (_helpModel.ヘルプ表示区分)
             {
