@@ -1,3 +1,5 @@
+using BelneLin.Properties;
+
 namespace CylaVan.Objects.Properties {
     using System;
     using System.Collections.Generic;

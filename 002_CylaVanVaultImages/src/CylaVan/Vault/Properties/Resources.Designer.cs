@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Resources;
 using System.Security.Permissions;
 using System.Windows.Forms;
+using BelneLin.Properties;
 
 using Localization = GALVETIX.Localization;
 namespace CylaVan.Vault.Properties {
@@ -392,25 +393,6 @@ namespace CylaVan.Vault.Properties {
 
     public static class ControlExtensions
     {
-        /// <summary>
-        /// Controls at any depth, also those inside panels and other containers; the controls inside a
-        /// UserControl are left to that UserControl.
-        /// </summary>
-        public static IEnumerable<Control> AllControls(this Control control)
-        {
-            foreach (Control c in control.Controls)
-            {
-                yield return c;
-                if (!(c is UserControl))
-                {
-                    foreach (Control nested in c.AllControls())
-                    {
-                        yield return nested;
-                    }
-                }
-            }
-        }
-
         public static IEnumerable<Control> AllUserControls(this Control control)
         {
             foreach (Control c in control.Controls)
