@@ -41,8 +41,11 @@ namespace CylaVan.WebConsole {
 			if (!int.TryParse(request.AVLID, out radioID))
 				throw new Exception("Cannot convert AVLID to int");
 			GetLastAVLPositionByAVLIDResponse responce = new GetLastAVLPositionByAVLIDResponse();
-			string user = "Admin";
-			string pwd = "ADMIN_PASSWORD_PLACEHOLDER";
+			// The caller signs in with its header's UserID and Pwd; a request without the header takes
+			// the service account of web.config (AVLServiceUser, AVLServicePwd), if one is set there.
+			MultiSpeakMsgHeader header = request.MultiSpeakMsgHeader ?? new MultiSpeakMsgHeader { UserID = ConfigurationManager.AppSettings["AVLServiceUser"], Pwd = ConfigurationManager.AppSettings["AVLServicePwd"] };
+			string user = header.UserID;
+			string pwd = header.Pwd;
 			if (user == null || pwd == null)
 				throw new Exception("Wrong value of UserID or Pwd");
 

@@ -13,6 +13,7 @@ using CylaVan.Objects.Devices;
 using CylaVan.Objects.Map;
 using CylaVan.Objects.Users;
 using CylaVan.WebConsole;
+using CylaVan.WebConsole.CustomData.MultiSpeak4;
 using CylaVan.WebConsole.Helpers;
 using CylaVan.WebConsole.Processors;
 using CylaVan.WebConsole.WebObjects;
@@ -21,7 +22,7 @@ using Xunit;
 
 namespace CylaVan.WebConsole.Tests
 {
-    /// <summary>The JSON the browser pulls (jobs 4, 5) and the route points' units (job 19).</summary>
+    /// <summary>The JSON the browser pulls (jobs 4, 5), the route points' units (job 19) and the AVL service's sign-in.</summary>
     public class ConsoleDataTests
     {
         private static Dictionary<string, object> parse(string json) => (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(json);
@@ -139,6 +140,13 @@ namespace CylaVan.WebConsole.Tests
             {
                 UnitConverter.CurrentUnit = UnitTypes.Metric;
             }
+        }
+
+        [Fact]
+        public void The_AVL_service_signs_in_with_the_callers_header_and_not_a_built_in_account()
+        {
+            var request = new GetLastAVLPositionByAVLIDRequest(new MultiSpeakMsgHeader { UserID = "dispatcher" }, "1001");
+            Assert.Equal("Wrong value of UserID or Pwd", Assert.Throws<Exception>(() => new AVLService().GetLastAVLPositionByAVLID(request)).Message);
         }
     }
 }
