@@ -76,8 +76,8 @@ namespace CylaVan.WebConsole
 
             while (info.Result == null)
             {
-                // The timeout counts from LastTime, which nothing here updates, so a download is
-                // given up 60 seconds after the request.
+                // The timeout counts from LastTime, which each data chunk refreshes, so a download
+                // is given up 60 seconds after the request or its last data chunk.
                 if ((DateTimeEx.Now - info.LastTime).TotalSeconds > 60)
                 {
                     finish(info, false, string.Format("Timeout", Path.GetFileName(info.RemotePath)));
@@ -145,6 +145,7 @@ namespace CylaVan.WebConsole
                     break;
 
                 case CommandEnum.DownloadData:
+                    info.LastTime = DateTimeEx.Now;
                     try
                     {
                         int count = e.Reader.ReadInt32();
