@@ -289,6 +289,28 @@ namespace BelneLin.Tests
         }
 
         [Fact]
+        public void Srp_WrongPassword_ServerSendsNoProofOfItsOwn()
+        {
+            var (salt, verifier) = SrpAuthStream.CreateVerifier("operator", "secret");
+            foreach (string password in new[] { "secret", "wrong" })
+            {
+                int serverBlocks = 0;
+                StreamLink clientLink = null, serverLink = null;
+                clientLink = new StreamLink(d => serverLink.Receive(d)) { ReadTimeout = 10000 };
+                serverLink = new StreamLink(d => { serverBlocks++; clientLink.Receive(d); }) { ReadTimeout = 10000 };
+                var serverSide = new SrpAuthStream(serverLink);
+                var server = System.Threading.Tasks.Task.Run(() => serverSide.AuthenticateAsServer(salt, verifier));
+                var clientSide = new SrpAuthStream(clientLink);
+                var client = System.Threading.Tasks.Task.Run(() => clientSide.AuthenticateAsClient("Operator", password));
+                Assert.Equal(password == "secret", ((IAsyncResult)server).AsyncWaitHandle.WaitOne(Wait) && server.Status == System.Threading.Tasks.TaskStatus.RanToCompletion);
+                clientLink.Dispose();   // a client still waiting for the server's proof stops here
+                ((IAsyncResult)client).AsyncWaitHandle.WaitOne(Wait);
+                Assert.Equal(password == "secret", clientSide.IsAuthenticated);
+                Assert.Equal(password == "secret" ? 2 : 1, serverBlocks);   // salt and B; the proof only for the right password
+            }
+        }
+
+        [Fact]
         public void PasswordSerializer_AndCredentialText_RoundTrip()
         {
             var memory = new MemoryStream();

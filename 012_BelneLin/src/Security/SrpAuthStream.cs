@@ -148,12 +148,12 @@ namespace BelneLin.Security
             byte[] M1 = H1(IBP(A), IBP(B), IBP(K));
             byte[] HAMK = H1(IBP(A), M, IBP(K));
 
-            writeBytes(HAMK);
-
             if (!compare(M, M1))
             {
                 throw new NSException(ExceptionCodes.InvalidAuthorization, Resources.Error_AuthorizationError);
             }
+
+            writeBytes(HAMK);
 
             m_authenticated = true;
         }
