@@ -289,6 +289,22 @@ namespace BelneLin.Tests
         }
 
         [Fact]
+        public void Emulator_RequestAfterTheIdsWrapStillGetsItsReply()
+        {
+            var emulator = new NetworkEmulator();
+            INetworkServer server = emulator;
+            INetworkClient client = emulator;
+            server.ServerDataRecieved += (s, e) => server.SendMessage(e.Command.Data, e.Command.RequestID, CommandEnum.Answer, e.Command.ClientID);
+            server.Start(0);
+            client.Connect(new NetworkConnectionParam("127.0.0.1", 0));
+            for (int i = 1; i < ushort.MaxValue; i++)
+                Assert.NotNull(client.SendMessageWithSyncAnswer(new byte[] { 1 }, CommandEnum.ServerConfig, Wait));
+            NetworkCommand reply = client.SendMessageWithSyncAnswer(new byte[] { 2 }, CommandEnum.ServerConfig, TimeSpan.FromSeconds(1));
+            Assert.Equal(new byte[] { 2 }, reply?.Data);
+            emulator.Dispose();
+        }
+
+        [Fact]
         public void Srp_WrongPassword_ServerSendsNoProofOfItsOwn()
         {
             var (salt, verifier) = SrpAuthStream.CreateVerifier("operator", "secret");

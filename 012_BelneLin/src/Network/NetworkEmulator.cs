@@ -290,16 +290,15 @@ namespace BelneLin.Network
 			UInt16 requestId;
 			using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 			{
-				// IDs wrap from 65535 to 0 and never use 65535. ID 0 later counts as "no request",
-				// because the server routes a reply with ID 0 to the client queue instead of
-				// matching it, so a request given ID 0 after a wrap never receives a matched
-				// reply.
+				// IDs wrap from 65534 back to 1 and never use 65535 or 0. ID 0 counts as "no
+				// request", because the server routes a reply with ID 0 to the client queue
+				// instead of matching it.
 				if (m_requestId >= UInt16.MaxValue)
 				{
-					m_requestId = 0;
+					m_requestId = 1;
 				}
 				requestId = m_requestId++;
-				// Add throws if the ID is still pending from a request made 65535 sends earlier.
+				// Add throws if the ID is still pending from a request made 65534 sends earlier.
 				m_syncRecieveBuffer.Add(requestId, cancelable);
 			}
 
@@ -352,7 +351,7 @@ namespace BelneLin.Network
 			{
 				if (m_requestId >= UInt16.MaxValue)
 				{
-					m_requestId = 0;
+					m_requestId = 1;
 				}
 				requestId = m_requestId++;
 				m_syncRecieveBuffer.Add(requestId, cancelable);
@@ -376,7 +375,7 @@ namespace BelneLin.Network
 			{
 				if (m_requestId >= UInt16.MaxValue)
 				{
-					m_requestId = 0;
+					m_requestId = 1;
 				}
 				requestId = m_requestId++;
 				m_streamRecieveBuffer.Add(requestId, cached);
