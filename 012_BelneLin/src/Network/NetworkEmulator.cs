@@ -369,8 +369,9 @@ namespace BelneLin.Network
 		{
 			UInt16 requestId;
 			SyncList<NetworkCommand> cached = new SyncList<NetworkCommand>();
-			// This locks the stream buffer but advances the same m_requestId counter that the sync
-			// methods guard with a different lock, so the two can race on it.
+			// This advances the same m_requestId counter as the sync methods, so it takes their
+			// lock too.
+			using (GALVETIX.Lock.LockManager.Lock(m_syncRecieveBuffer))
 			using (GALVETIX.Lock.LockManager.Lock(m_streamRecieveBuffer))
 			{
 				if (m_requestId >= UInt16.MaxValue)

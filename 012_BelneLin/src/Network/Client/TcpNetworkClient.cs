@@ -269,9 +269,10 @@ public sealed class TcpNetworkClient : IDisposable, IAQueueItemProcessor<Network
   public void SendMessageWithStreamAnswer(byte[] data, CommandEnum cmd, TimeSpan waitTime, Func<NetworkCommand, bool> process) {
     ushort requestId = 0;
     var result = new SyncList<NetworkCommand>();
+    using (LockManager.Lock(m_syncRecieveBuffer))
     using (LockManager.Lock(m_streamRecieveBuffer)) {
-      // This uses the same m_requestId counter as the sync requests, but it is guarded by a
-      // different lock, so the two kinds of request can race on the counter.
+      // This uses the same m_requestId counter as the sync requests, so their lock guards it
+      // here too.
       for (int i = 0; i < ushort.MaxValue; i++) {
         if (m_requestId == ushort.MaxValue)
           m_requestId = 1;

@@ -373,6 +373,8 @@ namespace BelneLin.Network.Client
 		{
 			ushort requestId = 0;
 			SyncList<NetworkCommand> syncCmds = new SyncList<NetworkCommand>();
+			// m_requestId is shared with the sync requests, so their lock guards it here too.
+			using (LockManager.Lock(m_syncRecieveBuffer))
 			using (LockManager.Lock(m_streamRecieveBuffer))
 			{
 				for (int i = 0; i < ushort.MaxValue; i++)
