@@ -159,6 +159,17 @@ namespace CylaVan.Objects.Tests
         }
 
         [Fact]
+        public void ObjectLocations_ListsOnlyTheMatchesOfTheObject()
+        {
+            var map = Guid.NewGuid();
+            var locations = new ObjectLocationCollection();
+            locations.Add(new ObjectLocation(7, ObjectType.Device, map, 1, 2, 0) { ID = 1 });
+            locations.Add(new ObjectLocation(8, ObjectType.Device, map, 3, 4, 0) { ID = 2 });
+            locations.Add(new ObjectLocation(7, ObjectType.Device, Guid.NewGuid(), 5, 6, 0) { ID = 3 });
+            Assert.Equal(new[] { 3, 1 }, locations.ObjectLocationsById(7, ObjectType.Device).Select(l => l.ID));
+        }
+
+        [Fact]
         public void Permissions_MigrateFromTheOldFlagMask()
         {
             var permissions = Permissions.Obsolete.DeserializeV0(0x001 | 0x004);

@@ -114,8 +114,7 @@ namespace CylaVan.Objects.Beacons
             }
         }
         /// <summary>
-        /// Lazily yields matches from last to first, then always one trailing null. The read lock
-        /// is held while enumeration runs.
+        /// Lazily yields matches from last to first. The read lock is held while enumeration runs.
         /// </summary>
         public IEnumerable<ObjectLocation> ObjectLocationsById(int idObject, ObjectType idObjectType)
         {
@@ -129,8 +128,7 @@ namespace CylaVan.Objects.Beacons
                        yield return this[i];
                     }
                 }
-                // Callers get a null item even when there are matches.
-                yield return null;
+                yield break;
             }
             finally
             {
