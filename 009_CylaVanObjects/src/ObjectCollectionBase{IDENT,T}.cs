@@ -228,17 +228,15 @@ namespace CylaVan.Objects
         {
           index = this.Count;
         }
-        base.InsertItem(index, item);
-        processAdd(item);
-        item.Collection = this;
-        item.ObjectChanged += item_ObjectChanged;
 
         //если задано максимальное число объектов, то проверяем и, возможно, удаляем предыдущий
         if (this.LimitCount != 0)
         {
           // With LimitCount 3, inserting at the head of 3 items drops the last one; inserting
-          // anywhere else drops the one at index 0.
-          if (this.Count > this.LimitCount)
+          // anywhere else drops the one at index 0. The item is dropped before the new one goes
+          // in, so its Delete comes first and each notification's index holds for the list as it
+          // then stands.
+          if (this.Count >= this.LimitCount)
           {
             //если добавляем в голову - то удаляем с конца, если добавляем в конец - удаляем с головы
             int toRemoveIndex;
@@ -250,8 +248,14 @@ namespace CylaVan.Objects
             // notification if not suppressed.
             this[toRemoveIndex].ObjectChanged -= item_ObjectChanged;
             RemoveItem(toRemoveIndex);
+            if (toRemoveIndex < index)
+              index--;
           }
         }
+        base.InsertItem(index, item);
+        processAdd(item);
+        item.Collection = this;
+        item.ObjectChanged += item_ObjectChanged;
         // Much-changes mode suppresses per-item events; EndMuchChanges later raises a single
         // Refresh instead.
         using (LockManager.Lock(m_changesSyncObject))

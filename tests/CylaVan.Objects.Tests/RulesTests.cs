@@ -170,6 +170,32 @@ namespace CylaVan.Objects.Tests
         }
 
         [Fact]
+        public void LimitedCollection_ReportsEachChangeAtTheIndexABoundListHasThen()
+        {
+            var map = Guid.NewGuid();
+            ObjectLocation location(int id) => new ObjectLocation(id, ObjectType.Device, map, 0, 0, 0) { ID = id };
+            var locations = new NotifyObjectCollectionBase<ObjectLocation> { LimitCount = 2 };
+            locations.Add(location(1));
+            locations.Add(location(2));
+            // A list bound to the collection follows its events one by one.
+            var bound = new List<ObjectLocation>(locations);
+            ((System.Collections.Specialized.INotifyCollectionChanged)locations).CollectionChanged += (s, e) =>
+            {
+                if (e.OldItems != null)
+                {
+                    Assert.Same(e.OldItems[0], bound[e.OldStartingIndex]);
+                    bound.RemoveAt(e.OldStartingIndex);
+                }
+                if (e.NewItems != null)
+                    bound.Insert(e.NewStartingIndex, (ObjectLocation)e.NewItems[0]);
+            };
+            locations.Add(location(3));          // drops the head
+            locations.Insert(0, location(4));    // drops the tail
+            Assert.Equal(new[] { 4, 2 }, locations.Select(l => l.ID));
+            Assert.Equal(new[] { 4, 2 }, bound.Select(l => l.ID));
+        }
+
+        [Fact]
         public void Permissions_MigrateFromTheOldFlagMask()
         {
             var permissions = Permissions.Obsolete.DeserializeV0(0x001 | 0x004);
