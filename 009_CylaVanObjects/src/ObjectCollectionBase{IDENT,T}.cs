@@ -280,10 +280,11 @@ namespace CylaVan.Objects
       T oldItem; 
       try
       {
-        // The old item keeps its Collection reference here; only the handler is moved to the new
-        // item.
+        // The Collection link and the handler move from the old item to the new one.
         oldItem = this[index];
+        oldItem.Collection = null;
         oldItem.ObjectChanged -= item_ObjectChanged;
+        item.Collection = this;
         item.ObjectChanged += item_ObjectChanged;
         base.SetItem(index, item);
         processDelete(oldItem);
@@ -298,6 +299,7 @@ namespace CylaVan.Objects
 
       if (notifyNeeded)
       {
+        OnCollectionChanged(new BindableCollectionEventArgs2<IDENT, T>(oldItem, ChangeAction.Delete));
         OnCollectionChanged(new BindableCollectionEventArgs2<IDENT, T>(item, ChangeAction.Insert));
         OnNotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem, index));
       }

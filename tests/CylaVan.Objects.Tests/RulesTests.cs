@@ -196,6 +196,22 @@ namespace CylaVan.Objects.Tests
         }
 
         [Fact]
+        public void CollectionItemReplacedByIndex_IsReportedAndLinkedAsRemovedAndAdded()
+        {
+            var map = Guid.NewGuid();
+            var locations = new ObjectCollectionBase<ObjectLocation>();
+            var old = new ObjectLocation(7, ObjectType.Device, map, 0, 0, 0) { ID = 1 };
+            var replacement = new ObjectLocation(8, ObjectType.Device, map, 0, 0, 0) { ID = 2 };
+            locations.Add(old);
+            var changes = new List<string>();
+            locations.CollectionChanged += (s, e) => changes.Add(e.Action + " " + e.ChangedObject.ID);
+            ((System.Collections.Generic.IList<ObjectLocation>)locations)[0] = replacement;
+            Assert.Same(locations, replacement.Collection);
+            Assert.Null(old.Collection);
+            Assert.Equal(new[] { ChangeAction.Delete + " 1", ChangeAction.Insert + " 2" }, changes);
+        }
+
+        [Fact]
         public void Permissions_MigrateFromTheOldFlagMask()
         {
             var permissions = Permissions.Obsolete.DeserializeV0(0x001 | 0x004);
