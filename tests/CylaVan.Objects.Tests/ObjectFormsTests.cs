@@ -183,6 +183,31 @@ namespace CylaVan.Objects.Tests
             Assert.Equal("Fire alarm", voice.TextToSpeech);
         }
 
+        /// <summary>An action with recipients that keeps one setting of its own.</summary>
+        private class RecipientsWithNote : CylaVan.Objects.Policies.EventManager.EventActions.EventActionRecipients
+        {
+            public string Note = string.Empty;
+            public override CylaVan.Objects.Policies.EventManager.EventActions.ActionType EventType => CylaVan.Objects.Policies.EventManager.EventActions.ActionType.TextMessage;
+            protected override void serializeEx(BinaryWriter writer) => writer.Write(Note);
+            protected override void deserializeEx(BinaryReader reader, byte version) => Note = reader.ReadString();
+        }
+
+        [Fact]
+        public void ActionWithRecipients_ReadsBackItsOwnSettings()
+        {
+            var action = new RecipientsWithNote { Note = "night shift", SenderAsRecipient = true };
+            action.SetRecipients(ObjectType.Device, new System.Collections.Generic.List<int> { 4, 5 });
+            var stream = new MemoryStream();
+            action.Serialize(new BinaryWriter(stream));
+            stream.Position = 0;
+            var copy = new RecipientsWithNote();
+            copy.Deserialize(new BinaryReader(stream));
+            Assert.Equal("night shift", copy.Note);
+            Assert.True(copy.SenderAsRecipient);
+            Assert.Equal(new[] { 4, 5 }, copy.GetRecipients(ObjectType.Device));
+            Assert.Equal(stream.Length, stream.Position);
+        }
+
         [Fact]
         public void RecorderPolicy_StoredInTheOldLayout_KeepsItsPort()
         {

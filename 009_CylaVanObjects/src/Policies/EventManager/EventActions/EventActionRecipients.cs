@@ -35,8 +35,11 @@ namespace CylaVan.Objects.Policies.EventManager.EventActions
 
         public void ClearRecipients() => m_recipients.Clear();
 
+        private const Byte C_VERSION = 1;
+
         protected sealed override void serialize(BinaryWriter writer)
         {
+            writer.Write(C_VERSION);
             // Count and each key are written as one byte, so at most 255 object types with
             // byte-sized values round-trip.
             writer.Write((Byte)m_recipients.Count);
@@ -46,10 +49,12 @@ namespace CylaVan.Objects.Policies.EventManager.EventActions
                 entry.Value.Serialize(writer);
             }
             writer.Write(SenderAsRecipient);
+            serializeEx(writer);
         }
 
         protected sealed override void deserialize(BinaryReader reader)
         {
+            var version = reader.ReadByte();
             m_recipients.Clear();
             var count = reader.ReadByte();
             for (var i = 0; i < count; ++i)
@@ -60,6 +65,7 @@ namespace CylaVan.Objects.Policies.EventManager.EventActions
                 m_recipients[objType] = list;
             }
             SenderAsRecipient = reader.ReadBoolean();
+            deserializeEx(reader, version);
         }
     }
 }
