@@ -332,14 +332,20 @@ namespace BelneLin.COM
                         OnSerialPortStateChanged(m_serialPortInfo);
 
                     }
-                    needCloseSerial = true;
+                    // A port that Close has already cleared stays closed.
+                    needCloseSerial = m_serialPort != null;
                 }
                 // Cleared under the lock, so the next pin change can schedule a new check.
                 m_lockStatusEvent = false;
 
-                // Runs under the lock; closeSerial itself takes no lock.
+                // Runs under the lock; closeSerial itself takes no lock. The lost port is opened
+                // again as the watchdog does; if that fails, the unopened port is kept, so the
+                // watchdog retries it every 5 s.
                 if (needCloseSerial)
+                {
                     closeSerial();
+                    openSerial(m_portName);
+                }
             }
         }
 
@@ -375,8 +381,8 @@ namespace BelneLin.COM
                 {
                     if (!IsOpen)
                     {
-                        // After closeSerial the port is null, so a port closed on purpose is never
-                        // reopened here.
+                        // After Close the port is null: a port closed on purpose is never reopened
+                        // here, and the timer is not restarted.
                         if (m_serialPort == null)
                             return;
 
