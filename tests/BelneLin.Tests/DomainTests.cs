@@ -125,6 +125,19 @@ namespace BelneLin.Tests
         }
 
         [Fact]
+        public void SwiftV1GsmSmsConfig_ShortDataStillRendersEightSlots()
+        {
+            var entry = new MemoryStream();
+            new BelneLin.SwiftV2.Device.Properties.GsmSms { Pin = BelneLin.Swift.Data.SwiftInputPins.Pin1, On = true, Sms = "Alarm" }.RenderParameters(entry);
+            int offset = 0;
+            var config = new BelneLin.SwiftV1.Device.Properties.GsmSmsConfig(entry.ToArray(), ref offset);
+            var output = new MemoryStream();
+            config.RenderParameters(output);
+            Assert.Equal(8 * 32, output.Length);
+            Assert.Equal(entry.ToArray(), output.ToArray().Take(32).ToArray());
+        }
+
+        [Fact]
         public void TnaContainer_WriterOutputReadsBackAndWavIsChecked()
         {
             byte[] pcm = Enumerable.Range(0, 960).Select(i => (byte)i).ToArray();

@@ -20,8 +20,8 @@ namespace BelneLin.SwiftV1.Device.Properties
         #region Fields
 
         /// <summary>
-        /// Slots stay null until the byte-array constructor or SetDefault fills them, so rendering
-        /// or printing a default-built instance touches null entries.
+        /// Both constructors fill every slot with defaults first, so rendering or printing never
+        /// meets a null entry.
         /// </summary>
         public GsmSms[] GsmSms = new GsmSms[c_SmsCntr];
 
@@ -31,14 +31,16 @@ namespace BelneLin.SwiftV1.Device.Properties
 
         public GsmSmsConfig()
         {
+            SetDefault();
         }
 
         public GsmSmsConfig(byte[] data, ref int offset)
         {
+            SetDefault();
             for (var i = 0; i < c_SmsCntr; i++)
             {
-                // Stops early when the data runs out, leaving the remaining slots null; offset is
-                // advanced by each GsmSms read.
+                // Stops early when the data runs out, leaving the remaining slots at their
+                // defaults; offset is advanced by each GsmSms read.
                 if (offset >= data.Length)
                     break;
                 GsmSms[i] = new GsmSms(data, ref offset);
