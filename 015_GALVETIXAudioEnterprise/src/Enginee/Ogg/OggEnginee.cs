@@ -486,7 +486,10 @@ namespace GALVETIX.Audio.Enterprise.Enginee.Ogg {
               wr.Write( (byte)1 );                  // Channels
               break;
             }
-            case 121: {
+            case 121:
+            case 122:
+            case 123:
+            case 124: {
               wr.Write( (uint)0x02 );               // Format tag (PCM16 Code ID)
               wr.Write( (uint)stream.Codec.SampleRate );
 
