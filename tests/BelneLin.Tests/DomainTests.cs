@@ -125,7 +125,7 @@ namespace BelneLin.Tests
         }
 
         [Fact]
-        public void SwiftV1GsmSmsConfig_ShortDataStillRendersEightSlots()
+        public void GsmSmsConfig_ShortDataStillRendersEightSlots()
         {
             var entry = new MemoryStream();
             new BelneLin.SwiftV2.Device.Properties.GsmSms { Pin = BelneLin.Swift.Data.SwiftInputPins.Pin1, On = true, Sms = "Alarm" }.RenderParameters(entry);
@@ -135,6 +135,10 @@ namespace BelneLin.Tests
             config.RenderParameters(output);
             Assert.Equal(8 * 32, output.Length);
             Assert.Equal(entry.ToArray(), output.ToArray().Take(32).ToArray());
+            offset = 0;
+            var output2 = new MemoryStream();
+            new BelneLin.SwiftV2.Device.Properties.GsmSmsConfig(entry.ToArray(), ref offset).RenderParameters(output2);
+            Assert.Equal(output.ToArray(), output2.ToArray());
         }
 
         [Fact]

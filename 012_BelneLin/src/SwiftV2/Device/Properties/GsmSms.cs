@@ -70,14 +70,15 @@ namespace BelneLin.SwiftV2.Device.Properties
 
         public GsmSmsConfig()
         {
+            SetDefault();
         }
 
         /// <summary>
-        /// Reads up to eight entries and stops at the end of the data; unread slots stay null,
-        /// which makes RenderParameters and ToString throw.
+        /// Reads up to eight entries and stops at the end of the data; unread slots keep their defaults.
         /// </summary>
         public GsmSmsConfig(byte[] data, ref int offset)
         {
+            SetDefault();
             for (int i = 0; i < c_SmsCntr; ++i)
             {
                 if (offset >= data.Length)
