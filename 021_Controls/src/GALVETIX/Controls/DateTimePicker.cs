@@ -244,7 +244,8 @@ namespace GALVETIX.Controls
 			DateTimePicker datetimepicker = (DateTimePicker)depObj;
 			if (datetimepicker == null) return;
 
-			// Same clamp-and-reenter pattern as the day, with a fixed range of 1 to 12.
+			// Same clamp-and-reenter pattern as the day, with a fixed range of 1 to 12. The day is
+			// kept within the new month, so January 31 becomes February 28 or 29.
 			if ((int)args.NewValue < minMonth)
 			{
 				datetimepicker.MonthValue = minMonth;
@@ -256,7 +257,7 @@ namespace GALVETIX.Controls
 			else
 			{
 				DateTime dt = datetimepicker.Value.LocalDateTime;
-				DateTimeEx dtex = new DateTimeEx(dt.Year, (int)args.NewValue, dt.Day,  dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
+				DateTimeEx dtex = new DateTimeEx(dt.Year, (int)args.NewValue, Math.Min(dt.Day, DateTimeEx.DaysInMonth(dt.Year, (int)args.NewValue)),  dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
 				datetimepicker.Value = dtex;
 			}
 		}
@@ -278,9 +279,10 @@ namespace GALVETIX.Controls
 			DateTimePicker datetimepicker = (DateTimePicker)depObj;
 			if (datetimepicker == null) return;
 
-			// Here the new year goes straight into Value, and no range check is made at this step.
+			// Here the new year goes straight into Value without a range check. The day is kept
+			// within the month of the new year, so February 29 becomes 28.
 			DateTime dt = datetimepicker.Value.LocalDateTime;
-			DateTimeEx dtex = new DateTimeEx((int)args.NewValue, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
+			DateTimeEx dtex = new DateTimeEx((int)args.NewValue, dt.Month, Math.Min(dt.Day, DateTimeEx.DaysInMonth((int)args.NewValue, dt.Month)), dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
 			datetimepicker.Value = dtex;
 		}
 
