@@ -237,6 +237,19 @@ namespace GALVETIX.Controls.Tests
         }
 
         [Fact]
+        public void Rescale_UndoesOnlyThePresetItsOwnControlHad()
+        {
+            var large = new UserControl { Size = new Size(400, 300) };
+            DisplayTidyUp.TidyUpScale(large, DisplayTidyUp.ScaleSize.ScaleLarge);
+            // A fresh control set to Medium had no preset to undo: its layout stays as it is.
+            var fresh = new UserControl { Size = new Size(400, 300) };
+            var button = new Button { Bounds = new Rectangle(10, 10, 100, 20) };
+            fresh.Controls.Add(button);
+            DisplayTidyUp.TidyUpScale(fresh, DisplayTidyUp.ScaleSize.ScaleMedium);
+            Assert.Equal(new Rectangle(10, 10, 100, 20), button.Bounds);
+        }
+
+        [Fact]
         public void LabelWrapping_BreaksByWidthEstimateAndCharacterCount()
         {
             var label = new GcLabel { Font = new Font(FontFamily.GenericSansSerif, 12f), Text = "abcdefghijklmnopqrstu" };

@@ -9,9 +9,8 @@ using System.Windows.Forms;
 namespace Galvetix.Controls
 {
     /// <summary>
-    /// Rescales a user control between three presets and undoes the previously applied preset
-    /// first. currentScale is one static for every target, so the undo assumes this target was last
-    /// scaled through this method.
+    /// Rescales a user control between three presets and undoes the preset previously applied to
+    /// that same control first.
     /// </summary>
     public class DisplayTidyUp
     {
@@ -31,10 +30,14 @@ namespace Galvetix.Controls
         }
 
         /// <summary>
-        /// The preset last applied by TidyUpScale. The undo step reads it, so it starts at Medium,
-        /// which needs no undo.
+        /// The preset last applied by TidyUpScale, to whichever control. It starts at Medium.
         /// </summary>
         public static ScaleSize currentScale = ScaleSize.ScaleMedium;
+        /// <summary>
+        /// The preset last applied to each control. The undo step reads it; a control not yet
+        /// scaled has none and counts as Medium, which needs no undo.
+        /// </summary>
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UserControl, object> appliedScale = new System.Runtime.CompilerServices.ConditionalWeakTable<UserControl, object>();
         public static void TidyUpScale(UserControl target, ScaleSize scale)
         {
 
@@ -95,7 +98,8 @@ namespace Galvetix.Controls
 
             //大きさも戻してそこからまた
             
-            switch (currentScale) 
+            object applied;
+            switch (appliedScale.TryGetValue(target, out applied) ? (ScaleSize)applied : ScaleSize.ScaleMedium) 
             {
                 // Reverses the previous factor before applying the new one. 1.25 is 1/0.8 exactly;
                 // 0.83 is 1/1.2 rounded, so a 1000 px width taken to Large and back becomes 996.
@@ -185,8 +189,10 @@ namespace Galvetix.Controls
             //サイズを戻す
             target.Size = baseUc;
 
-            // Must be updated last, because the next call undoes this value.
+            // Must be updated last, because the next call on this control undoes this value.
             currentScale = scale;
+            appliedScale.Remove(target);
+            appliedScale.Add(target, scale);
 
             return;
         }
