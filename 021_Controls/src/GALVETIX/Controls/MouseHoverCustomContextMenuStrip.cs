@@ -393,6 +393,8 @@ namespace Galvetix.Controls
 
         protected override void Dispose(bool disposing)
         {
+            // A menu disposed while open never gets its close handling: the timer stops here.
+            if (disposing) _mouseCheckTimer.Dispose();
             if (disposing && (components != null))
             {
                 components.Dispose();
