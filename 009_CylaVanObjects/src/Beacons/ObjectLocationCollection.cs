@@ -128,7 +128,6 @@ namespace CylaVan.Objects.Beacons
                        yield return this[i];
                     }
                 }
-                yield break;
             }
             finally
             {
