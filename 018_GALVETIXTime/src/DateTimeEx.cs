@@ -918,7 +918,10 @@ namespace GALVETIX.Time
             }
             else
             {
-                cmd.Parameters.Add(new SqlParameter(name, UtcDateTime));
+                DbParameter parameter = cmd.CreateParameter();
+                parameter.ParameterName = name;
+                parameter.Value = UtcDateTime;
+                cmd.Parameters.Add(parameter);
             }
         }
 
@@ -970,7 +973,10 @@ namespace GALVETIX.Time
             }
             else
             {
-                cmd.Parameters.Add(new SqlParameter(name, UtcDateTime));
+                DbParameter parameter = cmd.CreateParameter();
+                parameter.ParameterName = name;
+                parameter.Value = UtcDateTime;
+                cmd.Parameters.Add(parameter);
             }
         }
 

@@ -119,6 +119,11 @@ public class DateTimeExTests
         Assert.Equal(TimeSpan.FromHours(3), ((DateTimeOffset)sql.Parameters["@t"].Value).Offset);
         DateTimeEx.MinValue.SerializeNullable(sql, "@n", DateTimeEx.MinValue);
         Assert.Equal(DBNull.Value, sql.Parameters["@n"].Value);
+        var odbc = new System.Data.Odbc.OdbcCommand();   // any other provider gets the UTC instant
+        d.Serialize(odbc, "@t");
+        d.SerializeNullable(odbc, "@n", DateTimeEx.MinValue);
+        Assert.Equal(Utc, odbc.Parameters["@t"].Value);
+        Assert.Equal(Utc, odbc.Parameters["@n"].Value);
 
         var table = new DataTable();
         table.Columns.Add("t", typeof(DateTime)).DateTimeMode = DataSetDateTime.Utc;
