@@ -37,7 +37,7 @@ namespace GALVETIX.Common.Tests
         {
             var date = new DateTime(2024, 4, 1, 15, 30, 0);
             Assert.Equal("R06/04/01", NsConvert.toDispDateForList(date));
-            Assert.Equal("2024/04/01 03:30", NsConvert.toDispDateForList(date, "3", false));
+            Assert.Equal("2024/04/01 15:30", NsConvert.toDispDateForList(date, "3", false));
             Assert.Equal("H31/04/30", NsConvert.toDispDateForList(new DateTime(2019, 4, 30)));
             Assert.Equal("R令和06年", NsConvert.toDispDate(date, "ggyy年", true, true));
             Assert.Equal("", NsConvert.toDispDateForList("garbage"));

@@ -304,8 +304,7 @@ namespace Galvetix.Common
                     return "";
                 }
 
-                // Unknown format ids fall back to the date-only format. The "hh" pattern is the
-                // 12-hour clock with no AM/PM marker.
+                // Unknown format ids fall back to the date-only format. Times use the 24-hour clock.
                 if (formatId == "2")
                 {
                     if (wareki)
@@ -322,22 +321,22 @@ namespace Galvetix.Common
 
                     if (wareki)
                     {
-                        format = "yy/MM/dd hh:mm";
+                        format = "yy/MM/dd HH:mm";
                     }
                     else
                     {
-                        format = "yyyy/MM/dd hh:mm";
+                        format = "yyyy/MM/dd HH:mm";
                     }
                 }
                 else if (formatId == "4")
                 {
                     if (wareki)
                     {
-                        format = "yy/MM/dd hh:mm:ss";
+                        format = "yy/MM/dd HH:mm:ss";
                     }
                     else
                     {
-                        format = "yyyy/MM/dd hh:mm:ss";
+                        format = "yyyy/MM/dd HH:mm:ss";
                     }
 
                 }
