@@ -84,6 +84,19 @@ namespace GALVETIX.Controls.Tests
         {
             using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Question(null, "message"));
             using (Press("はい")) Assert.Equal((int)NsDialogResult.Yes, NsMessageBox.Select(null, out _, new List<string> { "one", "two" }));
+            using (Press()) Assert.Equal((int)NsDialogResult.Cancel, NsMessageBox.Select(null, out _, new List<string> { "one" }));   // closed, not chosen
+        }
+
+        [Fact]
+        public void AccordionItem_HeaderClickTogglesUnlessTogglingIsDisabled()
+        {
+            var item = new ucAccordionItem { Content = new UserControl { Height = 120 } };
+            item.Toggle(item.Header, EventArgs.Empty);
+            Assert.True(item.IsExpanded);
+            item.Toggle(item.Header, EventArgs.Empty);
+            item.DisableToggleOnClick = true;
+            item.Toggle(item.Header, EventArgs.Empty);
+            Assert.False(item.IsExpanded);
         }
 
         private static int ShowAndPress(NsMessageButtons buttons, string title)

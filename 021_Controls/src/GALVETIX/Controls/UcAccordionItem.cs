@@ -130,15 +130,12 @@ namespace Galvetix.Controls
         /// <param name="e"></param>
         public void Toggle(object sender, EventArgs e)
         {
-            // The state is flipped before the early returns below. With no content, or with
-            // DisableToggleOnClick set, IsExpanded still changes while nothing is redrawn and no
-            // events are raised.
-            IsExpanded = !IsExpanded;
-
+            // With no content, or with DisableToggleOnClick set, nothing changes.
             if (Content == null)
                 return;
             if (DisableToggleOnClick)
                 return;
+            IsExpanded = !IsExpanded;
             if (OnToggling != null)
                 OnToggling(this, EventArgs.Empty);
 

@@ -21,10 +21,10 @@ namespace Galvetix.Controls.UI.MessageBox
     {
         /// <summary>
         /// Result codes: OK 0, Cancel 1, Yes 2, No 3. When buttons come from CreateButtons, the
-        /// code is the button's position instead. It stays 0 if the form closes without any button
-        /// handler running.
+        /// code is the button's position instead. It stays Cancel if the form closes without any
+        /// button handler running.
         /// </summary>
-        private int _buttonResult;
+        private int _buttonResult = (int)NsDialogResult.Cancel;
         /// <summary>
         /// Position, among the ucButton controls in pnBtnArea only, of the button that gets focus
         /// when the form is shown.
