@@ -144,12 +144,12 @@ namespace GALVETIX.Controls
 
 			DateTimeEx v = (DateTimeEx)args.NewValue;
 
-			// The parts are pushed in the order day, month, year. A WPF callback fires only when a
-			// part actually differs, and each part callback rebuilds Value from the other parts
-			// already in Value.
-			datetimepicker.DayValue = v.LocalDateTime.Day;
-			datetimepicker.MonthValue = v.LocalDateTime.Month;
+			// The parts are pushed in the order year, month, day, so the day is clamped against the
+			// new month. A WPF callback fires only when a part actually differs, and each part
+			// callback rebuilds Value from the other parts already in Value.
 			datetimepicker.YearValue = v.LocalDateTime.Year;
+			datetimepicker.MonthValue = v.LocalDateTime.Month;
+			datetimepicker.DayValue = v.LocalDateTime.Day;
 
 			// When time is not used, the hour, minute and second parts keep their old values and
 			// do not follow Value.
@@ -279,11 +279,22 @@ namespace GALVETIX.Controls
 			DateTimePicker datetimepicker = (DateTimePicker)depObj;
 			if (datetimepicker == null) return;
 
-			// Here the new year goes straight into Value without a range check. The day is kept
+			// Same clamp-and-reenter pattern, with a range of minYear to maxYear. The day is kept
 			// within the month of the new year, so February 29 becomes 28.
-			DateTime dt = datetimepicker.Value.LocalDateTime;
-			DateTimeEx dtex = new DateTimeEx((int)args.NewValue, dt.Month, Math.Min(dt.Day, DateTimeEx.DaysInMonth((int)args.NewValue, dt.Month)), dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
-			datetimepicker.Value = dtex;
+			if ((int)args.NewValue < minYear)
+			{
+				datetimepicker.YearValue = minYear;
+			}
+			else if ((int)args.NewValue > maxYear)
+			{
+				datetimepicker.YearValue = maxYear;
+			}
+			else
+			{
+				DateTime dt = datetimepicker.Value.LocalDateTime;
+				DateTimeEx dtex = new DateTimeEx((int)args.NewValue, dt.Month, Math.Min(dt.Day, DateTimeEx.DaysInMonth((int)args.NewValue, dt.Month)), dt.Hour, dt.Minute, dt.Second, DateTimeExKind.Local);
+				datetimepicker.Value = dtex;
+			}
 		}
 
 		/// <summary>
@@ -587,7 +598,7 @@ namespace GALVETIX.Controls
 
 			e.Handled = true;
 
-			// The same notch arithmetic as the day. The year is passed on without clamping.
+			// The same notch arithmetic as the day. The year callback clamps the result.
 			decimal c = (int) e.Parameter / System.Windows.Forms.SystemInformation.MouseWheelScrollDelta;
 			dtp.YearValue += (int)c;
 
@@ -866,10 +877,9 @@ namespace GALVETIX.Controls
 			e.Handled = true;
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
-			// The text is parsed with Convert.ToInt32. A null text gives 0, which the day callback
-			// raises to 1. Text that is not a number makes Convert.ToInt32 throw. Out-of-range
+			// Empty text or text that is not a number leaves the part as it is. Out-of-range
 			// numbers are clamped by the callback.
-			dtp.DayValue = Convert.ToInt32(m_textBox.Text);
+			if (int.TryParse(m_textBox.Text, out int day)) dtp.DayValue = day;
 		}
 
 		private static void OnMonthTextChangedCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -880,7 +890,7 @@ namespace GALVETIX.Controls
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
 			// Parsed the same way as the day, then clamped to 1..12 by the callback.
-			dtp.MonthValue = Convert.ToInt32(m_textBox.Text);
+			if (int.TryParse(m_textBox.Text, out int month)) dtp.MonthValue = month;
 		}
 
 		private static void OnYearTextChangedCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -890,8 +900,8 @@ namespace GALVETIX.Controls
 			e.Handled = true;
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
-			// Parsed the same way as the day. The year callback does not clamp.
-			dtp.YearValue = Convert.ToInt32(m_textBox.Text);
+			// Parsed the same way as the day, then clamped to minYear..maxYear.
+			if (int.TryParse(m_textBox.Text, out int year)) dtp.YearValue = year;
 		}
 
 		private static void OnHourTextChangedCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -902,7 +912,7 @@ namespace GALVETIX.Controls
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
 			// Parsed the same way as the day, then clamped to 0..23.
-			dtp.HourValue = Convert.ToInt32(m_textBox.Text);
+			if (int.TryParse(m_textBox.Text, out int hour)) dtp.HourValue = hour;
 		}
 
 		private static void OnMinuteTextChangedCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -913,7 +923,7 @@ namespace GALVETIX.Controls
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
 			// Parsed the same way as the day, then clamped to 0..59.
-			dtp.MinuteValue = Convert.ToInt32(m_textBox.Text);
+			if (int.TryParse(m_textBox.Text, out int minute)) dtp.MinuteValue = minute;
 		}
 
 		private static void OnSecondTextChangedCommand(Object sender, ExecutedRoutedEventArgs e)
@@ -924,7 +934,7 @@ namespace GALVETIX.Controls
 			var m_textBox = (TextBox)e.OriginalSource;
 			if (m_textBox == null) return;
 			// Parsed the same way as the day, then clamped to 0..59.
-			dtp.SecondValue = Convert.ToInt32(m_textBox.Text);
+			if (int.TryParse(m_textBox.Text, out int second)) dtp.SecondValue = second;
 		}
 		#endregion TextChangedCommands
 
