@@ -426,6 +426,8 @@ namespace GALVETIX.Controls
         /// and the last cursor position.
         /// </summary>
         private static System.Windows.Media.Imaging.BitmapSource screenimage = null;
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         private static byte[] pixels;
         private static Point? previousposition = null;
         public static Color EyeDropColor;
@@ -574,7 +576,8 @@ namespace GALVETIX.Controls
                     // gives 7680.
                     int stride = (screenimage.PixelWidth * screenimage.Format.BitsPerPixel + 7) / 8;
                     pixels = new byte[screenimage.PixelHeight * stride];
-                    Int32Rect rect = new Int32Rect((int)mouse.X, (int)mouse.Y, 1, 1);
+                    // The snapshot is in device pixels and starts at the virtual screen's top left.
+                    Int32Rect rect = new Int32Rect(point.X - System.Windows.Forms.SystemInformation.VirtualScreen.X, point.Y - System.Windows.Forms.SystemInformation.VirtualScreen.Y, 1, 1);
                     screenimage.CopyPixels(rect, pixels, stride, 0);
                     // Pixel bytes are read as blue, green, red, alpha, so index 3 feeds alpha.
                     EyeDropColor = Color.FromArgb(pixels[3], pixels[2], pixels[1], pixels[0]);
@@ -714,7 +717,9 @@ namespace GALVETIX.Controls
                 // seen.
                 g.CopyFromScreen(all_screens_min_X, all_screens_min_Y, 0, 0,
                                    new System.Drawing.Size(total_width, total_height));
-                screenimage = Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                screenimage = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);   // the snapshot holds its own copy of the pixels
             }
 
             // The color tip popup is created once per picker and reused on later eyedrops.
@@ -1838,8 +1843,8 @@ namespace GALVETIX.Controls
         }
 
         /// <summary>
-        /// Runs once from the static constructor. A missing file leaves the list empty. Only the
-        /// first CustomBrushes element is read.
+        /// Runs once from the static constructor. A missing or unreadable file leaves the list
+        /// empty. Only the first CustomBrushes element is read.
         /// </summary>
         private static void LoadBrushesFromXML()
         {
@@ -1850,7 +1855,14 @@ namespace GALVETIX.Controls
                 return;
             }
 
-            xmlDoc.Load(System.IO.Path.Combine(UserDataDirectory, "CustomBrushes.xml"));
+            try
+            {
+                xmlDoc.Load(System.IO.Path.Combine(UserDataDirectory, "CustomBrushes.xml"));
+            }
+            catch (XmlException)
+            {
+                return;
+            }
 
             XmlNode brushesElem = null;
             foreach (XmlNode node in xmlDoc.ChildNodes)
