@@ -40,7 +40,7 @@ namespace CylaVan.Objects.Policy.Geofencing
 
 		bool m_regionsEnabled = true;
 		bool m_regionSendAlarm = true;
-		RegionControlMode m_regionMode = RegionControlMode.Inside;
+		RegionControlMode m_regionMode = RegionControlMode.NoLeaveAll;
 		bool m_regionControlAll = true;
 		PolicyNotification m_regionChangeNotification = new PolicyNotification();
 		SortedList<int, int> m_selectedRegions = new SortedList<int, int>();

@@ -23,7 +23,7 @@ namespace CylaVan.Objects.Policy.EventManager.EventActions
         const Byte C_VERSION = 0x01;
 
         public List<int> Radios { get; set; } = new List<int>( 0);
-        public override ActionType EventType => ActionType.StartLoneWorker;
+        public override ActionType EventType => ActionType.LoneWorker;
         public int LoneWorker { get; set; }
         public bool Sender { get; set; }
 
